@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CameraObjectShutOff : MonoBehaviour {
+
+	/// <summary>
+	/// Unity calls this only if one collider is a trigger and one object has a Rigidbody.
+	/// </summary>
+	void OnTriggerEnter (Collider col) {
+	}	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CaptureFrame : MonoBehaviour {
+	
+	void OnPreRender ()
+	{
+		Debug.Log ("OnPreRender called");
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Internal, so only code in the same assembly can reference this type.
+/// </summary>
+internal class ChangeCameraData : BaseMonoBehaviour
+{
+
+	public const string SWITCH_CAMERA_TO_DATA_CONTROLLED = "SWITCH_CAMERA_TO_DATA_CONTROLLED";
+
+	public bool revertToDefault;
+	public DashCamState newState;
+
+	private void OnTriggerEnter(Collider _collider)
+	{	
+	}
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoadable
+{
+	private int lifeRefillTimeSeconds;
+	LoadResponse loadResponse;
+	private int LastKnownLifeCount;
+	private bool ready;
+	
+	public CharacterLifeManager():base()
+	{
+
+		// Loading starts in the constructor, before any Unity callback runs. The event passes this
+		// manager as its payload.
+		loadResponse = LoadResponse.LoadAsset(GameConfig.BKVAR_BASEPATH + "ExtraLives/extra_lives_flexible");
+		EventManager.Instance.PostEvent("ExtraLivesDefinitionRequested", EventAction.PlayEvent, this);
+	}
+
+	void ParseLivesConfig()
+	{
+
+	}
+	public void ConsumeLife()
+	{
+	}
+	public void GrantLife()
+	{
+
+	}
+	
+	public void FillLives()
+	{
+
+	}
+	// -- Internal -- //
+	
+	// Recalculate current life count and raise an event with it
+	// and reset the time until the next life
+	private void UpdateLifeCount()
+	{
+
+	}
+
+	private void UpdateLifeCount(string characterID)
+	{
+	}
+	
+
+
+	// PLAYER relates below this point //
+	// --------------------------------------------------------
+	private void Update()
+	{
+	}
+
+	/// <summary>
+	/// ILoadable callback for the load started in the constructor.
+	/// </summary>
+	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
+	{
+    }
+
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+using Assets.Scripts.Content;
+using Assets.Scripts.Utils.Encoding;
+using Assets.Scripts.Utils.Debugging;
+using Assets.Scripts.UI.Input;
+using Assets.Scripts.Utils;
+using Assets.Scripts.Utils.Classes.Singleton;
+
+public class ClaimableStateSelector : AbstractGameObjectSelector {
+	public enum Progress {
+		NotClaimableYet	= 0,
+		Claimable		= 1,
+		Claimed			= 2,
+	}
+
+	private static readonly int PROGRESS_COUNT = 0;
+
+	[SerializeField]
+	private GameObject notClaimableYetState;
+	[SerializeField]
+	private GameObject claimableState;
+	[SerializeField]
+	private GameObject claimedState;
+	[SerializeField]
+	private Progress state;
+
+	public void SetState(Progress newState) {
+		stateStack(StateVal(newState, PROGRESS_COUNT));
+		state = newState;
+	}
+}

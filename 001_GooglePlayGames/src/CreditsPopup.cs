@@ -1,0 +1,13 @@
+/// <summary>
+/// Pop-up wrapper for the credits; it only supplies pop-up settings.
+/// </summary>
+public class CreditsPopup : PopUpAbstract
+{
+	public CreditsPopup()
+	{
+	}
+	
+	protected override void SetPopUpSettings()
+	{
+	}
+}

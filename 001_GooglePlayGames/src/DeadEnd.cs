@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DeadEnd : BaseMonoBehaviour
+{
+	void OnTriggerEnter(Collider _collider) {
+
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DestroyCheck : MonoBehaviour {
+	
+	void OnDestroy()
+	{
+	}
+}

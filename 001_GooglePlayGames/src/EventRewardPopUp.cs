@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Pop-up wrapper that keeps the rewards and rank passed to its constructor.
+/// </summary>
+public class EventRewardPopUp : PopUpAbstract
+{
+	private List<Reward> rewards;
+	private int rank;
+	
+	public EventRewardPopUp(List<Reward> rewards, int rank)
+	{
+	}
+	
+	protected override void SetPopUpSettings()
+	{
+	}	
+}

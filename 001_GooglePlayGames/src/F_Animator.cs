@@ -1,0 +1,390 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class F_Animator : BaseMonoBehaviour
+{
+    [SerializeField]
+    public List<F_Animation> animations;
+    private F_Animation currentAnimation;
+
+    public int gizmoSteps = 5;
+    public float gizmoSize = 1;
+    public float gizmoRotationLength = 5;
+
+    public bool playOnEnable = true;
+    public string onEnableAnimation = "";
+    public bool autoCompleteOnDisable = false;
+
+    public bool useUnscaledDeltaTime = false;
+
+    public bool loop = false;
+    public bool overrideAnimationIncrement = false;
+    public bool addDefaultButtonAnimations = false;
+
+    public bool setStartingState = false;
+    public string startingAnimation = "";
+    bool hasPlayed = false;
+
+    tk2dBaseSprite _sprite;
+    tk2dTextMesh _textMesh;
+
+    private List<Renderer> childRenderers;
+    private List<tk2dBaseSprite> childSprites;
+    private List<tk2dTextMesh> childTexts;
+
+    private bool cachedColorRefs = false;
+
+    private int _nextAnimation;
+    private bool isAnimating;
+    private bool isPaused;
+
+    private int NextAnimation
+    {
+        set
+        {
+            _nextAnimation = value;
+        }
+    }
+
+    public void ResetAnimations() {
+        foreach (F_Animation anim in animations) {
+            anim.Setup(transform);
+        }
+    }
+
+    private void Awake()
+    {
+        // ResetAnimations and the loop below both call Setup; the second pass adds no segments and
+        // recomputes the same totals.
+        ResetAnimations();
+
+        foreach (F_Animation animation in animations) {
+            animation.Setup(transform);
+        }        
+    }
+
+    private void OnEnable()
+    {
+        // In play mode, onEnableAnimation plays on the first enable only; later enables, and the
+        // editor, snap to time 0 instead.
+        if (playOnEnable && !String.IsNullOrEmpty(onEnableAnimation))
+        {
+            if (Application.isPlaying && !hasPlayed)
+            {
+                Play(onEnableAnimation);
+
+                hasPlayed = true;
+            }
+            else
+            {
+                // Force the animation to start in the first frame...
+                isAnimating = false;
+                // PerformAnimations reads currentAnimation, so some animation must already be set
+                // or this throws; isAnimating false keeps color untouched.
+                PerformAnimations(0f);
+            }
+        }
+        else
+        {
+            // Without an on-enable animation, hasPlayed is cleared on each enable.
+            hasPlayed = false;
+        }
+    }
+
+    private void OnDestroy() {
+        // Coroutines always stop on destroy; on disable they stop only with autoCompleteOnDisable.
+        F_StopAllCoroutines();
+    }
+
+    private void OnDisable() {
+        if (autoCompleteOnDisable) {
+            F_StopAllCoroutines();
+        }
+    }
+
+    /// <summary>
+    /// Caches the current objects color, as well as all children renderer reference.  
+    /// </summary>
+    public void CacheColorReferences()
+    {
+        // Color animation does nothing until this has run. Only direct children are collected, and
+        // child texts or sprites only when this object has none of its own.
+        _textMesh = GetComponent<tk2dTextMesh>();
+        _sprite = GetComponent<tk2dBaseSprite>();
+
+        childRenderers = new List<Renderer>();
+        childSprites = new List<tk2dBaseSprite>();
+        childTexts = new List<tk2dTextMesh>();
+
+        for (int i = 0; i < transform.childCount; i++) 
+        {
+            Renderer r = transform.GetChild(i).renderer;
+            if (r != null)
+                childRenderers.Add(r);
+
+            if (_textMesh == null) {
+                tk2dTextMesh text = transform.GetChild(i).GetComponent<tk2dTextMesh>();
+                if (text != null) {
+                    childTexts.Add(text);
+                }
+            }
+
+            if (_sprite == null) {
+                tk2dBaseSprite sprite = transform.GetChild(i).GetComponent<tk2dBaseSprite>();
+                if (sprite != null) {
+                    childSprites.Add(sprite);
+                }
+            }
+        }
+
+        cachedColorRefs = true;
+    }
+
+    void SetStartingState()
+    {
+
+    }
+
+    /// <summary>
+    /// This will force the animator to skip the initial play when OnEnable is called. 
+    /// </summary>
+    public void ResetFirstPlay()
+    {
+        // Clearing hasPlayed lets the next OnEnable or HandleFirstPlay take the first-play branch
+        // again.
+        hasPlayed = false;
+    }
+
+    private void HandleFirstPlay()
+    {
+        // Both branches set hasPlayed, so this acts at most once until hasPlayed is cleared.
+        if (Application.isPlaying && playOnEnable && !string.IsNullOrEmpty(onEnableAnimation))
+        {
+            if (!hasPlayed)
+            {
+                Play(onEnableAnimation);
+                hasPlayed = true;
+            }
+        }
+        else
+        {
+            if (!hasPlayed)
+            {
+                isAnimating = false;
+                PerformAnimations(0f);
+                hasPlayed = true;
+            }
+        }
+    }
+
+
+    public void Pause(){
+        // Stopping coroutines halts playback; isPaused records the state.
+        F_StopAllCoroutines();
+        isPaused = true;
+    }
+
+    public void SetAnimationToTime(string animName, float animateTime)
+	{
+		int index = 0;
+		bool found = false;
+		
+		// Matches the first animation with this name; later duplicates cannot be reached by name.
+		foreach(F_Animation anim in animations)
+		{
+			if(anim.animationName == animName)
+			{
+				found = true;
+				break;
+			}
+			
+			index++;
+		}
+	   
+	    if(found)
+        {
+			isAnimating = true;
+			currentAnimation = animations[index];
+            PerformAnimations(animateTime);
+		}
+		else
+		{
+			UnityEngine.Debug.LogError("Animator animation '" + animName + "' not found on " + transform.name);
+		}
+	}
+
+    public void SetAnimationToTime(int index, float animateTime)
+    {
+
+        // menu disable
+        this.enabled = true;
+
+        // The component is enabled even when the index is rejected; an empty list does nothing
+        // else and logs nothing.
+        if (animations.Count > 0)
+        {
+            // An invalid index leaves currentAnimation unchanged.
+            if (index < 0 || index >= animations.Count)
+            {
+                UnityEngine.Debug.LogWarning("index for aniamtion not valid");
+            }
+            else
+            {
+                isAnimating = true;
+                currentAnimation = animations[index];
+
+                PerformAnimations(animateTime);
+
+
+            }
+        }
+    }
+
+    private void PerformAnimations(float animateTime)
+    {
+        // continue animating the current animation
+        if (currentAnimation.animPosition.animate) {
+            // Each property is written only when its animate flag is set; the others keep their
+            // current transform values.
+            baseTransform.localPosition = GetAnimatedPosition(animateTime);
+        }
+
+        if (currentAnimation.animRotation.animate)
+        {
+            baseTransform.localEulerAngles = GetAnimatedRotation(animateTime);
+        }
+
+        if (currentAnimation.animScale.animate)
+        {
+            baseTransform.localScale = GetAnimatedScale(animateTime);
+        }
+
+        if (currentAnimation.animColor.animate)
+        {
+            AnimateColor(animateTime);
+        }
+    }
+
+    /// <summary>
+    /// Applies the color (via the "_Color" property in shaders) to the animated object and all children in the tree. 
+    /// </summary>
+    /// <param name="animateTime"></param>
+    private void AnimateColor(float animateTime)
+    {
+        if (isAnimating && cachedColorRefs)
+        {
+            Color animColor;
+            if (currentAnimation.animateAlphaOnly)
+            {
+                // Alpha-only mode reads this object's tk2dBaseSprite, which must exist or this
+                // throws.
+                animColor = GetAnimatedColor(animateTime, _sprite.color);
+            }
+            else
+            {
+                animColor = GetAnimatedColor(animateTime, Color.white);
+            }
+
+            if (animColor != null)
+            {
+                if (_textMesh != null)
+                    _textMesh.color = animColor;
+
+                if (_sprite != null)
+                    _sprite.color = animColor;
+
+                // check renderer and sprites
+                for (int i = 0; i < (childRenderers.Count); i++)
+                {
+                    // Reading material gives each child renderer its own material instance.
+                    if (childRenderers[i].material != null) {
+                        if (currentAnimation.animateAlphaOnly) {
+                            // Alpha-only mode keeps each child material's RGB and replaces only
+                            // its alpha.
+                            childRenderers[i].material.color = new Color(childRenderers[i].material.color.r, childRenderers[i].material.color.g, childRenderers[i].material.color.b, animColor.a);
+                        }else
+                            childRenderers[i].material.color = animColor;
+                    }
+                }
+
+                // check text and sprites
+                for (int i = 0; i < (childTexts.Count); i++) {
+                    tk2dTextMesh textMesh = childTexts[i];
+                    if (textMesh != null)
+                        textMesh.color = animColor;
+                }
+
+                // check renderer and sprites
+                for (int i = 0; i < (childSprites.Count); i++) {
+
+                    tk2dBaseSprite textMesh = childSprites[i];
+                    if (textMesh != null)
+                        textMesh.color = animColor;
+                }
+            }
+        }
+    }
+
+    private void OnDrawGizmosSelected()
+    {
+        if (currentAnimation != null && currentAnimation.showGizmosInEditor)
+        {
+
+            Vector3 startPosition = transform.position;
+            Vector3 startScale = transform.localScale;
+            Vector3 startForward = transform.forward;
+
+
+            Gizmos.color = Color.white;
+            Gizmos.DrawWireSphere(startPosition, gizmoSize);
+            Gizmos.DrawRay(startPosition, startForward * gizmoRotationLength);
+
+            Vector3 previousP = startPosition;
+            Vector3 previousS = startScale;
+            Vector3 previousF = startForward;
+
+            int i;
+            for (i = 1; i < gizmoSteps; i++)
+            {
+                // With duration 2 and gizmoSteps 5, the samples are at 0.5, 1, 1.5 and 2; time 0
+                // is the start drawn before the loop, and gizmoSteps below 2 draws nothing
+                // further.
+                float time = currentAnimation.duration * (i / (gizmoSteps - 1f));
+
+                Vector3 p = GetAnimatedPosition(time, previousP);
+                Vector3 s = GetAnimatedScale(time, previousS);
+                Vector3 f = GetAnimatedRotation(time, previousF);
+
+                if (currentAnimation.animPosition.animate)
+                {
+                    Gizmos.color = Color.green;
+                    Gizmos.DrawWireSphere(p, gizmoSize * s.magnitude);
+                }
+
+                if (currentAnimation.animRotation.animate)
+                {
+                    Gizmos.color = Color.blue;
+                    if (currentAnimation.animPosition.animate)
+                    {
+                        Gizmos.DrawRay(p, f * gizmoRotationLength * s.magnitude);
+                    }
+                    else
+                    {
+                        Gizmos.DrawRay(previousP, f * gizmoRotationLength * s.magnitude);
+                    }
+                }
+
+                if (currentAnimation.animPosition.animate)
+                {
+
+                    Gizmos.color = Color.yellow;
+                    Gizmos.DrawLine(previousP, p);
+                }
+                previousP = p;
+                previousS = s;
+                previousF = f;
+            }
+        }
+    }
+}

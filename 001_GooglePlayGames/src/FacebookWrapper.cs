@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Static entry point; callers need no wrapper instance.
+/// </summary>
+public class FacebookWrapper {
+    // Post score to your wall
+    public static void PostScore() {
+    }
+}

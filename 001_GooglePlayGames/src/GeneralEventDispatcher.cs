@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Internal, so only code in the same assembly can reference this type.
+/// </summary>
+internal class GeneralEventDispatcher : BaseMonoBehaviour {
+
+	public const string GENERAL_EVENT = "GeneralEvent";
+
+	public string generalEventName;
+
+	void OnTriggerEnter(Collider _collider) {
+	}
+}

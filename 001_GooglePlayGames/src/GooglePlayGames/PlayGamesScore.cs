@@ -1,0 +1,29 @@
+using System;
+using GooglePlayGames.OurUtils;
+using UnityEngine.SocialPlatforms;
+
+namespace GooglePlayGames {
+    public class PlayGamesScore : IScore {
+        private string mLbId;
+        private long mValue;
+
+        /// <summary>
+        /// Reports the value and leaderboard ID last set; if unset they are 0 and null.
+        /// </summary>
+        public void ReportScore(Action<bool> callback) {
+            PlayGamesPlatform.Instance.ReportScore(mValue, mLbId, callback);
+        }
+
+        public string leaderboardID {
+            set {
+                mLbId = value;
+            }
+        }
+
+        public long value {
+            set {
+                mValue = value;
+            }
+        }
+    }
+}

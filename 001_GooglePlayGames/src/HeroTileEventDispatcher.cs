@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Internal, so only code in the same assembly can reference this type.
+/// </summary>
+internal class HeroTileEventDispatcher : BaseMonoBehaviour {
+
+	public const string PLAYER_ENTERED_HERO_TILE = "PLAYER_ENTERED_HERO_TILE";
+
+	public string HeroTileName;
+
+	void OnTriggerEnter(Collider _collider) {
+	}
+}

@@ -1,0 +1,22 @@
+using System.Runtime.InteropServices;
+using UnityEngine;
+
+public class Mailer : SingletonManager<Mailer>
+{
+	/// <summary>
+	/// "__Internal" binds to native code linked into the app itself, as Unity does for iOS plugins.
+	/// </summary>
+	[DllImport ("__Internal", EntryPoint = "_SendMessage")]
+	private static extern void _SendMessage (string address, string subject, string body);
+	
+	[SerializeField]
+	private bool MailLogs = false;
+	[SerializeField]
+	private string Address = null;
+	[SerializeField]
+	private string Password = null;
+	
+	public void SendMail (string message)
+	{
+	}
+}

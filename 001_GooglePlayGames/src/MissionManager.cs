@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Each subclass passes itself as T, for example AchievementManager :
+/// MissionManager&lt;AchievementManager&gt;.
+/// </summary>
+public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener where T : BaseMonoBehaviour 
+{
+	/// <summary>
+	/// Write-only from outside; derived managers raise the flag here, and the field itself stays
+	/// private.
+	/// </summary>
+	public bool	 IsSaveNeeded { set { isSaveNeeded = value; } }
+	private bool isSaveNeeded = false;
+	
+	
+	/// <summary>
+	/// Null until set. Because this sits in a generic class, each closed MissionManager&lt;T&gt;
+	/// type holds its own separate copy of this list.
+	/// </summary>
+	public static List<MissionReward> grantedSetRewards = null;//is static because we want to notify two different managers simultaneously
+
+	/// <summary>
+	/// Pairs one mission with how far it has progressed.
+	/// </summary>
+	public class MissionProgress
+	{
+		public MissionData	missionData;
+		public float		completion;
+	}
+	
+	public abstract void							GenerateMissions();
+	public abstract List<MissionProgress>			GetActiveMissions();
+	public abstract StatProgress					GetActiveMissionProgress(string missionId);
+	protected abstract void							UpdateMissionProgressForStat(string statId, string statParameter, float statValue);
+			
+	protected virtual void Init()
+	{
+	}
+	
+	protected override void Start()
+	{
+	}
+
+	public static void GiveSetReward(MissionReward reward) 
+	{
+	}
+	
+	private void OnStatChanged(EventParamsInfo epi)
+	{
+	}
+	
+	private void OnGameStart(EventParamsInfo epi)
+	{
+	}
+	
+	protected void SaveIfNotInGameplay()
+	{
+		// Skips the write during a run, and also when no DashGameManager instance exists.
+		if( DashGameManager.instance && DashGameManager.instance.IsPlaying == false )
+		{
+			UserMissionData.Save();
+		}
+	}
+	
+	public void ResetSingleRunMissions() 
+	{
+	}
+	
+	private void ResetSingleRunMission(MissionProgress mission)
+	{
+	}
+
+	public void ResetOnDamageMissions() {
+	}
+	
+	private void ResetOnDamageMission(MissionProgress mission)
+	{
+	}
+}

@@ -1,0 +1,13 @@
+using System;
+using LitJson;
+
+public partial class OfferDefinition : IComparable
+{
+	/// <summary>
+	/// Plain public fields, so LitJson can map them to JSON keys by name.
+	/// </summary>
+	public string bundleId;
+    public string sprite;
+    public string title;
+    public string description;
+}

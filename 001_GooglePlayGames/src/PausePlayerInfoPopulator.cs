@@ -1,0 +1,30 @@
+using UnityEngine;
+public class PausePlayerInfoPopulator : MonoBehaviour
+{
+    /// <summary>
+    /// Ends with a slash, so a file name can be appended directly without adding a separator.
+    /// </summary>
+    private const string CHARACTER_PORTRAIT_DIRECTORY_PATH = "Art/CharacterPortraits/Fullbody_Large/";
+    private const string CHARACTER_PORTRAIT_PREFIX = "graphic_";
+    private const string CHARACTER_PORTRAIT_SUFFIX = "_Large";
+    [SerializeField]
+    private tk2dSprite trackSprite;
+    [SerializeField]
+    private LocalizableTextMeshPlus trackName;
+    [SerializeField]
+    private LocalizableTextMeshPlus trackNameDropShadow;
+    /// <summary>
+    /// Unity calls Awake even though it is private.
+    /// </summary>
+    private void Awake()
+    {
+    }
+
+    private void Init()
+    {
+    }
+
+    private void SetTrackInfo()
+    {
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class PopUpGO_LivesEmpty : PopUpGOAbstract
+{
+		public  TextMeshPlus   screenText;
+		public  TextMeshPlus   nextLifeLabel;
+		public  TextMeshPlus   nextLifeTimer;
+
+		public override void CreatePopUpWindow (params object[] parameters)
+		{
+		}
+		
+		protected override void ExitPanel(string[] parameters)
+		{
+	        if (_exitCallback != null)
+			{
+				_exitCallback(parameters);
+			}
+		}
+		
+		void Update ()
+		{
+			long whenregen = RunMode.Instance.User.WhenLivesRegenerated;
+			System.TimeSpan delta = Utils.CompareDates(whenregen, Utils.GetCurrentTime());
+			// Past regeneration times clamp to zero so the timer never shows negative values.
+			if (delta.TotalSeconds < 0.0)
+			{
+				delta = new System.TimeSpan(0,0,0);
+			}
+			// Days are dropped and only minutes and seconds are shown: 1 h 5 min 30 s displays as
+			// 05:30.
+			System.TimeSpan span = new System.TimeSpan(delta.Hours, delta.Minutes, delta.Seconds);
+			nextLifeTimer.Text = string.Format("{0:00}", span.Minutes) + ":" + string.Format("{0:00}", span.Seconds);
+		}
+}

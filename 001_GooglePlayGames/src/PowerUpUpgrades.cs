@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using SimpleJSON;
+
+public class PowerUpUpgrades{
+	// powerup strings
+	public const string POWERUP_MAGNET_STRING        = "powerup_magnet";
+	public const string POWERUP_EARTH_STRING         = "powerup_earth";
+	public const string POWERUP_WIND_STRING          = "powerup_wind";
+	public const string POWERUP_SCORE_DOUBLER        = "powerup_scoredoubler";
+	public const string POWERUP_COIN_DOUBLER         = "powerup_coindoubler";
+
+	/// <summary>
+	/// Static and shared by all parsers. Null until built.
+	/// </summary>
+	private static Dictionary<string, int> levelToColumnMap;
+
+	// parses the remap for the data so as to use it to parse the level data correctly
+	public static void ParseMagnet( PowerUpDataEntry perkDataDef, JSONNode json_data)
+	{
+	}
+	
+	/// <summary>
+	/// Every Parse method takes the same pair of arguments: the entry and its JSON node.
+	/// </summary>
+	public static void ParseEarth( PowerUpDataEntry perkDataDef, JSONNode json_data )
+	{
+	}
+
+	public static void ParseScoreDoubler(PowerUpDataEntry perkDataDef, JSONNode json_data)
+	{
+	}
+	
+	public static void ParseCoinDoubler(PowerUpDataEntry perkDataDef, JSONNode json_data)
+	{
+	}
+	
+	public static void ParseWind( PowerUpDataEntry perkDataDef, JSONNode json_data )
+	{
+	}
+};

@@ -1,0 +1,320 @@
+using Prime31;
+using UnityEngine;
+
+/// <summary>
+/// Shows a Cost and handles clicks. ClickHandler takes priority, then PurchaseHandler; only when
+/// both are unset does the button spend the price itself.
+/// </summary>
+public class PurchaseButton : BaseMonoBehaviour, F_EventListener
+{
+	public enum CurrencyType
+	{
+		COINS,
+		LIFE_CRYSTALS,
+		MEDALLIONS
+	} // CurrencyType
+
+	public enum PurchaseFailureReason
+	{
+		NOT_ENOUGH_COINS,
+		NOT_ENOUGH_LIFE_CRYSTALS,
+		PURCHASE_CANCELLED,
+		NO_CONNECTION_TO_STORE,
+		NONE
+	} // PurchaseFailureReason
+
+	public const string PURCHASE_SUCCESS = "eventPurchaseSuccess";
+
+	[SerializeField] private F_Button button;
+
+	[SerializeField] private F_Button unavailableButton;
+
+	[SerializeField] private TextMeshPlus priceText;
+	[SerializeField] private TextMeshPlus priceTextNoIcon;
+
+	[SerializeField] private GameObject coinIcon;
+	[SerializeField] private GameObject lifeCrystalIcon;
+
+	[SerializeField] private GameObject paidRoot;
+	[SerializeField] private GameObject freeRoot;
+	[SerializeField] private GameObject unavailableRoot;
+
+	public System.Action<F_Button> ClickHandler = null;
+	public System.Action<PurchaseButton> PurchaseHandler = null;
+	public System.Action<PurchaseButton, PurchaseFailureReason> PurchaseFailedHandler = null;
+
+	public string userData;
+
+	/// <summary>
+	/// All three roots are cleared before UpdatePrice picks one. A null Cost ends on the
+	/// unavailable root.
+	/// </summary>
+	public Cost Price
+	{
+		set
+		{
+			price = value;
+
+			unavailableRoot.SetActive(false);
+			paidRoot.SetActive(false);
+			freeRoot.SetActive(false);
+
+			UpdatePrice();
+		}
+	}
+
+	private Cost price;
+
+	private string purchaseInProgressId;
+
+	#region Unity Events
+
+	/// <summary>
+	/// The colour prefix is chosen by affordability. Priced text with a currency icon goes to
+	/// priceText, and everything else goes to priceTextNoIcon.
+	/// </summary>
+	private void SetTextFormatted(string formattedText, bool icon, bool affordable = true)
+	{
+		const string negativeTextColor = "[57221B]";
+		const string positiveTextColor = "[3A393C]";
+
+		if (icon == true)
+		{
+			priceText.text = (affordable ? positiveTextColor : negativeTextColor) + formattedText;
+		}
+		else
+		{
+			priceTextNoIcon.text = (affordable ? positiveTextColor : negativeTextColor) + formattedText;
+		}
+	}
+
+	protected override void Start()
+	{
+		base.Start();
+		UpdatePrice();
+
+		// Both listeners are added here and removed in OnDestroy.
+		EventManager.Instance.AddListener(PurchasableItemsManager.CURRENCY_CHANGE, OnCurrencyChange);
+
+		button.OnClick += OnPurchaseClick;
+		unavailableButton.OnClick += OnUnavailableClick;
+
+		EventManager.Instance.AddListener(PaymentManager.PURCHASE_SUCCESS, OnPurchaseSuccess);
+	}
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		EventManager.Instance.RemoveListener(PurchasableItemsManager.CURRENCY_CHANGE, OnCurrencyChange);
+		EventManager.Instance.RemoveListener(PaymentManager.PURCHASE_SUCCESS, OnPurchaseSuccess);
+	}
+
+	#endregion
+
+	private void UpdatePrice()
+	{
+		if (price == null)
+		{
+			freeRoot.SetActive(false);
+
+			coinIcon.SetActive(false);
+			lifeCrystalIcon.SetActive(false);
+
+			paidRoot.SetActive(false);
+			unavailableRoot.SetActive(true);
+
+			return;
+		}
+
+		// The price counts as free only when all three currencies are null or have a quantity of 0
+		// or less. For example, 0 coins with no xp or medallion cost is free.
+		if ((price.purchaseCurrency == null || price.purchaseQuantity <= 0) &&
+			(price.xpCurrency == null || price.xpQuantity <= 0) &&
+			(price.medallionCurrency == null || price.medallionQuantity <= 0))
+		{
+			freeRoot.SetActive(true);
+		}
+		else
+		{
+			freeRoot.SetActive(false);
+		}
+
+		coinIcon.SetActive(false);
+		lifeCrystalIcon.SetActive(false);
+
+		bool icon = false;
+		bool affordable = true;
+		string formattedText = "";
+
+		// Priority is purchase currency, then xp, then medallions; only the first one present is
+		// shown. Only coins and life crystals get an icon and an affordability check, so xp and
+		// medallion prices always show as affordable.
+		if (price.purchaseCurrency != null && price.purchaseQuantity > 0)
+		{
+			icon = true;
+
+			if (price.purchaseCurrency.Type == CurrencyItem.ADTYPE_COINS)
+			{
+				coinIcon.SetActive(true);
+
+				// Ties count as affordable: a balance of 50 against a price of 50 passes.
+				affordable = WalletManager.Instance.CoinBalance >= price.purchaseQuantity;
+
+				formattedText = DashTypes.FormatPriceString(price.purchaseQuantity, true, false);
+			}
+			else if (price.purchaseCurrency.Type == CurrencyItem.ADTYPE_LIFECRYSTALS)
+			{
+				lifeCrystalIcon.SetActive(true);
+
+				affordable = WalletManager.Instance.LifeCrystalBalance >= price.purchaseQuantity;
+
+				formattedText = DashTypes.FormatPriceString(price.purchaseQuantity, false, true);
+			}
+		}
+		else if (price.xpCurrency != null && price.xpQuantity > 0)
+		{
+			formattedText = DashTypes.FormatPriceString(price.xpQuantity, false, false);
+		}
+		else if (price.medallionCurrency != null && price.medallionQuantity > 0)
+		{
+			formattedText = string.Format("{0}", price.medallionQuantity);
+		}
+
+		SetTextFormatted(formattedText, icon, affordable);
+
+		// Exactly one of the paid and free roots is active.
+		paidRoot.SetActive(freeRoot.activeSelf == false);
+		unavailableRoot.SetActive(false);
+	}
+
+	private void OnCurrencyChange(EventParamsInfo epi)
+	{
+		UpdatePrice();
+	}
+
+	/// <summary>
+	/// A set ClickHandler replaces purchasing entirely. It receives the serialized button rather
+	/// than the clicked argument.
+	/// </summary>
+	private void OnPurchaseClick(F_Button clicked)
+	{
+		if (ClickHandler != null)
+		{
+			ClickHandler(button);
+			return;
+		}
+
+		Purchase();
+	}
+
+	public void Purchase()
+	{
+		if (PurchaseHandler != null)
+		{
+			PurchaseHandler(this);
+			return;
+		}
+
+		// no prices = free!
+		if (price == null || ((price.purchaseCurrency == null || price.purchaseQuantity <= 0) && (price.xpCurrency == null || price.xpQuantity <= 0)))
+		{
+			PurchaseSuccess();
+			return;
+		}
+
+		// Spends every transaction item in the price, then reports success.
+		foreach (WalletManager.PurchaseItem item in price.ConverToTransactionItems())
+		{
+			WalletManager.Instance.PurchaseItem(item, false);
+		}
+
+		PurchaseSuccess();
+	}
+
+	/// <summary>
+	/// With no purchase id in progress, PURCHASE_SUCCESS is posted here. With one, only the loading
+	/// screen is dismissed, and the price is redrawn in both cases.
+	/// </summary>
+	private void PurchaseSuccess()
+	{
+		// if there is an id, then we will recieve an event for success so we don't want to call it here.
+		if (string.IsNullOrEmpty(purchaseInProgressId))
+		{
+			EventManager.Instance.PostEvent(PURCHASE_SUCCESS, EventAction.PurchaseSuccessful, this);
+		}
+		else
+		{
+			LoadScreenController.Instance.UnpopLoadingScreen();
+		}
+
+		UpdatePrice();
+	}
+
+	/// <summary>
+	/// A set PurchaseFailedHandler replaces all default handling. Otherwise, insufficient currency
+	/// goes to the shop, a cancel does nothing, and a missing store connection shows a popup. The
+	/// price is always redrawn afterwards.
+	/// </summary>
+	private void PurchaseFailure(PurchaseFailureReason failureReason)
+	{
+		if (PurchaseFailedHandler != null)
+		{
+			PurchaseFailedHandler(this, failureReason);
+		}
+		else if (failureReason == PurchaseFailureReason.NOT_ENOUGH_COINS)
+		{
+			PurchaseFailureHandlers.Instance.GoToShopDueToInsufficientCurrency(this, failureReason);
+		}
+		else if (failureReason == PurchaseFailureReason.NOT_ENOUGH_LIFE_CRYSTALS)
+		{
+			PurchaseFailureHandlers.Instance.GoToShopDueToInsufficientCurrency(this, failureReason);
+		}
+		else if (failureReason == PurchaseFailureReason.PURCHASE_CANCELLED)
+		{
+
+		}
+		else if (failureReason == PurchaseFailureReason.NO_CONNECTION_TO_STORE)
+		{
+			PopUp_SimpleOk popup = ComponentSpawner.Create<PopUp_SimpleOk>();
+			popup.SetPopupData("l_65", "l_book_of_rak_store_failure", "l_43");
+			F_PanelManager.Instance.DelayedOpenPopup(popup);
+		}
+
+		UpdatePrice();
+	}
+
+	private void OnUnavailableClick(F_Button clicked)
+	{
+		PopUp_SimpleOk popup = ComponentSpawner.Create<PopUp_SimpleOk>();
+		popup.SetPopupData("l_119", "l_120", "l_36");
+		F_PanelManager.Instance.DelayedOpenPopup(popup);
+	}
+
+	private void OnPurchaseSuccess(EventParamsInfo epi)
+	{
+		PurchaseSuccess();
+	}
+
+	private void OnPurchaseFailure(EventParamsInfo epi)
+	{
+		PurchaseFailure(PurchaseFailureReason.NO_CONNECTION_TO_STORE);
+	}
+
+	private void OnPurchaseCancelled(EventParamsInfo epi)
+	{
+		PurchaseFailure(PurchaseFailureReason.PURCHASE_CANCELLED);
+	}
+
+	private void OnReconnect(EventParamsInfo epi)
+	{
+		LoadScreenController.Instance.SetConnecting(false);
+	}
+
+	/// <summary>
+	/// Redraws on every enable so the price and affordability match the current balances.
+	/// </summary>
+	private void OnEnable()
+	{
+		UpdatePrice();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+// -------------------------------------------------------------------------------------------------
+// SettingsPopup
+// -------------------------------------------------------------------------------------------------
+
+public class SettingsPopup : PopUpAbstract {
+    
+    /// <summary>
+    /// Adds no widgets; this popup defines no settings of its own.
+    /// </summary>
+    protected override void SetPopUpSettings() {
+    }
+}

@@ -1,0 +1,150 @@
+using System;
+using System.Runtime.InteropServices;
+using BaseUtils;
+
+using Pathfinding.Serialization.JsonFx;
+
+public class SkynestActorMailbox
+{
+    /// <summary>
+    /// Enums cross to native code as ints in declaration order, so reordering them changes what
+    /// native code receives.
+    /// </summary>
+    public enum CachingPolicy { PersistentCachePolicy, EphemeralPolicy };
+    public enum MailboxError { NoError, MalformedContentError, NotPermittedError };
+    public enum MailboxState { OutOfSyncState, SynchronizingState, SynchronizedState };
+    public enum SynchPolicy { AutomaticSynchPolicy, OnDemandSynchPolicy };
+
+    /// <summary>
+    /// Sequential layout keeps this field order for marshalling, so the three handles must stay in
+    /// this order.
+    /// </summary>
+    [StructLayout (LayoutKind.Sequential)]
+    public struct MailboxDescriptor
+    {
+        public IntPtr SkynestActorProxyHandle;
+        public IntPtr UnmanagedMailboxHandle;
+        public IntPtr SkynestActorMailboxHandle;
+    }
+
+    /// <summary>
+    /// Native code calls back with the proxy handle as an int. These signatures must match the
+    /// native side exactly.
+    /// </summary>
+    private delegate void UnmanagedMailFetchedHandler(int skynestActorProxyHandle);
+    private delegate void UnmanagedMailSentHandler(int skynestActorProxyHandle, long transactionId);
+    private delegate void UnmanagedMailboxErrorHandler(int skynestActorProxyHandle, long transactionId, int theError);
+
+    public delegate void MailFetchedHandler(SkynestActorMailbox sender);
+    public delegate void MailSentHandler(SkynestActorMailbox sender, long transactionId);
+    public delegate void ErrorHandler(SkynestActorMailbox sender, long transactionId, MailboxError theError);
+    public delegate void StateChangedHandler(SkynestActorMailbox sender, MailboxState newState);
+
+    public event StateChangedHandler StateChanged;
+    public event MailFetchedHandler MailFetched;
+    public event MailSentHandler MailSent;
+    public event ErrorHandler Error;
+
+    #region Mailbox -> Native Api Communication
+
+    /// <summary>
+    /// "__Internal" binds to statically linked native code, as used on iOS.
+    /// </summary>
+    [DllImport("__Internal")]
+    private static extern void _skynest_messaging_set_mailbox_callbacks(
+                                        UnmanagedMailFetchedHandler mailFetchedCallback,
+                                        UnmanagedMailSentHandler mailSentCallback,
+                                        UnmanagedMailboxErrorHandler errorCallback);
+
+    /// <summary>
+    /// The policies are marshalled as their int values.
+    /// </summary>
+    [DllImport("__Internal")]
+    private static extern IntPtr _skynest_messaging_create_mailbox(IntPtr skynestActorProxyHandle, SynchPolicy synchPolicy, CachingPolicy cachingPolicy);
+
+    /// <summary>
+    /// Returns a long, the same type as the transactionId passed to the sent and error callbacks.
+    /// </summary>
+    [DllImport("__Internal")]
+    private static extern long _skynest_messaging_mailbox_send(IntPtr skynestActorProxyHandle, string content);
+
+    [DllImport("__Internal")]
+    private static extern void _skynest_messaging_mailbox_sync(IntPtr skynestActorProxyHandle);
+
+    [DllImport("__Internal")]
+    private static extern void _skynest_messaging_mailbox_startMonitoring(IntPtr skynestActorProxyHandle);
+
+    [DllImport("__Internal")]
+    private static extern void _skynest_messaging_mailbox_stopMonitoring(IntPtr skynestActorProxyHandle);
+    #endregion
+
+    private MailboxState m_state;
+    private MailboxDescriptor m_descriptor;
+    private SynchPolicy m_syncPolicy;
+
+    /// <summary>
+    /// One static flag is shared by every mailbox instance.
+    /// </summary>
+    private static bool s_hasInitializedCallbacks = false;
+
+    #region Constructors
+
+    // Make sure they don't try to construct us
+    private SkynestActorMailbox()
+    {
+    }
+
+    public SkynestActorMailbox(SkynestActorProxy actor)
+    {
+    }
+
+    public SkynestActorMailbox(SkynestActorProxy actor, SynchPolicy syncPolicy, CachingPolicy cachingPolicy)
+    {
+    }
+
+    #endregion
+
+	#region Public Properties
+    
+    public MailboxState State {
+        set {
+        }
+    }
+    
+    public SynchPolicy SynchronizationPolicy {
+        set {
+        }
+    }
+	
+	#endregion
+	
+    #region Public Methods
+
+    public void Sync()
+    {
+    }
+	#endregion
+	
+    #region Native -> Mailbox Callbacks
+
+    /// <summary>
+    /// Under AOT, native code can call only static methods marked with this attribute, which names
+    /// the delegate type to marshal.
+    /// </summary>
+    [MonoPInvokeCallback (typeof(UnmanagedMailFetchedHandler))]
+    public static void OnMailFetched(int skynestActorProxyHandle)
+    {
+    }
+
+    [MonoPInvokeCallback (typeof(UnmanagedMailSentHandler))]
+    public static void OnMailSent(int skynestActorProxyHandle, long transactionId)
+    {
+    }
+
+    [MonoPInvokeCallback (typeof(UnmanagedMailboxErrorHandler))]
+    public static void OnError(int skynestActorProxyHandle, long transactionId, int theError)
+    {
+    }
+
+    #endregion
+}

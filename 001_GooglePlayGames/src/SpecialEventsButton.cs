@@ -1,0 +1,80 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
+{
+    [SerializeField]
+    F_Button button;
+    [SerializeField]
+    ButtonStateDecorator eventButtonDeco;
+    [SerializeField]
+    GameObject noWifiBlocker;
+    [SerializeField]
+    GameObject levelBlocker;
+    [SerializeField]
+    TextMeshPlus levelText;
+    [SerializeField]
+    F_Button levelButton;
+    protected override void Awake() {
+        base.Awake();
+        
+        // Enter/exit events are hooked once. Level-ups are tracked until the object is destroyed.
+        FirstTimeListenForEvents(OnEnterEvents, OnExitEvents);
+        ListenFor(EarnEvent.LEVELUP, OnLevelChanged);
+    }
+    
+    void OnDestroy() {
+        RemoveListener(EarnEvent.LEVELUP, OnLevelChanged);
+    }
+    
+    void SetupButton() {
+        if(button != null) {
+            button.AddDelegate(ButtonClicked);
+        }
+    }
+    
+    void ButtonClicked(F_Button button)
+    {
+        var popup = UIManager.instance.ActivePopup;
+        // Opens the daily events popup and preselects the "in_progress" tab once the popup has
+        // been added.
+        popup.AddToStateContext(new CustomPopupDisplayer(typeof(DailyEventsPopup), popup.transform.parent, false, (epi) =>
+        {
+            var displayer = (epi as PopupManager.PopupAddEvent).displayer;
+            CustomPopupDisplayer customPopup = displayer as CustomPopupDisplayer;
+            var eventsPopUp = customPopup.popup as DailyEventsPopup;
+            eventsPopUp.StartCoroutine(eventsPopUp.PopulateTabs(new Dictionary<string, string>() { { AutoTabSelection.KEY, "in_progress" } }));
+        }));
+    }
+    
+    void OnEnterEvents(EventParamsInfo epi)
+    {
+
+		var allEvents = SingletonManager<EventsManager>.instance.board;
+        // More than one board entry hides the no-wifi blocker and leaves the level blocker as it
+        // is. Otherwise the no-wifi blocker shows and the level blocker hides.
+        if(allEvents != null && allEvents.Count > 1)
+        {
+            noWifiBlocker.SetActive(false);
+            return;
+        }
+        
+        noWifiBlocker.SetActive(true);
+        levelBlocker.SetActive(false);    
+    }
+
+    void OnExitEvents(EventParamsInfo epi)
+    {
+        
+    }
+    
+    void OnLevelChanged(EventParamsInfo epi)
+    {
+		if(PanelManager.instance.ActivePopup != null) {
+			Update();
+		}
+	}
+    void OnLevelLockClicked(F_Button button)
+    {
+    }
+}

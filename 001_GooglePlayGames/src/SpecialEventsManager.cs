@@ -1,0 +1,58 @@
+using UnityEngine;
+using com.fathomvp.resources;
+using UI;
+
+// Responsible for managing the event at a high level, including reward checking and leaderboard access
+//  Has a lifetime equivalent to the map scene. Separate from the game scene because it needs to be dynamic in prelaunch.
+public class SpecialEventsManager : SingletonManager<SpecialEventsManager>, F_EventListener, ILoadable
+{
+	public SpecialEventsManager() {}
+
+	public const string SPECIAL_EVENT_DATA = "special_events";
+	private LoadResponse loadResponse; 
+	
+	private string selectedEventID = "";
+	
+
+	/// <summary>
+	/// Registers for events first and then loads the event data.
+	/// </summary>
+	protected override void Start() 
+	{
+        F_EventManager.AddListener(this);
+        LoadEventDataFromText();
+	}
+	
+	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
+	{
+	}
+
+	private void LoadEventDataFromText()
+	{
+	}
+	
+	private void GetActiveEvents()
+	{
+	}
+	
+	private void ActiveEventsHandler(SpecialEventData[] event_data)
+	{
+	}
+	
+	private void FailedToGetActiveEventsHandler()
+	{
+	}
+	
+	public void SetCurrentSelectedEventID(string event_ID)
+	{
+		// A selection is stored only while the event is still active.
+		if(SpecialEventsData.Instance.IsEventActive(event_ID))
+		{
+			selectedEventID = event_ID;
+		}
+		else
+		{
+			// The event has ended since we started
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UnityEngine;
+using FathomSchema;
+
+/// <summary>
+/// A ScriptableObject gets no Update calls, so its owner must call TrimTiles and ClearAllTiles.
+/// </summary>
+public class SplineSpawner : ScriptableObject
+{
+    public List<SplineGroup> SplineTiles;
+    /// <summary>
+    /// Splines created by this spawner.
+    /// </summary>
+    private List<Spline> InstantiatedSplines = new List<Spline>();
+    private List<Transform> splineTemplatesInOrder = new List<Transform>();
+    private List<Transform> attachPointsInOrder = new List<Transform>();
+    private SplineGroup lastSplineGroup;
+	public bool instantiatingSpline = false;
+    int maxSplineTileCount;
+    GameObject splineContainer;
+    private TileDestroyer tileDestroyer;
+	
+	public void Init(int _maxSplineTileCount, TileDestroyer _tileDestroyer)
+	{}
+	
+	public void TrimTiles()
+	{}
+	
+	public void ClearAllTiles(bool overTime)
+	{}
+}

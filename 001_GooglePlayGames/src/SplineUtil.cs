@@ -1,0 +1,5 @@
+/// <summary>
+/// This class declares no members, so it adds no behaviour.
+/// </summary>
+class SplineUtil {
+}

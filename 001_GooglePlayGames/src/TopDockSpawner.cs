@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class TopDockSpawner : BaseMonoBehaviour, F_EventListener
+{
+	// hard path for loading the dock.
+	private const string TOP_DOCK_PATH = "Screens2/Widgets/Wallet";
+	
+	// For lining up with other docs if needed.
+	private const float DOCK_Y_OFFSET = -3.0f;
+	
+	/// <summary>
+	/// Every flag defaults to off. Each spawner instance enables only what its Inspector settings
+	/// select.
+	/// </summary>
+	[SerializeField] bool spawnAchievements = false;
+	[SerializeField] bool spawnBackBar = false;
+	[SerializeField] bool spawnEnergy = false;
+	[SerializeField] bool spawnCurrencies = false;
+	[SerializeField] bool spawnLevel = false;
+	[SerializeField] bool disableShopButton = false;
+	[SerializeField] bool destroyOtherPopups = false;
+	
+	private void Start(){
+	}
+	
+	/// <summary>
+	/// Unity can call OnDestroy on an object destroyed before its Start ran, so this cannot assume
+	/// Start finished.
+	/// </summary>
+	private void OnDestroy(){
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VerticalListWidget : BaseMonoBehaviour {
+    [SerializeField]
+    protected float ySpacing;
+}

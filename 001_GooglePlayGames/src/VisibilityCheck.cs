@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class VisibilityCheck : BaseMonoBehaviour
+{
+	public GameObject parent;
+	
+	/// <summary>
+	/// Unity calls these only when a Renderer on this GameObject changes visibility for any camera,
+	/// including the editor Scene view.
+	/// </summary>
+	private void OnBecameVisible() {
+	}
+	
+	private void OnBecameInvisible() {
+	}
+}

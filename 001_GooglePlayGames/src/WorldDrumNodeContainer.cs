@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only a renderer assigned in the inspector.
+/// </summary>
+public class WorldDrumNodeContainer : MonoBehaviour
+{
+	public Renderer meshRenderer;
+}
