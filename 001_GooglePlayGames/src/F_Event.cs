@@ -111,13 +111,97 @@ public class F_Event
 	}
 }
 
-public struct EventParamsInfo 
+public class EventParamsInfo 
 {
+	public const int PARAM_1 = 0;
+
 	private object[] eventParams;
+	public Dictionary<string, object> params_ = new Dictionary<string, object>();
+	public string eventType;
+	public GameObject sender;
+	public object value;
 	
 	public EventParamsInfo(params object[] _eventParams)
 	{
 		eventParams = _eventParams;
+	}
+
+	public object[] parameters
+	{
+		get { return eventParams; }
+	}
+
+	public EventParamsInfo Add(string key, object param)
+	{
+		params_[key] = param;
+		return this;
+	}
+
+	public EventParamsInfo SetParam(string key, object param)
+	{
+		return Add(key, param);
+	}
+
+	public bool ContainsData(string key)
+	{
+		return params_.ContainsKey(key);
+	}
+
+	public T Get<T>(string key)
+	{
+		return GetParam<T>(key, default(T));
+	}
+
+	public T GetData<T>(string key)
+	{
+		return GetParam<T>(key, default(T));
+	}
+
+	public T GetParam<T>(string key, T defaultValue)
+	{
+		object param;
+		return params_.TryGetValue(key, out param) && param is T ? (T)param : defaultValue;
+	}
+
+	public object GetParam(string key, System.Type type)
+	{
+		object param;
+		return params_.TryGetValue(key, out param) && type.IsInstanceOfType(param) ? param : null;
+	}
+
+	public bool GetBool(string key, bool defaultValue)
+	{
+		return GetParam<bool>(key, defaultValue);
+	}
+
+	public float GetFloat(string key, float defaultValue)
+	{
+		object param;
+		return params_.TryGetValue(key, out param) && param is System.IConvertible ? System.Convert.ToSingle(param) : defaultValue;
+	}
+
+	public int GetInt(string key, int defaultValue)
+	{
+		object param;
+		return params_.TryGetValue(key, out param) && param is System.IConvertible ? System.Convert.ToInt32(param) : defaultValue;
+	}
+
+	public string GetString(string key)
+	{
+		return GetParam<string>(key, null);
+	}
+
+	public GameObject GetGameObject(string key)
+	{
+		return GetParam<GameObject>(key, null);
+	}
+
+	public string logParamsMap()
+	{
+		System.Text.StringBuilder text = new System.Text.StringBuilder();
+		foreach (KeyValuePair<string, object> param in params_)
+			text.Append(param.Key).Append('=').Append(param.Value).Append(' ');
+		return text.ToString().TrimEnd();
 	}
 }
 

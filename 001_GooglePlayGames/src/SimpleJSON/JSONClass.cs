@@ -17,6 +17,13 @@ namespace SimpleJSON
 
 		public override JSONNode this[string aKey]
 		{
+			get
+			{
+				JSONNode node;
+				if (aKey != null && m_Dict.TryGetValue(aKey, out node))
+					return node;
+				return new JSONMissing();
+			}
 			set
 			{
 				// A null key is ignored here, whereas Add stores it under the empty string.
@@ -28,6 +35,12 @@ namespace SimpleJSON
 
 		public override JSONNode this[int aIndex]
 		{
+			get
+			{
+				if (aIndex < 0 || aIndex >= m_Dict.Count)
+					return new JSONMissing();
+				return m_Dict.ElementAt(aIndex).Value;
+			}
 			set
 			{
 				if (aIndex < 0 || aIndex >= m_Dict.Count)

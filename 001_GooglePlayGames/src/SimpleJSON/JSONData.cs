@@ -36,6 +36,10 @@ namespace SimpleJSON
 
 		public override string Value
 		{
+			get
+			{
+				return m_Data;
+			}
 			set
 			{
 				m_Data = value;

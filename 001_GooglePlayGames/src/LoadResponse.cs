@@ -1,0 +1,48 @@
+/// <summary>
+/// One loader's answer: whether its load has finished, whether it succeeded and a message.
+/// NotifyOfCompletion records the answer and hands it to GameManager.
+/// </summary>
+public class LoadResponse
+{
+	public ILoadable singleton;
+	public bool loadComplete;
+	public bool loadSuccess = true;
+	public string message = "";
+
+	public LoadResponse()
+	{
+	}
+
+	public LoadResponse(bool loadComplete, bool success, string message)
+	{
+		this.loadComplete = loadComplete;
+		this.loadSuccess = success;
+		this.message = message;
+	}
+
+	public bool IsComplete
+	{
+		get { return loadComplete; }
+		set { loadComplete = value; }
+	}
+
+	public bool WasSuccessful
+	{
+		get { return loadSuccess; }
+		set { loadSuccess = value; }
+	}
+
+	public string ErrorMessage
+	{
+		get { return message; }
+		set { message = value; }
+	}
+
+	public void NotifyOfCompletion(bool loadComplete, bool success, string message)
+	{
+		this.loadComplete = loadComplete;
+		this.loadSuccess = success;
+		this.message = message;
+		GameManager.LoadReady(this);
+	}
+}

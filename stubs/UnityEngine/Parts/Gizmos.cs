@@ -1,0 +1,24 @@
+// Stand-in for Unity's UnityEngine.Gizmos: keeps the colour, draws nothing.
+namespace UnityEngine
+{
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = Color.white;
+
+		public static void DrawLine(Vector3 from, Vector3 to)
+		{
+		}
+
+		public static void DrawRay(Vector3 from, Vector3 direction)
+		{
+		}
+
+		public static void DrawWireSphere(Vector3 center, float radius)
+		{
+		}
+
+		public static void DrawWireCube(Vector3 center, Vector3 size)
+		{
+		}
+	}
+}

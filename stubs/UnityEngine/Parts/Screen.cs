@@ -1,0 +1,73 @@
+// Stand-in for Unity's Screen, SystemInfo, Handheld and small device enums: a fixed 1136x640 screen; nothing is shown.
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		public static int width
+		{
+			get { return 1136; }
+		}
+
+		public static int height
+		{
+			get { return 640; }
+		}
+
+		public static float dpi
+		{
+			get { return 326f; }
+		}
+
+		public static bool fullScreen { get; set; } = true;
+	}
+
+	public static class SystemInfo
+	{
+		public static int refreshRate
+		{
+			get { return 60; }
+		}
+	}
+
+	public static class Handheld
+	{
+		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
+		{
+		}
+	}
+
+	public enum FullScreenMovieControlMode
+	{
+		Full,
+		Minimal,
+		CancelOnInput,
+		Hidden
+	}
+
+	public class TouchScreenKeyboard
+	{
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaLocalAreaNetwork
+	}
+
+	public enum PrimitiveType
+	{
+		Sphere,
+		Capsule,
+		Cylinder,
+		Cube,
+		Plane,
+		Quad
+	}
+
+	public enum Space
+	{
+		World,
+		Self
+	}
+}

@@ -1,0 +1,103 @@
+// The stand-in's own frame loop, not part of Unity's API: the host calls it to run frames. Each
+// frame advances Time by a fixed step, calls Start, FixedUpdate, Update, Invoke timers, coroutines
+// and LateUpdate on the live behaviours, then end-of-frame coroutines and pending Destroy calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class StandInLoop
+	{
+		public const float Step = 1f / 30f;
+		private static readonly List<KeyValuePair<float, Object>> pendingDestroy = new List<KeyValuePair<float, Object>>();
+
+		internal static void ScheduleDestroy(Object target, float delay)
+		{
+			pendingDestroy.Add(new KeyValuePair<float, Object>(Time.time + delay, target));
+		}
+
+		private static List<Behaviour> LiveBehaviours()
+		{
+			var live = new List<Behaviour>();
+			foreach (GameObject go in GameObject.all.ToArray())
+				if (go.activeInHierarchy)
+					live.AddRange(go.components.OfType<Behaviour>());
+			return live;
+		}
+
+		private static void Each(string message)
+		{
+			foreach (Behaviour b in LiveBehaviours())
+				if (b.isActiveAndEnabled && !b.destroyed)
+					Messages.Call(b, message);
+		}
+
+		public static void RunFrame()
+		{
+			Time.frameCount++;
+			Time.deltaTime = Step * Time.timeScale;
+			Time.time += Time.deltaTime;
+			Time.realtimeSinceStartup += Step;
+
+			foreach (Behaviour b in LiveBehaviours())
+			{
+				if (b.isActiveAndEnabled && !b.started && !b.destroyed)
+				{
+					b.started = true;
+					Messages.Call(b, "Start");
+				}
+			}
+			Each("FixedUpdate");
+			Each("Update");
+			foreach (MonoBehaviour m in LiveBehaviours().OfType<MonoBehaviour>())
+			{
+				m.RunTimers();
+				foreach (Coroutine c in m.coroutines.ToArray())
+					c.Resume(false);
+			}
+			Each("LateUpdate");
+			foreach (MonoBehaviour m in LiveBehaviours().OfType<MonoBehaviour>())
+				foreach (Coroutine c in m.coroutines.ToArray())
+					c.Resume(true);
+
+			foreach (var entry in pendingDestroy.ToArray())
+			{
+				if (entry.Key <= Time.time)
+				{
+					pendingDestroy.Remove(entry);
+					entry.Value.DestroyNow();
+				}
+			}
+		}
+
+		public static void RunFrames(int count)
+		{
+			for (int i = 0; i < count; i++)
+				RunFrame();
+		}
+
+		// Runs frames until done() holds or maxFrames have run; says whether done() held.
+		public static bool RunUntil(Func<bool> done, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames; i++)
+			{
+				if (done())
+					return true;
+				RunFrame();
+			}
+			return done();
+		}
+
+		// Destroys every object, for a fresh start in the same process (tests).
+		public static void Reset()
+		{
+			foreach (GameObject go in GameObject.all.ToArray())
+				if (go.transform.parent == null)
+					go.DestroyNow();
+			pendingDestroy.Clear();
+			Time.time = 0f;
+			Time.frameCount = 0;
+		}
+	}
+}

@@ -1,0 +1,121 @@
+// Stand-in for UnityEngine.WWW and WWWForm with no network: a file:// URL reads the file, any
+// other URL answers with an error.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public class WWW : IDisposable
+	{
+		private readonly byte[] data;
+		public readonly string url;
+		public readonly string error;
+
+		public WWW(string url) : this(url, (WWWForm)null)
+		{
+		}
+
+		public WWW(string url, WWWForm form)
+		{
+			this.url = url;
+			try
+			{
+				Uri uri = new Uri(url);
+				if (uri.IsFile)
+					data = File.ReadAllBytes(uri.LocalPath);
+				else
+					error = "Could not resolve host: " + uri.Host;
+			}
+			catch (Exception e)
+			{
+				error = e.Message;
+			}
+		}
+
+		public bool isDone
+		{
+			get { return true; }
+		}
+
+		public float progress
+		{
+			get { return 1f; }
+		}
+
+		public byte[] bytes
+		{
+			get { return data ?? new byte[0]; }
+		}
+
+		public string text
+		{
+			get { return data == null ? "" : System.Text.Encoding.UTF8.GetString(data); }
+		}
+
+		public Texture2D texture
+		{
+			get { return new Texture2D(2, 2, TextureFormat.ARGB32, false); }
+		}
+
+		public AssetBundle assetBundle
+		{
+			get { return data == null ? null : new AssetBundle(); }
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+
+	public class WWWForm
+	{
+		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+
+		public void AddField(string fieldName, string value)
+		{
+			fields[fieldName] = value;
+		}
+
+		public void AddField(string fieldName, int value)
+		{
+			fields[fieldName] = value.ToString();
+		}
+	}
+
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone = true;
+		public float progress = 1f;
+	}
+
+	// An asset bundle holds no assets here: every load answers with nothing.
+	public class AssetBundle : Object
+	{
+		public Object mainAsset;
+
+		public Object Load(string assetName)
+		{
+			return null;
+		}
+
+		public Object Load(string assetName, Type type)
+		{
+			return null;
+		}
+
+		public Object LoadAsset(string assetName)
+		{
+			return null;
+		}
+
+		public Object[] LoadAll()
+		{
+			return new Object[0];
+		}
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+		}
+	}
+}
