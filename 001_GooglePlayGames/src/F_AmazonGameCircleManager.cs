@@ -60,7 +60,7 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 		{
 			if (loadComplete)
 			{
-				loadResponse(success, message);
+				loadResponse.NotifyOfCompletion(loadComplete, success, message);
 			}
 		}
 	}

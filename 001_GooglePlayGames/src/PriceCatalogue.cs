@@ -95,7 +95,7 @@ public class PriceCatalogue : ILoadable {
         LoadResponse existingLoadResponse = loadResponse;
         loadResponse = null;
         if (existingLoadResponse != null)
-            existingLoadResponse(loadComplete, success, message);
+            existingLoadResponse.NotifyOfCompletion(loadComplete, success, message);
     }
 
     #endregion

@@ -282,7 +282,7 @@ public class SkynestConfig : SingletonManager<SkynestConfig>, ILoadable
 	{
 		if (loadResponse != null)
 		{
-			loadResponse(loadComplete, success, message);
+			loadResponse.NotifyOfCompletion(loadComplete, success, message);
 		}
 	}
 }

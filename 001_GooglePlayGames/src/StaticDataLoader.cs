@@ -173,7 +173,7 @@ public partial class StaticDataLoader : ILoadable
         LoadResponse existingLoadResponse = loadResponse;
         loadResponse = null;
         if (existingLoadResponse != null)
-            existingLoadResponse(loadComplete, success, message);
+            existingLoadResponse.NotifyOfCompletion(loadComplete, success, message);
     }
 
     #endregion ILoadable

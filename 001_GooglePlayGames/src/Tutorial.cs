@@ -573,6 +573,6 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
 
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
     {
-        loadResponse(loadComplete, success, message);
+        loadResponse.NotifyOfCompletion(loadComplete, success, message);
     }
 }

@@ -28,24 +28,11 @@ namespace UnityEngine
 			}
 		}
 
-		public static string dataPath
-		{
-			get { return AppContext.BaseDirectory; }
-		}
-
-		public static string streamingAssetsPath
-		{
-			get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); }
-		}
-
 		public static void OpenURL(string url)
 		{
 			Debug.Log("OpenURL: " + url);
 		}
 
-		public static void Quit()
-		{
-		}
 	}
 
 	public enum RuntimePlatform

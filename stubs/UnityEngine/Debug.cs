@@ -22,11 +22,6 @@ namespace UnityEngine
 			Console.WriteLine("Warning: " + message);
 		}
 
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
 		public static void LogError(object message)
 		{
 			Console.WriteLine("Error: " + message);

@@ -130,11 +130,6 @@ namespace UnityEngine
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(string className)
-		{
-			return AddComponent(FindType(className));
-		}
-
 		// The component is bound to its GameObject before its constructor runs, so a constructor
 		// may use gameObject as in Unity; Awake and OnEnable follow at once if the object is active.
 		public Component AddComponent(Type type)
@@ -175,11 +170,6 @@ namespace UnityEngine
 		public Component GetComponent(string typeName)
 		{
 			return components.FirstOrDefault(c => c.GetType().Name == typeName);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return components.OfType<T>().ToArray();
 		}
 
 		public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -255,19 +245,9 @@ namespace UnityEngine
 			return all.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			return all.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return all.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)

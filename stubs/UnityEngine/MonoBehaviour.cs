@@ -36,20 +36,6 @@ namespace UnityEngine
 				routine.Stop();
 		}
 
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.Runs(routine))
-					c.Stop();
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in coroutines.ToArray())
-				if (c.methodName == methodName)
-					c.Stop();
-		}
-
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())
@@ -61,40 +47,10 @@ namespace UnityEngine
 			timers.Add(new InvokeTimer(methodName, Time.time + time, -1f));
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			timers.Add(new InvokeTimer(methodName, Time.time + time, repeatRate));
-		}
-
-		public void CancelInvoke()
-		{
-			timers.Clear();
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			timers.RemoveAll(t => t.methodName == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return timers.Exists(t => t.methodName == methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return timers.Count > 0;
-		}
-
 		internal void ResetRuntimeState()
 		{
 			coroutines = new List<Coroutine>();
 			timers = new List<InvokeTimer>();
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 
 		// Runs the Invoke timers that are due.

@@ -42,11 +42,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
-		}
-
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			Vector3 worldPosition = position;
@@ -63,11 +58,6 @@ namespace UnityEngine
 			}
 			if (wasActive != gameObject.activeInHierarchy)
 				gameObject.ActivationChanged(!wasActive);
-		}
-
-		public Transform root
-		{
-			get { return parentTransform == null ? this : parentTransform.root; }
 		}
 
 		public int childCount
@@ -89,27 +79,6 @@ namespace UnityEngine
 		{
 			foreach (Transform child in children.ToArray())
 				child.SetParent(null, true);
-		}
-
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.parentTransform)
-				if (t == other)
-					return true;
-			return false;
-		}
-
-		public int GetSiblingIndex()
-		{
-			return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (parentTransform == null)
-				return;
-			parentTransform.children.Remove(this);
-			parentTransform.children.Insert(Mathf.Clamp(index, 0, parentTransform.children.Count), this);
 		}
 
 		// Finds a child by name, or by a path of names separated by '/'.
@@ -139,7 +108,7 @@ namespace UnityEngine
 			return Find(path);
 		}
 
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
@@ -184,41 +153,21 @@ namespace UnityEngine
 			get { return rotation * Vector3.right; }
 		}
 
-		public Vector3 TransformPoint(Vector3 point)
+		internal Vector3 TransformPoint(Vector3 point)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, point);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 point)
+		internal Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 local = Quaternion.Inverse(rotation) * (point - position);
 			Vector3 scale = lossyScale;
 			return new Vector3(scale.x == 0f ? 0f : local.x / scale.x, scale.y == 0f ? 0f : local.y / scale.y, scale.z == 0f ? 0f : local.z / scale.z);
 		}
 
-		public Vector3 TransformDirection(Vector3 direction)
-		{
-			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
-			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		}
-
-		public void Translate(float x, float y, float z)
-		{
-			Translate(new Vector3(x, y, z));
+			position += relativeTo == Space.Self ? rotation * translation : translation;
 		}
 
 		public void Rotate(Vector3 eulers)
@@ -240,21 +189,12 @@ namespace UnityEngine
 			Rotate(new Vector3(x, y, z));
 		}
 
-		public void Rotate(Vector3 axis, float angle)
-		{
-			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		}
-
 		public void LookAt(Transform target)
 		{
-			LookAt(target.position);
-		}
-
-		public void LookAt(Vector3 worldPosition)
-		{
-			Vector3 direction = worldPosition - position;
+			Vector3 direction = target.position - position;
 			if (direction != Vector3.zero)
 				rotation = Quaternion.LookRotation(direction);
 		}
+
 	}
 }

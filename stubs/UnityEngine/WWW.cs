@@ -6,7 +6,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public class WWW : IDisposable
+	public class WWW
 	{
 		private readonly byte[] data;
 		public readonly string url;
@@ -38,11 +38,6 @@ namespace UnityEngine
 			get { return true; }
 		}
 
-		public float progress
-		{
-			get { return 1f; }
-		}
-
 		public byte[] bytes
 		{
 			get { return data ?? new byte[0]; }
@@ -63,24 +58,12 @@ namespace UnityEngine
 			get { return data == null ? null : new AssetBundle(); }
 		}
 
-		public void Dispose()
-		{
-		}
 	}
 
 	public class WWWForm
 	{
 		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
 
-		public void AddField(string fieldName, string value)
-		{
-			fields[fieldName] = value;
-		}
-
-		public void AddField(string fieldName, int value)
-		{
-			fields[fieldName] = value.ToString();
-		}
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -104,18 +87,5 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Object LoadAsset(string assetName)
-		{
-			return null;
-		}
-
-		public Object[] LoadAll()
-		{
-			return new Object[0];
-		}
-
-		public void Unload(bool unloadAllLoadedObjects)
-		{
-		}
 	}
 }

@@ -9,18 +9,13 @@ namespace UnityEngine
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 
-		// The first enabled camera tagged "MainCamera".
+		// The camera tagged "MainCamera".
 		public static Camera main
 		{
 			get
 			{
-				foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
-				{
-					Camera c = go.GetComponent<Camera>();
-					if (c != null && c.enabled)
-						return c;
-				}
-				return null;
+				GameObject go = GameObject.FindGameObjectWithTag("MainCamera");
+				return go == null ? null : go.GetComponent<Camera>();
 			}
 		}
 
