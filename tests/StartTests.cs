@@ -11,6 +11,7 @@ public class StartTests : StandInTest
 
 		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
 		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "PersistentDataLoader: done" && a.loadSuccess);
+		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "LocalizationStringTable: en" && a.loadSuccess);
 		Assert.All(GameManager.Instance.LoadAnswers, a => Assert.True(a.loadComplete));
 	}
 }

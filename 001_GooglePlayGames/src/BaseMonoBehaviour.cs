@@ -2,6 +2,14 @@ using UnityEngine;
 
 public abstract class BaseMonoBehaviour : MonoBehaviour
 {
+	/// <summary>
+	/// The kind of screen a pop-up opens as.
+	/// </summary>
+	public enum ScreenType
+	{
+		Popup
+	}
+
 	[HideInInspector]
 	public bool destroyed;
 

@@ -183,7 +183,7 @@ public class CharacterAttributeBar : BaseMonoBehaviour, F_EventListener
 		// Init always leaves the bar in the non-preview animation state.
 		HidePreview(null);
 
-		descriptionMesh.Text = Localization.Get(descriptionID);	
+		descriptionMesh.Text = Localize.Get(descriptionID);	
 	}
 	#endregion
 

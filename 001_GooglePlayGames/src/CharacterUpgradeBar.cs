@@ -145,7 +145,7 @@ public class CharacterUpgradeBar : BaseMonoBehaviour, F_EventListener
 		{
 			case CharacterData.CharacterType.Glider:
 			{
-				st = Localization.Get("TXT_UPGRADE_LEVEL_GL") + " ";
+				st = Localize.Get("TXT_UPGRADE_LEVEL_GL") + " ";
 				upgradeButton.gameObject.SetActive(false);
 				upgradePurchaseButton.gameObject.SetActive(true);
 				// The button is set up with the definition for the next level, at index
@@ -156,7 +156,7 @@ public class CharacterUpgradeBar : BaseMonoBehaviour, F_EventListener
 				
 			case CharacterData.CharacterType.Rider:
 			{
-				st = Localization.Get("TXT_UPGRADE_LEVEL_RI") + " ";
+				st = Localize.Get("TXT_UPGRADE_LEVEL_RI") + " ";
 				upgradeButton.gameObject.SetActive(false);
 				upgradePurchaseButton.gameObject.SetActive(true);
 				upgradePurchaseButton.Init(DashApplication.characterUpgradeData.rider[selectedCharacterId].definitions[currentLevel + 1],true);
@@ -181,7 +181,7 @@ public class CharacterUpgradeBar : BaseMonoBehaviour, F_EventListener
 		// containers.
 		if(isMaxed)
 		{
-			st = Localization.Get("TXT_MAXED");
+			st = Localize.Get("TXT_MAXED");
 			upgradeButton.gameObject.SetActive(false);
 			upgradePurchaseButton.gameObject.SetActive(false);
 		}		

@@ -6,6 +6,11 @@ public class CodeRedemptionPopup : PopUpAbstract
 	public CodeRedemptionPopup()
 	{
 	}
+
+	public static void Show()
+	{
+		GuiManager.OpenPopUp(typeof(CodeRedemptionGOPopup), false);
+	}
 	
 	protected override void SetPopUpSettings()
 	{

@@ -127,17 +127,17 @@ public class EventTemplate : BaseMonoBehaviour
 		{
 			case 1:
 				teamIconName = "premade_em_1_prez"; // Left Over Squad
-                teamName = Lang.Localize("teamname_em1_leftoverssquad");
+                teamName = Localize.text("teamname_em1_leftoverssquad");
 				break;
 				
 			case 2:
 				teamIconName = "premade_em_2_prez"; // Hoppo Hooligans
-                teamName = Lang.Localize("teamname_em2_hopohooligans");
+                teamName = Localize.text("teamname_em2_hopohooligans");
 				break;
 				
 			case 3:
 				teamIconName = "premade_em_3_prez"; // #1 Sunburn
-                teamName = Lang.Localize("teamname_em3_number1sunburn");
+                teamName = Localize.text("teamname_em3_number1sunburn");
 				break;
 			
 			default:

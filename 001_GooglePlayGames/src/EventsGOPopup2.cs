@@ -77,7 +77,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
 				EventCategoryViewController.CurrentCategorySelected = eventClicked.EventCategory;
 
 			// set the Sports filter to the Event the user just clicked
-			EventCategoryViewController.CurrentSportSelected = Lang.Localize(eventClicked.EventSport);
+			EventCategoryViewController.CurrentSportSelected = Localize.text(eventClicked.EventSport);
 		}
 		
 		// Snapshot of the news count, used as the number of completions to wait for.

@@ -168,15 +168,15 @@ public class FBFriend : SocialFriend
 
                         if (i == 0)
                         {
-                            scoreFormat = string.Format(StringGetter.Instance().GetString("1st Place Score Format", "FacebookManager"), s.user.name, s.score);
+                            scoreFormat = string.Format(Localize.text("1st Place Score Format"), s.user.name, s.score);
                         }
                         else if (i == 1)
                         {
-                            scoreFormat = string.Format(StringGetter.Instance().GetString("2nd Place Score Format", "FacebookManager"), s.user.name, s.score);
+                            scoreFormat = string.Format(Localize.text("2nd Place Score Format"), s.user.name, s.score);
                         }
                         else if (i == 2)
                         {
-                            scoreFormat = string.Format(StringGetter.Instance().GetString("3rd Place Score Format", "FacebookManager"), s.user.name, s.score);
+                            scoreFormat = string.Format(Localize.text("3rd Place Score Format"), s.user.name, s.score);
                         }
                     }
                     else if (i >= 3)
@@ -186,10 +186,10 @@ public class FBFriend : SocialFriend
                         if (s.user.id == FacebookManager.Instance.User.id)
                         {
                             FacebookManager.Instance.User.score = (int)s.score;
-                            scoreFormat = string.Format(StringGetter.Instance().GetString("Fourth Place Score Format", "FacebookManager"), s.user.name, s.score);
+                            scoreFormat = string.Format(Localize.text("Fourth Place Score Format"), s.user.name, s.score);
                         }
                         else
-                            scoreFormat = string.Format(StringGetter.Instance().GetString("nth Place Score Format"), s.user.name, s.score, i + 1);
+                            scoreFormat = string.Format(Localize.text("nth Place Score Format"), s.user.name, s.score, i + 1);
                     }
                 }
                 else

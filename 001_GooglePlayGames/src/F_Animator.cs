@@ -185,6 +185,223 @@ public partial class F_Animator : BaseMonoBehaviour
         isPaused = true;
     }
 
+    /// <summary>
+    /// Keeps the animator enabled once an animation ends; otherwise it disables itself until the
+    /// next animation.
+    /// </summary>
+    public bool SuppressDisabling;
+
+    private Vector3 startPosition;
+    private Vector3 startRotation;
+    private Vector3 startScale;
+
+    private readonly List<(string animName, string eventName, string audioEvent, tk2dAnimationTrigger.Time time)> eventHandlers =
+        new List<(string animName, string eventName, string audioEvent, tk2dAnimationTrigger.Time time)>();
+
+    private Transform baseTransform
+    {
+        get { return transform; }
+    }
+
+    private float Now
+    {
+        get { return useUnscaledDeltaTime ? Time.realtimeSinceStartup : Time.time; }
+    }
+
+    /// <summary>
+    /// Plays the named animation from the current transform, after its delay, and calls onComplete
+    /// when it ends. An animation that is already playing is restarted only with forcePlay.
+    /// </summary>
+    public void Play(string animName, bool forcePlay = false, Action<EventParamsInfo> onComplete = null)
+    {
+        F_Animation anim = animations.Find(a => a.animationName == animName);
+        if (anim == null)
+        {
+            UnityEngine.Debug.LogError("Animator animation '" + animName + "' not found on " + transform.name);
+            return;
+        }
+        Play(anim, forcePlay, onComplete);
+    }
+
+    // Animate, DoAnimation and PlayAnimation are Play under the names other scripts use.
+    public void Animate(string animName, Action<EventParamsInfo> onComplete = null)
+    {
+        Play(animName, false, onComplete);
+    }
+
+    public void Animate(int index)
+    {
+        Play(animations[index], false, null);
+    }
+
+    public void DoAnimation(string animName)
+    {
+        Play(animName);
+    }
+
+    public void PlayAnimation(string animName, bool forcePlay)
+    {
+        Play(animName, forcePlay);
+    }
+
+    private void Play(F_Animation anim, bool forcePlay, Action<EventParamsInfo> onComplete)
+    {
+        if (isAnimating && currentAnimation == anim && !forcePlay)
+            return;
+
+        F_StopAllCoroutines();
+        currentAnimation = anim;
+        StartCoroutine(RunAnimation(onComplete));
+    }
+
+    private System.Collections.IEnumerator RunAnimation(Action<EventParamsInfo> onComplete)
+    {
+        this.enabled = true;
+        isAnimating = true;
+        isPaused = false;
+        startPosition = baseTransform.localPosition;
+        startRotation = baseTransform.localEulerAngles;
+        startScale = baseTransform.localScale;
+
+        RaiseEvents(true);
+        do
+        {
+            float start = Now;
+            while (Now - start < currentAnimation.delay)
+                yield return null;
+
+            start = Now;
+            while (Now - start < currentAnimation.duration)
+            {
+                PerformAnimations(Now - start);
+                yield return null;
+            }
+            PerformAnimations(currentAnimation.duration);
+        }
+        while (loop);
+        RaiseEvents(false);
+
+        isAnimating = false;
+        if (!SuppressDisabling)
+            this.enabled = false;
+        if (onComplete != null)
+            onComplete(new EventParamsInfo());
+    }
+
+    public void Stop()
+    {
+        F_StopAllCoroutines();
+    }
+
+    /// <summary>
+    /// Stops and puts the object back at the start of its current animation.
+    /// </summary>
+    public void Hide()
+    {
+        F_StopAllCoroutines();
+        if (currentAnimation != null)
+            PerformAnimations(0f);
+    }
+
+    private void F_StopAllCoroutines()
+    {
+        StopAllCoroutines();
+        isAnimating = false;
+    }
+
+    /// <summary>
+    /// When the animation starts (or ends, for any other trigger time), sends eventName to this
+    /// object with the audio event's name.
+    /// </summary>
+    public void AddEventHandler(string animName, string eventName, string audioEvent, tk2dAnimationTrigger.Time time)
+    {
+        eventHandlers.Add((animName, eventName, audioEvent, time));
+    }
+
+    private void RaiseEvents(bool atStart)
+    {
+        foreach (var handler in eventHandlers)
+        {
+            if (handler.animName == currentAnimation.animationName && (handler.time == tk2dAnimationTrigger.Time.AtStart) == atStart)
+                SendMessage(handler.eventName, handler.audioEvent, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    /// <summary>
+    /// How far the current animation's tween has gone at this time, from 0 to 1 (a bell goes up to
+    /// 1 and back).
+    /// </summary>
+    private float Tween(float time)
+    {
+        float t = currentAnimation.duration > 0f ? Mathf.Clamp01(time / currentAnimation.duration) : 1f;
+        switch (currentAnimation.tweenType)
+        {
+            case F_Animation.TweenType.EaseIn:
+                return t * t;
+            case F_Animation.TweenType.EaseOut:
+                return t * (2f - t);
+            case F_Animation.TweenType.EaseInOut:
+                return t * t * (3f - 2f * t);
+            case F_Animation.TweenType.FastInOut:
+                return 0.5f + 4f * (t - 0.5f) * (t - 0.5f) * (t - 0.5f);
+            case F_Animation.TweenType.Bell:
+                return (float)Math.Sin(t * Math.PI);
+            default:
+                return t;
+        }
+    }
+
+    private static Vector3 Segments(F_Animation.AnimationProperty property)
+    {
+        return new Vector3(property.segments[0], property.segments[1], property.segments[2]);
+    }
+
+    // Position and rotation move by their segments; scale goes from 1 to its segments, as factors.
+    private Vector3 GetAnimatedPosition(float time)
+    {
+        return GetAnimatedPosition(time, startPosition);
+    }
+
+    private Vector3 GetAnimatedPosition(float time, Vector3 from)
+    {
+        return from + Segments(currentAnimation.animPosition) * Tween(time);
+    }
+
+    private Vector3 GetAnimatedRotation(float time)
+    {
+        return GetAnimatedRotation(time, startRotation);
+    }
+
+    private Vector3 GetAnimatedRotation(float time, Vector3 from)
+    {
+        return from + Segments(currentAnimation.animRotation) * Tween(time);
+    }
+
+    private Vector3 GetAnimatedScale(float time)
+    {
+        return GetAnimatedScale(time, startScale);
+    }
+
+    private Vector3 GetAnimatedScale(float time, Vector3 from)
+    {
+        return Vector3.Scale(from, Vector3.Lerp(Vector3.one, Segments(currentAnimation.animScale), Tween(time)));
+    }
+
+    /// <summary>
+    /// Goes from the given colour towards the colour segments (red, green, blue, and alpha when a
+    /// fourth segment is given).
+    /// </summary>
+    private Color GetAnimatedColor(float time, Color from)
+    {
+        List<float> s = currentAnimation.animColor.segments;
+        float k = Tween(time);
+        return new Color(
+            Mathf.Lerp(from.r, s[0], k),
+            Mathf.Lerp(from.g, s[1], k),
+            Mathf.Lerp(from.b, s[2], k),
+            s.Count > 3 ? Mathf.Lerp(from.a, s[3], k) : from.a);
+    }
+
     public void SetAnimationToTime(string animName, float animateTime)
 	{
 		int index = 0;

@@ -40,7 +40,10 @@ public partial class F_StateManager : MonoBehaviour {
 	
 	protected virtual void Awake()
 	{
+		self = this;
 		StateList = new Dictionary<string, F_Panel>();
+		panelHistory = new Stack<string>();
+		popUpHistory = new Stack<GameObject>();
 		if (screenPrefabNames.Length == 0)
 		{
 			screenPrefabNames = new string[1] { BOOT_SCREEN_NAME };
@@ -205,6 +208,50 @@ public partial class F_StateManager : MonoBehaviour {
 		LastScreen = newScreenPrefab;
 	}
 	
+	/// <summary>
+	/// Takes the current screen away: buffered, it stays loaded under preloadedScreenHolder but
+	/// closed and marked not loaded, so switching back reuses it; otherwise every loaded screen is
+	/// closed and destroyed.
+	/// </summary>
+	void UnloadOldScreen(bool bufferCurrentScreen)
+	{
+		if (bufferCurrentScreen)
+		{
+			activeScreen.PanelLoaded = false;
+			activeScreen.transform.parent = preloadedScreenHolder.transform;
+			activeScreen.Close();
+		}
+		else
+		{
+			CloseAllScreens(new string[0]);
+		}
+	}
+
+	/// <summary>
+	/// Makes the screen active: a copy already under preloadedScreenHolder is reused, otherwise the
+	/// prefab is instantiated under this object. The screen is named after its prefab.
+	/// </summary>
+	void LoadAndInstantiateOrReuseNewScreen(GameObject newScreenPrefab)
+	{
+		Transform preloaded = preloadedScreenHolder.transform.FindChild(newScreenPrefab.name);
+		if (preloaded)
+		{
+			activeScreen = preloaded.GetComponent<F_Panel>();
+			activeScreen.PanelLoaded = true;
+			StateList.Add(newScreenPrefab.name, activeScreen);
+		}
+		else
+		{
+			InstantiateNewActiveScreenPrefab(newScreenPrefab);
+			activeScreen.name = newScreenPrefab.name;
+		}
+	}
+
+	void printAllActiveScreens()
+	{
+		Debug.Log("Screens: " + string.Join(", ", StateList.Keys) + "; active: " + activeScreen.name);
+	}
+	
 	public void DeactivatePopUp()
 	{
 		if (popUpHistory.Count == 0)
@@ -224,7 +271,7 @@ public partial class F_StateManager : MonoBehaviour {
 			if (exception.name == newScreenPrefab.name)
 			{
 				if (uiConstants)
-					uiConstants.FindChild("Panel").GetComponent<F_UISafeArea>().ClearPanels();
+					uiConstants.transform.FindChild("Panel").GetComponent<F_UISafeArea>().ClearPanels();
 				return;
 			}
 		}
@@ -235,7 +282,7 @@ public partial class F_StateManager : MonoBehaviour {
 		uiConstants.transform.rotation = Quaternion.identity;
 		uiConstants.transform.Translate(0f, 0f, activeScreen.bounds.center.z, Space.Self);
 		
-		uiConstants.FindChild("Panel").GetComponent<F_UISafeArea>().TransferPanels();
+		uiConstants.transform.FindChild("Panel").GetComponent<F_UISafeArea>().TransferPanels();
 	}
 	
 	void CloseAllScreens(string[] openingThese)

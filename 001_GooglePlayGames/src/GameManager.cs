@@ -22,8 +22,11 @@ public class GameManager : SingletonManager<GameManager>
 		base.Start();
 		PersistentDataLoader persistentDataLoader = new PersistentDataLoader();
 		loaders.Add(persistentDataLoader);
+		LocalizationStringTable stringTable = new LocalizationStringTable();
+		loaders.Add(stringTable);
 
 		persistentDataLoader.SetLoadResponse(true, true, "done");
+		stringTable.Start();
 	}
 
 	/// <summary>

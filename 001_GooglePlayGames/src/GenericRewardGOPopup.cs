@@ -40,7 +40,7 @@ public class GenericRewardGOPopup : PopUpGOAbstract, F_EventListener
 	{
 		
 		titleID = (string)parameters[1];
-		titleText.Text = Lang.Localize( titleID );
+		titleText.Text = Localize.text( titleID );
 		
 		rewards = (List<Reward>)parameters[0];
 		stage = 0;

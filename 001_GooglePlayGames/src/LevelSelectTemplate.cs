@@ -102,7 +102,7 @@ public class LevelSelectTemplate : AbstractTemplate, F_EventListener
 			demoSelectedRoot.SetActive(false);
 		}
 
-		levelName.Term = id + "_name";
+		levelName.stringId = id + "_name";
 
 		tk2dSpriteDefinition spriteDef = levelImage.GetComponentInChildren<tk2dSprite>().Collection.GetSpriteDefinition(id);
 		

@@ -16,20 +16,21 @@ public class LocalizationStringTable : ILoadable {
 	private string lookupSuffix;
 
 	private LoadResponse loadResponse;
-	private Dictionary<string, string> stringTable;
+	private Dictionary<string, object> stringTable;
 	private List<FontReplacementEntry> fontReplacements;
 	private Dictionary<string, Dictionary<string, string>> materialReplacements;
 	private string currentLanguage = DEFAULT_LANGUAGE;
 
 	private static LocalizationStringTable instance = null;
 
-	void Start() {
+	public void Start() {
 		if (instance != null)
 			throw new InstanceCollisionException(this.GetType().Name);
 		instance = this;
 		
 		if (fontReplacements == null)
 			LoadLanguage(currentLanguage);
+		SetLoadResponse(true, true, GetType().Name + ": " + currentLanguage);
 	}
 
 	public void LoadLanguage(string languageId) {
@@ -40,16 +41,26 @@ public class LocalizationStringTable : ILoadable {
 
 		if (spdash_uiLanguageAsset.Instance.stringTable[languageId].Length > 0) {
 			currentLanguage = languageId;
-			stringTable = Json.Deserialize(spdash_uiLanguageAsset.Instance.stringTable[languageId]) as Dictionary<string, string>;
+			stringTable = Json.Deserialize(spdash_uiLanguageAsset.Instance.stringTable[languageId]) as Dictionary<string, object>;
 		}
 		else {
 			if (spdash_uiLanguageAsset.Instance.stringTable[DEFAULT_LANGUAGE].Length > 0) {
 				currentLanguage = DEFAULT_LANGUAGE;
-				stringTable = Json.Deserialize(spdash_uiLanguageAsset.Instance.stringTable[DEFAULT_LANGUAGE]) as Dictionary<string, string>;
+				stringTable = Json.Deserialize(spdash_uiLanguageAsset.Instance.stringTable[DEFAULT_LANGUAGE]) as Dictionary<string, object>;
 			}
 		}
 
 		_EventManager.SendEvent(LANGUAGE_CHANGED, new EventParamsInfo());
+	}
+
+	/// <summary>
+	/// The current language's string for key, or null when no table is loaded or it lacks key.
+	/// </summary>
+	public static string Lookup(string key) {
+		object value;
+		if (instance == null || instance.stringTable == null || !instance.stringTable.TryGetValue(key, out value))
+			return null;
+		return (string)value;
 	}
 
 	private void ParseFontData(string fontDataAsset) {
@@ -94,6 +105,7 @@ public class LocalizationStringTable : ILoadable {
 		loadResponse.IsComplete = loadComplete;
 		loadResponse.WasSuccessful = success;
 		loadResponse.ErrorMessage = message;
+		GameManager.LoadReady(loadResponse);
 	}
 
 	private class ReplacementFont {

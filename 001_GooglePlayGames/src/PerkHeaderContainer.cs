@@ -88,7 +88,7 @@ public class PerkHeaderContainer : MonoBehaviour
         
         expandArrow.FlipY = true;
 
-        ClickEvent click = new ClickEvent(perkType, PanelManager.instance.ActivePanel, null, true);
+        ClickEvent click = new ClickEvent(perkType, F_PanelManager.Instance.ActivePanel, null, true);
         click.DispatchEvent();
         UIManager.instance.PerkList.ConfigureScrollableArea();
     }
@@ -101,7 +101,7 @@ public class PerkHeaderContainer : MonoBehaviour
         
         expandArrow.FlipY = false;
 
-        ClickEvent click = new ClickEvent(perkType, PanelManager.instance.ActivePanel, null, false);
+        ClickEvent click = new ClickEvent(perkType, F_PanelManager.Instance.ActivePanel, null, false);
         click.DispatchEvent();
         UIManager.instance.PerkList.ConfigureScrollableArea();
     }

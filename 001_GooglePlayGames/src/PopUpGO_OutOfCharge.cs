@@ -99,6 +99,14 @@ public class PopUpGO_OutOfCharge : PopUpGOAbstract
 		    popup.SetCurrencyReward(refillBundle.CurrencyAmount);
 	    }
 
+        /// <summary>
+        /// When the refill confirmation closes, this window exits as OK.
+        /// </summary>
+        private void OnExitOk(string[] parameters)
+        {
+            ExitPanel(new string[] { ExitButtonResult.OK.ToString() });
+        }
+
         private void OnVideoButton(F_Button button)
         {
 			// The flag is set before exiting; this popup only reports OK and does not play the ad

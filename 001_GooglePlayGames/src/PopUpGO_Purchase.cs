@@ -1,3 +1,4 @@
+global using PopUp_Purchase = PopUpGO_Purchase;
 using UnityEngine;
 
 public class PopUpGO_Purchase : PopUpGOAbstract
@@ -16,6 +17,11 @@ public class PopUpGO_Purchase : PopUpGOAbstract
 	{
 	}
 	
+	public void SetCurrencyReward(int amount)
+	{
+		quantity = amount;
+	}
+
     private void OnSuccess(PurchaseButton purchaseButton)
     {
     }

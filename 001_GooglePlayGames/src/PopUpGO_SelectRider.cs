@@ -1,3 +1,4 @@
+global using PopUp_SelectRider = PopUpGO_SelectRider;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -20,6 +21,9 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
     TeamDefinition currentTeam;
 	
 	private string rentalCharacterId;
+
+	public bool disableOnExit;
+	public string ResultRiderId;
 	
 	private bool isRentedTabActive;
 	[SerializeField] private GameObject rentTabRoot;
@@ -154,6 +158,7 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
 		// The character is selected before the popup exits; saving and the play event follow the
 		// exit.
 		CharacterDataManager.GetInstance().GetTeamData().SelectCharacter(characterId);	
+		ResultRiderId = characterId;
         ExitPanel(new string[]{ExitButtonResult.OK.ToString()});
         CharacterDataManager.GetInstance().GetTeamData().SaveAsync();
         EventManager.GetInstance().PostEvent(EventId.PLAY_BUTTON_CLICK, EventParamsFactory.GetInstance().GetEventParamsInfo(EventParmType.BOOL, false));

@@ -1,3 +1,4 @@
+global using PopUp_SimpleOk = PopUpGO_SimpleOk;
 using UnityEngine;
 
 public class PopUpGO_SimpleOk : PopUpGOAbstract
@@ -10,6 +11,14 @@ public class PopUpGO_SimpleOk : PopUpGOAbstract
         screenText.SetLocalizedText((string)parameters[1]);
 	}
 	
+	/// <summary>
+	/// Builds the window as CreatePopUpWindow does, from the title, body and OK texts in that order.
+	/// </summary>
+	public void SetPopupData(string title, string body, string ok)
+	{
+		CreatePopUpWindow(title, body, ok);
+	}
+
 	protected override void ExitPanel(string[] parameters)
 	{
         if (_exitCallback != null)

@@ -1,8 +1,16 @@
+global using PopUp_SimpleOk_FacebookDismissable = PopUpGO_SimpleOk_FacebookDismissable;
 using UnityEngine;
 
 public class PopUpGO_SimpleOk_FacebookDismissable : PopUpGOAbstract, F_EventListener
 {
 	public TextMeshPlus screenText;
+
+	/// <summary>
+	/// Answers reported for a connection, a skip and a cancel or failure; null means the default.
+	/// </summary>
+	private string _connectionExitKey;
+	private string _notConnectedExitKey;
+	private string _cancelExitKey;
 
 	public override void CreatePopUpWindow (params object[] parameters)
     {
@@ -80,6 +88,22 @@ public class PopUpGO_SimpleOk_FacebookDismissable : PopUpGOAbstract, F_EventList
         }
     }
 		
+    /// <summary>
+    /// A Facebook connection then exits the window as OK rather than SUCCESS.
+    /// </summary>
+    public void SetExitIfConnected()
+    {
+        _connectionExitKey = ExitButtonResult.OK.ToString();
+    }
+
+    /// <summary>
+    /// Dismisses the window as its OK button does, which ExitPanel reports as CANCEL.
+    /// </summary>
+    public void DoDismiss()
+    {
+        ExitPanel(new string[] { ExitButtonResult.OK.ToString() });
+    }
+
     protected override void ExitPanel(string[] parameters)
     {
         // Listeners go first, so no Facebook event can reach the callback after this exit, even

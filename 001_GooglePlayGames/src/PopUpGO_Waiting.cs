@@ -1,3 +1,4 @@
+global using PopUp_Waiting = PopUpGO_Waiting;
 using System.Collections;
 using UnityEngine;
 
@@ -28,6 +29,11 @@ public class PopUpGO_Waiting : PopUpGOAbstract, F_EventListener
 		}
 	}
 	
+	public void StartClose()
+	{
+		Exit();
+	}
+
 	protected void OnDestroy()
 	{
 		EventManager.GetInstance().RemoveListener(EventId.WAITING_FINISHED, OnWaitingFinished);

@@ -392,6 +392,6 @@ public partial class PopupGoMysteryBox : PopUpGOAbstract
         }
 
         // Sent on both paths, before the delayed close has run.
-        em.Send(EventId.PopupClosed, new EventParamsInfo(TypePopup.MysteryBox));
+        EventManager.Send(EventId.PopupClosed, new EventParamsInfo(TypePopup.MysteryBox));
     }
 }

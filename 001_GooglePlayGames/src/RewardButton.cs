@@ -135,7 +135,7 @@ public class RewardButton : BaseMonoBehaviour
 
 	void GiveReward(F_Button button) {
         // Listeners get the click event before RewardGivenHandler is called.
-        ClickEvent clickEvent = new ClickEvent(_reward, PanelManager.instance.ActivePanel);
+        ClickEvent clickEvent = new ClickEvent(_reward, F_PanelManager.Instance.ActivePanel);
         clickEvent.DispatchEvent();
         
 		if(RewardGivenHandler != null) {

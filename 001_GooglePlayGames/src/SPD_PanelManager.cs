@@ -35,6 +35,14 @@ public partial class SPD_PanelManager : F_PanelManager
 		
         stateController.AbilityMenuState = SPD_StateManager.EquipAbilitiesState;
 	}
+
+	/// <summary>
+	/// The high-pass filter follows the music setting.
+	/// </summary>
+	private void ToggleAudioFilter(bool isOn)
+	{
+		highPassFilter.enabled = isOn;
+	}
 	
     #region iOSFixAttempts
     // Kind of works, but isn't guaranteed to fix the issue.

@@ -358,7 +358,7 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
         // Queued in this order: content length, then offset, then the area they apply to.
         EventManager.Instance.QueueEvent(new EventInfo_I(EventId.ScrollableAreaContentLengthChanged, this.contentLength));
         EventManager.Instance.QueueEvent(new EventInfo_I(EventId.ScrollableAreaScrollOffsetChanged, this.initialSectionScrollOffset));
-        EventManager.Instance.QueueEvent(new EventInfo_O(EventId.ScrollableAreaRequested, desiredArea));
+        EventManager.Instance.QueueEvent(new EventInfo_I(EventId.ScrollableAreaRequested, desiredArea));
         // Without a new Next... call, the next opening starts at the currency tab, General
         // section.
         initialTab = CURRENCY_TAB;

@@ -70,7 +70,7 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
     
     void OnLevelChanged(EventParamsInfo epi)
     {
-		if(PanelManager.instance.ActivePopup != null) {
+		if(F_PanelManager.Instance.ActivePopup != null) {
 			Update();
 		}
 	}

@@ -22,7 +22,7 @@ public class StoryChallengePopup : PopUpAbstract {
         //-------------------------------------
         // Title
         //-------------------------------------
-        popUpWidget.AddText().SetText(string.Format(Locale.GetText("ui_story_descriptor"), nodeDefinition.Name), 
+        popUpWidget.AddText().SetText(string.Format(Localize.text("ui_story_descriptor"), nodeDefinition.Name), 
                                                     DashFabric.fontCtr, ColorScheme.PANEL_TEXT);
 
         //-------------------------------------

@@ -29,7 +29,7 @@ public class StoryObjectiveSkipHandler : BaseMonoBehaviour
     {
 		ShowAsCompleted();
 		
-        skipButton.ButtonClicked(skipButton.button);
+        skipButton.ButtonClicked(skipButton.GetButton());
     }
     
     public void ResetButton()

@@ -365,7 +365,7 @@ public partial class SummaryScreen : F_Panel, F_EventListener
 	private void LeaderboardButtonOnClick( F_Button button )
 	{
 		// The leaderboard button opens the prize centre panel.
-		PanelManager.instance.OpenPanel( PanelManager.PRIZE_CENTER );
+		F_PanelManager.Instance.OpenPanel( F_PanelManager.PRIZE_CENTER );
 	}
 	
 	private void MapButtonOnClick( F_Button button )

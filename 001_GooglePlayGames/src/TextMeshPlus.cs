@@ -31,4 +31,58 @@ public class TextMeshPlus : MonoBehaviour {
 
 	private Dictionary<string, Font> loadedFonts;
 	private Dictionary<string, Material> loadedFontMaterials;
+
+	public Color color;
+	public UIWidget widget;
+
+	/// <summary>
+	/// The text as set. Setting it shows it on the TextMesh, in upper case when _forceUppercase is
+	/// set and cut to maxCharacters when clampMaxCharacters is set.
+	/// </summary>
+	public string text
+	{
+		get { return _sourceText; }
+		set
+		{
+			_sourceText = value;
+			modifiedText = _forceUppercase ? value.ToUpper() : value;
+			if (clampMaxCharacters && modifiedText.Length > maxCharacters)
+				modifiedText = modifiedText.Substring(0, maxCharacters);
+			if (textMesh == null)
+				textMesh = GetComponent<TextMesh>();
+			if (textMesh != null)
+				textMesh.text = modifiedText;
+		}
+	}
+
+	public string Text
+	{
+		set { text = value; }
+	}
+
+	public string TextXSLT
+	{
+		set { text = value; }
+	}
+
+	/// <summary>
+	/// The current language's string for term, or term itself when the table has none.
+	/// </summary>
+	public static string StaticLookupTerm(string term)
+	{
+		return Localize.text(term);
+	}
+
+	/// <summary>
+	/// Shows the current language's string for term.
+	/// </summary>
+	public virtual void SetTerm(string term)
+	{
+		text = StaticLookupTerm(term);
+	}
+
+	public void SetLocalizedText(string term)
+	{
+		SetTerm(term);
+	}
 }

@@ -28,6 +28,23 @@ public class ToggleDecorator : BaseMonoBehaviour {
 		state = newState;
 	}
 
+	public bool IsOn
+	{
+		get { return state == DashEnums.Toggle.On; }
+		set { SetState(value ? DashEnums.Toggle.On : DashEnums.Toggle.Off); }
+	}
+
+	public DashEnums.Toggle Toggle
+	{
+		get { return state; }
+		set { SetState(value); }
+	}
+
+	public void SetToggle(bool isOn)
+	{
+		IsOn = isOn;
+	}
+
 	#endregion
 
 	#region Initialization

@@ -28,7 +28,7 @@ public class VisualChallenge : BaseMonoBehaviour, F_EventListener
 
     protected override void Start()
     {
-        TextUtils.SetTextFromLocalizationId(description, "wdChlngDsc");
+        description.stringId = "wdChlngDsc";
     }
 
     //User interface functions
@@ -46,7 +46,7 @@ public class VisualChallenge : BaseMonoBehaviour, F_EventListener
     {
         // Exact float comparison, so a fraction of 0.9999 does not count as completed.
         string complete = fractionOfQuantityObtained == 1.0f ? "Completed" : "";
-        LocalizationManager.Instance.SetText(description, LocalizableText.LocalizeText(descriptionId) + complete);
+        LocalizationManager.Instance.SetText(description, Localize.text(descriptionId) + complete);
     }
 
     private void SetSkipCost(Cost cost)

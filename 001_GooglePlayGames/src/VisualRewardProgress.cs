@@ -217,8 +217,8 @@ public class VisualRewardProgress : BaseMonoBehaviour, F_EventListener
                 animatedBarPos = 0;
                 isAnimating = false;
 
-                F_EventParams fParams = F_EventRouter.CreateEventParams();
-                fParams.StringParam1 = "from_reward_progress_animation_finished";
+                EventParamsInfo fParams = F_EventRouter.CreateEventParams();
+                fParams.stringParam1 = "from_reward_progress_animation_finished";
                 F_EventRouter.SendEvent(fParams);
 
                 // Only profiles with an account are saved.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.UI.Input;
 using Assets.Scripts.Events;
@@ -33,6 +34,27 @@ public class VisualStateButtonDecorator : BaseMonoBehaviour {
 	public void SetState(ButtonState state)
 	{
 		ActivateSingleButtonVisualWithButtonState(state);
+	}
+
+	public F_Button GetButton()
+	{
+		return button;
+	}
+
+	/// <summary>
+	/// The buttons whose clicks drive these visuals: this decorator's one button.
+	/// </summary>
+	public IEnumerable<F_Button> states
+	{
+		get { yield return button; }
+	}
+
+	/// <summary>
+	/// Clicks the given button as a press would, so its listeners (this decorator's included) run.
+	/// </summary>
+	public void ButtonClicked(F_Button clicked)
+	{
+		clicked.Click();
 	}
 
 	#endregion

@@ -132,6 +132,6 @@ public class VisualStoryMission : BaseMonoBehaviour, F_EventListener
     private void InitializeStoryCount(MissionSetData missionSet, List<MissionManager<GeneralMissionManager>.MissionProgress> missions)
     {
         // The set index wraps every five. An index of 7 shows 2, and an index of 5 shows 0.
-        storyCountText.text = PlayerProfileManager.Instance.ActiveProfile.StoryInfo.CumulativeStorySetIndex % 5 + Language.Get("GENERIC_OF") + StoryMissionsManager.STORY_DATA_COUNT;
+        storyCountText.text = PlayerProfileManager.Instance.ActiveProfile.StoryInfo.CumulativeStorySetIndex % 5 + Localize.Get("GENERIC_OF") + StoryMissionsManager.STORY_DATA_COUNT;
     }
 }

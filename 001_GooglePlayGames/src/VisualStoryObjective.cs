@@ -135,11 +135,11 @@ public class VisualStoryObjective : BaseMonoBehaviour, F_EventListener
         {
             SetTextColor(skipCost, new Color(0.22f, 0.63f, 0.65f, 1.0f));
             SetTextColor(progress, new Color(0.19f, 0.49f, 0.53f, 1.0f));
-            progress.gameObject.GetComponent<tk2dTextMeshPlusFormatter>().SetFormatString(Language.Get("MISSION_PROGRESS_FORMAT"));
+            progress.gameObject.GetComponent<tk2dTextMeshPlusFormatter>().SetFormatString(Localize.Get("MISSION_PROGRESS_FORMAT"));
         }
 
         // The text is set on every remaining path. The format string decides whether it shows.
-        progress.text = Language.Get("MISSION_PROGRESS", newQuantity, requiredQuantity);
+        progress.text = Localize.Get("MISSION_PROGRESS", newQuantity, requiredQuantity);
 
         progress.gameObject.SetActive(isShown);
     }

@@ -10,6 +10,11 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 
+		internal override bool IsDestroyed
+		{
+			get { return destroyed || owner.destroyed; }
+		}
+
 		public GameObject gameObject
 		{
 			get { return owner; }

@@ -29,16 +29,21 @@ namespace UnityEngine
 			return (name ?? "") + " (" + GetType().FullName + ")";
 		}
 
-		// A destroyed object compares equal to null, as in Unity.
+		// A destroyed object, or a component of a destroyed GameObject, compares equal to null.
+		internal virtual bool IsDestroyed
+		{
+			get { return destroyed; }
+		}
+
 		public static implicit operator bool(Object exists)
 		{
-			return !ReferenceEquals(exists, null) && !exists.destroyed;
+			return !ReferenceEquals(exists, null) && !exists.IsDestroyed;
 		}
 
 		public static bool operator ==(Object x, Object y)
 		{
-			bool xNull = ReferenceEquals(x, null) || x.destroyed;
-			bool yNull = ReferenceEquals(y, null) || y.destroyed;
+			bool xNull = ReferenceEquals(x, null) || x.IsDestroyed;
+			bool yNull = ReferenceEquals(y, null) || y.IsDestroyed;
 			if (xNull || yNull)
 				return xNull && yNull;
 			return ReferenceEquals(x, y);

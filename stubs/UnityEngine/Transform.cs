@@ -170,6 +170,11 @@ namespace UnityEngine
 			position += relativeTo == Space.Self ? rotation * translation : translation;
 		}
 
+		public void Translate(float x, float y, float z, Space relativeTo)
+		{
+			Translate(new Vector3(x, y, z), relativeTo);
+		}
+
 		public void Rotate(Vector3 eulers)
 		{
 			Rotate(eulers, Space.Self);

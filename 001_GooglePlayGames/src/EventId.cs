@@ -1,0 +1,42 @@
+/// <summary>
+/// The events that EventManager sends by id; each travels on F_Event under its own name.
+/// </summary>
+public enum EventId
+{
+	AD_CLOSED,
+	AD_NOT_READY,
+	AD_REWARD,
+	AD_STARTED,
+	BeginTutorialStep,
+	CHARGE_REFILLED,
+	CLOSE_POPUP,
+	CONFLICT_DIALOG_OPEN,
+	HighScorePauseCountdown,
+	HighScoreSetup,
+	HighScoreStartCountdown,
+	MissionComplete,
+	MysteryBoxComplete,
+	ON_FACEBOOK_CONNECTION_CANCELLED,
+	ON_FACEBOOK_CONNECTION_CLOSED,
+	ON_FACEBOOK_CONNECTION_COMPLETED,
+	ON_FACEBOOK_CONNECTION_FAILED,
+	ON_FACEBOOK_CONNECTION_SKIPPED,
+	ON_FACEBOOK_INITED_CANCELLED,
+	ON_FACEBOOK_INITED_COMPLETED,
+	ON_FACEBOOK_INITED_FAILED,
+	ON_FACEBOOK_INITED_SKIPPED,
+	PLAY_BUTTON_CLICK,
+	PopupClosed,
+	PopupFadeInCompleted,
+	RaceStart,
+	RewardedVideoCompleted,
+	ScrollableAreaContentLengthChanged,
+	ScrollableAreaRequested,
+	ScrollableAreaScrollOffsetChanged,
+	ShopEntered,
+	ShopExited,
+	ShowFullScreenLoading,
+	SuperMysteryBoxComplete,
+	TutorialPopupCreated,
+	WAITING_FINISHED
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The menus' panel manager: goes to panels through F_StateManager (a panel name is the name of
+/// its screen prefab), and keeps the open popups on a stack whose top is ActivePopup.
+/// </summary>
+public class F_PanelManager : BaseMonoBehaviour
+{
+	public const string PRIZE_CENTER = "PrizeCenter";
+
+	public static F_PanelManager Instance;
+
+	public tk2dCamera panelCam;
+
+	private readonly Stack<PopUpAbstract> popups = new Stack<PopUpAbstract>();
+
+	public F_PanelResizer Resizer { get; } = new F_PanelResizer();
+
+	/// <summary>
+	/// The loaded screen that is showing; buffered screens are kept but not loaded.
+	/// </summary>
+	public F_Panel ActivePanel
+	{
+		get { return F_StateManager.self.StateList.Values.FirstOrDefault(panel => panel.PanelLoaded); }
+	}
+
+	public PopUpAbstract ActivePopup
+	{
+		get { return popups.Count > 0 ? popups.Peek() : null; }
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+		Instance = this;
+	}
+
+	public bool isPanelOpen(DashEnums.PanelName panel)
+	{
+		return ActivePanel != null && ActivePanel.name == panel.ToString();
+	}
+
+	public void GoToPanel(DashEnums.PanelName panel)
+	{
+		OpenPanel(panel.ToString());
+	}
+
+	public void OpenPanel(string panelName)
+	{
+		F_StateManager.self.SwitchScreen(panelName);
+	}
+
+	public void OpenPopup(PopUpAbstract popup)
+	{
+		popups.Push(popup);
+	}
+
+	public T OpenPopup<T>() where T : PopUpAbstract, new()
+	{
+		T popup = new T();
+		OpenPopup(popup);
+		return popup;
+	}
+
+	/// <summary>
+	/// Opens the popup on the next frame.
+	/// </summary>
+	public void DelayedOpenPopup(PopUpAbstract popup)
+	{
+		StartCoroutine(OpenNextFrame(popup));
+	}
+
+	private IEnumerator OpenNextFrame(PopUpAbstract popup)
+	{
+		yield return null;
+		OpenPopup(popup);
+	}
+
+	/// <summary>
+	/// Closes the top popup, if there is one open.
+	/// </summary>
+	public void ClosePopup()
+	{
+		if (popups.Count > 0)
+			popups.Pop();
+	}
+
+	public void ParametrizedFunction(string[] parameters, Action<string[]> function)
+	{
+		function(parameters);
+	}
+}

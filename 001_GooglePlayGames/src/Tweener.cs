@@ -1,0 +1,10 @@
+/// <summary>
+/// How a pop-up comes onto the screen.
+/// </summary>
+public static class Tweener
+{
+	public enum TweenStyle
+	{
+		Drop
+	}
+}

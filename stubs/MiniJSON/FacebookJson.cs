@@ -1,0 +1,11 @@
+// Stand-in for the Facebook SDK's copy of MiniJSON (Facebook.MiniJSON.Json): hands on to MiniJSON.Json.
+namespace Facebook.MiniJSON
+{
+	public static class Json
+	{
+		public static object Deserialize(string json)
+		{
+			return global::MiniJSON.Json.Deserialize(json);
+		}
+	}
+}
