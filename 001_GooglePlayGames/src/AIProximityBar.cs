@@ -135,7 +135,7 @@ public class AIProximityBar : BaseMonoBehaviour
         icon.gameObject.SetActive(true);
     }
 
-    private class RacerPosition
+    public class RacerPosition
     {
         public GameObject racer;
         public float distanceSqr;

@@ -52,6 +52,16 @@ public partial class AbilityIndicator : BaseMonoBehaviour, F_EventListener
 		                                              slicedSprite.transform.localPosition.z));
 	}
 
+	/// <summary>
+	/// Places the sprite at zeroPoint with its y moved from zeroPosition toward fullPosition by
+	/// the percentage.
+	/// </summary>
+	protected void SetPercentage(float percent, Vector3 zeroPoint)
+	{
+		zeroPoint.y = Mathf.Lerp(zeroPosition, fullPosition, percent);
+		slicedSprite.transform.localPosition = zeroPoint;
+	}
+
 	protected void OnDestroy()
 	{
 

@@ -5,13 +5,14 @@ using UnityEngine;
 public class AdColonyManager : SingletonManager<AdColonyManager>, ILoadable
 {
     #region Load Response Logic
-    private LoadResponse loadResponse;
+    private LoadResponse loadResponse = new LoadResponse();
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
     {
         loadResponse.singleton = this;
         loadResponse.loadSuccess = success;
         loadResponse.loadComplete = loadComplete;
         loadResponse.message = message;
+        GameManager.LoadReady(loadResponse);
     }
     #endregion
 

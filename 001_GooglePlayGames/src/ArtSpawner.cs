@@ -6,6 +6,18 @@ using UnityEditor;
 #endif
 using Random = System.Random;
 
-public class ArtSpawner : ScriptableObject
+public class ArtSpawner : MonoBehaviour
 {
+	/// <summary>
+	/// Set while a tile is being torn down; TileDestroyer clears it when the tile is gone.
+	/// </summary>
+	public bool unloading;
+
+	/// <summary>
+	/// Places a copy of the named art tile, loaded from Resources.
+	/// </summary>
+	public void LoadArtFromResources(string artName, string tilesetName)
+	{
+		Instantiate(Resources.Load(artName));
+	}
 }

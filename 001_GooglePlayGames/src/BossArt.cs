@@ -49,19 +49,19 @@ public class BossArt : BaseMonoBehaviour, F_EventListener
 			{
 				if( bda.animatedObject.transform.parent == worldBossParent )
 				{
-					bda.animatedObject = worldBossParent.GetComponentInChildren(bda.animatedObject.GetType()) as GameObject;
+					bda.animatedObject = (Object)worldBossParent.GetComponentInChildren(bda.animatedObject.GetType()) as GameObject;
 
 					if( bda.hideObject != null )
-						bda.hideObject = worldBossParent.GetComponentInChildren(bda.hideObject.GetType()) as GameObject;
+						bda.hideObject = (Object)worldBossParent.GetComponentInChildren(bda.hideObject.GetType()) as GameObject;
 				}
 				else
 				{
-					GameObject go = worldBossParent.GetComponentInChildren(bda.otherObjectName.GetType()) as GameObject;
+					GameObject go = (Object)worldBossParent.GetComponentInChildren(bda.otherObjectName.GetType()) as GameObject;
 
-					bda.animatedObject = go.GetComponentInChildren(bda.animatedObject.GetType()) as GameObject;
+					bda.animatedObject = (Object)go.GetComponentInChildren(bda.animatedObject.GetType()) as GameObject;
 
 					if( bda.hideObject != null )
-						bda.hideObject = go.GetComponentInChildren(bda.hideObject.GetType()) as GameObject;
+						bda.hideObject = (Object)go.GetComponentInChildren(bda.hideObject.GetType()) as GameObject;
 				}
 			}
 		}

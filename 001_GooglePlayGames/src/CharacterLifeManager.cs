@@ -1,5 +1,10 @@
+using SimpleJSON;
 using UnityEngine;
 
+/// <summary>
+/// Keeps the characters' lives, refilled one at a time; the refill time comes from the extra
+/// lives config.
+/// </summary>
 public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoadable
 {
 	private int lifeRefillTimeSeconds;
@@ -16,9 +21,17 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 		EventManager.Instance.PostEvent("ExtraLivesDefinitionRequested", EventAction.PlayEvent, this);
 	}
 
+	protected override void Start()
+	{
+		base.Start();
+		ParseLivesConfig();
+	}
+
 	void ParseLivesConfig()
 	{
-
+		JSONNode config = JSON.Parse((Resources.Load(loadResponse.message) as TextAsset).text);
+		lifeRefillTimeSeconds = config["lifeRefillTimeSeconds"].AsInt;
+		SetLoadResponse(true, true, GetType().Name + ": a life every " + lifeRefillTimeSeconds + "s");
 	}
 	public void ConsumeLife()
 	{
@@ -58,6 +71,8 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 	/// </summary>
 	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
 	{
+		loadResponse.singleton = this;
+		loadResponse.NotifyOfCompletion(loadComplete, success, message);
     }
 
 }

@@ -14,6 +14,10 @@ public class ClassAbility : BaseMonoBehaviour
 	public enum AbilityTypes
 	{
 		EmptyAbilityClass,
+		/// <summary>
+		/// An empty slot: the same value as EmptyAbilityClass, so the next entry stays 1.
+		/// </summary>
+		None = EmptyAbilityClass,
 		AttackerAbilityClass,
 		BoostAbilityClass,
 		/// <summary>
@@ -35,6 +39,18 @@ public class ClassAbility : BaseMonoBehaviour
 
 	protected GameObject parentGameObject;
 
+	/// <summary>
+	/// The player this ability belongs to; set before Initialize.
+	/// </summary>
+	public PlayerInfo _PlayerInfo;
+
+	/// <summary>
+	/// The component type of an ability: each value names its script.
+	/// </summary>
+	public static System.Type GetAbilityType(AbilityTypes abilityType)
+	{
+		return System.Type.GetType(abilityType.ToString());
+	}
 	
 	// public methods /////////////////////////////////
 	
@@ -52,5 +68,22 @@ public class ClassAbility : BaseMonoBehaviour
 	
 	public void ResetPowerLevel()
 	{
+	}
+
+	/// <summary>
+	/// Attaches the ability to its GameObject and equips it.
+	/// </summary>
+	public void Initialize()
+	{
+		SetParent(gameObject);
+		SetEquipped(true);
+	}
+
+	/// <summary>
+	/// Turns the ability off before it is destroyed.
+	/// </summary>
+	public void Remove()
+	{
+		SetEquipped(false);
 	}
 }

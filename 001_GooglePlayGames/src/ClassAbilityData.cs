@@ -44,8 +44,50 @@ public class ClassAbilityData : ILoadable
 		public float friendChance;
 	}
 	
+	/// <summary>
+	/// Reads the class abilities, the power-up stats and the spawn odds from the character
+	/// classes asset, then answers GameManager.
+	/// </summary>
+	public void UninterruptedLoad()
+	{
+		instance = this;
+		JSONNode root = JSON.Parse((Resources.Load(CLASS_ABILITY_DATA_ASSETNAME) as TextAsset).text);
+
+		foreach (JSONNode abilityNode in root["classAbilities"].AsArray)
+		{
+			ClassAbilityDataDEF ability = new ClassAbilityDataDEF();
+			ability.name = abilityNode["name"];
+			ability.racersAffected = new int[abilityNode["racersAffected"].AsArray.Count];
+			for (int i = 0; i < ability.racersAffected.Length; i++)
+				ability.racersAffected[i] = abilityNode["racersAffected"][i].AsInt;
+			classAbilityDictionary[ability.name] = ability;
+		}
+
+		foreach (KeyValuePair<string, JSONNode> powerUpNode in root["powerUps"].AsObject)
+		{
+			PowerUpDataEntry powerUp = new PowerUpDataEntry();
+			ParsePowerData(powerUpNode.Key, powerUp, powerUpNode.Value);
+			powerUpDataRecrodDictionary[powerUp.name] = powerUp;
+		}
+
+		spawnData = new List<PowerUpSpawnData>();
+		foreach (JSONNode spawnNode in root["powerUpSpawnData"].AsArray)
+		{
+			PowerUpSpawnData pdata = new PowerUpSpawnData();
+			pdata.facebookFriends = spawnNode["facebookFriends"].AsInt;
+			pdata.spawnChance = spawnNode["spawnChance"].AsFloat;
+			pdata.friendChance = spawnNode["friendChance"].AsFloat;
+			AddPowerupSpawnData(pdata);
+		}
+
+		SetLoadResponse(true, true, GetType().Name + ": " + classAbilityDictionary.Count + " class abilities, " + powerUpDataRecrodDictionary.Count + " power-ups");
+	}
+
 	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
 	{
+		loadResponse = new LoadResponse();
+		loadResponse.singleton = this;
+		loadResponse.NotifyOfCompletion(loadComplete, success, message);
 	}
 
 	/// <summary>
@@ -53,6 +95,26 @@ public class ClassAbilityData : ILoadable
 	/// </summary>
 	private void ParsePowerData(string key, PowerUpDataEntry perkDef, JSONNode json_data)
 	{
+		perkDef.name = key;
+		perkDef.displayStringID = json_data["displayStringID"];
+		switch (key)
+		{
+			case PowerUpUpgrades.POWERUP_MAGNET_STRING:
+				PowerUpUpgrades.ParseMagnet(perkDef, json_data);
+				break;
+			case PowerUpUpgrades.POWERUP_EARTH_STRING:
+				PowerUpUpgrades.ParseEarth(perkDef, json_data);
+				break;
+			case PowerUpUpgrades.POWERUP_WIND_STRING:
+				PowerUpUpgrades.ParseWind(perkDef, json_data);
+				break;
+			case PowerUpUpgrades.POWERUP_SCORE_DOUBLER:
+				PowerUpUpgrades.ParseScoreDoubler(perkDef, json_data);
+				break;
+			case PowerUpUpgrades.POWERUP_COIN_DOUBLER:
+				PowerUpUpgrades.ParseCoinDoubler(perkDef, json_data);
+				break;
+		}
 	}
 	
 	/*--------------------------------------------------------------------------------------
@@ -63,6 +125,7 @@ public class ClassAbilityData : ILoadable
 	// PUBLIC METHODS
 	public void AddPowerupSpawnData(PowerUpSpawnData pdata)
 	{
+		spawnData.Add(pdata);
 	}
 
 	// STATIC DICTIONARIES

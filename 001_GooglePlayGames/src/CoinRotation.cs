@@ -23,10 +23,10 @@ public class CoinRotation : BaseMonoBehaviour
 			// The spin is -(150 + 50 × speed) degrees per second with the defaults. Speed 10 gives
 			// -650 degrees per second about the player's forward axis.
 			parentTransform.Rotate(
-					_gameManager.playerMain.transform.forward, 
+					_gameManager.mPlayer.transform.forward, 
 					-1f * (minimumRotationIncrementDegrees + 
 							(rotationMultiplierByPlayerSpeed * 
-							 _gameManager.playerMain.playerModel.currentSpeed)) * 
+							 _gameManager.mPlayer.GetPlayerSpeed().z)) * 
 							 BaseUtils.Time.deltaTime);
 		}
 	}

@@ -100,7 +100,7 @@ public class DailyChallengeManager : SingletonManager<DailyChallengeManager>, F_
 		// No save happens when there is no DashGameManager instance either, not only during play.
 		if( DashGameManager.instance && DashGameManager.instance.IsPlaying == false )
 		{
-			UserMissionData.Save();
+			PersistentDataManager.Save();
 		}
 	}
 	

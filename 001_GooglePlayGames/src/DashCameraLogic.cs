@@ -84,7 +84,7 @@ public class DashCameraLogic : F_EventListener
 		EventManager.Instance.RegisterEventListener(GameManager.SWITCH_TO_USER_DATA_STATE, SwitchToUserDataStateEvent);
 		EventManager.Instance.RegisterEventListener(GameManager.PREPARE_FOR_GAMEPLAY_STATE, ClearPostRaceCameraEvent);
 
-		EventManager.Instance.RegisterEventListener(GeneralMissionSet.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
+		EventManager.Instance.RegisterEventListener(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
 		EventManager.Instance.RegisterEventListener(BossAI.BOSS_DEAD, BossDeadEvent);
 	}
 
@@ -125,7 +125,7 @@ public class DashCameraLogic : F_EventListener
 		EventManager.Instance.UnregisterEventListener(GameManager.SWITCH_TO_USER_DATA_STATE, SwitchToUserDataStateEvent);
 		EventManager.Instance.UnregisterEventListener(GameManager.PREPARE_FOR_GAMEPLAY_STATE, ClearPostRaceCameraEvent);
 
-		EventManager.Instance.UnregisterEventListener(GeneralMissionSet.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
+		EventManager.Instance.UnregisterEventListener(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
 		EventManager.Instance.UnregisterEventListener(BossAI.BOSS_DEAD, BossDeadEvent);
 	}
 

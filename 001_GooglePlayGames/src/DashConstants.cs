@@ -62,6 +62,22 @@ public static class DashConstants
 	public const string		COIN_SPLITTER					= "CoinSplitter";
 	
 	public const string		WHILE_RACING					= "WhileRacing";
+	
+	/// <summary>
+	/// The location that tracking calls report.
+	/// </summary>
+	public const string		TRACKER_PATH					= "Dash";
+	#endregion
+	
+	#region events
+	public const string 	CHARACTER_SELECTED 				= "CharacterSelected";
+	public const string 	GLIDER_SELECTED 				= "GliderSelected";
+	public const string 	GLIDER_PURCHASED 				= "GliderPurchased";
+	public const string 	GLIDER_JUMP 					= "GliderJump";
+	public const string 	GLIDER_DESTROYED 				= "GliderDestroyed";
+	public const string 	GLIDER_TAKE_DAMAGE 				= "GliderTakeDamage";
+	public const string 	HIGHSCORE_SPREAD 				= "HighscoreSpread";
+	public const string 	LEVEL_END 						= F_Event.LEVEL_END;
 	#endregion
 	
 	#region perk

@@ -108,6 +108,11 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 		}
 	}
 
+	public void ReactivateHighPassFilter()
+	{
+		highPassFilter.enabled = true;
+	}
+
 	public void SetEase(bool _ease)
 	{
 		ease = _ease;

@@ -29,33 +29,46 @@ public class DashGameInit : BaseMonoBehaviour, F_EventListener
 	//-----------------------------------------------
 	private void Awake()
 	{
+		topParent = gameObject;
+		F_Event.RegisterEventListener(INIT_UTIL, this, handleInitUtil);
+		F_Event.RegisterEventListener(INIT_DASH_CAM, this, handleInitDashCam);
+		F_Event.RegisterEventListener(INIT_GAME_CAMERA, this, handleInitGameCamera);
+		F_Event.RegisterEventListener(INIT_GAMEMANAGER, this, handleInitGameManager);
+		F_Event.RegisterEventListener(DESTROY_SCENE, this, handleDestroyScene);
 	}
 	//-----------------------------------------------
 	private void OnDestroy()
 	{
+		F_Event.RemoveListener(this);
 	}
 	//-------------------------------------------------
 	private void handleInitUtil(EventParamsInfo epi)
 	{
+		ActivateChild(UTILS);
 	}
 	//-----------------------------------------------
 	private void handleInitDashCam(EventParamsInfo epi)
 	{
+		ActivateChild(DASH_CAM);
 	}
 	//-----------------------------------------------
 	private void handleInitGameCamera(EventParamsInfo epi)
 	{
+		ActivateChild(GAME_CAMERA);
 	}
 	//-----------------------------------------------
 	private void handleInitGameManager(EventParamsInfo epi)
 	{
+		ActivateChild(GAMEMANAGER);
 	}
 	//-----------------------------------------------
 	private void handleDestroyScene(EventParamsInfo epi)
 	{
+		Destroy(topParent);
 	}
 	//-----------------------------------------------
 	private void ActivateChild(string name)
 	{
+		topParent.transform.Find(name).gameObject.SetActive(true);
 	}
 }

@@ -114,7 +114,7 @@ public class DashMissile : BaseMonoBehaviour, F_EventListener
 	private float accumulatedMoveDistance;
 	
 	[SerializeField]
-	private HeightChangee heightChangee;
+	private HeightChanger heightChangee;
 	
 	void Awake ()
 	{

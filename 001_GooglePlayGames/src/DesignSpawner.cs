@@ -6,7 +6,15 @@ using UnityEditor;
 #endif
 
 
-public class DesignSpawner : ScriptableObject
+public class DesignSpawner : MonoBehaviour
 {
     public static List<string> VALID_CHILDREN = null;
+
+    /// <summary>
+    /// Places a copy of the named design tile, loaded from Resources.
+    /// </summary>
+    public void LoadDesignFromResources(string designName)
+    {
+        Instantiate(Resources.Load(designName));
+    }
 }

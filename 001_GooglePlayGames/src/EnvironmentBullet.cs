@@ -3,6 +3,10 @@ using UnityEngine;
 public class EnvironmentBullet : BaseMonoBehaviour, F_EventListener
 {
 	private bool validTriggerObject;
+	/// <summary>
+	/// Supplies the destruction effect, and holds the effects spawned.
+	/// </summary>
+	public EnemyManager manager;
 	
 	void OnTriggerEnter(Collider col)
 	{

@@ -29,7 +29,7 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 	
 	
 	#region Loadable
-	LoadResponse loadResponse = null;
+	LoadResponse loadResponse = new LoadResponse();
 	
 	private void initAGC() {
 #if UNITY_ANDROID && !UNITY_EDITOR
@@ -39,7 +39,7 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 		// only do this once upon first init
 		if (PlayerPrefs.GetInt("AGCwasLoggedInBefore") != 1)
 		{
-			PlayerPrefs.SetInt("AGCwasSignedInBefore", 1);
+			PlayerPrefs.SetInt("AGCwasLoggedInBefore", 1);
 		}
 #endif
 	}

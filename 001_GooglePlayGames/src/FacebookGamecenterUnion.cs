@@ -169,5 +169,7 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
     {
+        loadResponse = new LoadResponse(loadComplete, success, message);
+        GameManager.LoadReady(loadResponse);
     }
 }

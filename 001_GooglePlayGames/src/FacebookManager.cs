@@ -87,6 +87,14 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     private bool gotInstalledFriends = false;
     private FBFriend _user = null;
+
+    /// <summary>
+    /// The signed-in player; null until the player's info has been loaded.
+    /// </summary>
+    public FBFriend User
+    {
+        get { return _user; }
+    }
     
     /// <summary>
     /// Null until loaded, which separates not loaded yet from a loaded but empty list.
@@ -166,6 +174,8 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
     {
+        loadResponse = new LoadResponse(loadComplete, success, message);
+        GameManager.LoadReady(loadResponse);
     }
 
     /// <summary>

@@ -135,4 +135,12 @@ public class ForeverSpawner : ForeverObserver
 }
 
 internal partial class GOComparer : IComparer<GameObject>
-{}
+{
+	/// <summary>
+	/// Orders objects by name.
+	/// </summary>
+	public int Compare(GameObject x, GameObject y)
+	{
+		return string.Compare(x.name, y.name);
+	}
+}

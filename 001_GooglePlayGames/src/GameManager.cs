@@ -24,9 +24,50 @@ public class GameManager : SingletonManager<GameManager>
 		loaders.Add(persistentDataLoader);
 		LocalizationStringTable stringTable = new LocalizationStringTable();
 		loaders.Add(stringTable);
+		StaticVariables staticVariables = new StaticVariables();
+		loaders.Add(staticVariables);
+		ClassAbilityData classAbilityData = new ClassAbilityData();
+		loaders.Add(classAbilityData);
+		TeamData teamData = new TeamData();
+		loaders.Add(teamData);
+		LevelData levelData = new LevelData();
+		loaders.Add(levelData);
+		loaders.Add(MigrationManager.Instance);
+		loaders.Add(CharacterLifeManager.Instance);
+		PriceCatalogue priceCatalogue = new PriceCatalogue();
+		loaders.Add(priceCatalogue);
+		ShopPurchasableManager shopPurchasableManager = new ShopPurchasableManager();
+		loaders.Add(shopPurchasableManager);
+		MysteryBoxManager mysteryBoxManager = SingletonManager<MysteryBoxManager>.Instance;
+		loaders.Add(mysteryBoxManager);
+		FacebookManager facebookManager = FacebookManager.Instance;
+		loaders.Add(facebookManager);
+		FacebookGamecenterUnion gamecenterUnion = FacebookGamecenterUnion.Instance;
+		loaders.Add(gamecenterUnion);
+		F_AmazonGameCircleManager gameCircle = F_AmazonGameCircleManager.Instance;
+		loaders.Add(gameCircle);
+		AdColonyManager adColony = AdColonyManager.Instance;
+		loaders.Add(adColony);
+		SkynestConfig skynestConfig = SkynestConfig.Instance;
+		loaders.Add(skynestConfig);
+		StaticDataLoader staticDataLoader = new StaticDataLoader();
+		loaders.Add(staticDataLoader);
 
+		PersistentDataManager.Load();
 		persistentDataLoader.SetLoadResponse(true, true, "done");
 		stringTable.Start();
+		staticVariables.UninterruptedLoad();
+		classAbilityData.UninterruptedLoad();
+		teamData.UninterruptedLoad();
+		levelData.UninterruptedLoad();
+		priceCatalogue.Start();
+		shopPurchasableManager.Start();
+		mysteryBoxManager.Start();
+		facebookManager.SetLoadResponse(true, true, "FacebookManager: not logged in");
+		gamecenterUnion.SetLoadResponse(true, true, "FacebookGamecenterUnion: not registered");
+		gameCircle.SetLoadResponse(true, true, "F_AmazonGameCircleManager: no GameCircle off Android");
+		adColony.StartCoroutine("ReportLoadComplete");
+		skynestConfig.SetLoadResponse(true, true, "SkynestConfig: done");
 	}
 
 	/// <summary>
@@ -34,9 +75,9 @@ public class GameManager : SingletonManager<GameManager>
 	/// </summary>
 	public static void LoadReady(LoadResponse response)
 	{
-		Debug.Log("GameManager: " + (response.loadSuccess ? "loaded " : "failed ") + response.message);
 		if (!response.loadComplete)
 			return;
+		Debug.Log("GameManager: " + (response.loadSuccess ? "loaded " : "failed ") + response.message);
 		GameManager manager = Instance;
 		manager.answers.Add(response);
 		if (!manager.IsLoaded && manager.answers.Count >= manager.loaders.Count)
@@ -44,5 +85,87 @@ public class GameManager : SingletonManager<GameManager>
 			manager.IsLoaded = true;
 			Debug.Log("GameManager: loading finished, " + manager.answers.Count + " loaders answered");
 		}
+	}
+
+	// The race: its event names, the player's racer, the difficulty, and the start after loading.
+
+	public const string RACE_START = "raceStart";
+	public const string RACE_END = "raceEnd";
+	public const string PLAYER_LOSE_RACE = "playerLoseRace";
+	public const string SWITCH_TO_USER_DATA_STATE = "switchToUserDataState";
+	public const string PREPARE_FOR_GAMEPLAY_STATE = "prepareForGameplayState";
+	public const string OBSTACLE_HIT = "obstacleHit";
+	public const string PLAYER_ENTER_TIGHTEN_CAM_REGION = "playerEnterTightenCamRegion";
+	public const string PLAYER_HEIGHT_CHANGE = "playerHeightChange";
+	public const string PLAYER_FORCE_HEIGHT_CHANGE = "playerForceHeightChange";
+	public const string JUMP_START = "jumpStart";
+	public const string JUMP_END = "jumpEnd";
+	public const string SUPER_JUMP_CANCELED = "superJumpCanceled";
+	public const string MEGA_JUMP_ANTICIPATION = "megaJumpAnticipation";
+	public const string MEGA_JUMP_JUMP = "megaJumpJump";
+	public const string DUCK_START = "duckStart";
+	public const string DUCK_END = "duckEnd";
+	public const string DIVE_START = "diveStart";
+	public const string DIVE_RECOVERY = "diveRecovery";
+	public const string DIVE_END = "diveEnd";
+	public const string BEGIN_TURN = "beginTurn";
+	public const string END_TURN = "endTurn";
+	public const string BEGIN_CHANGE_LANE = "beginChangeLane";
+	public const string END_CHANGE_LANE = "endChangeLane";
+	public const string POWERUP_ACTIVATED = "powerupActivated";
+	public const string POWERUP_DEACTIVATED = "powerupDeactivated";
+	public const string ACTIVATE_BOOST = "activateBoost";
+	public const string DEACTIVATE_BOOST = "deactivateBoost";
+
+	public enum possibleDifficultySettings
+	{
+		easy,
+		medium,
+		hard
+	}
+
+	/// <summary>
+	/// Obstacles made for another difficulty take themselves off the track (ObstacleDifficulty).
+	/// </summary>
+	public possibleDifficultySettings difficultySettings = possibleDifficultySettings.medium;
+
+	/// <summary>
+	/// The player's racer.
+	/// </summary>
+	public TrackGlidewing mPlayer;
+
+	/// <summary>
+	/// Starts a race once loading is done. The scene's parts are switched on in DashGameInit's
+	/// order and the level start is announced; the player's racer (made here when the scene has
+	/// none) is put on the track's starting spline group, and once it is on, the run is in progress,
+	/// RACE_START is sent and the track scrolls at the glider's base speed.
+	/// </summary>
+	public void StartRace()
+	{
+		EventManager.Instance.PostEvent(DashGameInit.INIT_UTIL);
+		EventManager.Instance.PostEvent(DashGameInit.INIT_DASH_CAM);
+		EventManager.Instance.PostEvent(DashGameInit.INIT_GAME_CAMERA);
+		EventManager.Instance.PostEvent(DashGameInit.INIT_GAMEMANAGER);
+		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
+
+		if (mPlayer == null)
+		{
+			GameObject racer = new GameObject("Player");
+			racer.AddComponent<SplineMover>();
+			mPlayer = racer.AddComponent<TrackGlidewing>();
+		}
+		StartCoroutine(StartWhenOnTrack(mPlayer.GetComponent<SplineMover>()));
+	}
+
+	private System.Collections.IEnumerator StartWhenOnTrack(SplineMover mover)
+	{
+		mover.Attach();
+		while (mover.currentNode == null)
+			yield return null;
+
+		GameEvents.Instance.UpdateGameState(GameState.Instance.CurrentEventState, GameState.IN_PROGRESS);
+		EventManager.Instance.PostEvent(RACE_START);
+		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
+		mover.SetTargetSpeed(TrackGlidewing.FATHOM_SCALE);
 	}
 }

@@ -1,6 +1,7 @@
 global using PopUpManager = GuiManager;
 global using PopupManager = GuiManager;
 global using PopUpGOManager = GuiManager;
+global using PopUpHubLauncher = GuiManager;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -8,7 +9,7 @@ using UnityEngine;
 /// <summary>
 /// Opens pop-up windows from their prefabs under Resources/UI (named after the window class),
 /// keeps the open ones in opening order, newest last, and closes them. A window's exit closes it.
-/// Callers also reach this class as PopUpManager, PopupManager and PopUpGOManager.
+/// Callers also reach this class as PopUpManager, PopupManager, PopUpGOManager and PopUpHubLauncher.
 /// </summary>
 public class GuiManager : SingletonManager<GuiManager>
 {

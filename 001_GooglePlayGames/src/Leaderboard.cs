@@ -244,7 +244,7 @@ public class LastScoreCallback : App42CallBack {
 
             // Update Lastscore
 
-                LastScoreCallback callback2 = new LastScoreCallback();
+                SaveScoreCallBack callback2 = new SaveScoreCallBack();
                 // With no previous score, the score is added without the display-name data.
                 // Otherwise the update carries the display name and the Facebook flag.
                 Scores lastScore = gameResponse.GetLastScore();

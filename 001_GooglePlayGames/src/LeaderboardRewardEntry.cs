@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Security.Cryptography;
-using Game.Singletons;
 
 /// <summary>
 /// Row for one event reward. The event id is used for both the localized name key and the banner

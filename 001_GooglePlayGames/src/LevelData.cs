@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SimpleJSON;
 using UnityEngine;
 
 /*-----------------------------------------------------------------------------------------------------------
@@ -44,10 +45,45 @@ public class LevelData : ILoadable
 	/// </summary>
 	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
 	{
+		loadResponse = new LoadResponse();
+		loadResponse.singleton = this;
+		loadResponse.NotifyOfCompletion(loadComplete, success, message);
 	}
 
+	/// <summary>
+	/// Reads every level of the levels asset into levelDefs, keyed by name, then answers
+	/// GameManager.
+	/// </summary>
 	public void UninterruptedLoad()
 	{
+		instance = this;
+		JSONNode root = JSON.Parse((Resources.Load(LEVELS_ASSETNAME) as TextAsset).text);
+		foreach (JSONNode levelNode in root["levels"].AsArray)
+		{
+			LevelDefinition level = new LevelDefinition();
+			level.name = levelNode["name"];
+			level.visible = levelNode["visible"].AsBool;
+			level.locked = levelNode["locked"].AsBool;
+			level.hard = levelNode["hard"].AsBool;
+			level.tileset = levelNode["tileset"];
+			level.menuIcon = levelNode["menuIcon"];
+			level.mapSprite = levelNode["mapSprite"];
+			level.displayStringId = levelNode["displayStringId"];
+			level.isDesignLevel = levelNode["isDesignLevel"].AsBool;
+			level.themes = ReadNames(levelNode["themes"]);
+			level.obstacleThemes = ReadNames(levelNode["obstacleThemes"]);
+			level.hasDailyRace = levelNode["hasDailyRace"].AsBool;
+			levelDefs[level.name] = level;
+		}
+		SetLoadResponse(true, true, GetType().Name + ": " + levelDefs.Count + " levels");
+	}
+
+	private static List<string> ReadNames(JSONNode names)
+	{
+		List<string> list = new List<string>();
+		foreach (JSONNode name in names.AsArray)
+			list.Add(name);
+		return list;
 	}
 
 	/// <summary>

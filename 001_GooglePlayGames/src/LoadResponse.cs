@@ -38,6 +38,15 @@ public class LoadResponse
 		set { message = value; }
 	}
 
+	/// <summary>
+	/// A response for loading the asset at path (under Resources): not complete yet, its message
+	/// names the asset until the owner reads it and answers.
+	/// </summary>
+	public static LoadResponse LoadAsset(string path)
+	{
+		return new LoadResponse(false, true, path);
+	}
+
 	public void NotifyOfCompletion(bool loadComplete, bool success, string message)
 	{
 		this.loadComplete = loadComplete;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Game.Singletons;
 
 /// <summary>
 /// Shows localized loading tips, writing each one to both the main text and the shadow text.

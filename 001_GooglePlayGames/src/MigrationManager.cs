@@ -5,8 +5,13 @@ using Pathfinding.Serialization.JsonFx;
 using SimpleJSON;
 using UnityEngine;
 
+/// <summary>
+/// Reads the migration steps, each tagged with the version it moves saved data to, and answers
+/// GameManager once they are read.
+/// </summary>
 public class MigrationManager : SingletonManager<MigrationManager>, ILoadable
 {
+	private const string MIGRATION_ASSETNAME = "migration";
 	protected const string CLEAR_COMPENSATE_COINS = "migration_clear_compensate_coins";
 	protected const string CLEAR_COMPENSATE_CRYSTALS = "migration_clear_compensate_crystals";
 	
@@ -34,10 +39,41 @@ public class MigrationManager : SingletonManager<MigrationManager>, ILoadable
 	/// </summary>
 	public new void SetLoadResponse (bool loadComplete, bool success = true, string message = "")
 	{
+		loadResponse = new LoadResponse();
+		loadResponse.singleton = this;
+		loadResponse.NotifyOfCompletion(loadComplete, success, message);
+	}
+
+	protected override void Start ()
+	{
+		base.Start();
+		LoadMigration(JSON.Parse((Resources.Load(MIGRATION_ASSETNAME) as TextAsset).text));
 	}
 	
 	private void LoadMigration (JSONNode root)
 	{
+		migrationEntries = new List<MigrationEntry>();
+		foreach (JSONNode entryNode in root["migrations"].AsArray)
+		{
+			MigrationEntry entry = new MigrationEntry();
+			entry.version = entryNode["version"].AsInt;
+			entry.actions = new List<MigrationAction>();
+			foreach (JSONNode actionNode in entryNode["actions"].AsArray)
+			{
+				MigrationAction action = new MigrationAction();
+				action.action = (MigrationActionType)Enum.Parse(typeof(MigrationActionType), actionNode["action"]);
+				action.PersistentVariableString = actionNode["PersistentVariableString"];
+				if (actionNode["PersistentVariableType"] != null)
+					action.PersistentVariableType = (PersistentVariableType)Enum.Parse(typeof(PersistentVariableType), actionNode["PersistentVariableType"]);
+				action.PersistentVariableValue = actionNode["PersistentVariableValue"];
+				action.customAction = actionNode["customAction"];
+				action.parameter = actionNode["parameter"];
+				entry.actions.Add(action);
+			}
+			migrationEntries.Add(entry);
+		}
+		migrationEntries.Sort();
+		SetLoadResponse(true, true, GetType().Name + ": " + migrationEntries.Count + " migrations");
 	}
 
 	public void Migrate (string versionStr)
@@ -65,10 +101,18 @@ public class MigrationManager : SingletonManager<MigrationManager>, ILoadable
 	}
 }
 
+/// <summary>
+/// The actions that move saved data to one version; entries sort by version.
+/// </summary>
 public partial class MigrationEntry : IComparable<MigrationEntry>
 {
 	public int version;
 	public List<MigrationAction> actions;
+
+	public int CompareTo(MigrationEntry other)
+	{
+		return version.CompareTo(other.version);
+	}
 }
 
 public class MigrationAction

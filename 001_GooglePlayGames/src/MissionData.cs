@@ -1,6 +1,9 @@
 using Galaxy;
 using SimpleJSON;
 
+/// <summary>
+/// One mission: its ids and texts, the stat it tracks and the value to reach, and its reward.
+/// </summary>
 public class MissionData
 {
     /// <summary>
@@ -47,8 +50,47 @@ public class MissionData
 
     public int scoreAwarded;
 
+    /// <summary>
+    /// The same id as missionId.
+    /// </summary>
+    public string MissionId
+    {
+        get { return missionId; }
+    }
+
+    /// <summary>
+    /// How much of the stat the mission asks for: its statValue.
+    /// </summary>
+    public float requiredQuantity
+    {
+        get { return statValue; }
+    }
+
+    /// <summary>
+    /// The experience the mission's reward gives.
+    /// </summary>
+    public int experienceReward
+    {
+        get { return reward.exp; }
+    }
+
+    public string Title
+    {
+        get { return titleId; }
+    }
+
+    public string description
+    {
+        get { return descriptionId; }
+    }
+
     public MissionData()
     {
+    }
+
+    public MissionData(string missionId)
+    {
+        this.missionId = missionId;
     }
 
     public MissionData(JSONNode jsonData, MissionSetData setData)

@@ -28,6 +28,43 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	{
 		public MissionData	missionData;
 		public float		completion;
+		public bool			complete;
+		public bool			Skipped;
+		public bool			Failed;
+		/// <summary>
+		/// The place reached, or -1 while the mission has none.
+		/// </summary>
+		public int			rank = -1;
+		/// <summary>
+		/// The crystals a skip costs; 0 or less means it cannot be skipped.
+		/// </summary>
+		public int			cost;
+
+		public MissionData MissionData
+		{
+			get { return missionData; }
+		}
+
+		/// <summary>
+		/// How far the mission has got, from 0 to 1: its completion.
+		/// </summary>
+		public float FractionOfQuantityObtained
+		{
+			get { return completion; }
+		}
+
+		/// <summary>
+		/// "complete" once the mission is complete, "pursue" before.
+		/// </summary>
+		public string missionStatus
+		{
+			get { return complete ? "complete" : "pursue"; }
+		}
+
+		public Cost GetSkipCost()
+		{
+			return new Cost(0, cost, null);
+		}
 	}
 	
 	public abstract void							GenerateMissions();
@@ -60,7 +97,7 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 		// Skips the write during a run, and also when no DashGameManager instance exists.
 		if( DashGameManager.instance && DashGameManager.instance.IsPlaying == false )
 		{
-			UserMissionData.Save();
+			PersistentDataManager.Save();
 		}
 	}
 	

@@ -1,6 +1,10 @@
 using UnityEngine;
 using SimpleJSON;
 
+/// <summary>
+/// What a mission or mission set gives: experience, coins, crystals, a rider, a glider part,
+/// boxes, a score multiplier or energy.
+/// </summary>
 public class MissionReward
 {
     public const string	EXP					= "exp";
@@ -59,12 +63,74 @@ public class MissionReward
     // Reward of either none or all remaining amount for fill
 	public bool	energyFill;    
 
+    // What a reward button shows: its type, amount, bonus, the name it is about and its text
+    public RewardTypeIdentifier rewardType;
+    public int quantity;
+    public int bonus;
+    public string paramString;
+    public string displayText;
+
+    public bool isCharacterUnlock
+    {
+        get { return unlockRider != NO_UNLOCK_RIDER; }
+    }
+
+    /// <summary>
+    /// The rider this reward is about: the same key as unlockRider.
+    /// </summary>
+    public string character
+    {
+        get { return unlockRider; }
+    }
+
+    /// <summary>
+    /// The glider this reward gives a part of: the same key as gliderPart.
+    /// </summary>
+    public string glider
+    {
+        get { return gliderPart; }
+    }
+
     public MissionReward()
     {
     }
 
+    public MissionReward(RewardTypeIdentifier rewardType, string displayText, int quantity)
+    {
+        this.rewardType = rewardType;
+        this.displayText = displayText;
+        this.quantity = quantity;
+    }
+
     public MissionReward(MissionReward original)
     {
+        exp = original.exp;
+        rewardId = original.rewardId;
+        coins = original.coins;
+        lifeCrystals = original.lifeCrystals;
+        unlockRider = original.unlockRider;
+        maxRider = original.maxRider;
+        gliderPart = original.gliderPart;
+        mysteryBoxes = original.mysteryBoxes;
+        superMysteryBoxes = original.superMysteryBoxes;
+        scoreMultiplier = original.scoreMultiplier;
+        energy = original.energy;
+        energyFill = original.energyFill;
+        rewardType = original.rewardType;
+        quantity = original.quantity;
+        bonus = original.bonus;
+        paramString = original.paramString;
+        displayText = original.displayText;
+    }
+
+    /// <summary>
+    /// A copy of this reward under a new rewardId, so each button claims its own reward.
+    /// </summary>
+    public MissionReward CreateCopyWithNewId()
+    {
+        MissionReward copy = new MissionReward(this);
+        copy.rewardId = System.Guid.NewGuid().ToString();
+        return copy;
     }
 
     public MissionReward(JSONNode jsonData)

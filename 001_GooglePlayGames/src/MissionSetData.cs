@@ -3,18 +3,51 @@ using Galaxy;
 using SimpleJSON;
 using UnityEngine;
 
+/// <summary>
+/// A set of missions played together, with the rewards for finishing all of them.
+/// </summary>
 public class MissionSetData
 {
 	public string setId;
 	/// <summary>
-	/// The reward for finishing the whole set, separate from each MissionData's own reward.
+	/// The rewards for finishing the whole set, separate from each MissionData's own reward.
 	/// </summary>
-	public MissionReward reward;
+	public MissionReward[] reward;
 	public List<MissionData> missions;
 	//Quest UI
 	public string titleId;
 	public string descriptionId;
 	public ChallengeProgressBar.BarType barType;
+	/// <summary>
+	/// The text shown once the set is finished, teasing the next one.
+	/// </summary>
+	public string endTease;
+
+	/// <summary>
+	/// The same id as setId.
+	/// </summary>
+	public string id
+	{
+		get { return setId; }
+	}
+
+	public string storySetTitle
+	{
+		get { return titleId; }
+	}
+
+	public string storyDescription
+	{
+		get { return descriptionId; }
+	}
+
+	/// <summary>
+	/// One slot a mission of the set.
+	/// </summary>
+	public int storySlots
+	{
+		get { return missions.Count; }
+	}
 	
 	public MissionSetData()
     {

@@ -13,6 +13,60 @@ public class MysteryBoxManager : ILoadable
     static MysteryBoxManager instance = null;
 
     /// <summary>
+    /// Reads the items of each box type from the mystery box asset, an object keyed by box type
+    /// whose values list the items, then answers GameManager.
+    /// </summary>
+    public void Start()
+    {
+        SetLoadResponse(false);
+
+        mysteryBoxItems = new Dictionary<MysteryBoxType, List<MysteryBoxItem>>();
+        JSONNode data = JSON.Parse(Resources.Load<TextAsset>(MYSTERYBOX_ASSETNAME).text);
+        foreach (KeyValuePair<string, JSONNode> box in data.AsObject.linqAll)
+        {
+            List<MysteryBoxItem> items = new List<MysteryBoxItem>();
+            foreach (JSONNode node in box.Value.AsArray.linqList)
+            {
+                MysteryBoxItem item = new MysteryBoxItem();
+                item.itemName = node["itemName"];
+                item.reward = (RewardType)System.Enum.Parse(typeof(RewardType), node["reward"]);
+                item.param = node["param"];
+                item.amount = node["amount"].AsInt;
+                item.weight = node["weight"].AsFloat;
+                item.costume = node["costume"];
+                items.Add(item);
+            }
+            mysteryBoxItems[(MysteryBoxType)System.Enum.Parse(typeof(MysteryBoxType), box.Key)] = items;
+        }
+
+        SetLoadResponse(true, true, GetType().Name + ": " + MYSTERYBOX_ASSETNAME);
+    }
+
+    /// <summary>
+    /// Opens a box of this type: one of its items, picked at random by weight.
+    /// </summary>
+    public MysteryBoxItem GetMysteryBox(MysteryBoxType type)
+    {
+        List<MysteryBoxItem> items = mysteryBoxItems[type];
+        float totalWeight = 0f;
+        foreach (MysteryBoxItem item in items)
+        {
+            totalWeight += item.weight;
+        }
+
+        float pick = Random.Range(0f, totalWeight);
+        foreach (MysteryBoxItem item in items)
+        {
+            pick -= item.weight;
+            if (pick < 0f)
+            {
+                return item;
+            }
+        }
+        return items[items.Count - 1];
+    }
+
+    /// <summary>
     /// The first incomplete call creates the response. The completing call notifies it and then
     /// clears it. A completion with no pending response is dropped.
     /// </summary>

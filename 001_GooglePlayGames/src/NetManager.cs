@@ -15,6 +15,7 @@ public class NetManager : SingletonManager<NetManager>, F_EventListener
 	/// </summary>
 	private bool GotRemoteCharacter = false;
 	private bool GotRemoteGlider = false;
+	public SplineMover splineMover;
 	
 	private void Start()
 	{}

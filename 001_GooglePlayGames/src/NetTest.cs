@@ -26,7 +26,7 @@ public partial class NetTest : NetMonoBehaviour
 
             if (GUILayout.Button("TestMessage") == true)
             {
-                NetCall_TestMessage(sendText);
+                TestMessage(sendText);
             }
         }
         GUILayout.EndHorizontal();

@@ -7,7 +7,7 @@ using UnityEditor;
 #endif
 
 // Theme-dependent obstacle spawning
-public class ObstacleSpawner : ScriptableObject
+public class ObstacleSpawner : MonoBehaviour
 {
     private const string OBSTACLE_PATH_FORMAT = "Assets/Art/Environment/{0}/Obstacles_{1}/{2}.prefab";
 	private const string DEFAULT_TILESET = "BendingGrasslands";

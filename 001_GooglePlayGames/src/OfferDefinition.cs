@@ -1,7 +1,7 @@
 using System;
 using LitJson;
 
-public partial class OfferDefinition : IComparable
+public partial class OfferDefinition : ShopPurchasableManager.ShopItem
 {
 	/// <summary>
 	/// Plain public fields, so LitJson can map them to JSON keys by name.

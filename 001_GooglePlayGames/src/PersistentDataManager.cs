@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
  
 /// <summary>
 /// Static holder for player info and settings. They are written to DataManager under "player" and
-/// "settings", and read back through the per-field keys below.
+/// "settings", and read back from those records through the per-field keys below.
 /// </summary>
 public class PersistentDataManager : BaseMonoBehaviour 
 {
@@ -133,6 +134,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 	#region type accessors
 	public static PlayerInfo playerInfo
 	{
+		get {return _playerInfo;}
 		set {_playerInfo = value;}
 	}
 	public static Settings settings
@@ -150,6 +152,8 @@ public class PersistentDataManager : BaseMonoBehaviour
 	#region members
 	static PlayerInfo _playerInfo;
 	static Settings _settings;
+	// The stored record being read: "player" or "settings".
+	static JsonElement record;
 	#endregion
 
 	
@@ -211,7 +215,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 						
 			CharacterDefinition riderDefinition = DashApplication.gameData.Riders[PersistentDataManager.DEFAULT_RIDER];
 			
-			_playerInfo.ownedCharactersArray[riderDefinition.characterId] = 1;
+			_playerInfo.ownedCharactersArray[riderDefinition.characterId + DashApplication.gameData.Riders.Count] = 1;
 			
 			// The upgrade lookup offsets the rider id by Riders.Count. For example, rider id 2
 			// with 5 riders gives 7.
@@ -333,22 +337,28 @@ public class PersistentDataManager : BaseMonoBehaviour
 	private static void SerializePlayerInfo()
     {
         // The whole PlayerInfo is stored as one JSON value under "player".
-        DataManager.SaveData("player", JSON.JsonEncode(_playerInfo.Serialize()));
+        DataManager.SaveData("player", JsonSerializer.Serialize(_playerInfo.Serialize()));
     }
 	
 	private static void SerializeSettings()
 	{
-		DataManager.SaveData("settings", JSON.JsonEncode(_settings.Serialize()));
+		DataManager.SaveData("settings", JsonSerializer.Serialize(_settings.Serialize()));
 	}	
+
+	private static JsonElement ReadRecord(string name)
+	{
+		return JsonDocument.Parse(DataManager.HasKey(name) ? (string)DataManager.GetDataByKey(name) : "{}").RootElement;
+	}
 		
 	// helper function for code readability
 	private static void DeserializeEntry<T>(ref T loadInto, string key)	
 	{
 		// A missing key leaves the field at its constructor default. A stored value of another
-		// type makes the cast throw.
-		if (DataManager.HasKey(key))
+		// type makes the read throw.
+		JsonElement value;
+		if (record.TryGetProperty(key, out value))
 		{
-			loadInto = (T)DataManager.GetDataByKey(key);
+			loadInto = value.Deserialize<T>();
 		}
 	}
 	
@@ -357,11 +367,12 @@ public class PersistentDataManager : BaseMonoBehaviour
 		// A missing key gives the current time, and text that does not parse gives default
 		// DateTime. Times carrying an offset are converted to UTC.
 		loadInto = DateTime.Now;
-		if (DataManager.HasKey(key))
+		JsonElement value;
+		if (record.TryGetProperty(key, out value))
 		{
 			try
 			{
-				loadInto = DateTime.Parse(DataManager.GetDataByKey(key).ToString(),null, System.Globalization.DateTimeStyles.AdjustToUniversal);
+				loadInto = DateTime.Parse(value.ToString(),null, System.Globalization.DateTimeStyles.AdjustToUniversal);
 				
 			}
 			catch
@@ -376,6 +387,7 @@ public class PersistentDataManager : BaseMonoBehaviour
     {
         // Starts from a fresh object so that any absent key keeps the PlayerInfo default.
         _playerInfo = new PlayerInfo();
+		record = ReadRecord("player");
     
 		DeserializeEntry(ref _playerInfo.version, 						VERSION);
 		DeserializeEntry(ref _playerInfo.ownedCharactersArray, 			OWNED_CHARACTERS);
@@ -447,6 +459,7 @@ public class PersistentDataManager : BaseMonoBehaviour
     // Settings
     private static void DeserializeSettings()
     {     
+		record = ReadRecord("settings");
 	 	DeserializeEntry(ref _settings.Music, MUSIC);
 	 	DeserializeEntry(ref _settings.soundEffects, SOUND_EFFECTS); 
 		DeserializeEntry(ref _settings.friendNotifications, FRIEND_NOTIFICATIONS);

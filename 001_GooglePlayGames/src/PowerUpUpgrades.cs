@@ -17,6 +17,8 @@ public class PowerUpUpgrades{
 	// parses the remap for the data so as to use it to parse the level data correctly
 	public static void ParseMagnet( PowerUpDataEntry perkDataDef, JSONNode json_data)
 	{
+		perkDataDef.durationInSec = ReadLevels(json_data["durationInSec"]);
+		perkDataDef.range = ReadLevels(json_data["range"]);
 	}
 	
 	/// <summary>
@@ -24,17 +26,33 @@ public class PowerUpUpgrades{
 	/// </summary>
 	public static void ParseEarth( PowerUpDataEntry perkDataDef, JSONNode json_data )
 	{
+		perkDataDef.durationInSec = ReadLevels(json_data["durationInSec"]);
 	}
 
 	public static void ParseScoreDoubler(PowerUpDataEntry perkDataDef, JSONNode json_data)
 	{
+		perkDataDef.durationInSec = ReadLevels(json_data["durationInSec"]);
 	}
 	
 	public static void ParseCoinDoubler(PowerUpDataEntry perkDataDef, JSONNode json_data)
 	{
+		perkDataDef.durationInSec = ReadLevels(json_data["durationInSec"]);
 	}
 	
 	public static void ParseWind( PowerUpDataEntry perkDataDef, JSONNode json_data )
 	{
+		perkDataDef.durationInSec = ReadLevels(json_data["durationInSec"]);
+		perkDataDef.bonusSpeed = ReadLevels(json_data["bonusSpeed"]);
+	}
+
+	/// <summary>
+	/// One value per power level, in the order the JSON array lists them.
+	/// </summary>
+	private static float[] ReadLevels(JSONNode levels)
+	{
+		float[] values = new float[levels.AsArray.Count];
+		for (int i = 0; i < values.Length; i++)
+			values[i] = levels[i].AsFloat;
+		return values;
 	}
 };

@@ -37,6 +37,19 @@ public class PowerupPurchasable : F_SpriteRefCounter, F_EventListener
 
 	private string itemId;
 
+	/// <summary>
+	/// The row's height in the shop's list, expanded or collapsed, and half of it.
+	/// </summary>
+	public float Height
+	{
+		get { return isExpanded ? ySpacing : ySpacingCollapsed; }
+	}
+
+	public float Extent
+	{
+		get { return Height / 2f; }
+	}
+
 	protected override void Start()
 	{
 	}

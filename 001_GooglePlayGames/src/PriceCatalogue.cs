@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using SimpleJSON;
+using UnityEngine;
 
 /// <summary>
 /// Parses price JSON into per-category tables; each Load method rebuilds its table when append is
@@ -84,6 +85,23 @@ public class PriceCatalogue : ILoadable {
         LoadBoostPrices(data["boosts"], append);
         LoadAbilityPrices(data["abilities"], append);
         LoadPowerupPrices(data["powerups"], append);
+    }
+
+    /// <summary>
+    /// Parses the prices asset and answers GameManager.
+    /// </summary>
+    public void Start() {
+        instance = this;
+        loadResponse = new LoadResponse();
+        ParsePriceData(Resources.Load<TextAsset>(PRICES_ASSETNAME).text, false);
+        SetLoadResponse(true, true, GetType().Name + ": " + PRICES_ASSETNAME);
+    }
+
+    /// <summary>
+    /// The loaded catalogue's entry for a currency product, or null.
+    /// </summary>
+    public static CurrencyEntry GetCurrencyEntry(string productId) {
+        return instance.currencyPrices.Find(entry => entry.productId == productId);
     }
 
     #region ILoadable

@@ -23,6 +23,34 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 		NONE
 	} // PurchaseFailureReason
 
+	public enum TriState
+	{
+		No
+	}
+
+	public enum CostType
+	{
+		Coin,
+		Crystal
+	}
+
+	/// <summary>
+	/// A price as a skip button shows it: the quantity, a tri-state flag and the currency.
+	/// </summary>
+	public class ButtonState
+	{
+		public int cost;
+		public int state;
+		public CostType costType;
+
+		public ButtonState(int cost, int state, CostType costType)
+		{
+			this.cost = cost;
+			this.state = state;
+			this.costType = costType;
+		}
+	}
+
 	public const string PURCHASE_SUCCESS = "eventPurchaseSuccess";
 
 	[SerializeField] private F_Button button;
@@ -46,6 +74,39 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	public string userData;
 
 	/// <summary>
+	/// What the button sells: the product id, the bundle and the uses a consumable grants, read by
+	/// the shop when it grants the purchase.
+	/// </summary>
+	public string productId;
+	public ShopPurchasableManager.Bundle bundle;
+	public int consumableCount;
+
+	public string ui;
+
+	/// <summary>
+	/// Called with the button once a purchase has succeeded; purchaseMade, purchaseAction and
+	/// SetOnPurchaseSuccess are the same callback.
+	/// </summary>
+	public System.Action<PurchaseButton> OnSuccess = null;
+
+	public System.Action<PurchaseButton> purchaseMade
+	{
+		get { return OnSuccess; }
+		set { OnSuccess = value; }
+	}
+
+	public System.Action<PurchaseButton> purchaseAction
+	{
+		get { return OnSuccess; }
+		set { OnSuccess = value; }
+	}
+
+	public void SetOnPurchaseSuccess(System.Action<PurchaseButton> handler)
+	{
+		OnSuccess = handler;
+	}
+
+	/// <summary>
 	/// All three roots are cleared before UpdatePrice picks one. A null Cost ends on the
 	/// unavailable root.
 	/// </summary>
@@ -64,6 +125,51 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	}
 
 	private Cost price;
+
+	public void SetCost(Cost cost)
+	{
+		Price = cost;
+	}
+
+	/// <summary>
+	/// Sets the price from a skip button's state, in crystals or coins.
+	/// </summary>
+	public ButtonState display
+	{
+		set { Price = value.costType == CostType.Crystal ? new Cost(0, value.cost, null) : new Cost(value.cost, 0, null); }
+	}
+
+	/// <summary>
+	/// The object of the clickable button, which callers hide and show.
+	/// </summary>
+	public GameObject TheButtonRoot
+	{
+		get { return button.gameObject; }
+	}
+
+	public bool hidden
+	{
+		set { gameObject.SetActive(!value); }
+	}
+
+	public void SetIsEnabled(bool isEnabled)
+	{
+		button.SetIsEnabled(isEnabled);
+	}
+
+	public bool Interactable
+	{
+		set { SetIsEnabled(value); }
+	}
+
+	/// <summary>
+	/// Shows the button again with its price redrawn.
+	/// </summary>
+	public void ResetButton()
+	{
+		TheButtonRoot.SetActive(true);
+		UpdatePrice();
+	}
 
 	private string purchaseInProgressId;
 
@@ -215,6 +321,9 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 			return;
 		}
 
+		// A real-money price is in progress under its product id, so no success is reported here.
+		purchaseInProgressId = price == null ? null : price.iapId;
+
 		// no prices = free!
 		if (price == null || ((price.purchaseCurrency == null || price.purchaseQuantity <= 0) && (price.xpCurrency == null || price.xpQuantity <= 0)))
 		{
@@ -222,10 +331,15 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 			return;
 		}
 
-		// Spends every transaction item in the price, then reports success.
-		foreach (WalletManager.PurchaseItem item in price.ConverToTransactionItems())
+		// Spends every transaction item in the price, then reports success. An item the wallet
+		// can't cover fails the purchase for want of its currency.
+		foreach (Cost item in price.ConverToTransactionItems())
 		{
-			WalletManager.Instance.PurchaseItem(item, false);
+			if (!WalletManager.Instance.PurchaseItem(item, false))
+			{
+				PurchaseFailure(item.purchaseCurrency.Type == CurrencyItem.ADTYPE_COINS ? PurchaseFailureReason.NOT_ENOUGH_COINS : PurchaseFailureReason.NOT_ENOUGH_LIFE_CRYSTALS);
+				return;
+			}
 		}
 
 		PurchaseSuccess();
@@ -241,6 +355,10 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 		if (string.IsNullOrEmpty(purchaseInProgressId))
 		{
 			EventManager.Instance.PostEvent(PURCHASE_SUCCESS, EventAction.PurchaseSuccessful, this);
+			if (OnSuccess != null)
+			{
+				OnSuccess(this);
+			}
 		}
 		else
 		{

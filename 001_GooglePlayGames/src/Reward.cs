@@ -4,14 +4,39 @@ using LitJson;
 
 public class Reward
 {
+    public enum RewardType
+    {
+        rentals,
+        LEVEL02_COSTUME,
+        CRYSTALS,
+        COINS
+    }
+
     public string rewardId;
+
+    /// <summary>
+    /// What the reward is, with the icon and text it is shown with; data holds a rental's character
+    /// id and type.
+    /// </summary>
+    public RewardType type;
+    public string icon;
+    public string description;
+    public string[] data;
 
     /// <summary>
     /// One entry of a reward; value and parameter are strings, with typed setters below.
     /// </summary>
     public class Item
     {
-        public RewardType type;
+        public enum ItemType
+        {
+            Coin,
+            Character,
+            Token,
+            MysteryBox
+        }
+
+        public ItemType type;
         public string value;
         public string parameter;
         public string title;
@@ -19,6 +44,30 @@ public class Reward
         public string iconId;
 
         public Item() { }
+
+        /// <summary>
+        /// The same parts under the names the reward windows read: the kind, the count held in
+        /// value, the reward id held in parameter and the sprite held in iconId.
+        /// </summary>
+        public ItemType RewardType
+        {
+            get { return type; }
+        }
+
+        public int ItemCount
+        {
+            get { return int.Parse(value); }
+        }
+
+        public string RewardID
+        {
+            get { return parameter; }
+        }
+
+        public string SpriteFilename
+        {
+            get { return iconId; }
+        }
 
         public Item(Item other)
         {}
@@ -33,7 +82,7 @@ public class Reward
     /// <summary>
     /// A single reward can hold several items.
     /// </summary>
-    public List<Item> items;
+    public List<Item> rewardItems;
 	
     public Reward(Reward other)
     {}

@@ -39,7 +39,7 @@ public class Rotate_Mesh : BaseMonoBehaviour
 
 		if(relativeToSpeed == true && _gameManager != null)
 		{
-			playerSpeed = _gameManager.playerMain.playerModel.currentSpeed;		
+			playerSpeed = _gameManager.mPlayer.GetPlayerSpeed().z;		
 			// Maps speed to extra Z degrees per frame: speed 10 gives 2, and speed 90 gives 2 + 7
 			// = 9.
 			newRotationSpeed = 2 + ((playerSpeed - 10) * 7 / 80);

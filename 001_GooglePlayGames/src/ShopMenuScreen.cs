@@ -392,10 +392,10 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
         initialTab = ShopMenuScreen.CURRENCY_TAB;        
         switch (currencyType)
         {
-            case (PurchaseButton.CurrencyType.Coins):
+            case (PurchaseButton.CurrencyType.COINS):
                 initialCurrencySection = CurrencySection.Coins;
                 break;
-            case (PurchaseButton.CurrencyType.Crystals):
+            case (PurchaseButton.CurrencyType.LIFE_CRYSTALS):
                 initialCurrencySection = CurrencySection.Crystals;
                 break;
         }

@@ -51,6 +51,19 @@ public class ShopPurchasable : F_SpriteRefCounter, F_EventListener
 
 	private ShopPurchasableManager.Bundle bundle;
 
+	/// <summary>
+	/// The row's height in the shop's list, expanded or collapsed, and half of it.
+	/// </summary>
+	public float Height
+	{
+		get { return isExpanded ? ySpacing : ySpacingCollapsed; }
+	}
+
+	public float Extent
+	{
+		get { return Height / 2f; }
+	}
+
 	protected override void Start()
 	{
 	}

@@ -1,3 +1,4 @@
+global using CurrencyItem = ShopPurchasableManager.CurrencyItem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +51,16 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
     static ShopPurchasableManager instance = null;
     private LoadResponse loadResponse;
 
+    public static ShopPurchasableManager Instance
+    {
+        get { return instance; }
+    }
+
+    public static ShopPurchasableManager GetInstance()
+    {
+        return instance;
+    }
+
     /// <summary>
     /// Base type for every catalogue entry. LoadDeals sets state to BestDeal on deal targets.
     /// </summary>
@@ -67,10 +78,35 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         }
     }
 
+    /// <summary>
+    /// A currency on sale; itemType, also read as Type, says which currency. A price names the
+    /// currency it is paid in with one of these too (Cost.purchaseCurrency), as CurrencyItem.
+    /// </summary>
     public class CurrencyItem : ShopItem
     {
+        public const string ADTYPE_COINS = "coins";
+        public const string ADTYPE_LIFECRYSTALS = "crystals";
+
         public string productId;
         public string itemType;
+
+        public string Type
+        {
+            get { return itemType; }
+        }
+
+        /// <summary>
+        /// The price and the amount granted, from the price catalogue's entry for productId.
+        /// </summary>
+        public Cost CurrencyCost
+        {
+            get { return PriceCatalogue.GetCurrencyEntry(productId).cost; }
+        }
+
+        public int CurrencyAmount
+        {
+            get { return PriceCatalogue.GetCurrencyEntry(productId).amount; }
+        }
     }
 
     public class BoostItem : ShopItem
@@ -192,14 +228,14 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
                 }
                 else {
                     targetItem = offers.FirstOrDefault(item => {
-                        return ((item as OfferDefinition).bundle != null && (item as OfferDefinition).bundle.bundleId == d.itemId);
+                        return (item as OfferDefinition).bundleId == d.itemId;
                     });
                 }
             }
             
             else
             {
-                log.Warning("Unexpected deal item type " + d.itemType);
+                Debug.LogWarning("Unexpected deal item type " + d.itemType);
             }
             
             // Mark the targeted item as best deal. It will get found if found
@@ -322,7 +358,7 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
     }
 
 	public void LoadOffers(JSONNode root) {
-		offers = Fathom.GetObjectArray<OfferDefinition>(root["offers"]);
+		offers = LitJson.JsonMapper.ToObject<List<OfferDefinition>>(root["offers"].ToString());
 	}
 
     /// <summary>
@@ -405,6 +441,39 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
     }
 
     /// <summary>
+    /// Loads the catalogue from the store asset (currency, boosts, abilities, powerups and deals),
+    /// the bundles asset (an array) and the limited time offers asset, then answers GameManager.
+    /// Deals load last, as they mark items of the other lists.
+    /// </summary>
+    public void Start()
+    {
+        instance = this;
+        SetLoadResponse(false);
+
+        JSONNode store = JSON.Parse(Resources.Load<TextAsset>(STORE_ASSETNAME).text);
+        LoadCurrency(store["currency"]);
+        LoadBoosts(store["boosts"]);
+        LoadAbilities(store["abilities"]);
+        LoadPowerups(store["powerups"]);
+        bundles = new List<Bundle>();
+        LoadBundles(JSON.Parse(Resources.Load<TextAsset>(BUNDLES_ASSETNAME).text), bundles, true);
+        LoadOffers(JSON.Parse(Resources.Load<TextAsset>(LTO_ASSETNAME).text));
+        LoadDeals(store["deals"]);
+
+        SetLoadResponse(true, true, GetType().Name + ": " + STORE_ASSETNAME);
+    }
+
+    /// <summary>
+    /// The currency, boost or bundle with this id, or null.
+    /// </summary>
+    public ShopItem getItem(string itemId)
+    {
+        return (ShopItem)currencyItems.Find(item => item.productId == itemId)
+            ?? (ShopItem)boostItems.Find(item => item.boostId == itemId)
+            ?? bundles.Find(item => item.bundleId == itemId);
+    }
+
+    /// <summary>
     /// Same pending-load rule as MysteryBoxManager: created on the first incomplete call, cleared
     /// on completion.
     /// </summary>
@@ -457,7 +526,7 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         offer = PurchasableInterface.BestOfferForPlayer(offers);
 
         if (offer != null) {
-            string offerBundleId = offer.bundle.bundleId;
+            string offerBundleId = offer.bundleId;
             bundle = this.bundles.Find(b => b.bundleId == offerBundleId);
         }
         else {
@@ -518,7 +587,7 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         {
             // Any positive rider part count adds to riderCoins and records one gain, whatever the
             // amount.
-            PartsManager.instance.OnWillGetRewardPart(new IAPGrantedEvent(new EventParams(ShopPurchasableManager.IAP_ITEM_GRANTED, 0)));
+            PartsManager.instance.OnWillGetRewardPart(new IAPGrantedEvent(new EventParamsInfo(ShopPurchasableManager.IAP_ITEM_GRANTED, 0)));
             G.user.riderCoins += reward.riderParts;
             G.user.characterPartsGained.Increment(account: G.user.selectedAccount);
         }

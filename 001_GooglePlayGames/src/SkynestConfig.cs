@@ -22,12 +22,12 @@ public class SkynestConfig : SingletonManager<SkynestConfig>, ILoadable
 	private const string DISTRO_AMAZON = "amazon";
 	private const string DISTRO_GOOGLEPLAY = "googleplay";
 	
-	[SerializeField] private SkynestAdPlacement[] AdPlacements;
+	[SerializeField] private SkynestAdPlacement[] AdPlacements = new SkynestAdPlacement[0];
 	
 	public const string VIDEO_AD_STATE_CHANGED = "video_ad_state_changed";
 	
 	//this is for the loader when loading other scenes
-	private LoadResponse loadResponse; 
+	private LoadResponse loadResponse = new LoadResponse(); 
 	
 	
 	//VideoAdReady is TRUE if we have a video to show, regardless of whether Skynest logs in or not.

@@ -152,7 +152,7 @@ public partial class SplineMover : NetMonoBehaviour, F_EventListener {
         time = Time.time;
     }
 
-    public void SetNoNodeCallback ( DefaultCallback _noNodeCallback )
+    public void SetNodeCalledBack ( DefaultCallback _noNodeCallback )
     {
         NoNodeCallback = _noNodeCallback;
     }

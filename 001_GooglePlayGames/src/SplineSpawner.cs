@@ -3,9 +3,9 @@ using UnityEngine;
 using FathomSchema;
 
 /// <summary>
-/// A ScriptableObject gets no Update calls, so its owner must call TrimTiles and ClearAllTiles.
+/// It has no Update of its own, so its owner must call TrimTiles and ClearAllTiles.
 /// </summary>
-public class SplineSpawner : ScriptableObject
+public class SplineSpawner : MonoBehaviour
 {
     public List<SplineGroup> SplineTiles;
     /// <summary>

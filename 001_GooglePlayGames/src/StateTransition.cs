@@ -10,6 +10,14 @@ public class StateTransition
 	public DashCamState goalState;
 
 	public bool transitionIn;
+
+	/// <summary>
+	/// How far the blend toward goalState has come, from 0 to 1 over the state's lerpInTime.
+	/// </summary>
+	public float EaseAmount
+	{
+		get { return Mathf.Clamp01(currentTime / goalState.lerpInTime); }
+	}
 	
 	public StateTransition(DashCamState goalState)
 	{

@@ -49,6 +49,9 @@ public partial class StaticDataLoader : ILoadable
 
     public StaticDataLoader()
     {
+        instance = this;
+        loadResponse = new LoadResponse();
+        Load();
     }
 
     /// <summary>
@@ -68,6 +71,41 @@ public partial class StaticDataLoader : ILoadable
 
     private void PingFailure()
     {
+        UpdateAndSave(() => SetLoadResponse(true, true, "StaticDataLoader: shipped static data"));
+    }
+
+    /// <summary>
+    /// Runs the routine on the coroutine scheduler, as the loader is no MonoBehaviour.
+    /// </summary>
+    private void F_StartCoroutine(System.Collections.IEnumerator routine)
+    {
+        CoroutineScheduler.Instance.StartCoroutine(routine);
+    }
+
+    /// <summary>
+    /// Requests the url and calls onSuccess when it answers, onFailure when it answers with an
+    /// error.
+    /// </summary>
+    private System.Collections.IEnumerator Ping(System.Action onSuccess, System.Action onFailure, string url)
+    {
+        WWW www = new WWW(url);
+        yield return www;
+        if (string.IsNullOrEmpty(www.error))
+            onSuccess();
+        else
+            onFailure();
+    }
+
+    /// <summary>
+    /// Stores the zipped static data shipped in Resources (StaticData/zipped_static_data), as
+    /// base64, marks the static data loaded and calls onSaved.
+    /// </summary>
+    private void UpdateAndSave(System.Action onSaved)
+    {
+        TextAsset zipped = Resources.Load<TextAsset>(string.Format(RESOURCE_PATH_FORMAT, ZIPPED_STATIC_DATA));
+        _saveStaticDataToPlayerPrefs("static_data", System.Convert.ToBase64String(zipped.bytes));
+        PlayerPrefsX.SetBool(PlayerPrefsX.STATIC_DATA_LOADED_SUCESSFULLY, true);
+        onSaved();
     }
 
     //

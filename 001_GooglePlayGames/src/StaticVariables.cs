@@ -1,8 +1,14 @@
 using System.Collections.Generic;
 using SimpleJSON;
+using UnityEngine;
 
+/// <summary>
+/// Named values set in the static variables asset, read once at start.
+/// </summary>
 public partial class StaticVariables : ILoadable
 {
+    private const string STATICVARIABLES_ASSETNAME = "static_variables";
+
     private static StaticVariables _instance;
 	
 	/// <summary>
@@ -27,8 +33,24 @@ public partial class StaticVariables : ILoadable
         loadResponse.loadSuccess = success;
         loadResponse.loadComplete = loadComplete;
         loadResponse.message = message;
+        GameManager.LoadReady(loadResponse);
     }
 	#endregion
+
+	/// <summary>
+	/// Reads the static variables asset and answers GameManager.
+	/// </summary>
+	public void UninterruptedLoad()
+	{
+		_instance = this;
+		loadResponse = new LoadResponse();
+		LoadStaticVariables(JSON.Parse((Resources.Load(STATICVARIABLES_ASSETNAME) as TextAsset).text));
+	}
+
+	static void DevPrint(string message)
+	{
+		Debug.Log(message);
+	}
 
     /// <summary>
     /// Needs _instance to be set. If "staticVariables" is not an array, sv is null and Count
@@ -51,6 +73,6 @@ public partial class StaticVariables : ILoadable
 			DevPrint("	"+variableName+" = "+variableValue);
 		}
 		
-		StaticVariables._instance.SetLoadResponse(true,true,"");
+		StaticVariables._instance.SetLoadResponse(true,true,"StaticVariables: " + numVariables + " variables");
     }
 }

@@ -21,4 +21,30 @@ public class SummaryManager : AbstractGameObjectSelector
     public void SetState(LevelInit.LevelContext newState)
     {
     }
+
+    protected override GameObject[] GetGameObjects()
+    {
+        return new GameObject[] { arenaSummary, challengeSummary, dailySummary, storySummary };
+    }
+
+    /// <summary>
+    /// The summary of the state's context: arena, challenge, daily or story; any other context
+    /// shows none.
+    /// </summary>
+    protected override int GetInitiallySelectedGameObjectIndex()
+    {
+        switch (state)
+        {
+            case LevelInit.LevelContext.Arena:
+                return 0;
+            case LevelInit.LevelContext.ChallengeMission:
+                return 1;
+            case LevelInit.LevelContext.DailyChallenge:
+                return 2;
+            case LevelInit.LevelContext.StoryMission:
+                return 3;
+            default:
+                return -1;
+        }
+    }
 }

@@ -1,5 +1,5 @@
-using com.CYNORIX.FathomUtils;
-using com.CYNORIX.FathomUtils.Analytics;
+using FathomUtils;
+using FathomUtils.Analytics;
 
 using System;
 using System.Collections.Generic;

@@ -6,8 +6,8 @@ using SpiderRank;
 
 using UnityEngine;
 
-using com.CYNORIX.FathomUtils;
-using com.CYNORIX.FathomUtils.Analytics;
+using FathomUtils;
+using FathomUtils.Analytics;
 
 /*
 	SummarySocial.

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using SimpleJSON;
 
+/// <summary>
+/// One team: its id, display and icon ids, story and rider ids. Teams are registered by id.
+/// </summary>
 public class TeamDefinition
 {
 	public string 			teamId;
@@ -9,6 +12,42 @@ public class TeamDefinition
 	public string 			storyId;
 	public List<string>		riders;
 
+	public string ID
+	{
+		get { return teamId; }
+	}
+
+	public string Name
+	{
+		get { return displayId; }
+	}
+
+	/// <summary>
+	/// The team's logo; logoArt and Icon are the same art, iconId.
+	/// </summary>
+	public string logoArt
+	{
+		get { return iconId; }
+	}
+
+	public string Icon
+	{
+		get { return iconId; }
+	}
+
+	/// <summary>
+	/// A team reads as its list of rider ids.
+	/// </summary>
+	public int Count
+	{
+		get { return riders.Count; }
+	}
+
+	public string this[int index]
+	{
+		get { return riders[index]; }
+	}
+
 	/// <summary>
 	/// A static registry shared by all TeamDefinition objects; it is null until first assigned.
 	/// </summary>
@@ -16,5 +55,8 @@ public class TeamDefinition
 
 	public static void AddTeam(string teamId, TeamDefinition team)
 	{
+		if (teamDefs == null)
+			teamDefs = new Dictionary<string, TeamDefinition>();
+		teamDefs[teamId] = team;
 	}
 }

@@ -20,6 +20,11 @@ public class TileObject : BaseMonoBehaviour {
 	public List<Collider> collidersToInstantiate;
 	public List<AudioDispatcher> audioDispatchersToInstantiate;
 	
+	/// <summary>
+	/// Which of a lane spawner's children this tile enables: 0, 1 or 2.
+	/// </summary>
+	public int checkpointDifficulty;
+
 	private string zoneName;
 	private int progress;
 	

@@ -28,6 +28,11 @@ public class Zone
 	public bool enabled;
 	public string tilesetName;
 	public string zoneName;
+	/// <summary>
+	/// The art and design tiles the zone starts with, as Resources names.
+	/// </summary>
+	public string art;
+	public string design;
 	public int difficulty;
 	/// <summary>
 	/// Parallel lists: index i in each one describes the same tile.

@@ -183,7 +183,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
         for (int i = 0; i < zoneLen; i++)
         {
             Zone z = zones[i];
-            string lowerZone = z.name.ToLower();
+            string lowerZone = z.zoneName.ToLower();
             if (lowerZone == startZoneName)
             {
                 StartIndex = i;
@@ -202,9 +202,9 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
         CurrentZone = currentZone;
 		fogDensity = 0.2f;
         //Don't create a placeholder for multiplayer (Obstacle) zones.
-        if (!CurrentZone.name.Contains(ZONENAME_MULTIPLAYER))
+        if (!CurrentZone.zoneName.Contains(ZONENAME_MULTIPLAYER))
         { 
-            if (!CurrentZone.name.Contains(ZONENAME_PREVIEW))
+            if (!CurrentZone.zoneName.Contains(ZONENAME_PREVIEW))
             {
                 placeholder.SetActive(true);
                 placeholder.transform.Rotate(0, 25, 0);

@@ -12,6 +12,21 @@ public class DailyRewardDefinition : Reward
 	public string handler = "";
 	public TimeSpan resetTimeSpan = new TimeSpan();
 	public RewardDayRequirement rewardDay = null;
+
+	/// <summary>
+	/// The order it is shown in, what it grants (one of DailyRewardManager's TYPE_ names) and how
+	/// much, when it was last given and when it is next due.
+	/// </summary>
+	public int displayId;
+	public new string type;
+	public int amount;
+	public DateTime time;
+	public DateTime pendingTime;
+
+	public bool IsPending()
+	{
+		return DateTime.Now >= pendingTime;
+	}
 	
 	public void ResetTimer()
 	{

@@ -66,6 +66,11 @@ namespace UnityEngine
 			return owner.GetComponent(typeName);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			return owner.components.OfType<T>().ToArray();
+		}
+
 		public T GetComponentInChildren<T>()
 		{
 			return owner.GetComponentInChildren<T>();

@@ -184,6 +184,16 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		public Component GetComponentInChildren(Type type)
+		{
+			return GetComponentsInChildren(type).FirstOrDefault();
+		}
+
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		{
+			return GetComponentsInChildren<Component>(includeInactive).Where(type.IsInstanceOfType).ToArray();
+		}
+
 		private void Collect<T>(List<T> found, bool includeInactive)
 		{
 			if (!includeInactive && !activeInHierarchy)

@@ -86,5 +86,14 @@ namespace UnityEngine
 		{
 			return new T();
 		}
+
+		/// <summary>
+		/// The class is found by name among the loaded assemblies.
+		/// </summary>
+		public static ScriptableObject CreateInstance(string className)
+		{
+			Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(className)).First(t => t != null);
+			return (ScriptableObject)Activator.CreateInstance(type);
+		}
 	}
 }

@@ -194,9 +194,22 @@ namespace UnityEngine
 			Rotate(new Vector3(x, y, z));
 		}
 
+		/// <summary>
+		/// Turns about the axis, given in the transform's own space.
+		/// </summary>
+		public void Rotate(Vector3 axis, float angle)
+		{
+			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+		}
+
 		public void LookAt(Transform target)
 		{
-			Vector3 direction = target.position - position;
+			LookAt(target.position);
+		}
+
+		public void LookAt(Vector3 worldPosition)
+		{
+			Vector3 direction = worldPosition - position;
 			if (direction != Vector3.zero)
 				rotation = Quaternion.LookRotation(direction);
 		}

@@ -19,12 +19,18 @@ namespace GooglePlayGames {
         }
 
         public string id {
+            get {
+                return mId;
+            }
             set {
                 mId = value;
             }
         }
 
         public double percentCompleted {
+            get {
+                return mPercentComplete;
+            }
             set {
                 mPercentComplete = value;
             }

@@ -1,7 +1,13 @@
+using GooglePlayGames.BasicApi;
+
 namespace GooglePlayGames {
     /// <summary>
-    /// Internal and empty; nothing outside this assembly can use it.
+    /// Internal; nothing outside this assembly can use it. No platform client is built in, so
+    /// every platform gets the DummyClient.
     /// </summary>
     internal class PlayGamesClientFactory {
+        internal static IPlayGamesClient GetPlatformPlayGamesClient() {
+            return new DummyClient();
+        }
     }
 }

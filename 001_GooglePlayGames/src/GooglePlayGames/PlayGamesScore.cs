@@ -15,12 +15,18 @@ namespace GooglePlayGames {
         }
 
         public string leaderboardID {
+            get {
+                return mLbId;
+            }
             set {
                 mLbId = value;
             }
         }
 
         public long value {
+            get {
+                return mValue;
+            }
             set {
                 mValue = value;
             }

@@ -255,6 +255,18 @@ namespace Skynest
             failureDelegate (key, (SkynestStorageError) errorCode);
         }
 
+        /// <summary>
+        /// Hands the two conflicting values to the caller's conflict handler and returns the value
+        /// it picks to native code.
+        /// </summary>
+        [MonoPInvokeCallback(typeof(SetConflictCallbackDispatcher))]
+        public static string OnSetConflict(string key, string localValue, string remoteValue, int onConflictPtr)
+        {
+            SkynestStorage.SetConflictHandler conflictDelegate = (SkynestStorage.SetConflictHandler) GCHandle.FromIntPtr(new IntPtr(onConflictPtr)).Target;
+
+            return conflictDelegate(key, localValue, remoteValue);
+        }
+
         [MonoPInvokeCallback(typeof(GetByAccountIdCallbackDispatcher))]
         public static void OnGetByAccountIdSuccess(string key, string accountData, int onSuccessPtr, int onErrorPtr)
         {

@@ -24,12 +24,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		// Kept so that AddComponent can add the required component, as Unity does.
-		public readonly Type m_Type0;
-
+		// The stand-in adds no required component.
 		public RequireComponent(Type requiredComponent)
 		{
-			m_Type0 = requiredComponent;
 		}
 	}
 

@@ -36,5 +36,13 @@ namespace GooglePlayGames.BasicApi.Multiplayer
             mPlayer = player;
             mIsConnectedToRoom = connectedToRoom;
         }
+
+        /// <summary>
+        /// Participants sort by their participant id.
+        /// </summary>
+        public int CompareTo(Participant other)
+        {
+            return mParticipantId.CompareTo(other.mParticipantId);
+        }
     }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// The attributes a character's upgrades raise.
+/// </summary>
+public enum CharacterAttributeType
+{
+	BastDistanceTraced,
+	BastSpeed,
+	BastCoins
+}

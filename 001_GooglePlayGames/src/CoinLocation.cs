@@ -1,0 +1,6 @@
+/// <summary>
+/// Where a coin spawner puts one coin.
+/// </summary>
+public struct CoinLocation
+{
+}

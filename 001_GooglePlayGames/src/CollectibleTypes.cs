@@ -1,0 +1,6 @@
+/// <summary>
+/// The kind of pickup a Collectible is.
+/// </summary>
+public enum CollectibleTypes
+{
+}

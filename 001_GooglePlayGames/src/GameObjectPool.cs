@@ -1,0 +1,6 @@
+/// <summary>
+/// The pool of coin objects shared by every coin spawner.
+/// </summary>
+public class GameObjectPool
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How hot the hovercraft runs; NONE is the plain run.
+/// </summary>
+public enum HovercraftHeat
+{
+	NONE
+}

@@ -1,0 +1,2 @@
+// The native-callback attribute, which several game files use without importing its namespace.
+global using AOT;

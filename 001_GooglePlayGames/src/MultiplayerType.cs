@@ -1,0 +1,6 @@
+/// <summary>
+/// The kind of multiplayer match NetManager starts.
+/// </summary>
+public enum MultiplayerType
+{
+}

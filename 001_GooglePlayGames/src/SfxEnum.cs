@@ -1,0 +1,7 @@
+/// <summary>
+/// The sound effects Audio plays.
+/// </summary>
+public enum SfxEnum
+{
+	playerHitByEnemy
+}

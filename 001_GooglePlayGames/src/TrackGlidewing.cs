@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// A glider racer on the track. It rides the SplineMover on its object, keeps the flags of its
+/// moves (jumping, ducking...), its lap, the car leading the race and the distance it has covered,
+/// and plays its rider's animations.
+/// </summary>
+public class TrackGlidewing : SimpleGlidewing
+{
+	/// <summary>
+	/// A glider's base speed, in world units per second.
+	/// </summary>
+	public const float FATHOM_SCALE = 60f;
+
+	public int lap = 1;
+	public GameObject LeadingCar;
+
+	protected bool jumping;
+	protected bool diving;
+	protected bool ducking;
+	protected bool boosting;
+	protected bool isClimbing;
+	protected bool isJumpingOffRamp;
+
+	/// <summary>
+	/// The object holding the whole racer (this one).
+	/// </summary>
+	protected Transform racerContainer;
+	protected SplineMover splineMover;
+
+	private Vector3 lastPosition;
+
+	/// <summary>
+	/// How far the racer has travelled since it started.
+	/// </summary>
+	public float Distance { get; private set; }
+
+	protected override void Awake()
+	{
+		base.Awake();
+		racerContainer = transform;
+		splineMover = GetComponent<SplineMover>();
+		rider = GetComponentInChildren<Animator>();
+	}
+
+	protected override void Start()
+	{
+		base.Start();
+		lastPosition = transform.position;
+	}
+
+	protected override void Update()
+	{
+		base.Update();
+		Distance += (transform.position - lastPosition).magnitude;
+		lastPosition = transform.position;
+	}
+
+	/// <summary>
+	/// The racer's velocity in its own frame: z is its speed along the spline.
+	/// </summary>
+	public Vector3 GetPlayerSpeed()
+	{
+		return new Vector3(0f, 0f, splineMover.speed);
+	}
+
+	public void PlayAnimation(string animName)
+	{
+		rider.SetBool(animName, true);
+	}
+
+	public void StopPlayingAnimation(string animName)
+	{
+		rider.SetBool(animName, false);
+	}
+
+	/// <summary>
+	/// The racer is out: its mover stops.
+	/// </summary>
+	public void GlidewingDeath()
+	{
+		splineMover.ComeToStop();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Handles the game's own network messages, given to a peer as its custom message processor.
+/// </summary>
+public interface iCustomMessageProcessor
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A network peer of the game: the Wi-Fi peer (FathomPeer) or the Bluetooth one.
+/// </summary>
+public interface iPeer
+{
+}

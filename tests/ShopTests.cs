@@ -1,0 +1,79 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests : StandInTest
+{
+	[Fact]
+	public void PriceCatalogueParsesTheShippedPrices()
+	{
+		new PriceCatalogue().Start();
+
+		ShopPurchasableManager.CurrencyItem coins = new ShopPurchasableManager.CurrencyItem();
+		coins.productId = "spdash.coins.500";
+		Assert.Equal(500, coins.CurrencyAmount);
+		Assert.Equal("spdash.coins.500", coins.CurrencyCost.iapId);
+		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "PriceCatalogue: prices" && a.loadSuccess);
+	}
+
+	[Fact]
+	public void ShopCatalogueParsesTheShippedStoreBundlesAndDeals()
+	{
+		new ShopPurchasableManager().Start();
+
+		ShopPurchasableManager.CurrencyItem refill = (ShopPurchasableManager.CurrencyItem)ShopPurchasableManager.GetInstance().getItem("energy_refill");
+		Assert.Equal("energy", refill.Type);
+		// The crystal deal marks its pack as the best deal.
+		Assert.Equal(ShopPurchasableManager.ShopItem.State.BestDeal, ShopPurchasableManager.Instance.getItem("spdash.crystals.50").state);
+		ShopPurchasableManager.Bundle starter = (ShopPurchasableManager.Bundle)ShopPurchasableManager.Instance.getItem("spdash.bundles.starter");
+		Assert.Equal(1000, starter.rewards.coins);
+		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "ShopPurchasableManager: store" && a.loadSuccess);
+	}
+
+	[Fact]
+	public void BuyingWithCoinsSpendsThePriceAndGrantsTheItemOnlyWhenTheWalletCoversIt()
+	{
+		PersistentDataManager.Load();
+		new ShopPurchasableManager().Start();
+		string ability = SkillBase.SPD_DefenderShield.skillName;
+		int level = SkillUpgrades.instance.GetLevel(ability);
+
+		PurchaseButton button = CreateButton();
+		button.productId = ability;
+		button.OnSuccess += ShopPurchasableManager.Instance.OnAbilityLevelPurchased;
+		PurchaseButton.PurchaseFailureReason refusal = PurchaseButton.PurchaseFailureReason.NONE;
+		button.PurchaseFailedHandler = (failed, reason) => refusal = reason;
+		button.SetCost(new Cost(150, 0, null));
+
+		DashApplication.SetCoins(200);
+		button.Purchase();
+		Assert.Equal(50, WalletManager.Instance.CoinBalance);
+		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
+
+		// 50 coins don't cover 150: the purchase is refused and nothing is spent or granted.
+		button.Purchase();
+		Assert.Equal(PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS, refusal);
+		Assert.Equal(50, WalletManager.Instance.CoinBalance);
+		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
+	}
+
+	/// <summary>
+	/// A purchase button as its prefab is loaded: each serialized part is an object of its own.
+	/// </summary>
+	private static PurchaseButton CreateButton()
+	{
+		GameObject root = new GameObject("PurchaseButton");
+		root.SetActive(false);
+		PurchaseButton button = root.AddComponent<PurchaseButton>();
+		foreach (FieldInfo field in typeof(PurchaseButton).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+		{
+			if (field.IsDefined(typeof(SerializeField), false))
+			{
+				GameObject part = new GameObject(field.Name);
+				field.SetValue(button, field.FieldType == typeof(GameObject) ? (object)part : part.AddComponent(field.FieldType));
+			}
+		}
+		root.SetActive(true);
+		return button;
+	}
+}
