@@ -15,9 +15,12 @@ namespace Assets.Scripts.Utils.Encoding { }
 namespace Blitz { }
 namespace Com.TalbeVel.Utils { }
 namespace Cytera.Valrevex.Common.SEDFSM { }
+namespace com.fathomvp.resources { }
 namespace EVVEREL.Platform { }
 namespace FacebookAccess { }
+namespace FathomSchema { }
 namespace FathomUtils.Analytics { }
 namespace Galaxy { }
 namespace SpiderRank { }
 namespace UI { }
+namespace Zenmetor.Localization { }
