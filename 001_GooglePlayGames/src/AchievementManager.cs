@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AchievementManager : MissionManager<AchievementManager> 
@@ -9,9 +10,14 @@ public class AchievementManager : MissionManager<AchievementManager>
 	/// changes the event name.
 	/// </summary>
 	public const string ACHIEVEMENT_CLAIMED = "AchievemntClaimed";
+	public const string PARAM_ACHIEVEMENT_STATE = "achievementState";
+	public const string PARAM_SUB_TASK = "subTask";
+	public const string CLAIMABLE = "claimable";
+	public const string UNCLAIMABLE = "unclaimable";
 	
 	[HideInInspector]
 	private bool areRewardsAutomaticallyClaimed = false;
+	private List<MissionProgress> activeAchievements = new List<MissionProgress>();
 	public AchievementManager()
 	{
 		// Called from the constructor, so Init runs before any Start method on this object.
@@ -28,6 +34,29 @@ public class AchievementManager : MissionManager<AchievementManager>
 		MissionManager<AchievementManager>.MissionProgress progress = new MissionManager<AchievementManager>.MissionProgress();
 		progress.missionData = missionData;
 		progress.completion = 0;
+		activeAchievements.Add(progress);
+	}
+
+	public override List<MissionProgress> GetActiveMissions()
+	{
+		return activeAchievements;
+	}
+
+	/// <summary>
+	/// The stat value reached so far on the active achievement with this id, or null when none is
+	/// active.
+	/// </summary>
+	public override StatProgress GetActiveMissionProgress(string missionId)
+	{
+		MissionProgress achievement = activeAchievements.Find(item => item.missionData.missionId == missionId);
+		if (achievement == null)
+		{
+			return null;
+		}
+		StatProgress progress = new StatProgress();
+		progress.missionId = missionId;
+		progress.statValues = new Dictionary<string, double> { { achievement.missionData.statId, achievement.completion * achievement.missionData.statValue } };
+		return progress;
 	}
 	
 	protected override void UpdateMissionProgressForStat(string statId, string statParameter, float statValue)

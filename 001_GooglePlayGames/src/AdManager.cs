@@ -6,6 +6,27 @@ public class AdManager : SingletonManager<AdManager>
 {
 	public bool networkInitStarted = false;
 
+	/// <summary>
+	/// The ad to show, whether the player has watched enough to view it, whether the ad button
+	/// shows (only with an ad ready), and whether a watched ad's reward waits to be given.
+	/// </summary>
+	public string AdID = "";
+	public bool EnoughToView = false;
+	public static bool PendingReward = false;
+
+	public bool ShouldDisplay
+	{
+		get { return IsReady(); }
+	}
+
+	/// <summary>
+	/// Shows the ad, as an interstitial.
+	/// </summary>
+	public void View()
+	{
+		ShowInterstitial();
+	}
+
 	protected override void Start()
 	{
 		base.Start();

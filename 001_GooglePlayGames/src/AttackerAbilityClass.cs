@@ -13,6 +13,7 @@ public class AttackerAbilityClass : FillableAbilityClass
 
 	private bool isPlayer;
 	protected TrackGlidewing glidewingParent;
+	public ActivateHealthClass activateHealthClass = new ActivateHealthClass();
 	
 	protected override void Awake()
 	{

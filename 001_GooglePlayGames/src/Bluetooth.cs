@@ -63,6 +63,19 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 	
 	//singleton pattern
 	private static Bluetooth	_instance;
+
+	/// <summary>
+	/// The Bluetooth peer of the scene, found the first time it is asked for.
+	/// </summary>
+	public static Bluetooth instance
+	{
+		get
+		{
+			if (_instance == null)
+				_instance = FindObjectOfType(typeof(Bluetooth)) as Bluetooth;
+			return _instance;
+		}
+	}
 	
 	private BluetoothMessage inc_Msg;
 	private List<BluetoothMessage> queuePausedMessageBuffer;
@@ -216,7 +229,7 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 			peerType = PeerType.Client;
 			
 			if(peerType == PeerType.Server) {
-				BluetoothAssignPlayerID(peerID);
+				AssignPlayerID(peerID);
 			}
 			
 #if UNITY_IPHONE
@@ -663,6 +676,28 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 		FathomPeer.UnconnectedGameInviteAcceptedListener -= ReceiveGameInviteAcceptance;
 		FathomPeer.UnconnectedGameInviteRejectionListener -= ReceiveGameInviteRejection;
 	}
+
+	/// <summary>
+	/// Invites and their answers that reach the Wi-Fi peer go on to this peer's listeners, the
+	/// sender named by its address.
+	/// </summary>
+	private void ReceiveGameInvite(string message, System.Net.IPEndPoint sender)
+	{
+		if (InviteListener != null)
+			InviteListener(message, sender.ToString());
+	}
+
+	private void ReceiveGameInviteAcceptance(System.Net.IPEndPoint sender)
+	{
+		if (InviteAcceptedListener != null)
+			InviteAcceptedListener(sender.ToString());
+	}
+
+	private void ReceiveGameInviteRejection(System.Net.IPEndPoint sender)
+	{
+		if (InviteRejectionListener != null)
+			InviteRejectionListener(sender.ToString());
+	}
 }
 
 
@@ -684,6 +719,21 @@ public class BluetoothAndroid {
 	}
 	
 #endregion
+
+	// There is no Bluetooth adapter in this build: listening never hears a peer, and data sent
+	// reaches nobody.
+
+	public static void StartBluetoothListening(bool isServer, bool persistWhenFocusLost) {
+	}
+
+	public static void StopBluetoothListening() {
+	}
+
+	public static void SendBluetoothDataReliable(byte[] data) {
+	}
+
+	public static void SendBluetoothDataUnreliable(byte[] data) {
+	}
 
 }
 

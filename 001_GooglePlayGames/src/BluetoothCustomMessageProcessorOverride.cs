@@ -11,6 +11,8 @@ public class BluetoothCustomMessageProcessorOverride : iCustomMessageProcessor
 	private static Dictionary<string, int> remotescores;
 	
 	private static bool remotePlayerReady = false;
+
+	public GameObject LockedCharacterScreen;
 	
 	public static void SetLocalPlayerReady(bool _localPlayerReady)
 	{

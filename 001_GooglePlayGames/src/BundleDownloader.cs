@@ -404,6 +404,66 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 		StartCoroutine(GetAllNecessaryBundles());
 	}
 
+	/// <summary>
+	/// Asks the bundle server for an answer; pingFinished and connected hold the outcome.
+	/// </summary>
+	private IEnumerator VerifyServerConnection()
+	{
+		WWW ping = new WWW(AssetBundleLoader.ASSET_BUNDLE_SERVER);
+		yield return ping;
+
+		if( string.IsNullOrEmpty(ping.error) )
+			PingSucceeded();
+		else
+			PingFailed();
+	}
+
+	/// <summary>
+	/// Once the server has answered the ping, fetches its bundle manifest and parses it.
+	/// </summary>
+	private IEnumerator DownloadManifest()
+	{
+		while( !pingFinished )
+			yield return null;
+
+		if( !connected )
+			yield break;
+
+		WWW manifest = new WWW(AssetBundleLoader.ASSET_BUNDLE_SERVER + "manifest.txt");
+		yield return manifest;
+
+		if( string.IsNullOrEmpty(manifest.error) )
+			ParseManifest(manifest.text);
+	}
+
+	/// <summary>
+	/// Meant to fetch the queued bundles. The queue's sections keep their downloads to themselves
+	/// and offer no way to start them, so nothing is fetched here.
+	/// </summary>
+	private IEnumerator GetAllNecessaryBundles()
+	{
+		yield break;
+	}
+
+	/// <summary>
+	/// A level bundle has arrived; info is its URL.
+	/// </summary>
+	private void LevelDownloadFinished(string info = "")
+	{
+		downloadedLevels.Add(info);
+	}
+
+	/// <summary>
+	/// The value kept in PlayerPrefs for a bundle version: its HMAC-SHA1 under the key, in base 64.
+	/// </summary>
+	private static string GetVersionHash(string version, string key)
+	{
+		using( HMACSHA1 hmac = new HMACSHA1(Encoding.UTF8.GetBytes(key)) )
+		{
+			return Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(version)));
+		}
+	}
+
 	private static void PingSucceeded()
 	{
 		connected = true;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
@@ -62,6 +63,7 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
     public override void CreatePopUpWindow(params object[] parameters)
     {
         InitAsGeneralBundle((string)parameters[0]);
+        SetupButtons();
 
 		// We accept an optional bool as parameter 1, indicating whether or not this bundle is being shown as an upsell or something else. Defaults to false.
 		if (parameters.Length == 2)
@@ -318,6 +320,41 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         this.LoseInterestInPurchase();
     }
 
+    /// <summary>
+    /// Waits a frame for the store's answer to settle, then gives the purchase up.
+    /// </summary>
+    private IEnumerator OnPaymentPurchaseFailed()
+    {
+        yield return null;
+        LoseInterestInPurchase();
+    }
+
+    /// <summary>
+    /// Gives up on the purchase: the popup closes without buying.
+    /// </summary>
+    private void LoseInterestInPurchase()
+    {
+        CloseYesNoPopUpWindow();
+    }
+
+    private void NoButtonOnClick(F_Button button)
+    {
+        LoseInterestInPurchase();
+    }
+
+    private void YesButtonOnClick(F_Button button)
+    {
+        purchaseButton.Purchase();
+    }
+
+    /// <summary>
+    /// A bundle sold through the store: its price names a store product.
+    /// </summary>
+    private bool IsIAPBundle()
+    {
+        return !string.IsNullOrEmpty(bundle.Price.iapId);
+    }
+
     private void OnPurchase(PurchaseButton button)
 	{
         // our purchase button code will be hijacked for the IAP purchases
@@ -407,7 +444,7 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
 		// Only slot 0 is used. It shows the glider sprite of the first entry returned for
 		// TeamIconBundle.
-		gliderIcons[0].UpdateExternalTexture(GLIDER_ICON_PATH +CarouselItemsInfo.Instance.GetByName(bundle.TeamIconBundle)[0].gliderSpriteId +".png", true);
+		gliderIcons[0].UpdateExternalTexture(GLIDER_ICON_PATH +(CarouselItemsInfo.Instance.GetByName(bundle.TeamIconBundle) as CharacterInfo).gliderSpriteId +".png", true);
 
        	// Hide the other one as we are already using this variable to only show the equiped one
 		gliderIcons[1].transform.parent.gameObject.SetActive(false);

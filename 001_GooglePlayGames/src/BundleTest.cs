@@ -22,7 +22,7 @@ public class BundleTest : BaseMonoBehaviour
         ZoneSpawner.Instance.tileSetName = "pier5";
         ZoneSpawner.Instance.Init();
 
-        TilesetTransitionManager.Instance.TransitionTilesets("endtutorial_pier");
+        TilesetTransitionManager.Instance.LoadDependencyBundles("endtutorial_pier", true);
 
     }
 

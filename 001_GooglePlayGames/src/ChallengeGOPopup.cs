@@ -1,3 +1,4 @@
+using System.Collections;
 using Boomlagoon.JSON;
 using Prime31;
 using UnityEngine;
@@ -45,6 +46,15 @@ public partial class ChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
 	private void UpdateProfileStats()
 	{
+	}
+
+	/// <summary>
+	/// Waits one frame, so the window is built, then fills in the player's stats.
+	/// </summary>
+	private IEnumerator DoUpdateFromStatic()
+	{
+		yield return null;
+		UpdateProfileStats();
 	}
 
 	/// <summary>

@@ -120,7 +120,7 @@ public class ChallengeRewardDisplayItem : MonoBehaviour
                 break;
             // Unknown types only log an error; the text stays "x" plus the value.
             default:
-                Logger.LogError(this, "Reward type " + rewardType + " loaded, no handling setup for it.");
+                Debug.LogError("Reward type " + rewardType + " loaded, no handling setup for it.", this);
                 break;
         }
 

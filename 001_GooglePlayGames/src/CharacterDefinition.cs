@@ -13,6 +13,7 @@ public class CharacterDefinition
 	public string PerkDescription;
 	public int level;
 	public int usesPerRental;
+	public UnityEngine.GameObject BaseModelPrefab;
 	public List<CharacterAttributeDefinition> attributes = new List<CharacterAttributeDefinition>();
 
 	/// <summary>

@@ -28,4 +28,26 @@ public class ClaimableStateSelector : AbstractGameObjectSelector {
 		stateStack(StateVal(newState, PROGRESS_COUNT));
 		state = newState;
 	}
+
+	/// <summary>
+	/// The index of a state among the count states: its place in Progress.
+	/// </summary>
+	private int StateVal(Progress value, int count) {
+		return (int)value;
+	}
+
+	/// <summary>
+	/// Shows the state at the index and hides the others.
+	/// </summary>
+	private void stateStack(int index) {
+		SetSelected(index);
+	}
+
+	protected override GameObject[] GetGameObjects() {
+		return new GameObject[] { notClaimableYetState, claimableState, claimedState };
+	}
+
+	protected override int GetInitiallySelectedGameObjectIndex() {
+		return (int)state;
+	}
 }

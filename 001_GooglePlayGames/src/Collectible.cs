@@ -70,6 +70,10 @@ public class Collectible : BaseMonoBehaviour, F_EventListener {
 	}
 	
 	void OnTriggerEnter(Collider col) {
+		if (collected || !col.CompareTag(DashConstants.PLAYER))
+			return;
+		collected = true;
+		F_EventManager.SendEvent(COIN_VALUE_COLLECTED_IN_GAMEPLAY);
 	}
 	
 	private void SetEnableMeshRenderers(bool isEnabled) {

@@ -38,6 +38,16 @@ public class Cost {
 	}
 
 	/// <summary>
+	/// The price of a bundle.
+	/// </summary>
+	public Cost(ShopPurchasableManager.Bundle bundle) {
+		Cost price = bundle.Price;
+		_coins = price._coins;
+		_crystals = price._crystals;
+		iapId = price.iapId;
+	}
+
+	/// <summary>
 	/// The currency the price is shown in: coins when it has coins, otherwise life crystals when it
 	/// has crystals, otherwise none.
 	/// </summary>
@@ -66,6 +76,10 @@ public class Cost {
 	/// <summary>
 	/// One single-currency Cost for each currency the price spends: coins first, then crystals.
 	/// </summary>
+	public List<Cost> purchaseItems {
+		get { return ConverToTransactionItems(); }
+	}
+
 	public List<Cost> ConverToTransactionItems() {
 		List<Cost> items = new List<Cost>();
 		if (_coins > 0) {

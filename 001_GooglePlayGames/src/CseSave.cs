@@ -4,4 +4,5 @@
 public class CseSave
 {
 	public readonly LocalizationSave localizationSave = new LocalizationSave();
+	public readonly CharacterProgressSave characters = new CharacterProgressSave();
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using M8;
 using Assets.Scripts.Content;
 using Assets.Scripts.UI.Screen_Controllers;
@@ -194,6 +195,31 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 		StartCoroutine(AnimateText(textMesh, textMesh == coinsText ? displayedCoins : textMesh == lifeCrystalsText ? displayedLifeCrystals : StarManager._Instance.CurrentStarCount, quantity));
 	}
 	
+	/// <summary>
+	/// Counts the text from one amount to the other, a quarter of the way each UPDATE_RATE.
+	/// </summary>
+	private IEnumerator AnimateText(TextMeshPlus textMesh, int from, int to) {
+		while (from != to) {
+			int step = (to - from) / 4;
+			from += step != 0 ? step : System.Math.Sign(to - from);
+			textMesh.text = from.ToString(NUMBER_FORMAT + "0", numberFormatInfo);
+			yield return new WaitForSeconds(UPDATE_RATE);
+		}
+	}
+
+	/// <summary>
+	/// Counts the energy shown down to the energy left, one a UPDATE_RATE, then lets changes show
+	/// again.
+	/// </summary>
+	private IEnumerator AnimateEnergyTextChange(int energy, int shownEnergy) {
+		energyAnimator.DoAnimation(ENERGY_LOST_ANIMATION);
+		for (int shown = shownEnergy; shown >= energy; shown--) {
+			energyCount.text = shown.ToString();
+			yield return new WaitForSeconds(UPDATE_RATE);
+		}
+		animatingEnergyChange = false;
+	}
+
 	private void HandleStarChange(EventParamsInfo epi) {
 		starCount.text = StarManager._Instance.CurrentStarCount + "/" + StarManager._Instance.StarLimit; //assigns current star count to the star display
 	}

@@ -8,6 +8,17 @@ public class CustomPacket
 	private static int PacketValueCount;
 	private string _value;
 
+	/// <summary>
+	/// The built-in packet kinds, sent as a message's first byte.
+	/// </summary>
+	public const byte TestPacket = 0;
+	public const byte ReceiveTransformState = 1;
+	public const byte NetCall = 2;
+	public const byte NetInstantiate = 3;
+	public const byte NetDestroy = 4;
+	public const byte CustomMessage = 5;
+	public const byte ReceivePlayerID = 6;
+
 	public static void DefinePacket (string packetName)
 	{
 	}
@@ -31,5 +42,13 @@ public class CustomPacket
 	public CustomPacket (int packetValue)
 	{
 
+	}
+
+	/// <summary>
+	/// Hands this packet, by its name, to the Bluetooth peer's custom message processor.
+	/// </summary>
+	public void ProcessCustomMessage (ref BluetoothMessage inc_Msg)
+	{
+		Bluetooth.customMessageProcessor.ProcessCustomMessage (_value);
 	}
 }

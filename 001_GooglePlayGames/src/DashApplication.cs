@@ -9,6 +9,7 @@ public static class DashApplication
 {
 	public static readonly DashGameData gameData = new DashGameData();
 	public static readonly CharacterUpgradeData characterUpgradeData = new CharacterUpgradeData();
+	public static readonly CharacterAttributeData characterAttributeData = new CharacterAttributeData();
 
 	public static PlayerInfo saveData
 	{
@@ -46,6 +47,14 @@ public static class DashApplication
 	public static void SetLifeCrystals(int lifeCrystals)
 	{
 		saveData.lifeCrystalBalance = lifeCrystals;
+	}
+
+	/// <summary>
+	/// The top upgrade level of the character at that index of the upgrade lists.
+	/// </summary>
+	public static int GetMaxCharacterUpgradeLevel(int characterId)
+	{
+		return characterUpgradeData.glider[characterId].definitions.Length - 1;
 	}
 
 	public static void SaveData()

@@ -6,6 +6,23 @@ using System.Globalization;
 public static class DashTypes
 {
 	/// <summary>
+	/// A store purchase under way: what kind of item it buys, and its product id.
+	/// </summary>
+	public class PurchaseItem
+	{
+		public ShopPurchasableManager.IAPType type;
+		public string productId;
+	}
+
+	public static PurchaseItem ToDashTypePurchaseItem(this ShopPurchasableManager.IAPType type, string productId)
+	{
+		PurchaseItem item = new PurchaseItem();
+		item.type = type;
+		item.productId = productId;
+		return item;
+	}
+
+	/// <summary>
 	/// A price with thousands separators, e.g. 1500 as "1,500". The button's icon shows the
 	/// currency, so the coin and life crystal flags add nothing to the text.
 	/// </summary>

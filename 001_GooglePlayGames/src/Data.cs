@@ -19,6 +19,114 @@ public static class Data
 	public static class InGame
 	{
 		public static bool EnergyAvailable;
+		public static int LifeCrystals;
+		public static bool ContinueUsed;
+		public static int EnergyRaceBonus;
+	}
+
+	/// <summary>
+	/// The race's mission counts; no mission counts velocibots in this build.
+	/// </summary>
+	public static class MissionProgress
+	{
+		public static int BiggestJump;
+
+		public static void ResetVelociBotCount()
+		{
+		}
+	}
+
+	/// <summary>
+	/// The rewards processed so far.
+	/// </summary>
+	public static class ProcessedRewards
+	{
+		public static int Rewards;
+	}
+
+	public static int GetSavedInt(string key)
+	{
+		return PlayerPrefs.GetInt(key);
+	}
+
+	/// <summary>
+	/// Adds to a balance: CASH is the coins, GEMS the life crystals, IMPULSE the energy. The source
+	/// only names where the change came from.
+	/// </summary>
+	public static void ChangeCurrency(StoreConstants.Currency currency, int amount, StoreConstants.SinkSource source)
+	{
+		switch (currency)
+		{
+		case StoreConstants.Currency.CASH:
+			DashApplication.SetCoins(DashApplication.GetCoins() + amount);
+			break;
+		case StoreConstants.Currency.GEMS:
+			DashApplication.SetLifeCrystals(DashApplication.GetLifeCrystals() + amount);
+			break;
+		case StoreConstants.Currency.IMPULSE:
+			G.user.currentEnergy += amount;
+			break;
+		}
+	}
+
+	/// <summary>
+	/// The vault is the player's saved progress.
+	/// </summary>
+	public static PlayerInfo RetrieveVault()
+	{
+		return G.user;
+	}
+
+	public static void SaveVault()
+	{
+		PersistentDataManager.Save();
+	}
+
+	public static string GetCurrentRider()
+	{
+		return RetrieveVault().CurrentRiderId;
+	}
+
+	/// <summary>
+	/// The score of the run.
+	/// </summary>
+	public static int GetTotalScore()
+	{
+		return RunInfo.score;
+	}
+
+	/// <summary>
+	/// What every score report sends: the run's score and the rider it was made with.
+	/// </summary>
+	public static Dictionary<string, object> BasePostToBackEndKeys()
+	{
+		Dictionary<string, object> keys = new Dictionary<string, object>();
+		keys["score"] = GetTotalScore();
+		keys["rider"] = GetCurrentRider();
+		return keys;
+	}
+
+	/// <summary>
+	/// Saves the reported score on the distance leaderboard under the player's name; the friends'
+	/// rankings read the same leaderboard, so including them asks for nothing more.
+	/// </summary>
+	public static void ReportPostToBackend(Dictionary<string, object> keys, bool includeFriends)
+	{
+		string user = UserDetails.GetUserName();
+		LeaderboardManager.self.SaveUserScore(App42Service.GetInstance().GetLeaderboardIdForType(ServerAPI.LEADERBOARD_DISTANCE), user, user, false, System.Convert.ToDouble(keys["score"]));
+	}
+
+	/// <summary>
+	/// The glider part a glider is made from; this build's data maps none, so null.
+	/// </summary>
+	public static string GetGliderPartForGlider(string gliderId)
+	{
+		return null;
+	}
+
+	public static void AddGlider(string gliderId)
+	{
+		G.user.ownedCharactersArray[DashApplication.gameData.Gliders[gliderId].characterId] = PersistentDataManager.TRUE;
 	}
 
 	public static void Load(string name, Action<UnityEngine.Object> loaded)

@@ -19,7 +19,7 @@ public class DialogDefinition
     public bool repeatable;
     public bool isComplete;
 
-    protected double lastFiredTime = 0;
+    protected System.DateTime lastFiredTime;
 
     public void ResetCooldown()
     {

@@ -37,6 +37,14 @@ public class DialogManager : SingletonManager<DialogManager>, F_EventListener
         EventManager.FireEvent(DIALOG_START, epi);
     }
 
+    /// <summary>
+    /// The definition loaded under the id.
+    /// </summary>
+    public DialogDefinition GetDialog(string id)
+    {
+        return dialogDefinitions[id];
+    }
+
     public void StopDialog(DialogDefinition dialog, bool fireEvent = true)
     {
         int slot = (int)(dialog.slot);

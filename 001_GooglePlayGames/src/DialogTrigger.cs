@@ -1,7 +1,10 @@
 using UnityEngine;
+using Game = GameController;
 
 public class DialogTrigger : BaseMonoBehaviour
 {
+    public const string FIRE_EVENT = "dialog_trigger_fired";
+
     public enum Trigger
     {
         PlayerCollision,

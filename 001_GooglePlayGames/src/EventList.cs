@@ -15,6 +15,28 @@ public class EventList : BaseMonoBehaviour
 	
 	[SerializeField] private tk2dUIScrollableArea scrollableArea;
 
+	/// <summary>
+	/// Told the event when an entry is selected, and the rewards when one is claimed; the
+	/// selected entry's event is kept.
+	/// </summary>
+	public Action<SpecialEventData> SelectEventHandler;
+	public Action<ClaimableEventData> ClaimRewardHandler;
+	public SpecialEventData SelectedEvent;
+
+	/// <summary>
+	/// Removes the entry of that event from the list.
+	/// </summary>
+	public void RemoveEvent(string eventGuid)
+	{
+		foreach (EventTemplate entry in root.GetComponentsInChildren<EventTemplate>())
+		{
+			if (entry.EventGuid == eventGuid)
+			{
+				Destroy(entry.gameObject);
+			}
+		}
+	}
+
 	public void Init(List<SpecialEventData> activeEvents, List<ClaimableEventData> claimableEvents, TimeSpan serverTimeDelta,
 		Action<SpecialEventData> DisplayEventHandler, Action<ClaimableEventData> ClaimHandler)
 	{

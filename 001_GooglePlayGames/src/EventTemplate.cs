@@ -48,6 +48,12 @@ public class EventTemplate : BaseMonoBehaviour
 	/// created lazily in DownloadBannerRoutine.
 	/// </summary>
 	static Dictionary<string, Texture2D> eventBackgroundTextures = null;
+
+	public string EventGuid
+	{
+		get { return eventData.eventGuid; }
+	}
+
 	/// <summary>
 	/// A null claimableEventData leaves any earlier playerRewards in place. initAsClaimable only
 	/// matters for active events.

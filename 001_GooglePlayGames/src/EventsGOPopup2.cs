@@ -176,8 +176,8 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
 			// state.
 			eventHeader.Init(eventData, this.serverTimeDelta, false);
 
-			eventProgressRewards.LoadForEvent(eventData.eventSurpriseRewards);
-			eventRankRewards.LoadForEvent(eventData.eventSingleRankWinnings);
+			eventProgressRewards.Init(eventData);
+			eventRankRewards.Init(eventData);
 
 			Debug.Log("Success getting new event data!");
 			waitingForCallbackRoot.SetActive(false);
@@ -291,8 +291,8 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
 
                 PopUpHubLauncher.Instance.ClosePopup(this);
                 PopUpHubLauncher.Instance.DestroyPopups();
-				if(popupListDisplayParams != null && popupListDisplayParams.Length > 0)
-					popupListDisplayParams[0] = true;
+				if(parameters != null && parameters.Length > 0)
+					parameters[0] = true;
 
                 SpecialEventData optInData = PopUpHubLauncher.Instance.playerRewards as SpecialEventData;
 

@@ -8,6 +8,10 @@ using Facebook;
 /// </summary>
 public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
 {
+    /// <summary>
+    /// Where the player logged in from in this run.
+    /// </summary>
+    public static LoginOriginType loginOriginForRunMode = LoginOriginType.NONE;
 
     /// <summary>
     /// Event for successful Facebook initialization.

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 public class FlashScreens : BaseMonoBehaviour {
 
+	private static FlashScreens instance;
+
 	private void Awake () {
 
 		// See if we need to show flash screens
@@ -11,6 +13,8 @@ public class FlashScreens : BaseMonoBehaviour {
 			// Destroys only this component, not its GameObject.
 			Destroy (this);
 		}
+		else
+			instance = this;
 	}
 
 	private IEnumerator FadeInFlashScreens (GameObject flashScreen) {

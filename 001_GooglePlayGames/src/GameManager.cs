@@ -52,6 +52,13 @@ public class GameManager : SingletonManager<GameManager>
 		loaders.Add(skynestConfig);
 		StaticDataLoader staticDataLoader = new StaticDataLoader();
 		loaders.Add(staticDataLoader);
+		Tutorial tutorial = Tutorial.Instance;
+		loaders.Add(tutorial);
+		CarouselItemsInfo carouselItemsInfo = new CarouselItemsInfo();
+		loaders.Add(carouselItemsInfo);
+		MapNodeGraph mapNodeGraph = new MapNodeGraph();
+		loaders.Add(mapNodeGraph);
+		loaders.Add(SpecialEventsManager.Instance);
 
 		PersistentDataManager.Load();
 		persistentDataLoader.SetLoadResponse(true, true, "done");
@@ -68,6 +75,17 @@ public class GameManager : SingletonManager<GameManager>
 		gameCircle.SetLoadResponse(true, true, "F_AmazonGameCircleManager: no GameCircle off Android");
 		adColony.StartCoroutine("ReportLoadComplete");
 		skynestConfig.SetLoadResponse(true, true, "SkynestConfig: done");
+		tutorial.Load();
+		carouselItemsInfo.Start();
+		mapNodeGraph.Start();
+
+		_ = DialogManager.Instance;
+		_ = GeneralMissionManager.Instance;
+		_ = AchievementManager.Instance;
+		_ = StoryMissionManager.Instance;
+		_ = DailyChallengeManager.Instance;
+		_ = StatTracker.Instance;
+		_ = BundleDownloader.Instance;
 	}
 
 	/// <summary>
@@ -164,6 +182,7 @@ public class GameManager : SingletonManager<GameManager>
 			yield return null;
 
 		GameEvents.Instance.UpdateGameState(GameState.Instance.CurrentEventState, GameState.IN_PROGRESS);
+		_ = ScoreManager.Instance;
 		EventManager.Instance.PostEvent(RACE_START);
 		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
 		mover.SetTargetSpeed(TrackGlidewing.FATHOM_SCALE);

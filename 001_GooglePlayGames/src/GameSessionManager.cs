@@ -91,6 +91,7 @@ public class RacerInit
 	public int[] gliderUpgrades;
 	public List<PlayerInfo.AbilityInfo> abilities;
 	public int[] powerUpUpgrades;
+	public int[] stats;
 
 	// class ability
 	public List<ClassAbility.AbilityTypes> characterClassAbilities;

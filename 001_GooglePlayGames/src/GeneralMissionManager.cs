@@ -1,3 +1,5 @@
+global using OpenMissionsManager = GeneralMissionManager;
+global using OpenMissionManager = GeneralMissionManager;
 using System;
 using UnityEngine;
 using System.Collections.Generic;
@@ -41,6 +43,20 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 	private string activeCharacterId;
 	private string activeMissionSet;
 	private List<string> activeMissionIDs;
+	private List<MissionProgress> activeMissions = new List<MissionProgress>();
+
+	/// <summary>
+	/// The state of the challenge set being played; the open missions are this manager's.
+	/// </summary>
+	public static MissionState CurrentMissionState;
+
+	/// <summary>
+	/// The missions of the challenge set being played: the active missions.
+	/// </summary>
+	public static List<MissionProgress> CurrentChallengeSetMissions
+	{
+		get { return Instance.GetActiveMissions(); }
+	}
 	
 	private List<string> storyMissionsSentToHUD; 
 
@@ -87,6 +103,40 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 
 	private void AddActiveMission(MissionData missionData) 
 	{
+		MissionProgress progress = new MissionProgress();
+		progress.missionData = missionData;
+		activeMissions.Add(progress);
+	}
+
+	/// <summary>
+	/// Stars can be chosen as a reward once the level's missions are open: some are active.
+	/// </summary>
+	public bool starsCanBeElectedForReward()
+	{
+		return GetActiveMissions().Count > 0;
+	}
+
+	public override List<MissionProgress> GetActiveMissions()
+	{
+		return activeMissions;
+	}
+
+	/// <summary>
+	/// The stat value reached so far on the active mission with this id, or null when none is
+	/// active.
+	/// </summary>
+	public override StatProgress GetActiveMissionProgress(string missionId)
+	{
+		MissionProgress mission = activeMissions.Find(item => item.missionData.missionId == missionId);
+		if (mission == null)
+		{
+			return null;
+		}
+		StatProgress progress = new StatProgress();
+		progress.missionId = missionId;
+		progress.statValues = new Dictionary<string, double> { { mission.missionData.statId, mission.completion * mission.missionData.statValue } };
+		progress.isSkipped = mission.Skipped;
+		return progress;
 	}
 
 	private void AddActiveTutorialMission(TutorialMissionData tutorial_mission)

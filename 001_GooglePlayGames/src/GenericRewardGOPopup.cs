@@ -111,6 +111,18 @@ public class GenericRewardGOPopup : PopUpGOAbstract, F_EventListener
 		}
 	}
 
+	/// <summary>
+	/// A reward display under the reward root showing the icon at that path.
+	/// </summary>
+	private LevelUpRewardItem CreateGenericRewardDisplay(string iconPath)
+	{
+		GameObject display = new GameObject(iconPath);
+		display.transform.parent = rewardRoot.transform;
+		LevelUpRewardItem item = display.AddComponent<LevelUpRewardItem>();
+		item.SetIcon(iconPath);
+		return item;
+	}
+
 	protected override void OnDestroy()
     {
 	}

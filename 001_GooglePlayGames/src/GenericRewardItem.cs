@@ -5,6 +5,7 @@ using System.Collections.Generic;
 public partial class GenericRewardItem : BaseMonoBehaviour
 {
 	public const string REWARD_PATH 	= "Art/Rewards/";
+	private const float GROW_TIME		= 0.3f;
 	
 	[SerializeField] private tk2dSpriteFromTexture rewardIcon;
 	[SerializeField] private TextMeshPlus rewardText;
@@ -29,6 +30,37 @@ public partial class GenericRewardItem : BaseMonoBehaviour
         // Grows, then plays Idle; when Idle ends it spins.
         StartCoroutine(GrowThenWait(O => objAnimator.Play("Idle", true, finished => StartCoroutine(SpinFromIdle(true)))));
     }
+
+	/// <summary>
+	/// Grows the item in over GROW_TIME, then hands it on.
+	/// </summary>
+	private IEnumerator GrowThenWait(System.Action<GameObject> next)
+	{
+		float time = 0;
+		while (time < GROW_TIME)
+		{
+			time += Time.deltaTime;
+			float t = Mathf.Min(time / GROW_TIME, 1f);
+			transform.localScale = new Vector3(t, t, t);
+			yield return null;
+		}
+		next(gameObject);
+	}
+
+	/// <summary>
+	/// Plays Spin; when looping, Idle follows and the spin starts again once Idle ends.
+	/// </summary>
+	private IEnumerator SpinFromIdle(bool loop)
+	{
+		yield return null;
+		objAnimator.Play("Spin", true, spun =>
+		{
+			if (loop)
+			{
+				objAnimator.Play("Idle", true, idled => StartCoroutine(SpinFromIdle(true)));
+			}
+		});
+	}
 
 	private void Setup() {
 		// Example: "Art/Rewards/" + "icon_coin_128x128" equals COIN_ICON_ID. A missing resource

@@ -33,15 +33,43 @@ public class GuiManager : SingletonManager<GuiManager>
 		{ PopupType.GUIReceiptScreen, "PopUpGO_Purchase" },
 		{ PopupType.GUIRechargeEnergyBundlesScreen, "PopUpGO_OutOfCharge" },
 		{ PopupType.GUIAchievementsScreen, "AchievementsGOPopup" },
+		{ PopupType.ACHIEVEMENTS, "AchievementsGOPopup" },
+		{ PopupType.WORLD_DRUM_LOADING, "PopUpGO_Waiting" },
+		{ PopupType.WAIT, "PopUpGO_Waiting" },
+		{ PopupType.NETWORK_ERROR, "NetworkErrorPopUp" },
+		{ PopupType.GenericReward, "GenericRewardGOPopup" },
+		{ PopupType.GenericOk, "PopUpGO_SimpleOk" },
+		{ PopupType.YesNoPopup, "PopUpGO_SimpleYesNo" },
+		{ PopupType.Leaderboard, "PopUpGO_Leaderboards" },
+		{ PopupType.Tickets, "TicketsGOPopup" },
+		{ PopupType.SelectRider, "PopUpGO_SelectRider" },
 	};
+
+	/// <summary>
+	/// Where the player is, for tracking, and whether a second screen or the tickets screen is
+	/// up over the windows.
+	/// </summary>
+	public static AppTrackingInfo appTrackingInfo = new AppTrackingInfo();
+	public static bool SecondScreenActive;
+	public static bool TicketScreenActive;
+
+	/// <summary>
+	/// What a window hands on to the next: the rewards to show, or the special event picked.
+	/// </summary>
+	public object playerRewards;
+
+	/// <summary>
+	/// Told the parameters when a window opened by CreatePopUp closes.
+	/// </summary>
+	public Action<object[]> PopUpClosedHandler;
 
 	public bool IsAtlasLoadingNeeded;
 
 	private readonly List<PopUpGOAbstract> popups = new List<PopUpGOAbstract>();
 
-	public static PopUpGOAbstract AddPopUp(PopupType popupType)
+	public static PopUpGOAbstract AddPopUp(PopupType popupType, params object[] parameters)
 	{
-		return InitializeAndOpenPopUp(Type.GetType(windowClasses[popupType]), false, false);
+		return InitializeAndOpenPopUp(Type.GetType(windowClasses[popupType]), false, false, parameters);
 	}
 
 	public static void SpawnPopUp(PopupType popupType)
@@ -89,6 +117,51 @@ public class GuiManager : SingletonManager<GuiManager>
 			popup._exitCallback(parameters);
 		}
 		Instance.Close(popup);
+	}
+
+	public int PopUpBeingShownCount
+	{
+		get { return popups.Count; }
+	}
+
+	/// <summary>
+	/// Closes every open window.
+	/// </summary>
+	public void DestroyPopups()
+	{
+		CloseAllPopups();
+	}
+
+	/// <summary>
+	/// Opens the window of that type; when it closes, PopUpClosedHandler is told its parameters.
+	/// </summary>
+	public PopUpGOAbstract CreatePopUp(PopupType popupType, params object[] parameters)
+	{
+		PopUpGOAbstract popup = InitializeAndOpenPopUp(Type.GetType(windowClasses[popupType]), false, false, parameters);
+		popup._exitCallback = delegate(string[] exitParameters)
+		{
+			Close(popup);
+			if (PopUpClosedHandler != null)
+			{
+				PopUpClosedHandler(exitParameters);
+			}
+		};
+		return popup;
+	}
+
+	/// <summary>
+	/// Closes that window, or the newest one when none is named.
+	/// </summary>
+	public void ClosePopup(PopUpGOAbstract popup)
+	{
+		Close(popup ?? popups[popups.Count - 1]);
+	}
+
+	/// <summary>
+	/// Forgets the screens queued to open after the windows; none are queued in this build.
+	/// </summary>
+	public void ClearPanelPath()
+	{
 	}
 
 	public static void CloseAllPopups()

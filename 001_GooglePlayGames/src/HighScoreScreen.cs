@@ -120,6 +120,14 @@ public class HighScoreScreen : PopUpGOAbstract, F_EventListener
         GuiManager.InitializeAndOpenPopUp(typeof(PopUp_FacebookHalfSizeDialog), true, true, parms);
     }
 
+    /// <summary>
+    /// The localized text of the share string's key.
+    /// </summary>
+    private string LocalizeParam(SummarySocial.FBShareString shareString)
+    {
+        return Localize.text(shareString.ToString());
+    }
+
     private void OnPauseCountdown(EventParamsInfo epi)
     {
         // GameObject.Find returns only active objects, so an already hidden waiting popup is
@@ -159,7 +167,7 @@ public class HighScoreScreen : PopUpGOAbstract, F_EventListener
 
         finalScore = Data.GetTotalScore() + "";
 
-        Analytics.FunnelComplete(Analytics.FunnelEventName.Funnel_feature_events, "highscoreEnd");
+        Fathom.FathomAnalytics.FunnelComplete(Fathom.FunnelEventName.Funnel_feature_events, "highscoreEnd");
 
         scoreText.text = finalScore.ToString();
 

@@ -15,6 +15,7 @@ namespace Assets.Scripts.Utils.Encoding { }
 namespace Blitz { }
 namespace Com.TalbeVel.Utils { }
 namespace Cytera.Valrevex.Common.SEDFSM { }
+namespace com.customsolutions.android.inAppPurchasing { }
 namespace com.fathomvp.resources { }
 namespace EVVEREL.Platform { }
 namespace FacebookAccess { }

@@ -136,6 +136,34 @@ public class LeaderboardManager : MonoBehaviour {
         gameService.GetLeaderboardByGamenameTopper("quest-the-game", leaderboardId, fblc);
     }
 
+    /// <summary>
+    /// What is kept of a ranked user: the service keeps only the score under the user's id, so
+    /// the user is named by that id, with no character or social ids.
+    /// </summary>
+    public UserData GetTopRankingsDatum(string playerId)
+    {
+        UserData data = new UserData();
+        data.UserName = playerId;
+        return data;
+    }
+
+    /// <summary>
+    /// Facebook friends are known only once the player signs in to Facebook, which the
+    /// leaderboards do not do, so nobody is a friend here.
+    /// </summary>
+    public bool IsFacebookFriend(string facebookId)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A user ranked in a leaderboard has entered it.
+    /// </summary>
+    public bool GetEnteredStatusForUserInLeaderboard(string playerId, string leaderboardId)
+    {
+        return true;
+    }
+
     public void GetUserRanking(string leaderboardID, string UserId, Action<RankingItem> OnSuccessCallback, Action OnFailureCallback = null)
     {
         GetUserRank grLC = new GetUserRank();

@@ -8,6 +8,10 @@ public class LoadResponse
 	public bool loadComplete;
 	public bool loadSuccess = true;
 	public string message = "";
+	/// <summary>
+	/// Set when a finished load found nothing to load.
+	/// </summary>
+	public bool ReturnedEmpty;
 
 	public LoadResponse()
 	{

@@ -1,5 +1,6 @@
 using FullSerializer;
 using System.Collections.Generic;
+using SimpleJSON;
 using UnityEngine;
 /// <summary>
 /// Implements both F_EventListener and ILoadable, so it has to satisfy the listener contract and
@@ -33,14 +34,69 @@ public class MapNodeGraph : F_EventListener, ILoadable
     /// </summary>
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
     {
+        loadResponse = new LoadResponse();
+        loadResponse.singleton = this;
+        loadResponse.NotifyOfCompletion(loadComplete, success, message);
     }
 
+    /// <summary>
+    /// Reads the map asset, hands its sectors in drum order to WorldDrumDefinitionManager, then
+    /// answers GameManager.
+    /// </summary>
+    public void Start()
+    {
+        instance = this;
+        ParseMapData((Resources.Load(MAPGRAPH_ASSETNAME) as TextAsset).text, false);
+        CreateOrderedSectorList();
+        SetLoadResponse(true, true, GetType().Name + ": " + orderedSectorData.Count + " sectors, " + mapNodeData.Count + " nodes");
+    }
+
+    /// <summary>
+    /// Sectors are ordered by their numeric id, "1" first.
+    /// </summary>
     private void CreateOrderedSectorList()
     {
+        orderedSectorData = new List<SectorDefinition>(sectorData.Values);
+        orderedSectorData.Sort((a, b) => int.Parse(a.sectorId).CompareTo(int.Parse(b.sectorId)));
+        WorldDrumDefinitionManager.Instance.sectorDefinitionArray = orderedSectorData.ToArray();
     }
 
+    /// <summary>
+    /// The levels list defines the nodes by name; each sector lists its nodes' names in order.
+    /// Appending keeps what an earlier asset defined.
+    /// </summary>
     private void ParseMapData(string assetText, bool append)
     {
+        if (!append)
+        {
+            sectorData = new Dictionary<string, SectorDefinition>();
+            mapNodeData = new Dictionary<string, MapNodeDefinition>();
+        }
+        JSONNode root = JSON.Parse(assetText);
+        foreach (JSONNode levelNode in root[LEVELS_KEY].AsArray)
+        {
+            MapNodeDefinition node = new MapNodeDefinition();
+            node.name = levelNode["name"];
+            node.gateAssetPath = levelNode["gateAssetPath"];
+            node.prequisiteStoryComplete = levelNode["prequisiteStoryComplete"];
+            node.ChallengeSet = new ChallengeSet();
+            node.ChallengeSet.Id = levelNode["challengeSet"];
+            mapNodeData[node.name] = node;
+        }
+        foreach (JSONNode sectorNode in root[SECTOR_KEY].AsArray)
+        {
+            SectorDefinition sector = new SectorDefinition();
+            sector.sectorId = sectorNode["sectorId"];
+            sector.sectorName = sectorNode["sectorName"];
+            sector.displayName = sectorNode["displayName"];
+            JSONArray nodeNames = sectorNode["nodes"].AsArray;
+            sector.nodeDefs = new MapNodeDefinition[nodeNames.Count];
+            for (int i = 0; i < nodeNames.Count; i++)
+            {
+                sector.nodeDefs[i] = mapNodeData[nodeNames[i]];
+            }
+            sectorData[sector.sectorId] = sector;
+        }
     }
 
     private void OnMissionComplete(EventParamsInfo epi)

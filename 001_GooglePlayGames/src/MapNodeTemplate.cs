@@ -86,6 +86,10 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
     private GameObject raceFlagsContainer;
     private bool firstGateUnlockFlowComplete;
     /// <summary>
+    /// The drum's radius at scale 1, set on the prefab.
+    /// </summary>
+    public float UnscaledRadius;
+    /// <summary>
     /// Unity calls Awake and OnDestroy whatever their access modifier.
     /// </summary>
     public void Awake()

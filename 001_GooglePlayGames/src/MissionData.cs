@@ -51,6 +51,19 @@ public class MissionData
     public int scoreAwarded;
 
     /// <summary>
+    /// What the mission gives as an arena challenge.
+    /// </summary>
+    public ChallengeReward ChallengesReward;
+
+    /// <summary>
+    /// The status of the mission's challenge, kept by MissionStatusManager.
+    /// </summary>
+    public string Status
+    {
+        get { return MissionStatusManager.Instance.GetChallengeById(missionId).Status; }
+    }
+
+    /// <summary>
     /// The same id as missionId.
     /// </summary>
     public string MissionId

@@ -67,6 +67,24 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 		}
 	}
 	
+	/// <summary>
+	/// The state of the current set of missions: being played, failed or skipped.
+	/// </summary>
+	public enum MissionState
+	{
+		Active,
+		Failed,
+		Skipped
+	}
+
+	/// <summary>
+	/// The names of the events a mission manager sends.
+	/// </summary>
+	public static class Event
+	{
+		public const string MISSION_COMPLETE = "MissionComplete";
+	}
+	
 	public abstract void							GenerateMissions();
 	public abstract List<MissionProgress>			GetActiveMissions();
 	public abstract StatProgress					GetActiveMissionProgress(string missionId);

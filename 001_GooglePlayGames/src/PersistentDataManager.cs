@@ -139,6 +139,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 	}
 	public static Settings settings
 	{
+		get {return _settings;}
 		set {_settings = value;}
 	}
 	

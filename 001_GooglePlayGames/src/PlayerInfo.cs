@@ -104,6 +104,7 @@ public class PlayerInfo
 	/// Not saved: filled by PersistentDataManager.RegisterStat.
 	/// </summary>
 	public Dictionary<string, AnalyticsStats> stats = new Dictionary<string, AnalyticsStats>();
+	public PlayerStats PlayerStats { get { return new PlayerStats(stats); } }
 	public bool							BeganMBRewardSequence;
 	/// <summary>
 	/// Not saved: the account the player plays on, and the rider parts gained on each account.
@@ -115,10 +116,180 @@ public class PlayerInfo
 	/// </summary>
 	public UserGliders					Gliders = new UserGliders();
 	public bool							DevModeEnabled;
+	/// <summary>
+	/// Not saved: the rider played now, the locked character screen's unlock flags ('0' still
+	/// locked), one per avatar, and the avatar picked there.
+	/// </summary>
+	public UserCharacters				Characters = new UserCharacters();
+	public string						characterUnlockList;
+	public int							lockedAvatarSelected;
+	/// <summary>
+	/// Not saved: how far the player has got through the story.
+	/// </summary>
+	public StoryInfo					StoryInfo = new StoryInfo();
+	/// <summary>
+	/// Not saved: the rider picked in the menus by character id, and the riders whose perk is on.
+	/// </summary>
+	public int							selectedCharacter;
+	/// <summary>
+	/// Not saved: the magnet upgrades granted for free.
+	/// </summary>
+	public int							Magnet;
+	public List<int>					perkedCharacters = new List<int>();
+	/// <summary>
+	/// Not saved: the team the player races for (null for none), and the value each boost
+	/// effect has from the boosts the player has on.
+	/// </summary>
+	public TeamDefinition				team;
+	public Dictionary<string, float>	currentBoosts = new Dictionary<string, float>();
 
 	/// <summary>
 	/// The rider parts, under the name the shop's rewards use.
 	/// </summary>
+	/// <summary>
+	/// The save data is this record.
+	/// </summary>
+	public PlayerInfo SaveData
+	{
+		get { return this; }
+	}
+
+	/// <summary>
+	/// The player's values the UWS server keeps: the magnet level.
+	/// </summary>
+	public Dictionary<string, int> CreatePlayerData()
+	{
+		return new Dictionary<string, int> { { "magnet", Magnet } };
+	}
+
+	/// <summary>
+	/// Raises the magnet skill one level.
+	/// </summary>
+	public void AddMagnetUpgrade()
+	{
+		string magnet = SkillBase.SPD_Magnet.skillName;
+		SkillUpgrades.instance.SetLevel(magnet, SkillUpgrades.instance.GetLevel(magnet) + 1);
+	}
+
+	public string CurrentGliderId
+	{
+		get { return Gliders.CurrentGlider.ToString(); }
+	}
+
+	/// <summary>
+	/// The name the player goes by on the leaderboards and in shared posts.
+	/// </summary>
+	public string username = "";
+
+	/// <summary>
+	/// Sent when a coin doubler has been granted.
+	/// </summary>
+	public const string COIN_DOUBLE_GRANTED = "coinDoubleGranted";
+
+	/// <summary>
+	/// The player's level, whose definition gives the rewards for sharing.
+	/// </summary>
+	public PlayerLevel level = new PlayerLevel();
+
+	/// <summary>
+	/// The product ids of the store items the player holds, to be consumed.
+	/// </summary>
+	public List<string> inventoryItemList = new List<string>();
+
+	public static PlayerInfo Get()
+	{
+		return Instance;
+	}
+
+	/// <summary>
+	/// The player's best score, under the name the summary screens use.
+	/// </summary>
+	public int Personalbest
+	{
+		get { return highScore; }
+	}
+
+	/// <summary>
+	/// The index of the held item with that product id, or -1.
+	/// </summary>
+	public int GetInventoryItemProductIndexById(string productId)
+	{
+		return inventoryItemList.IndexOf(productId);
+	}
+
+	/// <summary>
+	/// The rider played now; ChangeRider switches to another, saving when asked.
+	/// </summary>
+	public string CurrentRiderId
+	{
+		get { return Characters.CurrentCharacter; }
+	}
+
+	/// <summary>
+	/// Whether the player follows the game on Twitter; SetTwitter records it.
+	/// </summary>
+	public bool PlayerTwitter { get; private set; }
+
+	public void SetTwitter(bool following)
+	{
+		PlayerTwitter = following;
+	}
+
+	/// <summary>
+	/// Rating the game counts as the rate-app prompt shown.
+	/// </summary>
+	public void SetRateThisGame(bool rated)
+	{
+		rateAppShownThisLevel = rated;
+	}
+
+	/// <summary>
+	/// The player has an account once signed in to Facebook.
+	/// </summary>
+	public bool HasAccount
+	{
+		get { return !string.IsNullOrEmpty(SocialInfoManager.GetInstance().FacebookInfo.FacebookID); }
+	}
+
+	/// <summary>
+	/// Saves the player's data on the device; there is no server copy to send to.
+	/// </summary>
+	public void Save(bool toServer)
+	{
+		PersistentDataManager.Save();
+	}
+
+	public void ChangeRider(string riderId, bool save)
+	{
+		Characters.CurrentCharacter = riderId;
+		if (save)
+		{
+			PersistentDataManager.Save();
+		}
+	}
+
+	/// <summary>
+	/// Sets the currency's value to the player's balance; coins are the one balance kept, whatever
+	/// the conditions.
+	/// </summary>
+	public void GetVirtualCurrency(SpendableCurrency currency, params SpendableCurrency[] conditions)
+	{
+		currency.value = coinBalance;
+	}
+
+	/// <summary>
+	/// The energy and the coins, under the names the player's progress is read by.
+	/// </summary>
+	public int energy
+	{
+		get { return currentEnergy; }
+	}
+
+	public int coins
+	{
+		get { return coinBalance; }
+	}
+
 	public int riderCoins
 	{
 		get { return riderParts; }
@@ -148,9 +319,111 @@ public class PlayerInfo
 		}
 	}
 
+	/// <summary>
+	/// The vault's calls (Data.RetrieveVault): rider parts gained, a rider owned (riders are
+	/// indexed after the gliders by the rider count, as PersistentDataManager.GrantInitialItems
+	/// does), and the costume a rider wears. Costumes are not kept in this save, so every rider
+	/// wears the default one and unlocking another records nothing.
+	/// </summary>
+	public void AddRiderPart(int amount)
+	{
+		riderParts += amount;
+	}
+
+	public void UnlockRider(string riderId)
+	{
+		ownedCharactersArray[DashApplication.gameData.Riders[riderId].characterId + DashApplication.gameData.Riders.Count] = PersistentDataManager.TRUE;
+	}
+
+	/// <summary>
+	/// The arena's challenge rewards: a rider or a glider owned, by its index in
+	/// ownedCharactersArray; coins; one life crystal; and helmets, of which the voodoo helmet is a
+	/// free revive.
+	/// </summary>
+	public void UnlockAndPurchaseRider(int characterId)
+	{
+		ownedCharactersArray[characterId] = PersistentDataManager.TRUE;
+	}
+
+	public void AddGlider(int characterId)
+	{
+		ownedCharactersArray[characterId] = PersistentDataManager.TRUE;
+	}
+
+	public void AddCoins(float amount)
+	{
+		coinBalance += (int)amount;
+	}
+
+	public void IncrementLife()
+	{
+		lifeCrystalBalance++;
+	}
+
+	public const string HELMET_VOODOO = "voodoo";
+
+	public void AddHelmet(string helmetId, int amount)
+	{
+		freeRevives += amount;
+	}
+
+	/// <summary>
+	/// The player, and the UWS server's game data that the arena's rewards are read from.
+	/// </summary>
+	public static PlayerInfo CreatePlayerInfo()
+	{
+		return Instance;
+	}
+
+	public UWS.GameData gameData
+	{
+		get { return UWS_Control.Instance.gameData; }
+	}
+
+	public void UnlockCostume(string riderId, string costumeId)
+	{
+	}
+
+	public string GetEquippedCosmicuniqueById(string riderId)
+	{
+		return PersistentDataManager.DEFAULT_RIDER_COSTUME;
+	}
+
 	public int GetCharacterUpgradeLevel(int characterId)
 	{
 		return currentCharactersArray[characterId];
+	}
+
+	public bool IsCharacterPerked(int characterId)
+	{
+		return perkedCharacters.Contains(characterId);
+	}
+
+	/// <summary>
+	/// Each upgrade raises every attribute of the character one level; the preview level is the
+	/// one the next upgrade gives.
+	/// </summary>
+	public int GetCharacterAttributeLevel(int characterId, CharacterAttributeType attributeType)
+	{
+		return GetCharacterUpgradeLevel(characterId);
+	}
+
+	public int GetPreviewCharacterAttributeLevel(int characterId, CharacterAttributeType attributeType)
+	{
+		return GetCharacterUpgradeLevel(characterId) + 1;
+	}
+
+	/// <summary>
+	/// The highest attribute level among the perked riders, 0 when none is perked.
+	/// </summary>
+	public int GetCharacterPerkHighestAttributeLevel()
+	{
+		int highest = 0;
+		foreach (int characterId in perkedCharacters)
+		{
+			highest = Math.Max(highest, GetCharacterUpgradeLevel(characterId));
+		}
+		return highest;
 	}
 
 	public void UpdateHighestOwnedCharacterTiers()
@@ -164,6 +437,15 @@ public class PlayerInfo
 		}
 	}
 
+	/// <summary>
+	/// Credits coins won and tells the currency displays.
+	/// </summary>
+	public void RefreshExpAndCash(int cash)
+	{
+		coinBalance += cash;
+		EventManager.Instance.PostEvent(PurchasableItemsManager.CURRENCY_CHANGE);
+	}
+
 	public void IncrementMysteryBoxCount()
 	{
 		mysteryBoxCount++;
@@ -172,6 +454,37 @@ public class PlayerInfo
 	public void IncrementSuperBoxCount()
 	{
 		superBoxCount++;
+	}
+
+	/// <summary>
+	/// The rider played by a player who rents none: the one picked in the menus.
+	/// </summary>
+	public string FilthyCasualCharacterId
+	{
+		get { return selectedCharacter.ToString(); }
+	}
+
+	public bool HasRider(string characterId)
+	{
+		return ownedCharactersArray[int.Parse(characterId)] == PersistentDataManager.TRUE;
+	}
+
+	public void SetTeam(TeamDefinition team)
+	{
+		this.team = team;
+	}
+
+	/// <summary>
+	/// The medallions the coin doubler is bought with are the player's life crystals.
+	/// </summary>
+	public int PlayerMedallions
+	{
+		get { return lifeCrystalBalance; }
+	}
+
+	public void AddMedallions(int amount)
+	{
+		lifeCrystalBalance += amount;
 	}
 
 	/// <summary>

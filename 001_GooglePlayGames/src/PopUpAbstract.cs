@@ -12,6 +12,7 @@ public abstract class PopUpAbstract : BaseMonoBehaviour
 	protected Tweener.TweenStyle tweenInStyle;
 	protected bool StartCoroutineSynchronously;
 	protected PopUpGOAbstract popUp;
+	protected PopUpWidget popUpWidget = new PopUpWidget();
 
 	protected PopUpAbstract()
 	{
@@ -27,5 +28,13 @@ public abstract class PopUpAbstract : BaseMonoBehaviour
 
 	protected virtual void SetPopUpSettings()
 	{
+	}
+
+	/// <summary>
+	/// Shows the displayer's popup alongside this one.
+	/// </summary>
+	public void AddToStateContext(CustomPopupDisplayer displayer)
+	{
+		displayer.Display();
 	}
 }

@@ -221,13 +221,13 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 		
 		for (int i = 0; i < Results.Count; ++i)
 		{
-			string playerId = ServerAPI.GetPlayerIDFromUserID(Results[i].UserID);
-            int player = Results[i].Rank;
-            double playerScore = Results[i].ScoreValue.ScoreValue;
+			string playerId = ServerAPI.GetPlayerIDFromUserID(Results[i].userid);
+            int player = Results[i].ranking;
+            double playerScore = Results[i].score;
 
             bool isFacebookFriend = true;
             string facebookID = "";
-            UserData data = LeaderboardManager.GetInstance().GetTopRankingsDatum(playerId);
+            UserData data = LeaderboardManager.self.GetTopRankingsDatum(playerId);
 
             // Positions use i, so a skipped entry leaves an empty slot of entryHeight at its
             // place.
@@ -240,7 +240,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 			if (data.SocialIdMap.ContainsKey(ServerAPI.SOCIAL_ID_FACEBOOK))
             {
                 facebookID = data.SocialIdMap[ServerAPI.SOCIAL_ID_FACEBOOK];
-                isFacebookFriend = LeaderboardManager.GetInstance().IsFacebookFriend(facebookID);
+                isFacebookFriend = LeaderboardManager.self.IsFacebookFriend(facebookID);
             }
 			
 			GameObject go = NGUITools.AddChild(leaderboardContainer, Resources.Load(leaderboardItemPath, typeof(GameObject)) as GameObject);
@@ -256,7 +256,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 				false,
                 playerScore,
                 true,
-                LeaderboardManager.GetInstance().GetEnteredStatusForUserInLeaderboard(playerId, ServerAPI.LEADERBOARD_ID_PRIMARY));
+                LeaderboardManager.self.GetEnteredStatusForUserInLeaderboard(playerId, ServerAPI.LEADERBOARD_ID_PRIMARY));
 		}
 		
 		// Finally, set the scrollable content length

@@ -124,6 +124,14 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
         teamRiderDisplay.Setup(currentTeam.ID);
     }
 
+    /// <summary>
+    /// The team shown is the one of the selected rider.
+    /// </summary>
+    private void GetTeamDef()
+    {
+        currentTeam = TeamDefinition.GetTeamOfRider(CharacterDataManager.GetInstance().GetTeamData().CharacterID);
+    }
+
     private void SetupTeamName(TeamDefinition teamDef)
     {
         teamLogo.Load(CoreDefinitions.ART_DIRECTORY + teamDef.logoArt);

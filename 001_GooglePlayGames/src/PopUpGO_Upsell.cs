@@ -11,6 +11,11 @@ public class PopUpGO_Upsell : PopUpGO_SimpleYesNo
     private const string GLIDER_UPGRADE_LOC         = "ui_recommend_glider_upgrade";
     private const string FREEREVIVE_UPSELL_LOC      = "ui_recommend_revive";
 
+    // The windows the upsell opens, by class name.
+    private const string POPUP_SWITCH_RIDER         = "PopUpGO_SelectRider";
+    private const string POPUP_SWITCH_GLIDER        = "GliderSelectGOPopup";
+    private const string POPUP_STORE                = "ShopMenuScreen";
+
     [SerializeField] private LocalizableTextMeshPlus     upsellItemName = null;
     [SerializeField] private LocalizableTextMeshPlus     upsellDesc     = null;
     [SerializeField] private tk2dSpriteFromTexture  upsellSprite   = null;

@@ -59,7 +59,7 @@ public class PopupGO_DailyReward : PopUpGOAbstract
         // Reward types other than VIDEO_AD and LOGIN keep the default header.
         string headerLoc = DEFAULT_HEADER;
 
-        switch (rewardDef.type)
+        switch (rewardDef.rewardType)
         {
             case DailyRewardDefinition.DailyRewardType.VIDEO_AD:
                 headerLoc = VIDEO_REWARD_HEADER;

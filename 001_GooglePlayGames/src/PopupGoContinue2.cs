@@ -133,8 +133,8 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
             purchaseButton.itemDefinition.PopupGoTag = ((RaceDeathType)parameters[0]).ToString();
         }
 
-        purchaseButton.OnPurchaseMade += OnPurchaseMade;
-        purchaseButton.OnPurchaseFailure += OnPurchaseFailure;
+        purchaseButton.purchaseMade += OnPurchaseMade;
+        purchaseButton.PurchaseFailedHandler += OnPurchaseFailure;
         purchaseButton.OnPurchaseCompleted += OnPurchaseButton;
 
         // Hitting enter would confirm this purchase instead of a previous one.
@@ -260,7 +260,7 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
     private void OnClickPurchaseButton(F_Button button)
     {
         purchaseButton.itemDefinition.PopupGoTag = PopupGoContinue2.CONTINUE_POPUP;
-        purchaseButton.PerformPurchase();
+        purchaseButton.Purchase();
     }
 
     private void SkynestAdStarted(string placement, SkynestAds.AdState state)

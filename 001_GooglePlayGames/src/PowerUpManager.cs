@@ -8,5 +8,6 @@ public class PowerUpManager
 	/// </summary>
 	public enum PowerUpType
 	{
+		NumPowerUps
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// Shop row for an AbilityItem, with expanded and collapsed views, separate lists of off and on
 /// level pips, a progress label and its own purchase button.
 /// </summary>
-public class PowerupPurchasable : F_SpriteRefCounter, F_EventListener
+public class PowerupPurchasable : ShopPurchasable, F_EventListener
 {
 	[SerializeField] private F_Button expandButton;
 

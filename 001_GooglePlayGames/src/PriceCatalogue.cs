@@ -104,6 +104,13 @@ public class PriceCatalogue : ILoadable {
         return instance.currencyPrices.Find(entry => entry.productId == productId);
     }
 
+    /// <summary>
+    /// The loaded catalogue's price of a bundle; a store bundle's price names its product id.
+    /// </summary>
+    public static Cost GetBundlePrice(string bundleId) {
+        return instance.bundlePrices.Find(entry => entry.bundleId == bundleId).cost;
+    }
+
     #region ILoadable
 
     /// <summary>

@@ -107,6 +107,34 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	}
 
 	/// <summary>
+	/// What the button sells, as the popup it is bought from tags it.
+	/// </summary>
+	public ItemDefinition itemDefinition = new ItemDefinition();
+
+	/// <summary>
+	/// Set by the continue popup to hear of a completed purchase; the button never calls it.
+	/// </summary>
+	public System.Action<F_Button> OnPurchaseCompleted = null;
+
+	/// <summary>
+	/// The key that would click the button; no keys are read in this build.
+	/// </summary>
+	public void SetMappedKeyCode(KeyCode keyCode)
+	{
+	}
+
+	/// <summary>
+	/// The button has no countdown of its own, so pausing and resuming change nothing.
+	/// </summary>
+	public void PauseTimer()
+	{
+	}
+
+	public void ResumeTimer()
+	{
+	}
+
+	/// <summary>
 	/// All three roots are cleared before UpdatePrice picks one. A null Cost ends on the
 	/// unavailable root.
 	/// </summary>
@@ -126,9 +154,37 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 
 	private Cost price;
 
+	/// <summary>
+	/// The currency the price is paid in: coins, or else life crystals.
+	/// </summary>
+	public CurrencyType currencyType
+	{
+		get { return price.purchaseCurrency.Type == CurrencyItem.ADTYPE_COINS ? CurrencyType.COINS : CurrencyType.LIFE_CRYSTALS; }
+	}
+
 	public void SetCost(Cost cost)
 	{
 		Price = cost;
+	}
+
+	/// <summary>
+	/// The challenge this button skips, priced at the challenge's skip cost.
+	/// </summary>
+	public MissionManager<GeneralMissionManager>.MissionProgress challenge;
+
+	public void SetMission(MissionManager<GeneralMissionManager>.MissionProgress challenge)
+	{
+		this.challenge = challenge;
+		Price = challenge.GetSkipCost();
+	}
+
+	/// <summary>
+	/// Sets the button up to sell an item, here an upgrade definition, clickable or not.
+	/// </summary>
+	public void Init(string itemId, bool isEnabled)
+	{
+		productId = itemId;
+		SetIsEnabled(isEnabled);
 	}
 
 	/// <summary>

@@ -10,6 +10,8 @@ using com.shephertz.app42.paas.sdk.csharp.gaming;
 using com.shephertz.app42.paas.sdk.csharp.user;
 
 using EVVEREL.Platform;
+using PowerUpType = PowerUpManager.PowerUpType;
+using RacerAbility = ClassAbility;
 
 /// <summary>
 /// Per-racer race state: armor, coins, distance milestones, upgrade levels and the abilities picked

@@ -9,6 +9,22 @@ public class RedeemCodePurchasable : MonoBehaviour
 
 	public float ySpacing;
 
+	/// <summary>
+	/// The shop section the row is placed in, and the store item whose code it redeems, which
+	/// InitializeClasses labels the button with.
+	/// </summary>
+	public GameObject Section
+	{
+		set { transform.parent = value.transform; }
+	}
+
+	public ShopPurchasableManager.IAPShopItem Item;
+
+	public void InitializeClasses()
+	{
+		redeemCodeButton.SetButtonLabel(Item.simple_id);
+	}
+
 	private void Awake()
 	{
 	}

@@ -727,15 +727,15 @@ public partial class SPD_AudioLogic : AudioLogic {
 		eventManager.AddListener(START_ENGINE_LOOP, StartGliderEngineLoop);
 		eventManager.AddListener(STOP_ENGINE_LOOP, StopGliderEngineLoop);
 		eventManager.AddListener(DashUIManager_Gameplay.RIDER_IN_EVENT, RiderIn);
-		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_TEXT, ScoreSummaryText);
-		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_ONE, ScoreSummary1);
-		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_TWO, ScoreSummary2);
-		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_BONUS, ScoreSummaryBonus);
-		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_PERCENTAGE, ScoreSummaryPercentage);
-		eventManager.AddListener(SummaryScreen.COIN_SUMMARY_TEXT, CoinSummaryText);
-		eventManager.AddListener(SummaryScreen.COIN_SUMMARY, CoinSummary);
-		eventManager.AddListener(SummaryScreen.SUGGESTION_ROLL_IN, SuggestionRollIn);
-		eventManager.AddListener(SummaryScreen.SHARE_SLIDE_IN, ShareSlideIn);
+		eventManager.AddListener(SummaryScreen.SCORE_TEXT_DISPLAYED, ScoreSummaryText);
+		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_1_DISPLAYED, ScoreSummary1);
+		eventManager.AddListener(SummaryScreen.SCORE_SUMMARY_2_DISPLAYED, ScoreSummary2);
+		eventManager.AddListener(SummaryScreen.SCORE_BONUS_DISPLAYED, ScoreSummaryBonus);
+		eventManager.AddListener(SummaryScreen.SCORE_PERCENTAGE_DISPLAYED, ScoreSummaryPercentage);
+		eventManager.AddListener(SummaryScreen.COIN_TEXT_DISPLAYED, CoinSummaryText);
+		eventManager.AddListener(SummaryScreen.COIN_SUMMARY_1_DISPLAYED, CoinSummary);
+		eventManager.AddListener(SummaryScreen.SUGGESTION_DISPLAYED, SuggestionRollIn);
+		eventManager.AddListener(SummaryScreen.SHARE_DISPLAYED, ShareSlideIn);
 
 		eventManager.AddListener(BoostMeterUI.BOOST_SYSTEM_STARTED, HandleGateBoost);
 		eventManager.AddListener(BoostMeterUI.BOOST_SYSTEM_ENDED, HandleEndBoost);
@@ -1390,7 +1390,7 @@ public partial class SPD_AudioLogic : AudioLogic {
 			StopBackgroundMusic();
 			EventParamsInfo newEPI = new EventParamsInfo();
 			if (cachedBackgroundMusic != null) {
-				newEPI.Add("fileName", cachedBackgroundMusic.fileName);
+				newEPI.Add("fileName", cachedBackgroundMusic.ToString());
 				newEPI.Add("restoreVolume", false);
 				PlayBackgroundMusic(newEPI);
 			}

@@ -1,3 +1,4 @@
+global using SceneLoader = SceneManager;
 using FathomSchema;
 using UnityEngine;
 
@@ -9,4 +10,6 @@ public class SceneManager : SingletonManager<SceneManager>
 {
     protected override void Awake()
 	{}
+
+	public void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
 }

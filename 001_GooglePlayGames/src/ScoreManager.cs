@@ -73,6 +73,7 @@ public class ScoreManager : SingletonManager<ScoreManager>, F_EventListener
 	void Awake()
 	{
 		F_EventManager.AddListener(this);
+		F_EventManager.AddListener(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY, CoinEventHandler);
 	}
 	
 	void OnDestroy()
@@ -110,6 +111,8 @@ public class ScoreManager : SingletonManager<ScoreManager>, F_EventListener
 		
 	private void CoinEventHandler(EventParamsInfo epi)
 	{
+		coinValueCollected++;
+		IncrementScore(pointsForEachCoinValueCollected);
 	}
 	
 	private void GameStartEventHandler(EventParamsInfo epi)
@@ -135,6 +138,8 @@ public class ScoreManager : SingletonManager<ScoreManager>, F_EventListener
 	
 	private void IncrementScore(int points)
 	{
+		score += points;
+		RunInfo.score = (int)score;
 	}
 
 	private void DistanceTraveledHandler(EventParamsInfo epi)

@@ -7,6 +7,9 @@ using System.Collections.Generic;
 [Serializable]
 public class ScreenFlowAction
 {
+    public const string ACTION_STARTED = "screen_flow_action_started";
+    public const string DISPLAY_TUTORIAL_MESSAGE = Tutorial.DISPLAY_TUTORIAL_MESSAGE;
+
     public Tutorial.TutorialStage activationStage;
     public Tutorial.TutorialStage switchOnComplete;
     public SkipCondition skipCondition;
@@ -17,6 +20,35 @@ public class ScreenFlowAction
     int currentStep;
     ScreenFlowStep activeStep;
     bool waitingOnStep;
+
+    /// <summary>
+    /// The active step's dialog and pointer, and the wait before they show: the pointer's delay.
+    /// </summary>
+    public TutorialDialogBox.DialogBoxSetupInfo DialogBoxSetup
+    {
+        get { return activeStep.dialogBoxSetup; }
+    }
+
+    public TutorialPointer.PointerSetupInfo PointerSetup
+    {
+        get { return activeStep.pointerSetup; }
+    }
+
+    public float Delay
+    {
+        get { return activeStep.pointerSetup.delay; }
+    }
+
+    /// <summary>
+    /// Makes the first step the active one, waiting on its advance button.
+    /// </summary>
+    public void DoStepOne()
+    {
+        currentStep = 0;
+        activeStep = steps[currentStep];
+        waitingOnStep = true;
+        activeStep.SetupAdvanceButton(EndStep);
+    }
 
     /// <summary>
     /// Button callback that lets the flow move past the current step.

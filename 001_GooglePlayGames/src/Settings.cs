@@ -25,6 +25,34 @@ public class Settings {
 	public DashEnums.Toggle soundEffects;
 
 	public DashEnums.Toggle friendNotifications;
+
+	/// <summary>
+	/// The sound and friend notification toggles, read and set as on or off.
+	/// </summary>
+	public bool backgroundMusicEnabled
+	{
+		get { return Music == DashEnums.Toggle.On; }
+		set { Music = value ? DashEnums.Toggle.On : DashEnums.Toggle.Off; }
+	}
+
+	public bool soundEffectsEnabled
+	{
+		get { return soundEffects == DashEnums.Toggle.On; }
+		set { soundEffects = value ? DashEnums.Toggle.On : DashEnums.Toggle.Off; }
+	}
+
+	public bool friendNotificationsEnabled
+	{
+		get { return friendNotifications == DashEnums.Toggle.On; }
+		set { friendNotifications = value ? DashEnums.Toggle.On : DashEnums.Toggle.Off; }
+	}
+
+	/// <summary>
+	/// The social connections as last saved, shown while their controllers are absent.
+	/// </summary>
+	public DashEnums.Toggle facebookConnection = DashEnums.Toggle.Off;
+	public DashEnums.Toggle gameCenterConnection = DashEnums.Toggle.Off;
+	public DashEnums.Toggle googlePlayConnection = DashEnums.Toggle.Off;
 	public DashEnums.Toggle gameNotifications;
 
 	public int					stars;
@@ -51,6 +79,12 @@ public class Settings {
 	/// </summary>
 	public DateTime[]			dailyRewardTimeArray = new DateTime[0];
 	public string[]				finalNodesForOutOfContent;
+	/// <summary>
+	/// Not saved: the level last picked in the tracks menu, and the kind of store purchase under
+	/// way.
+	/// </summary>
+	public string				lastSelectLevelId;
+	public DashTypes.PurchaseItem	IAPPurchaseType;
 
 	public Settings()
 	{	

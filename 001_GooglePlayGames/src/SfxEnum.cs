@@ -3,5 +3,6 @@
 /// </summary>
 public enum SfxEnum
 {
-	playerHitByEnemy
+	playerHitByEnemy,
+	CLICK_BUTTON
 }

@@ -217,6 +217,15 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
     }  
 
 
+    /// <summary>
+    /// Store purchases may have finished while the game was away, so the prices are redrawn
+    /// against the wallet.
+    /// </summary>
+    void RefreshHardwareCurrency()
+    {
+        EventManager.Instance.PostEvent(PurchasableItemsManager.CURRENCY_CHANGE);
+    }
+
     void SetRendererStatuses(bool status)
     {
         foreach (MeshRenderer obj in hideMeshesUntilLoad)
@@ -758,9 +767,9 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
     {
         switch(initialTab)
         {
-            case (PowerupBoostGOPopup.CURRENCY_TAB):
+            case (CURRENCY_TAB):
                 break;
-            case (PowerupBoostGOPopup.BUNDLES_TAB):
+            case (BUNDLES_TAB):
                 float height = 0;
                 // epi must carry "name". A name outside both lists still re-queues the current
                 // offset.
@@ -821,7 +830,7 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
     /// </summary>
     public static void GoToNeededShopCurrencySection(PurchaseButton button, PurchaseButton.PurchaseFailureReason reason)
     {
-        ShopMenuScreen.NextShopMenuInstanceStartsAtCurrencySection(button.CurrencyType);
+        ShopMenuScreen.NextShopMenuInstanceStartsAtCurrencySection(button.currencyType);
     }
 
     /// <summary>

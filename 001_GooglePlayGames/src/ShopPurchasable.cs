@@ -54,6 +54,29 @@ public class ShopPurchasable : F_SpriteRefCounter, F_EventListener
 	/// <summary>
 	/// The row's height in the shop's list, expanded or collapsed, and half of it.
 	/// </summary>
+	/// <summary>
+	/// The shop section the row is placed in, and the catalogue item it sells, which
+	/// InitializeClasses sets the row up as.
+	/// </summary>
+	public GameObject Section
+	{
+		set { transform.parent = value.transform; }
+	}
+
+	public ShopItem Item;
+
+	public void InitializeClasses()
+	{
+		if (Item is ShopPurchasableManager.CurrencyItem)
+		{
+			InitAsCurrency((ShopPurchasableManager.CurrencyItem)Item);
+		}
+		else if (Item is ShopPurchasableManager.Bundle)
+		{
+			InitAsBundle((ShopPurchasableManager.Bundle)Item);
+		}
+	}
+
 	public float Height
 	{
 		get { return isExpanded ? ySpacing : ySpacingCollapsed; }

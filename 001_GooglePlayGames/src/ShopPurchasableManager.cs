@@ -1,4 +1,5 @@
 global using CurrencyItem = ShopPurchasableManager.CurrencyItem;
+global using ShopItem = ShopPurchasableManager.ShopItem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -147,6 +148,65 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         public string prerequisite;
         public string storeSection;
         public BundleRewards rewards;
+
+        /// <summary>
+        /// How the bundle popup offers it: as an upsell, as a level to unlock, and the team icon
+        /// it shows.
+        /// </summary>
+        public bool isUpsell;
+        public bool isLevel;
+        public string TeamIcon;
+        public string TeamIconBundle;
+
+        public Bundle()
+        {
+        }
+
+        /// <summary>
+        /// The bundle of that id, as a popup offers it; what it grants stays in the catalogue.
+        /// </summary>
+        public Bundle(string bundleId)
+        {
+            this.bundleId = bundleId;
+        }
+
+        public string Id
+        {
+            get { return bundleId; }
+        }
+
+        /// <summary>
+        /// The price from the price catalogue, also spent as the bundle's Purchase.
+        /// </summary>
+        public Cost Price
+        {
+            get { return PriceCatalogue.GetBundlePrice(bundleId); }
+        }
+
+        public Cost Purchase
+        {
+            get { return Price; }
+        }
+    }
+
+    /// <summary>
+    /// An item sold through the store: its store product id and the price it is bought for.
+    /// </summary>
+    public class IAPShopItem
+    {
+        public string productId;
+        public Cost Purchase;
+
+        public string simple_id
+        {
+            get { return productId; }
+        }
+    }
+
+    public enum IAPType
+    {
+        Currency,
+        Bundle
     }
 
     public class Deal
@@ -471,6 +531,60 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         return (ShopItem)currencyItems.Find(item => item.productId == itemId)
             ?? (ShopItem)boostItems.Find(item => item.boostId == itemId)
             ?? bundles.Find(item => item.bundleId == itemId);
+    }
+
+    /// <summary>
+    /// The store product of a bundle, from the product id its price names.
+    /// </summary>
+    public IAPShopItem GetIAPShopItemById(string itemId)
+    {
+        IAPShopItem item = new IAPShopItem();
+        item.Purchase = PriceCatalogue.GetBundlePrice(itemId);
+        item.productId = item.Purchase.iapId;
+        return item;
+    }
+
+    /// <summary>
+    /// A currency product when the catalogue sells it as currency, a bundle otherwise.
+    /// </summary>
+    public IAPType GetIAPType(string itemId)
+    {
+        return currencyItems.Exists(item => item.productId == itemId) ? IAPType.Currency : IAPType.Bundle;
+    }
+
+    /// <summary>
+    /// The store items of the catalogue: its bundles whose price names a store product.
+    /// </summary>
+    public IAPShopItem[] GetIAPShopItems()
+    {
+        return bundles.Where(b => !string.IsNullOrEmpty(PriceCatalogue.GetBundlePrice(b.bundleId).iapId)).Select(b => GetIAPShopItemById(b.bundleId)).ToArray();
+    }
+
+    /// <summary>
+    /// The catalogue by shop section: a currency under its type, a boost under "boosts" and a
+    /// bundle under its store section. A section holds one item, the last one listed.
+    /// </summary>
+    public Dictionary<string, ShopItem> GetItemsBySection()
+    {
+        Dictionary<string, ShopItem> sections = new Dictionary<string, ShopItem>();
+        foreach (CurrencyItem item in currencyItems)
+        {
+            sections[item.itemType] = item;
+        }
+        foreach (BoostItem item in boostItems)
+        {
+            sections[ShopMenuScreen.SECTION_BOOSTS] = item;
+        }
+        foreach (Bundle item in bundles)
+        {
+            sections[item.storeSection] = item;
+        }
+        return sections;
+    }
+
+    public void GrantBundleWithId(string bundleId)
+    {
+        GrantBundle(bundles.Find(b => b.bundleId == bundleId), bundleId);
     }
 
     /// <summary>

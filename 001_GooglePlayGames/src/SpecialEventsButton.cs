@@ -35,7 +35,7 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
     
     void ButtonClicked(F_Button button)
     {
-        var popup = UIManager.instance.ActivePopup;
+        var popup = F_PanelManager.Instance.ActivePopup;
         // Opens the daily events popup and preselects the "in_progress" tab once the popup has
         // been added.
         popup.AddToStateContext(new CustomPopupDisplayer(typeof(DailyEventsPopup), popup.transform.parent, false, (epi) =>
@@ -67,11 +67,20 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
     {
         
     }
+
+    /// <summary>
+    /// Listens for the events screen being entered and left, for the button's whole life.
+    /// </summary>
+    void FirstTimeListenForEvents(System.Action<EventParamsInfo> onEnter, System.Action<EventParamsInfo> onExit)
+    {
+        ListenFor(EventsGOPopup.ENTERING_EVENTS, onEnter);
+        ListenFor(EventsGOPopup.EXITING_EVENTS, onExit);
+    }
     
     void OnLevelChanged(EventParamsInfo epi)
     {
 		if(F_PanelManager.Instance.ActivePopup != null) {
-			Update();
+			OnEnterEvents(epi);
 		}
 	}
     void OnLevelLockClicked(F_Button button)

@@ -25,10 +25,21 @@ public class SpecialEventsManager : SingletonManager<SpecialEventsManager>, F_Ev
 	
 	public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")
 	{
+		if (loadResponse == null)
+		{
+			loadResponse = new LoadResponse();
+		}
+		loadResponse.NotifyOfCompletion(loadComplete, success, message);
 	}
 
+	/// <summary>
+	/// Reads the shipped special events into SpecialEventsData and answers the start.
+	/// </summary>
 	private void LoadEventDataFromText()
 	{
+		TextAsset eventText = Resources.Load<TextAsset>(SPECIAL_EVENT_DATA);
+		SpecialEventsData.Instance.ParseEventDataAndPopulateTables(eventText.text);
+		SetLoadResponse(true, true, GetType().Name + ": " + SPECIAL_EVENT_DATA);
 	}
 	
 	private void GetActiveEvents()

@@ -208,4 +208,27 @@ public partial class StoryChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListene
                     }));
         }
     }
+
+    /// <summary>
+    /// The coin doubler is bought with all the player's medallions, so it can't be bought with
+    /// none.
+    /// </summary>
+    private void DisableCoinDoublerIfZero()
+    {
+        coinDoublerButton.interactive = PlayerInfo.Instance.PlayerMedallions > 0;
+    }
+
+    private void UpdateCoinDoublerUI()
+    {
+        DisableCoinDoublerIfZero();
+    }
+
+    /// <summary>
+    /// The player lacks the medallions the coin doubler costs (cost, of the currency under
+    /// currencyKey, shown under displayKey), so it can't be bought.
+    /// </summary>
+    private void NotEnoughMedallions(string currencyKey, string displayKey, int cost, int available)
+    {
+        coinDoublerButton.interactive = false;
+    }
 }

@@ -34,11 +34,11 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 		
 		Setup();
         HandleUpdatedRewards(null);
-		SetClaimButtonStates(ClaimableStateSelector.Progress.CLAIM);
+		SetClaimButtonStates(ClaimableStateSelector.Progress.Claimable);
 	}
 
 	private void OnStoryComplete(EventParamsInfo epi) {
-		SetClaimButtonStates(ClaimableStateSelector.Progress.COMPLETE);
+		SetClaimButtonStates(ClaimableStateSelector.Progress.Claimed);
 	}
 	
 	/// <summary>
@@ -67,16 +67,16 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 			
 			// make 1 copy per reward, up to a max of 5
 			if(!Utils.ApproximatelyZero(reward.exp) && rewardButtonPositions.Count > 0)
-				ClearExpFromReward(reward.CreateCopyWithNewId());
+				ClearExpFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 			
 			if(reward.coins > 0 && rewardButtonPositions.Count > 0)
-				ClearCoinsFromReward(reward.CreateCopyWithNewId());
+				ClearCoinsFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 			
 			if(reward.lifeCrystals > 0 && rewardButtonPositions.Count > 0)
-				ClearCrystalsFromReward(reward.CreateCopyWithNewId());
+				ClearCrystalsFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 			
 			if(reward.mysteryBoxes > 0 && rewardButtonPositions.Count > 0)
-				ClearMysteryBoxesFromReward(reward.CreateCopyWithNewId());
+				ClearMysteryBoxesFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 			
 			// A known character adds an unlock button only when it is not yet purchased, and
 			// always adds a max-rider button.
@@ -84,10 +84,10 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 			if(existingCharacter != null)
 			{
 				if(!existingCharacter.isPurchased && rewardButtonPositions.Count > 0)
-				ClearUnlockRiderFromReward(reward.CreateCopyWithNewId());
+				ClearUnlockRiderFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 				
 				if(rewardButtonPositions.Count > 0)
-				ClearMaxRiderFromReward(reward.CreateCopyWithNewId());
+				ClearMaxRiderFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 				
 			}
 			
@@ -99,7 +99,7 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 					// Quantity is set on the source reward before copying, so the glider copy
 					// carries quantity 1.
 					reward.quantity = 1;
-					ClearGliderPartFromReward(reward.CreateCopyWithNewId());
+					ClearGliderPartFromReward(AddRewardButton(reward.CreateCopyWithNewId()));
 				}
 			}
 		}
@@ -116,9 +116,38 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 		}
 	}
     
+	/// <summary>
+	/// Makes a copy of the template button at the next free position, showing the reward. A
+	/// click on it hands the button to HandleUpdatedRewards.
+	/// </summary>
+	RewardButton AddRewardButton(MissionReward reward) {
+		GameObject position = rewardButtonPositions[0];
+		rewardButtonPositions.RemoveAt(0);
+		
+		GameObject buttonObject = (GameObject)Instantiate(rewardButtonProgenitor);
+		buttonObject.transform.parent = position.transform;
+		buttonObject.transform.localPosition = Vector3.zero;
+		buttonObject.SetActive(true);
+		
+		RewardButton rewardButton = buttonObject.GetComponentInChildren<RewardButton>();
+		rewardButton.reward = reward;
+		rewardButton.RewardGivenHandler = HandleUpdatedRewards;
+		rewardButtons.Add(rewardButton);
+		rewardButtonStates.Add(buttonObject.GetComponentInChildren<ClaimableStateSelector>());
+		return rewardButton;
+	}
+	
+	/// <summary>
+	/// Gives the reward a button of its own when it has none yet.
+	/// </summary>
+	void ClearUnclaimedFromReward(MissionReward reward, bool addButton) {
+		if(addButton)
+			AddRewardButton(reward);
+	}
+    
     void SetClaimButtonStates(ClaimableStateSelector.Progress claimState) {
         foreach(var button in rewardButtonStates) {
-            button.SetProgressState(claimState);
+            button.SetState(claimState);
         }
     }
 	

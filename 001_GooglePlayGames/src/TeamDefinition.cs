@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SimpleJSON;
 
 /// <summary>
@@ -11,6 +12,7 @@ public class TeamDefinition
 	public string 			iconId;
 	public string 			storyId;
 	public List<string>		riders;
+	public UnityEngine.Color	IconBackgroundColor;
 
 	public string ID
 	{
@@ -52,6 +54,26 @@ public class TeamDefinition
 	/// A static registry shared by all TeamDefinition objects; it is null until first assigned.
 	/// </summary>
 	private static Dictionary<string, TeamDefinition> teamDefs = null;
+
+	public static TeamDefinition GetTeam(string teamId)
+	{
+		return teamDefs[teamId];
+	}
+
+	/// <summary>
+	/// The team the rider is on, or the first team when the rider is on none.
+	/// </summary>
+	public static TeamDefinition GetTeamOfRider(string riderId)
+	{
+		foreach (TeamDefinition team in teamDefs.Values)
+		{
+			if (team.riders.Contains(riderId))
+			{
+				return team;
+			}
+		}
+		return teamDefs.Values.First();
+	}
 
 	public static void AddTeam(string teamId, TeamDefinition team)
 	{

@@ -79,4 +79,13 @@ public partial class TextureLookup {
 		Renderer spriteRenderer = slicedSprite.renderer;
 		SetSpriteSaturation(ref spriteRenderer, inColor);
 	}
+
+	private static void SetSpriteSaturation(ref Renderer spriteRenderer, bool inColor) {
+		if (inColor && _colorShader == null)
+			_colorShader = Shader.Find(COLOR_SHADER_PATH);
+		else if (!inColor && _bwShader == null)
+			_bwShader = Shader.Find(BW_SHADER_PATH);
+
+		spriteRenderer.material.shader = inColor ? _colorShader : _bwShader;
+	}
 }

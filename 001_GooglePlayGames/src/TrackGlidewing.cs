@@ -14,6 +14,7 @@ public class TrackGlidewing : SimpleGlidewing
 
 	public int lap = 1;
 	public GameObject LeadingCar;
+	public PlayerInfo playerInfo;
 
 	protected bool jumping;
 	protected bool diving;

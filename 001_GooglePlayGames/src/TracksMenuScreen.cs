@@ -93,7 +93,7 @@ public class TracksMenuScreen : F_Panel
 	private IEnumerator WaitForCarouselItemsInfo()
 	{
 		// Waits, one frame at a time, until a level has been selected.
-		while( !WorldUnlockManager.Instance.selectedLevel )
+		while( WorldUnlockManager.Instance.selectedLevel == null )
 		{
 			yield return null;
 		}

@@ -76,7 +76,8 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
         Missile = 70,
         DialogNoWait = 80,   // No need to wait for a player action that will advance the dialog
         DialogWithWait = 90,  // Need to wait for a player action to advance the dialog
-        Skip = 100
+        Skip = 100,
+        SHOW_JUMP_PROMPT = 110
     }
 
     /// <summary>
@@ -399,6 +400,42 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
         F_EventRouter.RegisterListener(TutorialScreenFlow.CREATE_POINTER_ATTACHED_TO_WORLD_OBJECT, DisplayPointerAttachedToWorldObject);
     }
 
+    /// <summary>
+    /// A tutorial message shows the current stage's prompt; the screen flows show their dialog
+    /// for it themselves.
+    /// </summary>
+    private void DisplayTutorialMessage(EventParamsInfo epi)
+    {
+        SetTutorialPrompt(true);
+    }
+
+    /// <summary>
+    /// The hand pointers belong to the screen flows: these three hand the events on to every flow
+    /// in the scene.
+    /// </summary>
+    private void DisableHandPointer(EventParamsInfo epi)
+    {
+        HandToScreenFlows("DisableHandPointer", epi);
+    }
+
+    private void DisplayPointerAttachedToTransform(EventParamsInfo epi)
+    {
+        HandToScreenFlows("DisplayPointerAttachedToTransform", epi);
+    }
+
+    private void DisplayPointerAttachedToWorldObject(EventParamsInfo epi)
+    {
+        HandToScreenFlows("DisplayPointerAttachedToWorldObject", epi);
+    }
+
+    private void HandToScreenFlows(string handler, EventParamsInfo epi)
+    {
+        foreach (TutorialScreenFlow flow in FindObjectsOfType(typeof(TutorialScreenFlow)))
+        {
+            flow.SendMessage(handler, epi);
+        }
+    }
+
     private void LockTutorialMovement(EventParamsInfo epi)
     {
         // The minimum angle is reset even when the current mission has no lock component.
@@ -559,12 +596,14 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
 
     public void Load()
     {
+        loadResponse = new LoadResponse();
         // Resources.Load returns null for a missing asset, and reading .text on null throws
         // NullReferenceException.
         TextAsset jsonKeyAsset = Resources.Load(TUTORIAL_ASSETNAME) as TextAsset;
         var strKeyData = jsonKeyAsset.text;
         JSONNode node = JSONNode.Parse(strKeyData);
         node.ToDictionary(ref tutorialStageData);
+        SetLoadResponse(true, true, "Tutorial: " + tutorialStageData.Count + " stages");
     }
 
     private void Save()

@@ -31,6 +31,12 @@ public partial class TutorialDialogBox : F_SpriteRefCounter
     [SerializeField]
     private tk2dSprite character;
 
+    /// <summary>
+    /// Shown with the continue button, hidden without it.
+    /// </summary>
+    [SerializeField]
+    private tk2dSprite tutorialSprite;
+
     private string dialogID;
 
     //User interface functions
@@ -79,6 +85,11 @@ public partial class TutorialDialogBox : F_SpriteRefCounter
 
             tutorialSprite.Hide();
         }
+    }
+
+    private void SetLocalizableTextMesh(LocalizableTextMeshPlus textMesh, string textID)
+    {
+        textMesh.LocalizationKey = textID;
     }
 
     public void Teardown()

@@ -30,6 +30,10 @@ public class TutorialMissionData
 	public string dependentMission;
 	public string preRequisiteMission;
 	public tk2dBaseSprite.Anchor hand_anchor;
+	/// <summary>
+	/// The Resources prefab of the screen flow that the mission's stage shows.
+	/// </summary>
+	public string flowPrefab;
 
 	public TutorialMissionData()
     {

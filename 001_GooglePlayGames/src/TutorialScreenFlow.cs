@@ -126,6 +126,10 @@ public partial class TutorialScreenFlow : MonoBehaviour, F_EventListener
 
     public const string CREATE_POINTER_ATTACHED_TO_WORLD_OBJECT = "CREATE_POINTER_ATTACHED_TO_WORLD_OBJECT";
 
+    public const string SCREEN_CREATED = "tutorial_screen_created";
+    public const string SCREEN_CLOSED = "tutorial_screen_closed";
+    public const string SCREEN_COMPLETED = "tutorial_screen_completed";
+
     public const string TUTORIAL_SET_1 = "pinepoint_tut_1";
     public const string TUTORIAL_SET_2 = "pinepoint_tut_2";
 
@@ -146,6 +150,14 @@ public partial class TutorialScreenFlow : MonoBehaviour, F_EventListener
     private TutorialDialogBox.DialogBoxSetupInfo tutorialDialog;
 
     //Functions
+
+    /// <summary>
+    /// Flows made from the second tutorial set's prefab start its voice-over.
+    /// </summary>
+    private bool TutorialV2()
+    {
+        return name.StartsWith(TUTORIAL_SET_2);
+    }
 
     void Awake()
     {
@@ -246,6 +258,26 @@ public partial class TutorialScreenFlow : MonoBehaviour, F_EventListener
 
         // The pointer is always scheduled. Its own show flag decides whether it appears.
         StartCoroutine(ShowPointer(action.Delay, action.PointerSetup));
+    }
+
+    private System.Collections.IEnumerator ShowDialog(float delay, TutorialDialogBox.DialogBoxSetupInfo dialogBoxSetup)
+    {
+        yield return new WaitForSeconds(delay);
+        TutorialScreenDialogOn(dialogBoxSetup);
+    }
+
+    private System.Collections.IEnumerator ShowPointer(float delay, TutorialPointer.PointerSetupInfo pointerSetup)
+    {
+        yield return new WaitForSeconds(delay);
+        TutorialPointerOn(pointerSetup);
+    }
+
+    /// <summary>
+    /// Closing the waiting prompt closes the open dialog.
+    /// </summary>
+    private void CloseTutorialPromptDialog(EventParamsInfo epi)
+    {
+        TutorialScreenDialogOff();
     }
 
     private void DisplayTutorialMessage(EventParamsInfo epi)

@@ -7,6 +7,14 @@ public class UIManager
 {
 	public static readonly UIManager instance = new UIManager();
 
+	/// <summary>
+	/// The perk list on screen, or null.
+	/// </summary>
+	public VisualPerkPopulator PerkList
+	{
+		get { return UnityEngine.Object.FindObjectOfType<VisualPerkPopulator>(); }
+	}
+
 	public void PauseButtonPressed()
 	{
 		F_StateManager.self.SwitchScreen(StateController.instance.PauseMenuState);

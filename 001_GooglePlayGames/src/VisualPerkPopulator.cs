@@ -85,6 +85,22 @@ public class VisualPerkPopulator : BaseMonoBehaviour, F_EventListener
         container.Refresh();
     }
 
+    /// <summary>
+    /// Sets the scroll area up again, after a header opened or closed.
+    /// </summary>
+    public void ConfigureScrollableArea()
+    {
+        RefreshLayout();
+    }
+
+    /// <summary>
+    /// An owned perk source was tapped: the perks popup opens on its rider and perk.
+    /// </summary>
+    public void ContainerTapped(CharacterPerkDefinition perk, PerkSourceContainer container)
+    {
+        F_PanelManager.Instance.OpenPopup(new PerksPopup(perk.sources[0].perk, perk.effect.ToString()));
+    }
+
     private void RefreshLayout()
     {
         if (scrollArea != null)

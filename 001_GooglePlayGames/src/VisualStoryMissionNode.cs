@@ -32,6 +32,16 @@ public class VisualStoryMissionNode : AbstractGameObjectSelector
     public void SetState(Progress newState)
     {
         state = newState;
-        SetIndex((int)state);
+        SetSelected((int)state);
+    }
+
+    protected override GameObject[] GetGameObjects()
+    {
+        return new GameObject[] { notStartedState, inProgressState, completedState };
+    }
+
+    protected override int GetInitiallySelectedGameObjectIndex()
+    {
+        return (int)state;
     }
 }

@@ -42,6 +42,22 @@ public class VisualStoryObjectiveSet : BaseMonoBehaviour, F_EventListener
 
     }
 
+    /// <summary>
+    /// Shows the first count slots and hides the others.
+    /// </summary>
+    public void ShowSlots(int count)
+    {
+        for (int i = 0; i < objectiveGuiSlots.Length; i++)
+        {
+            objectiveGuiSlots[i].gameObject.SetActive(i < count);
+        }
+    }
+
+    public void SetSlot(MissionManager<GeneralMissionManager>.MissionProgress mission, int index)
+    {
+        objectiveGuiSlots[index].SetState(mission);
+    }
+
     private void HandleUpdateEvent(EventParamsInfo epi)
     {
         UpdateObjective();

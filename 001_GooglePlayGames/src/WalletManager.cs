@@ -45,4 +45,12 @@ public class WalletManager : SingletonManager<WalletManager>
 		}
 		return true;
 	}
+
+	/// <summary>
+	/// Grants what the catalogue's bundle of that id holds, once it has been paid for.
+	/// </summary>
+	public void PurchaseItemWithId(string itemId)
+	{
+		ShopPurchasableManager.Instance.GrantBundleWithId(itemId);
+	}
 }

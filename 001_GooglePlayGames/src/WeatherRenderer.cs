@@ -11,6 +11,31 @@ public class WeatherRenderer : MonoBehaviour {
 	/// </summary>
 	private float alpha = 0.0f;
 	private bool use = false;
+
+	/// <summary>
+	/// The texture the layer shows.
+	/// </summary>
+	public Texture2D DestinationTexture;
+
+	public float Alpha
+	{
+		get { return alpha; }
+		set { alpha = value; }
+	}
+
+	public float MaxAlpha
+	{
+		get { return maxAlpha; }
+		set { maxAlpha = value; }
+	}
+
+	/// <summary>
+	/// Shows the texture of that name on the layer's material.
+	/// </summary>
+	public void SetTexture(string textureName)
+	{
+		this.textureName = textureName;
+	}
 	
 	public void Init(WorldDrumEnvironmentDefinition.WeatherEffect weatherEffect){
 	}

@@ -636,4 +636,89 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 		base.OnDestroy();
 		EventDispatcher.Instance.RemoveEventListener(EventDispatcher.ROTATION, RotationListener);
 	}
+
+	/// <summary>
+	/// Set once a loaded sector's environment is ready; WorldDrumEnvironment and the screen's
+	/// buttons wait for it.
+	/// </summary>
+	public bool hasEnvFinishedLoadingStory;
+	public System.DateTime lastTimeAchievementsOpened;
+
+	[SerializeField]
+	private NGUIPanel nguiPanel;
+
+	/// <summary>
+	/// Rotations waiting to run, the latest first.
+	/// </summary>
+	private Stack<System.Action<DrumRotationType>> rotateQueue = new Stack<System.Action<DrumRotationType>>();
+
+	/// <summary>
+	/// Whether the last story event logged asked to be sent at once, and that story's name.
+	/// </summary>
+	public bool ImmediateThunderlogPaused;
+	public string LastStoryUrl;
+
+	/// <summary>
+	/// The slot of the displayed sector: sector slots start at the window's first sector.
+	/// </summary>
+	public int CurrentSectorIndex
+	{
+		get { return displaySectorIndex - windowBegin; }
+	}
+
+	public int SectorCount
+	{
+		get { return sectors.Count; }
+	}
+
+	public WorldDrumSector CurrentDrumSector
+	{
+		get { return sectors[CurrentSectorIndex]; }
+	}
+
+	/// <summary>
+	/// The sector one slot before the displayed one.
+	/// </summary>
+	public WorldDrumSector PrevDrumSector
+	{
+		get { return sectors[CurrentSectorIndex - 1]; }
+	}
+
+	public WorldDrumSector SectorAtDisplayIndex(int displayIndex)
+	{
+		return sectors[displayIndex];
+	}
+
+	/// <summary>
+	/// Turns the drum to present the node at nodeIndex of the sector at sectorIndex, now the
+	/// displayed one, and tells the screens the sector changed.
+	/// </summary>
+	private void RotateToNextSector(DrumRotationType rotationType, int nodeIndex, int sectorIndex)
+	{
+		lastRotationType = rotationType;
+		displaySectorIndex = sectorIndex;
+		worldContainer.localEulerAngles = new Vector3(0, 0, WorldDrumNode.DEGREE_AMOUNT * (nodeIndex - 2));
+		EventDispatcher.Instance.DispatchEvent(EventDispatcher.SECTOR_CHANGED, new EventParamsInfo());
+	}
+
+	/// <summary>
+	/// Loads the bundle of the sector whose id is sectorIndex from the Sectors folder, once.
+	/// </summary>
+	private void LoadSectorBundle(int sectorIndex, float radius)
+	{
+		string sectorName = sectorIndex.ToString();
+		if(!loadedBundles.ContainsKey(sectorName))
+			loadedBundles[sectorName] = new WWW(string.Format(BUNDLE_PATH_FORMAT_IOS, Application.persistentDataPath, sectorName)).assetBundle;
+	}
+
+	/// <summary>
+	/// Gives the bundle load a frame, then marks the environment ready and tells the screens the
+	/// sector has finished loading.
+	/// </summary>
+	private IEnumerator WaitForSectorBundle(int slot, WorldDrumSector sector)
+	{
+		yield return null;
+		hasEnvFinishedLoadingStory = true;
+		EventDispatcher.Instance.DispatchEvent(EventDispatcher.SECTOR_FINISHED_LOADING, new EventParamsInfo());
+	}
 }

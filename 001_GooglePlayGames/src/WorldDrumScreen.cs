@@ -815,4 +815,56 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 	}
 
 	#endregion
+
+	#region Progress
+
+	/// <summary>
+	/// Whether the last event logged asked to be sent at once, and the last server pinged.
+	/// </summary>
+	private bool ImmediateThunderlogPaused;
+	private string LastServerPingSubmitted;
+
+	/// <summary>
+	/// The id of the sector holding the first node not solved yet, as a number; the last sector
+	/// once every node is solved.
+	/// </summary>
+	public int LastPlayedNodeSectorId()
+	{
+		return int.Parse(FirstUnsolvedNodeSector().sectorId);
+	}
+
+	/// <summary>
+	/// The place in its sector of the first node not solved yet; the last node once every node is
+	/// solved.
+	/// </summary>
+	public int LastPlayedNodeId()
+	{
+		SectorDefinition sector = FirstUnsolvedNodeSector();
+		int index = System.Array.FindIndex(sector.nodeDefs, node => MapNodeSaveDataManager.Instance.GetOrCreateSaveData(node).status != MapNodeStatus.SOLVED);
+		return index < 0 ? sector.nodeDefs.Length - 1 : index;
+	}
+
+	private SectorDefinition FirstUnsolvedNodeSector()
+	{
+		SectorDefinition[] sectors = WorldDrumDefinitionManager.Instance.sectorDefinitionArray;
+		SectorDefinition found = System.Array.Find(sectors, sector => System.Array.Exists(sector.nodeDefs,
+			node => MapNodeSaveDataManager.Instance.GetOrCreateSaveData(node).status != MapNodeStatus.SOLVED));
+		return found ?? sectors[sectors.Length - 1];
+	}
+
+	/// <summary>
+	/// Shows the collectables the node at nodeIndex earned, one pop-up after another, then sends
+	/// FINISHED_FE_POPUP_QUE; the map's nodes carry no collectables, so the queue finishes at once.
+	/// </summary>
+	public void StartCollectableQueue(int nodeIndex, bool pointToNextNode)
+	{
+		EventDispatcher.Instance.DispatchEvent(FINISHED_FE_POPUP_QUE, new EventParamsInfo());
+	}
+
+	private void HandleFacebookLoggedIn(EventParamsInfo epi)
+	{
+		ToggleFacebookCheck();
+	}
+
+	#endregion
 }

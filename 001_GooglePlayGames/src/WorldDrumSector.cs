@@ -7,7 +7,7 @@ public class WorldDrumSector : MonoBehaviour
 	[SerializeField]
 	private List<GameObject> nodePlacementObjects;
 
-	private List<MapNodeTemplate> mapNodes;
+	public List<WorldDrumNode> nodes = new List<WorldDrumNode>();
 	
 	public SectorDefinition sectorDef;
 
@@ -41,6 +41,7 @@ public class WorldDrumSector : MonoBehaviour
 			go.transform.localRotation = Quaternion.identity;
 			
 			WorldDrumNode node = go.GetComponent<WorldDrumNode>();
+			nodes.Add(node);
 			if(sectorDef != null && sectorDef.nodeDefs != null && i < sectorDef.nodeDefs.Length)
 			{
 				node.Setup(sectorDef.nodeDefs[i]);

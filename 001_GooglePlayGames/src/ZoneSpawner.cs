@@ -147,6 +147,8 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
         Data.LoadFromResources("ZoneLists/Designs/" + tileSetName + ".xml", LoadedTilesetZonelist);
 	}
 
+    public void Init() { Start(); }
+
     public void LoadedTilesetZonelist(TextAsset loadedTileset)
     {
         zonelist = loadedTileset as TextAsset;

@@ -17,11 +17,31 @@ public class DailyRewardDefinition : Reward
 	/// The order it is shown in, what it grants (one of DailyRewardManager's TYPE_ names) and how
 	/// much, when it was last given and when it is next due.
 	/// </summary>
+	/// <summary>
+	/// What brought the reward, which its popup's header names, and the rewards it shows.
+	/// </summary>
+	public enum DailyRewardType
+	{
+		VIDEO_AD,
+		LOGIN
+	}
+
+	public DailyRewardType rewardType;
+	public List<Reward> rewards = new List<Reward>();
+
 	public int displayId;
 	public new string type;
 	public int amount;
 	public DateTime time;
 	public DateTime pendingTime;
+
+	/// <summary>
+	/// The life crystals the reward grants; none for other types.
+	/// </summary>
+	public int Crystals
+	{
+		get { return type == DailyRewardManager.TYPE_LIFECRYSTAL ? amount : 0; }
+	}
 
 	public bool IsPending()
 	{

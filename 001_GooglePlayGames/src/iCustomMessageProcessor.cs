@@ -3,4 +3,5 @@
 /// </summary>
 public interface iCustomMessageProcessor
 {
+	void ProcessCustomMessage(string packetType, params object[] parameters);
 }

@@ -5,6 +5,7 @@ namespace Facebook
 
 	public enum HttpMethod
 	{
-		GET
+		GET,
+		POST
 	}
 }

@@ -33,6 +33,12 @@ namespace UnityEngine
 			Debug.Log("OpenURL: " + url);
 		}
 
+		// No scenes are built here: loading a level only records its name.
+		public static void LoadLevel(string name)
+		{
+			loadedLevelName = name;
+		}
+
 	}
 
 	public enum RuntimePlatform

@@ -143,6 +143,11 @@ namespace UnityEngine
 			return component;
 		}
 
+		public Component AddComponent(string className)
+		{
+			return AddComponent(FindType(className));
+		}
+
 		internal static Type FindType(string className)
 		{
 			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())

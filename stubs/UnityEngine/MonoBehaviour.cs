@@ -36,6 +36,13 @@ namespace UnityEngine
 				routine.Stop();
 		}
 
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Coroutine c in coroutines.ToArray())
+				if (c.Runs(routine))
+					c.Stop();
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Coroutine c in coroutines.ToArray())

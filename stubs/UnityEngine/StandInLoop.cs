@@ -29,7 +29,7 @@ namespace UnityEngine
 		private static void Each(string message)
 		{
 			foreach (Behaviour b in LiveBehaviours())
-				if (b.isActiveAndEnabled && !b.destroyed)
+				if (b.isActiveAndEnabled && b.started && !b.destroyed)
 					Messages.Call(b, message);
 		}
 

@@ -58,6 +58,16 @@ namespace UnityEngine
 			get { return data == null ? null : new AssetBundle(); }
 		}
 
+		// Gives the texture the size of the PNG downloaded; its pixels are not kept, as nothing is drawn.
+		public void LoadImageIntoTexture(Texture2D tex)
+		{
+			if (data != null && data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+			{
+				tex.width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+				tex.height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+			}
+		}
+
 	}
 
 	public class WWWForm
@@ -87,5 +97,9 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Object[] LoadAll(Type type)
+		{
+			return new Object[0];
+		}
 	}
 }

@@ -6,6 +6,7 @@ namespace Fathom
 	public enum FunnelEventName
 	{
 		Sink_feature_homebaseextraction,
-		Sink_feature_mysterybox
+		Sink_feature_mysterybox,
+		Funnel_feature_events
 	}
 }

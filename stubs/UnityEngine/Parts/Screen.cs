@@ -34,6 +34,10 @@ namespace UnityEngine
 		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode)
 		{
 		}
+
+		public static void Vibrate()
+		{
+		}
 	}
 
 	public enum FullScreenMovieControlMode

@@ -1,0 +1,6 @@
+/// <summary>
+/// A perk that multiplies the cash earned.
+/// </summary>
+public class CashMultiplierPerkDefinition : PerkDefinition
+{
+}

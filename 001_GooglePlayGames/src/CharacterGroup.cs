@@ -1,0 +1,6 @@
+/// <summary>
+/// The group of characters a racer belongs to.
+/// </summary>
+public class CharacterGroup
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The kinds of event a tutorial pointer waits for.
+/// </summary>
+public enum EventTypes
+{
+	OnGameStateChanged
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A perk that multiplies the kudos earned.
+/// </summary>
+public class KudosMultiplierPerkDefinition : PerkDefinition
+{
+}

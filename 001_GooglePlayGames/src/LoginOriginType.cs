@@ -1,0 +1,8 @@
+/// <summary>
+/// Where the player logged in from.
+/// </summary>
+public enum LoginOriginType
+{
+	NONE,
+	FACEBOOK
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The kinds of in-game notification; the code names none of them yet.
+/// </summary>
+public enum NotificationType
+{
+}

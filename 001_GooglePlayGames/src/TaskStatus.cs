@@ -1,0 +1,7 @@
+/// <summary>
+/// How a task ended.
+/// </summary>
+public enum TaskStatus
+{
+	COMPLETED
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a game scene is set up: the game mode it starts in.
+/// </summary>
+public class TetraGameSchema
+{
+	public string InitialGameMode;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Texts shown as they are.
+/// </summary>
+public static class TextConstants
+{
+	public const string Empty = "";
+}

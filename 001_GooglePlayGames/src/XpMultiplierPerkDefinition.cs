@@ -1,0 +1,6 @@
+/// <summary>
+/// A perk that multiplies the experience earned.
+/// </summary>
+public class XpMultiplierPerkDefinition : PerkDefinition
+{
+}

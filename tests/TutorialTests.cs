@@ -1,0 +1,28 @@
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : StandInTest
+{
+	[Fact]
+	public void DialogTriggerStartsItsDialogThroughDialogManager()
+	{
+		DialogManager manager = DialogManager.Instance;
+		StandInLoop.RunFrame();
+		EventManager.FireEvent(F_Event.LEVEL_START, new EventParamsInfo());
+		GameState.Instance.CurrentEventState = GameState.IN_PROGRESS;
+		DialogDefinition started = null;
+		System.Action<EventParamsInfo> onStart = epi => started = (DialogDefinition)epi.objectParams[EventParamsInfo.PARAM_DEFINITION];
+		EventManager.AddEventListener(DialogManager.DIALOG_START, onStart);
+
+		DialogTrigger trigger = new GameObject("Trigger").AddComponent<DialogTrigger>();
+		trigger.triggerType = DialogTrigger.Trigger.Start;
+		trigger.param = "dialog_race_start";
+		StandInLoop.RunFrame();
+		EventManager.RemoveEventListener(DialogManager.DIALOG_START, onStart);
+
+		// The shipped DialogDefinitions asset gives the dialog its slot and speaker.
+		Assert.Equal("dialog_race_start", started.id);
+		Assert.Equal(DialogSlot.Top, started.slot);
+		Assert.Equal("Billy", started.primaryCharacter);
+	}
+}
