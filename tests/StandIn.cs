@@ -1,12 +1,15 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Gives each test a fresh scene and a temporary folder for persistent data.
+/// Gives each test a fresh scene and a temporary folder for persistent data. The string table refuses
+/// a second instance in one process, so a start made by an earlier test (a loader's answer creates
+/// GameManager, which starts every loader) is forgotten too.
 /// </summary>
 public abstract class StandInTest : IDisposable
 {
@@ -16,6 +19,7 @@ public abstract class StandInTest : IDisposable
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 		StandInLoop.Reset();
+		typeof(LocalizationStringTable).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	public void Dispose()

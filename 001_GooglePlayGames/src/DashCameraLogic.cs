@@ -433,8 +433,7 @@ public class DashCameraLogic : F_EventListener
 	private void BossDeadEvent(EventParamsInfo epi)
 	{
 		cam.SetState("BossDead",false);
-		// Names are matched exactly, including case, against the Name of each entry in states.
-		cam.SetState("gravityOff",false);
+		cam.SetState("GravityOff",false);
 	}
 	#endregion
 }

@@ -159,7 +159,7 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
     protected override void OnDestroy()
     {
         F_EventRouter.RemoveListener(TutorialScreenFlow.DISABLE_HAND_PTR, DisableHandPointer);
-        F_EventRouter.RemoveListener(TutorialScreenFlow.DISABLE_HAND_PTR, DisableHandPointer);
+        F_EventRouter.RemoveListener(TurnInput.NO_LONGER_PARKED, GameStarted);
         F_EventRouter.RemoveListener(TutorialScreenFlow.CREATE_POINTER_ATTACHED_TO_TRANSFORM, DisplayPointerAttachedToTransform);
         F_EventRouter.RemoveListener(TutorialScreenFlow.CREATE_POINTER_ATTACHED_TO_WORLD_OBJECT, DisplayPointerAttachedToWorldObject);
         

@@ -3,8 +3,8 @@ using UnityEngine;
 public class VisualStoryMissionNode : AbstractGameObjectSelector
 {
     /// <summary>
-    /// The member order is the selector index used by SetIndex, so reordering members changes which
-    /// child is shown.
+    /// The member order is the selector index used by SetSelected, so reordering members changes
+    /// which child is shown.
     /// </summary>
     public enum Progress
     {

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Component and Behaviour: a part attached to a GameObject, with the
 // lookups, messages and Unity 4 shortcut properties the scripts use.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -41,10 +40,7 @@ namespace UnityEngine
 		public Collider collider { get { return owner.collider; } }
 		public Rigidbody rigidbody { get { return owner.rigidbody; } }
 		public Animation animation { get { return owner.animation; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-		public AudioSource audio { get { return owner.audio; } }
 		public Camera camera { get { return owner.camera; } }
-		public Light light { get { return owner.light; } }
 
 		public bool CompareTag(string tagName)
 		{
@@ -76,11 +72,6 @@ namespace UnityEngine
 			return owner.GetComponentInChildren<T>();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			return owner.GetComponentInChildren<T>(includeInactive);
-		}
-
 		public T[] GetComponentsInChildren<T>()
 		{
 			return owner.GetComponentsInChildren<T>();
@@ -99,11 +90,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			owner.SendMessage(methodName, value, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			owner.BroadcastMessage(methodName, value, options);
 		}
 
 		internal override void DestroyNow()

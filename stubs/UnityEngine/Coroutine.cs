@@ -35,16 +35,11 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		private readonly MonoBehaviour owner;
 		private readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		private object waitingFor;
-		internal string methodName;
 		internal bool finished;
 		private int frame = -1;
 

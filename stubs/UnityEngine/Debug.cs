@@ -12,11 +12,6 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);

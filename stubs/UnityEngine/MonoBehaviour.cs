@@ -12,8 +12,6 @@ namespace UnityEngine
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 		internal List<InvokeTimer> timers = new List<InvokeTimer>();
 
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var coroutine = new Coroutine(this, routine);
@@ -28,12 +26,6 @@ namespace UnityEngine
 			if (result is Coroutine started)
 				return started;
 			return null;
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-				routine.Stop();
 		}
 
 		public void StopCoroutine(IEnumerator routine)
@@ -147,9 +139,7 @@ namespace UnityEngine
 				}
 				if (result is IEnumerator routine && target is MonoBehaviour behaviour)
 				{
-					Coroutine started = behaviour.StartCoroutine(routine);
-					started.methodName = methodName;
-					return started;
+					return behaviour.StartCoroutine(routine);
 				}
 				return result;
 			}

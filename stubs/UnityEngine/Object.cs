@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,7 +10,6 @@ namespace UnityEngine
 	{
 		internal bool destroyed;
 		private string objectName;
-		public HideFlags hideFlags;
 
 		public virtual string name
 		{
@@ -85,11 +83,6 @@ namespace UnityEngine
 		public static void DestroyObject(Object target)
 		{
 			Destroy(target);
-		}
-
-		public static void DestroyObject(Object target, float delay)
-		{
-			Destroy(target, delay);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -203,16 +196,5 @@ namespace UnityEngine
 		{
 			return (T[])FindObjectsOfType(typeof(T));
 		}
-	}
-
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 }

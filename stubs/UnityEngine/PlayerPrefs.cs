@@ -42,12 +42,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return Values.TryGetValue(key, out string value) ? value : defaultValue;
@@ -67,16 +61,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			SetString(key, value.ToString(CultureInfo.InvariantCulture));
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out string value) && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			SetString(key, value.ToString("R", CultureInfo.InvariantCulture));
 		}
 
 		public static void Save()

@@ -62,10 +62,6 @@ namespace UnityEngine
 			return (T)Load(path, typeof(T));
 		}
 
-		public static void UnloadUnusedAssets()
-		{
-		}
-
 		private static Object Placeholder(string path, Type type)
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -82,11 +78,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject, new()
-		{
-			return new T();
-		}
-
 		/// <summary>
 		/// The class is found by name among the loaded assemblies.
 		/// </summary>

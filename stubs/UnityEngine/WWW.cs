@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.WWW and WWWForm with no network: a file:// URL reads the file, any
 // other URL answers with an error.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -9,7 +8,6 @@ namespace UnityEngine
 	public class WWW
 	{
 		private readonly byte[] data;
-		public readonly string url;
 		public readonly string error;
 
 		public WWW(string url) : this(url, (WWWForm)null)
@@ -18,7 +16,6 @@ namespace UnityEngine
 
 		public WWW(string url, WWWForm form)
 		{
-			this.url = url;
 			try
 			{
 				Uri uri = new Uri(url);
@@ -36,11 +33,6 @@ namespace UnityEngine
 		public bool isDone
 		{
 			get { return true; }
-		}
-
-		public byte[] bytes
-		{
-			get { return data ?? new byte[0]; }
 		}
 
 		public string text
@@ -72,31 +64,16 @@ namespace UnityEngine
 
 	public class WWWForm
 	{
-		internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
-
 	}
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone = true;
-		public float progress = 1f;
 	}
 
 	// An asset bundle holds no assets here: every load answers with nothing.
 	public class AssetBundle : Object
 	{
-		public Object mainAsset;
-
-		public Object Load(string assetName)
-		{
-			return null;
-		}
-
-		public Object Load(string assetName, Type type)
-		{
-			return null;
-		}
-
 		public Object[] LoadAll(Type type)
 		{
 			return new Object[0];

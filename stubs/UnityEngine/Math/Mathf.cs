@@ -83,15 +83,6 @@ namespace UnityEngine
 			return value > max ? max : value;
 		}
 
-		public static int Clamp(int value, int min, int max)
-		{
-			if (value < min)
-			{
-				return min;
-			}
-			return value > max ? max : value;
-		}
-
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);

@@ -8,8 +8,6 @@ namespace UnityEngine
 
 	public enum LightmappingMode
 	{
-		Mixed = 1,
-		Baked = 2,
 		Realtime = 4
 	}
 
@@ -22,9 +20,6 @@ namespace UnityEngine
 
 	public enum FogMode
 	{
-		Linear = 1,
-		Exponential = 2,
-		ExponentialSquared = 3
 	}
 
 	public sealed class LightmapData
