@@ -5,14 +5,23 @@ using Xunit;
 public class MissionTests : StandInTest
 {
 	[Fact]
-	public void TheChallengeSetShowsTheOpenMissionsProgressAndTicksOneThatCompletes()
+	public void AStatChangeMovesAnOpenMissionOnUntilItCompletesAndTicksItInTheChallengeSet()
 	{
-		// One open mission of GeneralMissionManager's: 10 of a stat to reach, 40% of it done.
+		// One open mission of GeneralMissionManager's, added as its AddActiveMission does: 10 coins to reach.
+		PersistentDataManager.Load();
 		MissionManager<GeneralMissionManager>.MissionProgress mission = new MissionManager<GeneralMissionManager>.MissionProgress();
 		mission.missionData = new MissionData("collect_coins");
+		mission.missionData.statId = "coins";
 		mission.missionData.statValue = 10f;
-		mission.completion = 0.4f;
 		GeneralMissionManager.CurrentChallengeSetMissions.Add(mission);
+		string completed = null;
+		System.Action<EventParamsInfo> onComplete = epi => completed = (string)epi.value;
+		F_Event.RegisterEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, onComplete);
+		StandInLoop.RunFrame();
+
+		// The stat tracker sets the stat to 4: the mission is 40% done.
+		MethodInfo setStat = typeof(StatTracker).GetMethod("SetStat", BindingFlags.NonPublic | BindingFlags.Instance);
+		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 4f, null });
 
 		// The challenge set's one row: a progress text and a ticked/unticked toggle.
 		GameObject root = new GameObject("ChallengeSet");
@@ -36,11 +45,14 @@ public class MissionTests : StandInTest
 		Assert.Equal("40%", progress.text);
 		Assert.False(toggle.IsOn);
 		Assert.True(offVisual.activeSelf);
+		Assert.Null(completed);
 
-		// The mission completes, and the set-complete event refreshes the row.
-		mission.completion = 1f;
-		F_EventRouter.SendEvent(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, new EventParamsInfo());
+		// At 10 the mission completes, and so does the set, whose event refreshes the row.
+		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 10f, null });
+		F_Event.RemoveEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, onComplete);
 
+		Assert.Equal("collect_coins", completed);
+		Assert.True(mission.complete);
 		Assert.Equal("100%", progress.text);
 		Assert.True(toggle.IsOn);
 		Assert.True(onVisual.activeSelf);

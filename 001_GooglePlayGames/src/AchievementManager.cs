@@ -61,6 +61,14 @@ public class AchievementManager : MissionManager<AchievementManager>
 	
 	protected override void UpdateMissionProgressForStat(string statId, string statParameter, float statValue)
 	{
+		foreach (MissionProgress mission in activeAchievements)
+		{
+			if (mission.missionData.statId == statId && (mission.missionData.statParameter == null || mission.missionData.statParameter == statParameter))
+			{
+				mission.completion = Mathf.Min(statValue / mission.missionData.statValue, 1f);
+			}
+		}
+		CheckMissionCompletion();
 	}
 	
 	private void CheckCompletion()
@@ -69,6 +77,14 @@ public class AchievementManager : MissionManager<AchievementManager>
 	
 	private void CheckMissionCompletion() 
 	{
+		foreach (MissionProgress mission in activeAchievements)
+		{
+			if (!mission.complete && mission.completion >= 1f)
+			{
+				mission.complete = true;
+				F_Event.DispatchEvent(Event.MISSION_COMPLETE, mission.missionData.missionId);
+			}
+		}
 	}
 	
 	private void MakeClaimable(string achievementId)

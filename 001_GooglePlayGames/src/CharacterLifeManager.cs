@@ -7,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoadable
 {
+	public const string LIFE_COUNT_CHANGED = "eventLifeCountChanged";
 	private int lifeRefillTimeSeconds;
 	LoadResponse loadResponse;
 	private int LastKnownLifeCount;
@@ -35,15 +36,19 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 	}
 	public void ConsumeLife()
 	{
+		PlayerInfo.Instance.lostLives++;
+		UpdateLifeCount();
 	}
 	public void GrantLife()
 	{
-
+		PlayerInfo.Instance.lostLives = System.Math.Max(PlayerInfo.Instance.lostLives - 1, 0);
+		UpdateLifeCount();
 	}
 	
 	public void FillLives()
 	{
-
+		PlayerInfo.Instance.lostLives = 0;
+		UpdateLifeCount();
 	}
 	// -- Internal -- //
 	
@@ -51,7 +56,9 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 	// and reset the time until the next life
 	private void UpdateLifeCount()
 	{
-
+		LastKnownLifeCount = StaticVariables.maxLives - PlayerInfo.Instance.lostLives;
+		EventManager.Instance.PostEvent(LIFE_COUNT_CHANGED, EventAction.PlayEvent, LastKnownLifeCount);
+		RunMode.Instance.User.WhenLivesRegenerated = Utils.GetCurrentTime() + lifeRefillTimeSeconds;
 	}
 
 	private void UpdateLifeCount(string characterID)
@@ -64,6 +71,8 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 	// --------------------------------------------------------
 	private void Update()
 	{
+		if (PlayerInfo.Instance.lostLives > 0 && Utils.GetCurrentTime() >= RunMode.Instance.User.WhenLivesRegenerated)
+			GrantLife();
 	}
 
 	/// <summary>

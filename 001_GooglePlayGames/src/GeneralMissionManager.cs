@@ -147,6 +147,14 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 	#region Track_Progress
 	protected override void UpdateMissionProgressForStat(string statId, string statParameter, float statValue)
 	{
+		foreach (MissionProgress mission in activeMissions)
+		{
+			if (mission.missionData.statId == statId && (mission.missionData.statParameter == null || mission.missionData.statParameter == statParameter))
+			{
+				mission.completion = Mathf.Min(statValue / mission.missionData.statValue, 1f);
+				CheckMissionCompletion(mission.missionData.missionId, false);
+			}
+		}
 	}
     #endregion Track_Progress
 
@@ -161,6 +169,17 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 
 	private void CheckMissionCompletion(string specificMissionId, bool areLevelEndMissionsCompletable)
 	{
+		MissionProgress mission = activeMissions.Find(item => item.missionData.missionId == specificMissionId);
+		if (mission.complete || mission.completion < 1f)
+		{
+			return;
+		}
+		mission.complete = true;
+		F_Event.DispatchEvent(Event.MISSION_COMPLETE, specificMissionId);
+		if (activeMissions.TrueForAll(item => item.complete))
+		{
+			CompleteMissionSet();
+		}
 	}
 
 	private void GiveReward(StatProgress progress)
@@ -172,6 +191,7 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 	
 	private void CompleteMissionSet()
 	{
+		F_Event.DispatchEvent(GENERAL_MISSION_SET_COMPLETE, new EventParamsInfo());
 	}
 	#endregion Update_Progress
 

@@ -96,6 +96,7 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	
 	protected override void Start()
 	{
+		F_Event.RegisterEventListener(StatTracker.STATCHANGED_EVENT, this, OnStatChanged);
 	}
 
 	public static void GiveSetReward(MissionReward reward) 
@@ -104,6 +105,7 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	
 	private void OnStatChanged(EventParamsInfo epi)
 	{
+		UpdateMissionProgressForStat(epi.GetString(EventParamsInfo.PARAM_STAT), (string)epi.parameters[1], (float)epi.value);
 	}
 	
 	private void OnGameStart(EventParamsInfo epi)

@@ -56,6 +56,8 @@ public class PersistentDataManager : BaseMonoBehaviour
 	public const string MAX_ENERGY 					= "maxEnergy";
 	public const string CURRENT_ENERGY 				= "currentEnergy";
 	public const string HAS_INFINITE_ENERGY 		= "hasInfiniteEnergy";
+	public const string LOST_LIVES 					= "lostLives";
+	public const string WHEN_LIVES_REGENERATED 	= "whenLivesRegenerated";
 	
 	public const string MUSIC 						= "Music";
 	public const string SOUND_EFFECTS 				= "soundEffects";
@@ -411,6 +413,8 @@ public class PersistentDataManager : BaseMonoBehaviour
 		DeserializeEntry(ref _playerInfo.maxEnergy, 					MAX_ENERGY);
 		DeserializeEntry(ref _playerInfo.currentEnergy, 				CURRENT_ENERGY);
 		DeserializeEntry(ref _playerInfo.hasInfiniteEnergy, 			HAS_INFINITE_ENERGY);
+		DeserializeEntry(ref _playerInfo.lostLives, 					LOST_LIVES);
+		DeserializeEntry(ref _playerInfo.whenLivesRegenerated, 		WHEN_LIVES_REGENERATED);
 		DeserializeEntry(ref _playerInfo.activeStoryArcUniqueId, 		ACTIVE_STORY);
 		DeserializeEntry(ref _playerInfo.storyArcUniqueId, 				STORY_ARCS);
         DeserializeEntry(ref _playerInfo.globalUpgrades,     			GLOBAL_UPGRADES);

@@ -51,6 +51,11 @@ public class PlayerInfo
 	public int							maxEnergy;
 	public int							currentEnergy;
 	public bool							hasInfiniteEnergy;
+	/// <summary>
+	/// The lives used and not yet given back, so a new player starts with all of them.
+	/// </summary>
+	public int							lostLives;
+	public long							whenLivesRegenerated;
 	public string						activeStoryArcUniqueId;
 	public List<string>					storyArcUniqueId;
 	public int[]						globalUpgrades;
@@ -515,6 +520,8 @@ public class PlayerInfo
 			{ PersistentDataManager.MAX_ENERGY, maxEnergy },
 			{ PersistentDataManager.CURRENT_ENERGY, currentEnergy },
 			{ PersistentDataManager.HAS_INFINITE_ENERGY, hasInfiniteEnergy },
+			{ PersistentDataManager.LOST_LIVES, lostLives },
+			{ PersistentDataManager.WHEN_LIVES_REGENERATED, whenLivesRegenerated },
 			{ PersistentDataManager.ACTIVE_STORY, activeStoryArcUniqueId },
 			{ PersistentDataManager.STORY_ARCS, storyArcUniqueId },
 			{ PersistentDataManager.GLOBAL_UPGRADES, globalUpgrades },

@@ -9,7 +9,7 @@ public class RunMode
 	/// </summary>
 	public class RunUser
 	{
-		public long WhenLivesRegenerated;
+		public long WhenLivesRegenerated { get { return PlayerInfo.Instance.whenLivesRegenerated; } set { PlayerInfo.Instance.whenLivesRegenerated = value; } }
 	}
 
 	public class Features

@@ -162,6 +162,8 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 	
 	private void SetStat(string stat, float newAmount, string statParameter)
 	{
+		PersistentDataManager.SetStat(stat, newAmount);
+		F_Event.DispatchEvent(STATCHANGED_EVENT, new EventParamsInfo(newAmount, statParameter).Add(EventParamsInfo.PARAM_STAT, stat));
 	}
 	
 	private void SetStatIfHigher(string stat, float newAmount, string statParameter)

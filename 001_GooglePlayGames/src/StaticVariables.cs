@@ -24,6 +24,7 @@ public partial class StaticVariables : ILoadable
 	public const double DEFAULT_DOUBLE = double.NaN;
 	
     protected static Dictionary<string, string> variables = null;
+	public static int maxLives { get { return int.Parse(variables["maxLives"]); } }
 	
 	#region Load Response Logic
 	private LoadResponse loadResponse;

@@ -97,6 +97,14 @@ public class StoryMissionManager : MissionManager<StoryMissionManager>
 	
 	protected override void UpdateMissionProgressForStat(string statId, string statParameter, float statValue)
 	{
+		foreach (MissionProgress mission in activeMissions)
+		{
+			if (mission.missionData.statId == statId && (mission.missionData.statParameter == null || mission.missionData.statParameter == statParameter))
+			{
+				mission.completion = Mathf.Min(statValue / mission.missionData.statValue, 1f);
+			}
+		}
+		CheckMissionCompletion();
 	}
 	
 	public void SkipMission(string missionId)
@@ -109,6 +117,14 @@ public class StoryMissionManager : MissionManager<StoryMissionManager>
 	
 	private void CheckMissionCompletion() 
 	{
+		foreach (MissionProgress mission in activeMissions)
+		{
+			if (!mission.complete && mission.completion >= 1f)
+			{
+				mission.complete = true;
+				F_Event.DispatchEvent(Event.MISSION_COMPLETE, mission.missionData.missionId);
+			}
+		}
 	}
 	
 	private void GiveReward(StatProgress progress)
