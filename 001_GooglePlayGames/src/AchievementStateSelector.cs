@@ -6,13 +6,12 @@ using UnityEngine;
 public class AchievementStateSelector : AbstractGameObjectSelector
 {
     /// <summary>
-    /// The member order is the index of the view shown.
+    /// The value is the index of the view shown.
     /// </summary>
     public enum AchievementState
     {
         Progress,
-        Claimable,
-        Completed
+        Completed = 2
     }
 
     [SerializeField]

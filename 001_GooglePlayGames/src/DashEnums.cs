@@ -22,9 +22,6 @@ public static class DashEnums
 
 	public enum RacePosition
 	{
-		First,
-		Second,
-		Third,
-		Fourth
+		First
 	}
 }

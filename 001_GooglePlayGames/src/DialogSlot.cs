@@ -3,6 +3,5 @@
 /// </summary>
 public enum DialogSlot
 {
-	Top,
-	Bottom
+	Top
 }

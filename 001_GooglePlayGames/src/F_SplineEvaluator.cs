@@ -5,6 +5,5 @@ public static class F_SplineEvaluator
 {
 	public enum SplineType
 	{
-		Linear
 	}
 }

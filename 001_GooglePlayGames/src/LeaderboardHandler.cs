@@ -12,8 +12,6 @@ public static class LeaderboardHandler
 	/// </summary>
 	public class LBEntry
 	{
-		public string name;
-		public int score;
 	}
 
 	public static List<LBEntry> Entries = new List<LBEntry>();

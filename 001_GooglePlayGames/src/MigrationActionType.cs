@@ -1,8 +1,7 @@
 /// <summary>
-/// What a migration action does: set a persistent variable to a value, or run a custom action.
+/// What a migration action does: set a persistent variable to a value.
 /// </summary>
 public enum MigrationActionType
 {
-	SetPersistentVariable,
-	CustomAction
+	SetPersistentVariable
 }
