@@ -48,15 +48,7 @@ public class AchievementManager : MissionManager<AchievementManager>
 	/// </summary>
 	public override StatProgress GetActiveMissionProgress(string missionId)
 	{
-		MissionProgress achievement = activeAchievements.Find(item => item.missionData.missionId == missionId);
-		if (achievement == null)
-		{
-			return null;
-		}
-		StatProgress progress = new StatProgress();
-		progress.missionId = missionId;
-		progress.statValues = new Dictionary<string, double> { { achievement.missionData.statId, achievement.completion * achievement.missionData.statValue } };
-		return progress;
+		return GetMissionProgress(activeAchievements, missionId);
 	}
 	
 	protected override void UpdateMissionProgressForStat(string statId, string statParameter, float statValue)

@@ -127,16 +127,7 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 	/// </summary>
 	public override StatProgress GetActiveMissionProgress(string missionId)
 	{
-		MissionProgress mission = activeMissions.Find(item => item.missionData.missionId == missionId);
-		if (mission == null)
-		{
-			return null;
-		}
-		StatProgress progress = new StatProgress();
-		progress.missionId = missionId;
-		progress.statValues = new Dictionary<string, double> { { mission.missionData.statId, mission.completion * mission.missionData.statValue } };
-		progress.isSkipped = mission.Skipped;
-		return progress;
+		return GetMissionProgress(activeMissions, missionId);
 	}
 
 	private void AddActiveTutorialMission(TutorialMissionData tutorial_mission)

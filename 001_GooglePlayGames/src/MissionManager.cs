@@ -89,6 +89,24 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	public abstract List<MissionProgress>			GetActiveMissions();
 	public abstract StatProgress					GetActiveMissionProgress(string missionId);
 	protected abstract void							UpdateMissionProgressForStat(string statId, string statParameter, float statValue);
+
+	/// <summary>
+	/// The stat value reached so far on the mission with this id among missions, or null when none
+	/// of them has it.
+	/// </summary>
+	protected StatProgress GetMissionProgress(List<MissionProgress> missions, string missionId)
+	{
+		MissionProgress mission = missions.Find(item => item.missionData.missionId == missionId);
+		if (mission == null)
+		{
+			return null;
+		}
+		StatProgress progress = new StatProgress();
+		progress.missionId = missionId;
+		progress.statValues = new Dictionary<string, double> { { mission.missionData.statId, mission.completion * mission.missionData.statValue } };
+		progress.isSkipped = mission.Skipped;
+		return progress;
+	}
 			
 	protected virtual void Init()
 	{

@@ -57,16 +57,7 @@ public class StoryMissionManager : MissionManager<StoryMissionManager>
 	/// </summary>
 	public override StatProgress GetActiveMissionProgress(string missionId)
 	{
-		MissionProgress mission = activeMissions.Find(item => item.missionData.missionId == missionId);
-		if (mission == null)
-		{
-			return null;
-		}
-		StatProgress progress = new StatProgress();
-		progress.missionId = missionId;
-		progress.statValues = new Dictionary<string, double> { { mission.missionData.statId, mission.completion * mission.missionData.statValue } };
-		progress.isSkipped = mission.Skipped;
-		return progress;
+		return GetMissionProgress(activeMissions, missionId);
 	}
 
 	/// <summary>
