@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,47 +17,12 @@ public class BillingTests : StandInTest
 
 		// The starter bundle's price names a store product, so the popup hands the purchase to the
 		// store (SkynestPayment), which never pays.
-		BundleGOPopup popup = Prefab<BundleGOPopup>();
-		popup.CreatePopUpWindow("spdash.bundles.starter");
+		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(BundleGOPopup), false, false, "spdash.bundles.starter", false);
 		popup.GetComponentInChildren<PurchaseButton>().Purchase();
 		StandInLoop.RunFrames(3);
 
 		Assert.Equal("spdash.bundles.starter", SettingsManager.Instance.savedProps.IAPPurchaseType.productId);
 		Assert.False(paid);
 		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
-	}
-
-	/// <summary>
-	/// A component as its prefab is loaded: each serialized part is an object of its own under it,
-	/// the game's own parts filled the same way.
-	/// </summary>
-	private static T Prefab<T>() where T : Component
-	{
-		GameObject root = new GameObject(typeof(T).Name);
-		root.SetActive(false);
-		T component = root.AddComponent<T>();
-		Fill(component, 2);
-		root.SetActive(true);
-		return component;
-	}
-
-	private static void Fill(Component component, int depth)
-	{
-		foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-		{
-			Type type = field.FieldType;
-			if (!field.IsDefined(typeof(SerializeField), false) || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)))
-			{
-				continue;
-			}
-			GameObject part = new GameObject(field.Name);
-			part.transform.parent = component.transform;
-			Component value = type == typeof(GameObject) || type == typeof(Transform) ? part.transform : part.AddComponent(type);
-			field.SetValue(component, type == typeof(GameObject) ? (object)part : value);
-			if (depth > 0 && type.Assembly == typeof(GameManager).Assembly)
-			{
-				Fill(value, depth - 1);
-			}
-		}
 	}
 }

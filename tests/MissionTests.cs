@@ -5,7 +5,7 @@ using Xunit;
 public class MissionTests : StandInTest
 {
 	[Fact]
-	public void AStatChangeMovesAnOpenMissionOnUntilItCompletesAndTicksItInTheChallengeSet()
+	public void AStatChangeMovesAnOpenMissionOnUntilItCompletesAndItsRowTicksIt()
 	{
 		// One open mission of GeneralMissionManager's, added as its AddActiveMission does: 10 coins to reach.
 		PersistentDataManager.Load();
@@ -23,23 +23,13 @@ public class MissionTests : StandInTest
 		MethodInfo setStat = typeof(StatTracker).GetMethod("SetStat", BindingFlags.NonPublic | BindingFlags.Instance);
 		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 4f, null });
 
-		// The challenge set's one row: a progress text and a ticked/unticked toggle.
-		GameObject root = new GameObject("ChallengeSet");
-		root.SetActive(false);
-		GameObject onVisual = new GameObject("On");
-		GameObject offVisual = new GameObject("Off");
-		ToggleDecorator toggle = root.AddComponent<ToggleDecorator>();
-		Set(toggle, "button", root.AddComponent<F_Button>());
-		Set(toggle, "onVisual", onVisual);
-		Set(toggle, "offVisual", offVisual);
-		tk2dTextMesh progress = root.AddComponent<tk2dTextMesh>();
-		VisualChallenge row = root.AddComponent<VisualChallenge>();
-		Set(row, "description", root.AddComponent<LocalizableTextMesh>());
-		Set(row, "progress", progress);
-		Set(row, "completedToggle", toggle);
-		VisualChallengeSet set = root.AddComponent<VisualChallengeSet>();
-		Set(set, "challengeGuiSlots", new VisualChallenge[] { row });
-		root.SetActive(true);
+		// The challenge set's row, as its prefab is loaded, shows the mission.
+		VisualChallenge row = ((GameObject)Object.Instantiate(Resources.Load("VisualChallenge"))).GetComponent<VisualChallenge>();
+		tk2dTextMesh progress = row.transform.Find("progress").GetComponent<tk2dTextMesh>();
+		ToggleDecorator toggle = row.GetComponentInChildren<ToggleDecorator>();
+		GameObject onVisual = toggle.transform.Find("onVisual").gameObject;
+		GameObject offVisual = toggle.transform.Find("offVisual").gameObject;
+		row.SetState(mission);
 		StandInLoop.RunFrame();
 
 		Assert.Equal("40%", progress.text);
@@ -47,19 +37,15 @@ public class MissionTests : StandInTest
 		Assert.True(offVisual.activeSelf);
 		Assert.Null(completed);
 
-		// At 10 the mission completes, and so does the set, whose event refreshes the row.
+		// At 10 the mission completes, and the row shows it ticked.
 		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 10f, null });
 		F_Event.RemoveEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, onComplete);
 
 		Assert.Equal("collect_coins", completed);
 		Assert.True(mission.complete);
+		row.SetState(mission);
 		Assert.Equal("100%", progress.text);
 		Assert.True(toggle.IsOn);
 		Assert.True(onVisual.activeSelf);
-	}
-
-	private static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 }

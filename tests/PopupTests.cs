@@ -20,4 +20,29 @@ public class PopupTests : StandInTest
 		Assert.True(popup.gameObject == null);
 		Assert.False(popup.IsProcessingResult);
 	}
+
+	[Fact]
+	public void APopUpByTypeAndAScreenByNameOpenFromTheirPrefabs()
+	{
+		PopUpGOAbstract info = PopUpService.Instance.Create(PopupType.INFO);
+		StandInLoop.RunFrame();
+		Assert.IsType<PopUp_Information>(info);
+		Assert.True(info.gameObject.activeInHierarchy);
+
+		// The boot scene's state manager, its parts as the scene holds them; the title screen
+		// shows no UI constants.
+		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
+		F_StateManager states = boot.GetComponent<F_StateManager>();
+		Assert.NotNull(states.uiCamera);
+		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("TitleScreen") };
+		string changed = null;
+		F_Event.RegisterEventListener("ScreenChanged", delegate(EventParamsInfo epi) { changed = "ScreenChanged"; });
+
+		states.SwitchScreen("TitleScreen");
+		StandInLoop.RunFrames(2);
+
+		TitleScreen title = Assert.IsType<TitleScreen>(states.StateList["TitleScreen"]);
+		Assert.True(title.gameObject.activeInHierarchy && title.PanelLoaded);
+		Assert.Equal("ScreenChanged", changed);
+	}
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -38,7 +37,7 @@ public class ShopTests : StandInTest
 		string ability = SkillBase.SPD_DefenderShield.skillName;
 		int level = SkillUpgrades.instance.GetLevel(ability);
 
-		PurchaseButton button = CreateButton();
+		PurchaseButton button = ((GameObject)Object.Instantiate(Resources.Load("PurchaseButton"))).GetComponent<PurchaseButton>();
 		button.productId = ability;
 		button.OnSuccess += ShopPurchasableManager.Instance.OnAbilityLevelPurchased;
 		PurchaseButton.PurchaseFailureReason refusal = PurchaseButton.PurchaseFailureReason.NONE;
@@ -55,25 +54,5 @@ public class ShopTests : StandInTest
 		Assert.Equal(PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS, refusal);
 		Assert.Equal(50, WalletManager.Instance.CoinBalance);
 		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
-	}
-
-	/// <summary>
-	/// A purchase button as its prefab is loaded: each serialized part is an object of its own.
-	/// </summary>
-	private static PurchaseButton CreateButton()
-	{
-		GameObject root = new GameObject("PurchaseButton");
-		root.SetActive(false);
-		PurchaseButton button = root.AddComponent<PurchaseButton>();
-		foreach (FieldInfo field in typeof(PurchaseButton).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-		{
-			if (field.IsDefined(typeof(SerializeField), false))
-			{
-				GameObject part = new GameObject(field.Name);
-				field.SetValue(button, field.FieldType == typeof(GameObject) ? (object)part : part.AddComponent(field.FieldType));
-			}
-		}
-		root.SetActive(true);
-		return button;
 	}
 }

@@ -3,39 +3,30 @@ using Xunit;
 
 public class StateManagerTests : StandInTest
 {
-	private static F_Panel PreloadedScreen(string name, GameObject holder)
-	{
-		GameObject screen = new GameObject(name);
-		screen.transform.parent = holder.transform;
-		screen.SetActive(false);
-		return screen.AddComponent<F_Panel>();
-	}
-
 	[Fact]
 	public void GoingBackToABufferedScreenMakesItCurrentAgain()
 	{
-		GameObject holder = new GameObject("PreloadedScreens");
-		F_Panel a = PreloadedScreen("A", holder);
-		F_Panel b = PreloadedScreen("B", holder);
-		GameObject root = new GameObject("StateManager");
-		root.SetActive(false);
-		SPD_StateManager states = root.AddComponent<SPD_StateManager>();
-		states.screenPrefabNames = new string[0];
-		states.UIConstantsExceptions = new[] { a.gameObject, b.gameObject };
-		states.preloadedScreenHolder = holder;
-		root.SetActive(true);
+		// The boot scene's state manager; the title screen is preloaded under its holder, and
+		// neither screen shows the UI constants.
+		SPD_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<SPD_StateManager>();
+		GameObject title = (GameObject)Object.Instantiate(Resources.Load("TitleScreen"), states.preloadedScreenHolder.transform);
+		title.name = "TitleScreen";
+		title.SetActive(false);
+		states.UIConstantsExceptions = new[] { title, (GameObject)Resources.Load("PauseScreen2") };
 
-		states.SwitchScreen("A");
+		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrame();
-		states.SwitchScreen("B", bufferCurrentScreen: true);
+		states.SwitchScreen("PauseScreen2", bufferCurrentScreen: true);
 		StandInLoop.RunFrame();
-		Assert.True(b.gameObject.activeSelf);
-		Assert.False(a.gameObject.activeSelf);
+		F_Panel pause = states.StateList["PauseScreen2"];
+		Assert.True(pause.gameObject.activeSelf);
+		Assert.False(title.activeSelf);
 
-		states.SwitchScreen("A");
+		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrame();
-		Assert.True(a.gameObject.activeSelf && a.PanelLoaded);
-		Assert.False(b.gameObject.activeSelf);
+		F_Panel a = title.GetComponent<F_Panel>();
+		Assert.True(title.activeSelf && a.PanelLoaded);
+		Assert.True(pause == null);
 		Assert.Same(a, Assert.Single(states.StateList).Value);
 	}
 }

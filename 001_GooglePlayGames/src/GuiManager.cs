@@ -35,6 +35,7 @@ public class GuiManager : SingletonManager<GuiManager>
 		{ PopupType.GUIAchievementsScreen, "AchievementsGOPopup" },
 		{ PopupType.ACHIEVEMENTS, "AchievementsGOPopup" },
 		{ PopupType.WORLD_DRUM_LOADING, "PopUpGO_Waiting" },
+		{ PopupType.INFO, "PopUp_Information" },
 		{ PopupType.WAIT, "PopUpGO_Waiting" },
 		{ PopupType.NETWORK_ERROR, "NetworkErrorPopUp" },
 		{ PopupType.GenericReward, "GenericRewardGOPopup" },

@@ -276,7 +276,8 @@ namespace UnityEngine
 		}
 
 		// Copies the object, its children and its components' fields; references between
-		// the copied objects point into the copy, as Unity's Instantiate does.
+		// the copied objects point into the copy, and serialized arrays and lists are copied, as
+		// Unity's Instantiate does.
 		internal override Object CloneObject(Dictionary<Object, Object> map)
 		{
 			bool top = map == null;
@@ -324,14 +325,32 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// A serialized array or list is the copy's own, its objects pointing into the copy.
+		private static System.Collections.IList CopyList(System.Collections.IList list, Dictionary<Object, Object> map)
+		{
+			var copy = list is Array array ? (System.Collections.IList)array.Clone() : (System.Collections.IList)Activator.CreateInstance(list.GetType());
+			for (int i = 0; i < list.Count; i++)
+			{
+				object item = list[i] is Object o && map.TryGetValue(o, out Object mapped) ? mapped : list[i];
+				if (copy.IsFixedSize)
+					copy[i] = item;
+				else
+					copy.Add(item);
+			}
+			return copy;
+		}
+
 		private static void RemapFields(Component c, Dictionary<Object, Object> map)
 		{
 			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (field.GetValue(c) is Object value && map.TryGetValue(value, out Object mapped))
+					object value = field.GetValue(c);
+					if (value is Object o && map.TryGetValue(o, out Object mapped))
 						field.SetValue(c, mapped);
+					else if (value is System.Collections.IList list && Resources.IsSerialized(field))
+						field.SetValue(c, CopyList(list, map));
 				}
 			}
 		}

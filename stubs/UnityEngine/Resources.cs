@@ -1,9 +1,15 @@
 // Stand-in for UnityEngine.Resources and TextAsset: text assets are read from the Resources folder
-// copied beside the program; a missing asset that the caller needs as an object is a blank
-// placeholder (an empty prefab, or a blank object of the asked type).
+// copied beside the program; a missing asset that the caller needs as an object is a placeholder.
+// A placeholder prefab carries the component asked for, or, loaded as a GameObject, the project's
+// MonoBehaviour named like its file; each reference that a component on it serializes (public or
+// [SerializeField], of type GameObject, Transform or a component) is a blank child object carrying
+// that component, its own parts filled the same way three levels deep; null arrays and lists are
+// empty, other values keep their defaults. Any other type is a blank object of that type.
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -57,6 +63,45 @@ namespace UnityEngine
 			return Placeholder(path, type);
 		}
 
+		// The project's MonoBehaviour class of that name, if there is one.
+		private static Type NamedBehaviour(string name)
+		{
+			Type type = GameObject.FindType(name);
+			return type != null && typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters ? type : null;
+		}
+
+		internal static bool IsSerialized(FieldInfo field)
+		{
+			return !field.IsStatic && !field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), false));
+		}
+
+		// Gives each serialized reference of the component a blank child object, as a prefab holds it.
+		private static void FillParts(Component component, int depth)
+		{
+			for (Type t = component.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			{
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type type = field.FieldType;
+					if (!IsSerialized(field) || field.GetValue(component) != null)
+						continue;
+					if (type.IsArray)
+						field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));
+					else if (typeof(IList).IsAssignableFrom(type) && type.IsGenericType && type.GetConstructor(Type.EmptyTypes) != null)
+						field.SetValue(component, Activator.CreateInstance(type));
+					else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.ContainsGenericParameters)
+					{
+						GameObject part = GameObject.CreateAsset(field.Name);
+						part.transform.SetParent(component.transform, false);
+						Component value = type == typeof(GameObject) ? part.transform : part.GetComponent(type) ?? part.AddComponent(type);
+						field.SetValue(component, type == typeof(GameObject) ? (object)part : value);
+						if (depth > 1 && !(value is Transform))
+							FillParts(value, depth - 1);
+					}
+				}
+			}
+		}
+
 		public static T Load<T>(string path) where T : Object
 		{
 			return (T)Load(path, typeof(T));
@@ -66,8 +111,13 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				GameObject prefab = GameObject.CreateAsset(Path.GetFileName(path));
-				return type == typeof(GameObject) ? prefab : prefab.GetComponent(type) ?? prefab.AddComponent(type);
+				string name = Path.GetFileName(path);
+				GameObject prefab = GameObject.CreateAsset(name);
+				Type carried = type == typeof(GameObject) ? NamedBehaviour(name) : type;
+				Component component = carried == null ? null : prefab.GetComponent(carried) ?? prefab.AddComponent(carried);
+				if (component != null)
+					FillParts(component, 3);
+				return type == typeof(GameObject) ? prefab : component;
 			}
 			Object blank = type.GetConstructor(Type.EmptyTypes) == null ? null : (Object)Activator.CreateInstance(type);
 			if (blank != null)
