@@ -11,9 +11,15 @@ public class ComicLoadingTest : BaseMonoBehaviour
 
     void OnGUI()
     {
+        if (GUI.Button(new Rect(10, 10, 150, 50), "Load comic"))
+        {
+            ComicLoader.LoadComic("Billy", "1", ComicLoaded);
+        }
     }
 
     private void ComicLoaded(GameObject comic)
     {
+        Debug.Log("Comic loaded: " + comic.name);
+        Instantiate(comic);
     }
 }

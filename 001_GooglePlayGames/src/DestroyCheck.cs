@@ -4,5 +4,6 @@ public class DestroyCheck : MonoBehaviour {
 	
 	void OnDestroy()
 	{
+		Debug.Log("Destroyed: " + name);
 	}
 }

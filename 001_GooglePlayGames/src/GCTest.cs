@@ -11,5 +11,10 @@ public class GCTest : MonoBehaviour
 
     void OnGUI()
     {
+        GUILayout.Label("Managed memory: " + System.GC.GetTotalMemory(false) / 1024 + " KB");
+        if (GUILayout.Button("Collect"))
+        {
+            System.GC.Collect();
+        }
     }
 }

@@ -12,6 +12,19 @@ public class TestInstantiation : BaseMonoBehaviour
 	
 	void Update () 
 	{
+		// One object a press: a held button or touch spawns once, until it is let go.
+		if (Input.GetMouseButton(0) || Input.touchCount > 0)
+		{
+			if (!pressed)
+			{
+				pressed = true;
+				Instantiate(objectToSpawn, transform.position, transform.rotation);
+			}
+		}
+		else
+		{
+			pressed = false;
+		}
 	}
 
 #endif

@@ -11,5 +11,17 @@ public class WebViewTest : MonoBehaviour
 
     void OnGUI()
     {
+        if (GUILayout.Button("Open"))
+        {
+            WebViewer.OpenWebView("http://www.game.example");
+        }
+        if (GUILayout.Button("Open in the lower half"))
+        {
+            WebViewer.OpenWebViewWithBounds("http://www.game.example", 0, Screen.height / 2, Screen.width, Screen.height / 2);
+        }
+        if (GUILayout.Button("Close"))
+        {
+            WebViewer.CloseWebView();
+        }
     }
 }
