@@ -50,9 +50,13 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
     private static AssetBundleWithName heldSharedBundle; 
 
     protected override void Awake() {
+        base.Awake();
+        url = ASSET_BUNDLE_SERVER;
     }
 
     public void ReadyForNextBundle() {
+        LoadingObjects.Clear();
+        AssetBundleLockManager.ReleaseLock();
     }
 
     public void UnloadBundles(
@@ -60,14 +64,38 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
         bool unloadShared = false,
         bool unloadLoadedObjects = false) 
     {
+        LoadedBundles.Clear();
+        HeldLoadedBundles.Clear();
+        if (unloadDependencies)
+            bundlesByName.Clear();
+        if (unloadShared) {
+            sharedMatBundle = null;
+            sharedMeshBundle = null;
+            heldSharedBundle = null;
+        }
+        if (unloadLoadedObjects)
+            cachedAssetBundleRequestResults.Clear();
     }
 
     public void UnloadBundle(string bundleName, bool unloadObjects) 
     {
+        AssetBundle bundle;
+        if (!bundlesByName.TryGetValue(bundleName, out bundle))
+            return;
+        bundlesByName.Remove(bundleName);
+        if (unloadObjects && bundle != null)
+            cachedAssetBundleRequestResults.Remove(bundle);
     }
 
     public void ConsolodateBundles() 
     {
+        // Bundles held through a transition become the loaded ones.
+        LoadedBundles.AddRange(HeldLoadedBundles);
+        HeldLoadedBundles.Clear();
+        if (heldSharedBundle != null) {
+            sharedMatBundle = heldSharedBundle;
+            heldSharedBundle = null;
+        }
     }
 
     public void LoadArtAndDesignBundles(
@@ -77,10 +105,54 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
         bool loadArt,
         int zoneTileIndex)
     {
+        // bundleNames holds the art bundle, then the design bundle.
+        ArtDesignPair pair = new ArtDesignPair();
+        pair.zoneTileIndex = zoneTileIndex;
+        ArtDesignNamePair names = new ArtDesignNamePair();
+        names.art = loadArt ? bundleNames[0] : "";
+        names.design = bundleNames[bundleNames.Length - 1];
+        if (loadArt)
+            pair.art = FirstGameObject(LoadBundle(tilesetName, names.art));
+        pair.design = FirstGameObject(LoadBundle(tilesetName, names.design));
+        loadedCallback(pair, names);
+    }
+
+    /// <summary>
+    /// The tileset's bundle of that name from the asset server, kept by name once loaded; null
+    /// where the server answers with an error.
+    /// </summary>
+    private AssetBundle LoadBundle(string tilesetName, string bundleName) {
+        string name = tilesetName + "_" + bundleName;
+        AssetBundle bundle;
+        if (bundlesByName.TryGetValue(name, out bundle))
+            return bundle;
+        LoadingObjects.Add(name);
+        WWW www = new WWW(string.Format("{0}{1}/{2}/{3}.unity3d?v={4}", url, LEVELS_PATH.TrimStart('/'), tilesetName, bundleName, BundleVersion));
+        LoadingObjects.Remove(name);
+        if (www.error != null) {
+            Debug.LogWarning("AssetBundleLoader: " + name + " not loaded: " + www.error);
+            return null;
+        }
+        bundle = www.assetBundle;
+        bundlesByName[name] = bundle;
+        HeldLoadedBundles.Add(new AssetBundleWithName(name, bundle));
+        return bundle;
+    }
+
+    private static GameObject FirstGameObject(AssetBundle bundle) {
+        if (bundle == null)
+            return null;
+        Object[] loaded = bundle.LoadAll(typeof(GameObject));
+        return loaded.Length > 0 ? (GameObject)loaded[0] : null;
     }
 
     public void LoadSharedBundle(string tileSetName = "", TilesetTransitionManager.ObjectLoadedDelegate loadedCallback = null)
     {
+        AssetBundle bundle = LoadBundle(tileSetName, "shared");
+        if (bundle != null)
+            heldSharedBundle = new AssetBundleWithName(tileSetName + "_shared", bundle);
+        if (loadedCallback != null)
+            loadedCallback(bundle, TilesetTransitionManager.BundleType.SHARED_MATERIALS);
     }
 
     public void LoadDependencyBundle(
@@ -89,6 +161,16 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
         TilesetTransitionManager.BundleType bundleType,
         bool isTransition = false) 
     {
+        // The zone list ships in Resources; the rest comes from the tileset's bundles.
+        if (bundleType == TilesetTransitionManager.BundleType.ZONELIST) {
+            loadedCallback(Resources.Load<TextAsset>("ZoneLists/Tileset" + char.ToUpper(tilesetName[0]) + tilesetName.Substring(1) + "_zones"), bundleType);
+            return;
+        }
+        AssetBundle bundle = LoadBundle(tilesetName, bundleType.ToString().ToLower());
+        if (!isTransition)
+            ConsolodateBundles();
+        Object[] loaded = bundle == null ? new Object[0] : bundle.LoadAll(typeof(Object));
+        loadedCallback(loaded.Length > 0 ? loaded[0] : null, bundleType);
     }
 
     public void LoadDependencyBundle(
@@ -96,12 +178,17 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
         TilesetTransitionManager.ObjectsLoadedDelegate loadedCallback,
         TilesetTransitionManager.BundleType bundleType,
         bool isTransition = false) {
+        AssetBundle bundle = LoadBundle(tilesetName, bundleType.ToString().ToLower());
+        if (!isTransition)
+            ConsolodateBundles();
+        loadedCallback(bundle == null ? new Object[0] : bundle.LoadAll(typeof(Object)), bundleType);
     }
 
     public void LoadBundleExplicit(
         string tilesetName,
         TilesetTransitionManager.ExplicitAssetBundleLoaded loadedCallback,
         TilesetTransitionManager.BundleType bundleType) {
+        loadedCallback(LoadBundle(tilesetName, bundleType.ToString().ToLower()));
     }
 
     public class AssetBundleGenerator {
@@ -123,9 +210,20 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
         private const string DATA_PATH_FORMAT = "{0}/{1}/{2}.txt";
 
         public AssetBundleGenerator(string directory, string bundle) {
+            // The data is read on its own thread, but the caller waits for it all the same.
+            binaryDataPath = string.Format(DATA_PATH_FORMAT, Application.persistentDataPath, directory, bundle);
+            binaryLoadingThread = new Thread(LoadBinaryData);
+            binaryLoadingThread.Start();
+            binaryLoadingThread.Join();
+            if (gotBinaryData)
+                this.bundle = new AssetBundle();
+            isDone = true;
         }
 
         private void LoadBinaryData() {
+            if (System.IO.File.Exists(binaryDataPath))
+                binaryData = System.IO.File.ReadAllBytes(binaryDataPath);
+            gotBinaryData = binaryData != null;
         }
     }
 }
@@ -143,5 +241,8 @@ public class AssetBundleLockManager {
     private static bool isLockAvailable = false;
 
     public static void ReleaseLock() {
+        lockHolder = null;
+        lockContext = null;
+        isLockAvailable = true;
     }
 }

@@ -13,5 +13,11 @@ internal class ChangeCameraData : BaseMonoBehaviour
 
 	private void OnTriggerEnter(Collider _collider)
 	{	
+		if (!_collider.CompareTag(DashConstants.PLAYER))
+			return;
+
+		// The follow camera takes this region's state, or drops it to go back to its default.
+		DashFollowCam.Instance.SetState(newState.Name, !revertToDefault);
+		EventManager.Instance.PostEvent(SWITCH_CAMERA_TO_DATA_CONTROLLED, EventAction.FireAndForget, newState);
 	}
 }

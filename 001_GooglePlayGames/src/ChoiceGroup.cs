@@ -15,5 +15,9 @@ public class ChoiceGroup : SplineGroup {
 
     public void AddNextSpline(SplineGroup sg, int choiceNumber)
     {
+        if (choices == null)
+            choices = new Dictionary<int, SplineGroup>();
+        choices[choiceNumber] = sg;
+        sg.previousGroup = this;
     }
 }

@@ -11,7 +11,11 @@ public class CoinMovement : MonoBehaviour
 	
 	void Start ()
    	{
-		
+		// A coin with no axis chosen spins about its upright one.
+		if(!isRotateX && !isRotateY && !isRotateZ)
+		{
+			isRotateY = true;
+		}
 	}
 	
 	/// <summary>

@@ -34,7 +34,11 @@ public class CurveMovement : BaseMonoBehaviour
 	
 	void Awake()
 	{
-		
+		base.Awake();
+		currentObject = gameObject;
+		bakeAnimCurve();
+		// The curves play once as the object comes into the world.
+		playNow = true;
 	}
 	
 	void Update()
@@ -149,5 +153,19 @@ public class CurveMovement : BaseMonoBehaviour
 	
 	public void bakeAnimCurve()
 	{
+		// A curve left unset holds the object's own local pose all through the play.
+		Vector3 position = currentObject.transform.localPosition;
+		Vector3 scale = currentObject.transform.localScale;
+		Quaternion rotation = currentObject.transform.localRotation;
+		moveX = moveX ?? new AnimationCurve(new Keyframe(0f, position.x, 0f, 0f), new Keyframe(1f, position.x, 0f, 0f));
+		moveY = moveY ?? new AnimationCurve(new Keyframe(0f, position.y, 0f, 0f), new Keyframe(1f, position.y, 0f, 0f));
+		moveZ = moveZ ?? new AnimationCurve(new Keyframe(0f, position.z, 0f, 0f), new Keyframe(1f, position.z, 0f, 0f));
+		rotate0 = rotate0 ?? new AnimationCurve(new Keyframe(0f, rotation.x, 0f, 0f), new Keyframe(1f, rotation.x, 0f, 0f));
+		rotate1 = rotate1 ?? new AnimationCurve(new Keyframe(0f, rotation.y, 0f, 0f), new Keyframe(1f, rotation.y, 0f, 0f));
+		rotate2 = rotate2 ?? new AnimationCurve(new Keyframe(0f, rotation.z, 0f, 0f), new Keyframe(1f, rotation.z, 0f, 0f));
+		rotate3 = rotate3 ?? new AnimationCurve(new Keyframe(0f, rotation.w, 0f, 0f), new Keyframe(1f, rotation.w, 0f, 0f));
+		scaleX = scaleX ?? new AnimationCurve(new Keyframe(0f, scale.x, 0f, 0f), new Keyframe(1f, scale.x, 0f, 0f));
+		scaleY = scaleY ?? new AnimationCurve(new Keyframe(0f, scale.y, 0f, 0f), new Keyframe(1f, scale.y, 0f, 0f));
+		scaleZ = scaleZ ?? new AnimationCurve(new Keyframe(0f, scale.z, 0f, 0f), new Keyframe(1f, scale.z, 0f, 0f));
 	}
 }

@@ -86,6 +86,7 @@ public class DashCameraLogic : F_EventListener
 
 		EventManager.Instance.RegisterEventListener(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
 		EventManager.Instance.RegisterEventListener(BossAI.BOSS_DEAD, BossDeadEvent);
+		EventManager.Instance.RegisterEventListener(F_Event.LEVEL_START, cam.LoadingFinishedEvent);
 	}
 
 	public void OnDestroy()
@@ -127,6 +128,7 @@ public class DashCameraLogic : F_EventListener
 
 		EventManager.Instance.UnregisterEventListener(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, GeneralMissionSetCompleteEvent);
 		EventManager.Instance.UnregisterEventListener(BossAI.BOSS_DEAD, BossDeadEvent);
+		EventManager.Instance.UnregisterEventListener(F_Event.LEVEL_START, cam.LoadingFinishedEvent);
 	}
 
 	#region EventListeners
@@ -195,6 +197,12 @@ public class DashCameraLogic : F_EventListener
 	
 	private void SuperJumpCanceledEvent(EventParamsInfo epi)
 	{
+		// A cancelled super jump ends as a landing does: the jump offset and NIS camera go.
+		cam.isJumping = false;
+		cam.SetJumpOffset(0.0f);
+		cam.HardSetRampOffset(0);
+		cam.NIS_Cam.gameObject.SetActive(false);
+		cam.SetEase(true);
 	}
 	
 	// Called when player ducks.
@@ -275,6 +283,9 @@ public class DashCameraLogic : F_EventListener
 	// Called when player presses duck but needs to wait for camera to finish attack;
 	private void DiveRecoveryEvent(EventParamsInfo epi)
 	{
+		// The attack camera is let go, and easing comes back for the recovery.
+		cam.SetState("Attack",false);
+		cam.SetEase(true);
 	}
 
 	// Called when player stops passing through diving region.

@@ -76,6 +76,7 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 	private void InitCamera()
 	{
 		camLogic 		= new DashCameraLogic(this);
+		activeStates	= new List<StateTransition>();
 	}
 
 	private void ResetCamera()
@@ -141,6 +142,16 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 
 	public void LoadingFinishedEvent(EventParamsInfo epi)
 	{
+		// The level is loaded: the camera starts again from its base state, the only active one.
+		if (GameManager.Instance.mPlayer != null)
+		{
+			splineMover = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		}
+		currentState = new DashCamState(baseState);
+		activeStates.Clear();
+		activeStates.Add(new StateTransition(baseState));
+		ResetCamera();
+		EventManager.Instance.PostEvent(CAM_IS_READY);
 	}
 
 	void FixedUpdate()

@@ -8,8 +8,11 @@ public class DeactivateOnPlayerDie : BaseMonoBehaviour, F_EventListener {
 
 	// Use this for initialization
 	void Start () {		
+		F_Event.RegisterEventListener("PlayerContinuedPlaying", this);
 	}
 
 	protected void PlayerContinuedPlaying(EventParamsInfo epi) {		
+		// What the player died on is out of the way when the run goes on.
+		gameObject.SetActive(false);
 	}
 }    

@@ -11,5 +11,8 @@ public class FallZone : HeightChanger {
 
 	protected override void Awake ()
 	{
+		accumulatedFallSpeed = 0f;
+		accumulatedGravity = 0f;
+		base.Awake();
 	}
 }

@@ -169,6 +169,7 @@ public class GameManager : SingletonManager<GameManager>
 		if (mPlayer == null)
 		{
 			GameObject racer = new GameObject("Player");
+			racer.tag = DashConstants.PLAYER;
 			racer.AddComponent<SplineMover>();
 			mPlayer = racer.AddComponent<TrackGlidewing>();
 		}

@@ -10,5 +10,7 @@ internal class GeneralEventDispatcher : BaseMonoBehaviour {
 	public string generalEventName;
 
 	void OnTriggerEnter(Collider _collider) {
+		if (_collider.CompareTag(DashConstants.PLAYER))
+			EventManager.Instance.PostEvent(GENERAL_EVENT, EventAction.FireAndForget, generalEventName);
 	}
 }

@@ -10,5 +10,7 @@ internal class HeroTileEventDispatcher : BaseMonoBehaviour {
 	public string HeroTileName;
 
 	void OnTriggerEnter(Collider _collider) {
+		if (_collider.CompareTag(DashConstants.PLAYER))
+			EventManager.Instance.PostEvent(PLAYER_ENTERED_HERO_TILE, EventAction.FireAndForget, HeroTileName);
 	}
 }

@@ -61,7 +61,10 @@ public class PlayerColorController : BaseMonoBehaviour, F_EventListener
 
 	private void OnLoadFinish(EventParamsInfo epi)
 	{
-		
+		// The loaded model has renderers of its own: they are gathered again.
+		renderers.Clear();
+		gotRenderers = false;
+		UpdateColour();
 	}
 	#endregion
 	

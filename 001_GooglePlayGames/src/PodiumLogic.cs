@@ -26,6 +26,13 @@ public class PodiumLogic : BaseMonoBehaviour
 
 	protected override void Awake()  
 	{
+		base.Awake();
+		if (instances == null)
+			instances = new List<PodiumLogic>();
+		instances.Add(this);
+		// The podium stays out of sight until the race's end shows it.
+		podiumRoot.SetActive(false);
+		podiumCamera.SetActive(false);
 	}
 	
 	/// <summary>
@@ -39,5 +46,9 @@ public class PodiumLogic : BaseMonoBehaviour
 	
 	protected override void OnDestroy () 
 	{
+		base.OnDestroy();
+		instances.Remove(this);
+		if (instances.Count == 0)
+			podiumAnimActive = false;
 	}
 }

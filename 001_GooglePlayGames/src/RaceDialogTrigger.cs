@@ -12,5 +12,13 @@ public class RaceDialogTrigger : BaseMonoBehaviour
 	public string defaultDialog = "";
 
 	void OnTriggerEnter(Collider other)
-	{}
+	{
+		if (!other.CompareTag(DashConstants.PLAYER))
+			return;
+		// The dialog paired with the rider playing, or else the default one.
+		int index = dialogKeys.IndexOf(Data.GetCurrentRider());
+		string dialog = index >= 0 ? dialogValues[index] : defaultDialog;
+		if (dialog != "")
+			DialogManager.Instance.StartDialog(DialogManager.Instance.GetDialog(dialog));
+	}
 }

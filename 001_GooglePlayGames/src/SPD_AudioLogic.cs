@@ -1005,6 +1005,7 @@ public partial class SPD_AudioLogic : AudioLogic {
 	}
 
 	private void HandleCompletedChallenge(EventParamsInfo epi) {
+		GenericSFX(SFX_CHALLENGE_COMPLETE);
 	}
 
 	private void UnlockedMapNode(EventParamsInfo epi) {
@@ -1518,6 +1519,7 @@ public partial class SPD_AudioLogic : AudioLogic {
 
 	private void FireTheMissile(EventParamsInfo epi)
 	{
+		GenericSFX(SFX_ITEM_MISSILE_LAUNCH);
 	}
 	private void FireProjectile(EventParamsInfo epi) {
 		GenericSFX(SFX_ITEM_MISSILE_LAUNCH);

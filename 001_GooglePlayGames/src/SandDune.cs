@@ -112,6 +112,6 @@ public class SandDune : MonoBehaviour
 	
 	private static void TestStaticVarsAvailableOnly()
 	{
-		
+		Debug.Log("SandDune: " + sandDuneCount + " dunes, revealed from " + sandDuneRevealAmount + " within " + distanceMin);
 	}
 }

@@ -9,7 +9,10 @@ using UnityEngine;
 public class SceneManager : SingletonManager<SceneManager>
 {
     protected override void Awake()
-	{}
+	{
+		base.Awake();
+		DontDestroyOnLoad(gameObject);
+	}
 
 	public void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
 }

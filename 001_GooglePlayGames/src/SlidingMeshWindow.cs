@@ -18,6 +18,11 @@ public class SlidingMeshWindow : SlidingWindow
 	/// </summary>
 	protected override void setup() 
 	{
+		mrs = new Dictionary<GameObject, MeshRenderer[]>();
+		foreach( GameObject o in objects )
+		{
+			mrs[o] = o.GetComponentsInChildren<MeshRenderer>( true );
+		}
 	}
 	
 }

@@ -121,7 +121,19 @@ public class Spline : BaseMonoBehaviour {
     #region Start & OnDestroy
     protected void Start()
     {
+        if (tempNodes == null)
+            tempNodes = new List<Node>();
 
+        // A spline placed in a tile holds its nodes as children, in order.
+        if (nodes == null || nodes.Count == 0)
+        {
+            nodes = new List<Node>(GetComponentsInChildren<Node>());
+            for (int i = 0; i < nodes.Count; i++)
+            {
+                nodes[i].spline = this;
+                nodes[i].nodeIndex = i;
+            }
+        }
     }
 
     protected override void OnDestroy()

@@ -21,11 +21,50 @@ public class SplineSpawner : MonoBehaviour
     private TileDestroyer tileDestroyer;
 	
 	public void Init(int _maxSplineTileCount, TileDestroyer _tileDestroyer)
-	{}
+	{
+        maxSplineTileCount = _maxSplineTileCount;
+        tileDestroyer = _tileDestroyer;
+        SplineTiles = new List<SplineGroup>();
+        InstantiatedSplines.Clear();
+        splineTemplatesInOrder.Clear();
+        attachPointsInOrder.Clear();
+        lastSplineGroup = null;
+        splineContainer = new GameObject("SplineContainer");
+	}
 	
 	public void TrimTiles()
-	{}
+	{
+        // The oldest spline tiles go first, torn down over frames, until maxSplineTileCount are left.
+        while (SplineTiles.Count > maxSplineTileCount)
+        {
+            SplineGroup oldest = SplineTiles[0];
+            SplineTiles.RemoveAt(0);
+            if (splineTemplatesInOrder.Count > 0)
+                splineTemplatesInOrder.RemoveAt(0);
+            if (attachPointsInOrder.Count > 0)
+                attachPointsInOrder.RemoveAt(0);
+            if (oldest == lastSplineGroup)
+                lastSplineGroup = null;
+            foreach (Spline spline in oldest.splines)
+                InstantiatedSplines.Remove(spline);
+            StartCoroutine(tileDestroyer.ColliderDestroyerVar(oldest.gameObject));
+        }
+	}
 	
 	public void ClearAllTiles(bool overTime)
-	{}
+	{
+        foreach (SplineGroup group in SplineTiles)
+        {
+            if (overTime)
+                StartCoroutine(tileDestroyer.ColliderDestroyerVar(group.gameObject));
+            else
+                DestroyImmediate(group.gameObject);
+        }
+        SplineTiles.Clear();
+        InstantiatedSplines.Clear();
+        splineTemplatesInOrder.Clear();
+        attachPointsInOrder.Clear();
+        lastSplineGroup = null;
+        instantiatingSpline = false;
+	}
 }

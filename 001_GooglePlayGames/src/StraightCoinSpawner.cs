@@ -11,5 +11,14 @@ public class StraightCoinSpawner : AbstractCoinSpawner
 	private float oldDistanceBetweenCoins;
 	
 	protected override void UpdateOldParameters() {
+		base.UpdateOldParameters();
+		oldDistanceBetweenCoins = distanceBetweenCoins;
+	}
+
+	/// <summary>
+	/// A line of coins along the spline from the spawner, distanceBetweenCoins apart.
+	/// </summary>
+	protected override CoinLocation[] GetCoinLocations() {
+		return LayAlongSpline(transform.position, distanceBetweenCoins, i => Vector3.zero);
 	}
 }

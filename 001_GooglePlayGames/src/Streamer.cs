@@ -6,8 +6,12 @@ public class Streamer : MonoBehaviour {
 	public float timer;
 
 	void Start () {
+		Invoke( "spawn", timer );
 	}
 	
 	private void spawn() {
+		// One of the tiles, at random, every timer seconds.
+		Instantiate( tiles[Random.Range( 0, tiles.Count )], transform.position, transform.rotation );
+		Invoke( "spawn", timer );
 	}
 }

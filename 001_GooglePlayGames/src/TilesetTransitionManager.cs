@@ -77,19 +77,41 @@ public class TilesetTransitionManager : SingletonManager<TilesetTransitionManage
 
 	public void SetOverrideZoneName(string newZoneName)
 	{
+		overrideZoneName = newZoneName;
 	}
 
 	protected override void Awake()
 	{
+		base.Awake();
+		objectLoadedCallback = ObjectLoaded;
+		objectsloadedCallback = ObjectsLoaded;
+		assetBundleCallback = ObstacleBundleLoaded;
 	}
 
 	
 	public void SynchronousReset()
 	{
+		transitionDone = false;
+		gotZonelist = false;
+		gotMaterials = false;
+		gotLightmaps = false;
+		gotSkybox = false;
+		gotMeshes = false;
+		gotSharedMaterials = false;
+		remotePlayerLoaded = false;
+		transitioning = false;
+		HeldObjectArrayList.Clear();
+		HeldObjectList.Clear();
 	}
 
 	public void ReadyForLoadedTileset()
 	{
+		// The new tileset may now take the old one's place: what was held is applied.
+		transitioning = false;
+		AssetBundleLoader.Instance.ConsolodateBundles();
+		PerformHeldActions();
+		transitionDone = true;
+		AssetBundleLoader.Instance.ReadyForNextBundle();
 	}
 
 	
@@ -98,17 +120,40 @@ public class TilesetTransitionManager : SingletonManager<TilesetTransitionManage
 	// loads skybox
 	public void LoadDependencyBundles(string tilesetname, bool isTransition)
 	{
+		SynchronousReset();
+		transitioning = isTransition;
+		lastTilesetLoaded = tilesetname;
+		string zoneTileset = overrideZoneName != "" ? overrideZoneName : tilesetname;
+
+		AssetBundleLoader loader = AssetBundleLoader.Instance;
+		loader.LoadDependencyBundle(zoneTileset, objectLoadedCallback, BundleType.ZONELIST, isTransition);
+		loader.LoadSharedBundle(tilesetname, sharedMaterialsLoaded);
+		loader.LoadDependencyBundle(tilesetname, objectsloadedCallback, BundleType.MATERIALS, isTransition);
+		loader.LoadDependencyBundle(tilesetname, objectsloadedCallback, BundleType.LIGHTMAP, isTransition);
+		loader.LoadDependencyBundle(tilesetname, objectsloadedCallback, BundleType.MESHES, isTransition);
+		loader.LoadDependencyBundle(tilesetname, objectLoadedCallback, BundleType.SKYBOX, isTransition);
+		loader.LoadBundleExplicit(tilesetname, assetBundleCallback, BundleType.OBSTACLE);
 	}
 
 	
 	
 	void ObstacleBundleLoaded(AssetBundle bundle)
 	{
+		if (bundle == null)
+			return;
+		foreach (UnityEngine.Object material in bundle.LoadAll(typeof(Material)))
+			MaterialLoad.ProcessLoadedMaterial(material as Material);
 	}
 	
 	
 	public void PerformHeldActions()
 	{
+		foreach (HoldLoadedObject<UnityEngine.Object> held in HeldObjectList)
+			held.PerformHeldCallback();
+		foreach (HoldLoadedObject<UnityEngine.Object[]> held in HeldObjectArrayList)
+			held.PerformHeldCallback();
+		HeldObjectList.Clear();
+		HeldObjectArrayList.Clear();
 	}
 	
 	/// <summary>
@@ -134,37 +179,102 @@ public class TilesetTransitionManager : SingletonManager<TilesetTransitionManage
 
 	void ObjectLoaded(UnityEngine.Object _loaded, BundleType type)
 	{
+		System.Action<UnityEngine.Object> callback;
+		if (type == BundleType.ZONELIST)
+			callback = zonelistLoaded;
+		else if (type == BundleType.SKYBOX)
+			callback = skyboxLoaded;
+		else
+			callback = loaded => sharedMaterialsLoaded(loaded, type);
+
+		// During a transition the result waits until the new tileset is ready.
+		if (transitioning)
+		{
+			HoldLoadedObject<UnityEngine.Object> held = new HoldLoadedObject<UnityEngine.Object>();
+			held.heldObject = _loaded;
+			held.holdCallback = callback;
+			HeldObjectList.Add(held);
+		}
+		else
+		{
+			callback(_loaded);
+		}
 	}
 	
 	void ObjectsLoaded(UnityEngine.Object[] _loaded, BundleType type)
 	{
+		System.Action<UnityEngine.Object[]> callback;
+		if (type == BundleType.LIGHTMAP)
+			callback = lightmapsLoaded;
+		else if (type == BundleType.MATERIALS)
+			callback = materialsLoaded;
+		else
+			callback = loaded => gotMeshes = true;
+
+		if (transitioning)
+		{
+			HoldLoadedObject<UnityEngine.Object[]> held = new HoldLoadedObject<UnityEngine.Object[]>();
+			held.heldObject = _loaded;
+			held.holdCallback = callback;
+			HeldObjectArrayList.Add(held);
+		}
+		else
+		{
+			callback(_loaded);
+		}
 	}
 	
 	void sharedMaterialsLoaded(UnityEngine.Object _null, BundleType type)
 	{
+		gotSharedMaterials = true;
+		if (sharedMaterialsCallback != null)
+			sharedMaterialsCallback(_null);
 	}
 	
 	void zonelistLoaded(UnityEngine.Object _zonelistLoaded)
 	{
+		gotZonelist = true;
+		TextAsset zonelist = _zonelistLoaded as TextAsset;
+		if (heldZoneListLoadedCallback != null)
+			heldZoneListLoadedCallback(zonelist);
+		else if (zonelist != null)
+			ZoneSpawner.Instance.LoadedTilesetZonelist(zonelist);
 	}
 	
 	void materialsLoaded(UnityEngine.Object[] _materialsLoaded)
 	{
+		gotMaterials = true;
+		foreach (UnityEngine.Object material in _materialsLoaded)
+			MaterialLoad.ProcessLoadedMaterial(material as Material);
+		if (materialsCallback != null)
+			materialsCallback(_materialsLoaded);
 	}
 	
 	void lightmapsLoaded(UnityEngine.Object[] _lightmapsLoaded)
 	{
+		gotLightmaps = true;
+		lightmaps = _lightmapsLoaded.OfType<Texture2D>().Select(texture => new LightmapData { lightmapColor = texture }).ToArray();
+		if (!lightmapsDelayed)
+			ApplyLightmaps();
+		if (lightmapsCallback != null)
+			lightmapsCallback(_lightmapsLoaded);
 	}
 
 	public static void SetLightmapDelayFlag(bool delayed)
 	{
+		lightmapsDelayed = delayed;
 	}
 	
 	public static void ApplyLightmaps()
 	{
+		if (lightmaps != null)
+			LightmapSettings.lightmaps = lightmaps;
 	}
 	
 	void skyboxLoaded(UnityEngine.Object _skyboxLoaded)
 	{
+		gotSkybox = true;
+		if (skyboxCallback != null)
+			skyboxCallback(_skyboxLoaded);
 	}
 }

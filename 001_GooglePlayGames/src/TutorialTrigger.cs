@@ -17,5 +17,19 @@ public class TutorialTrigger : MonoBehaviour
 	
 	private void OnTriggerEnter(Collider _collider)
 	{
+		// The tutorial's AI rider passes the trigger too; it is counted once and sets nothing off.
+		if (_collider.GetComponentInParent<TutorialAIControl>() != null)
+		{
+			hasTriggeredForAI = true;
+			return;
+		}
+		if (hasTriggered || !_collider.CompareTag(DashConstants.PLAYER))
+			return;
+
+		// The player moves the tutorial on once, with this trigger's action and stage.
+		hasTriggered = true;
+		if (forceTutorialStage)
+			Tutorial.ForceSetStage(tutorialStage);
+		Tutorial.HandleTutorialStage(tutorialAction, tutorialStage);
 	}
 }

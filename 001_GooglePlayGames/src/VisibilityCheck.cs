@@ -9,8 +9,10 @@ public class VisibilityCheck : BaseMonoBehaviour
 	/// including the editor Scene view.
 	/// </summary>
 	private void OnBecameVisible() {
+		parent.SetActive(true);
 	}
 	
 	private void OnBecameInvisible() {
+		parent.SetActive(false);
 	}
 }

@@ -16,5 +16,22 @@ public class ZigZagCoinSpawner : AbstractCoinSpawner
 	public float frequency;
 
 	protected override void UpdateOldParameters() {
+		base.UpdateOldParameters();
+		oldDistanceBetweenCoins = distanceBetweenCoins;
+	}
+
+	/// <summary>
+	/// Coins along the spline that also step sideways, to the right with goRight, by half their
+	/// spacing a coin: with zigzag they turn back every frequency coins, otherwise they cross in one
+	/// diagonal.
+	/// </summary>
+	protected override CoinLocation[] GetCoinLocations() {
+		int leg = frequency >= 1f ? Mathf.RoundToInt(frequency) : 1;
+		float side = goRight ? 1f : -1f;
+		return LayAlongSpline(transform.position, distanceBetweenCoins, i => {
+			int step = i % (2 * leg);
+			float across = zigzag ? (step <= leg ? step : 2 * leg - step) : i;
+			return new Vector3(side * across * distanceBetweenCoins * 0.5f, 0f, 0f);
+		});
 	}
 }

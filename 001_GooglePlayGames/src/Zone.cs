@@ -83,28 +83,88 @@ public class Zone
 	
 	public Zone ()
 	{
+		tileNames = new List<string>();
+		staticTiles = new List<bool>();
+		designChoices = new List<int>();
+		themes = new List<string>();
+		obstacleThemes = new List<string>();
+		designTileNames = new List<string>();
+		artTileNames = new List<string>();
+		blacklistedZones = new List<int>();
+		usedNumbers = new List<int>();
 	}
 	/// <summary>
 	/// Builds a new Zone from the fields of copy.
 	/// </summary>
 	public Zone (Zone copy)
 	{
+		ART_TILE_SUFFIX = copy.ART_TILE_SUFFIX;
+		enabled = copy.enabled;
+		tilesetName = copy.tilesetName;
+		zoneName = copy.zoneName;
+		art = copy.art;
+		design = copy.design;
+		difficulty = copy.difficulty;
+		tileNames = new List<string>(copy.tileNames);
+		staticTiles = new List<bool>(copy.staticTiles);
+		designChoices = new List<int>(copy.designChoices);
+		themes = new List<string>(copy.themes);
+		obstacleThemes = new List<string>(copy.obstacleThemes);
+		designTileNames = new List<string>(copy.designTileNames);
+		artTileNames = new List<string>(copy.artTileNames);
+		progress = copy.progress;
+		blacklistedZones = new List<int>(copy.blacklistedZones);
+		zoneIndex = copy.zoneIndex;
+		beatTypes = copy.beatTypes == null ? null : new Dictionary<string, bool>(copy.beatTypes);
+		challengeTypes = copy.challengeTypes == null ? null : new Dictionary<string, bool>(copy.challengeTypes);
+		RZoneType = copy.RZoneType;
+		cooldown = copy.cooldown;
+		required = copy.required;
+		random = copy.random;
+		usedRandom = copy.usedRandom;
+		usedNumbers = new List<int>();
 	}
 	
 	public void InsertDataAtAIndex (int index, ZoneEditorData data)
 	{
+		tileNames.Insert(index, data.tileName);
+		staticTiles.Insert(index, data.staticTile);
+		designChoices.Insert(index, data.designChoice);
+		themes.Insert(index, data.theme);
+		obstacleThemes.Insert(index, data.obstacleTheme);
+		designTileNames.Insert(index, data.designTileName);
+		artTileNames.Insert(index, data.artTileName);
 	}
 	
 	public void AppendData (ZoneEditorData data)
 	{
+		InsertDataAtAIndex(tileNames.Count, data);
 	}
 	
 	public void FinalizeTileNames ()
 	{
+		// A tile with no art of its own gets the default straight art in the zone's variant.
+		for (int i = 0; i < artTileNames.Count; i++)
+		{
+			if (string.IsNullOrEmpty(artTileNames[i]))
+				artTileNames[i] = string.IsNullOrEmpty(ART_TILE_SUFFIX) ? DEFAULT_ART_TILE : DEFAULT_ART_TILE.Substring(0, DEFAULT_ART_TILE.LastIndexOf('_') + 1) + ART_TILE_SUFFIX;
+		}
+		tileNamesArray = tileNames.ToArray();
+		staticTileArray = staticTiles.ToArray();
+		designChoicesArray = designChoices.ToArray();
+		themeArray = themes.ToArray();
+		obstacleThemeArray = obstacleThemes.ToArray();
+		designTileNameArray = designTileNames.ToArray();
+		artTileNameArray = artTileNames.ToArray();
+		RandomizeTileOrder(staticTileArray, ref randomTileOrder);
 	}
 	
 	public void ResetProgress ()
 	{
+		progress = 0;
+		usedRandom = 0;
+		if (staticTileArray != null)
+			RandomizeTileOrder(staticTileArray, ref randomTileOrder);
 	}
 	
 	#region private
@@ -114,6 +174,26 @@ public class Zone
 	/// </summary>
 	void RandomizeTileOrder (bool[] staticTileArray, ref int[] randomed)
 	{
+		// A static tile keeps its place; the others are shuffled among the places left.
+		randomed = new int[staticTileArray.Length];
+		usedNumbers = new List<int>();
+		List<int> free = new List<int>();
+		for (int i = 0; i < staticTileArray.Length; i++)
+		{
+			if (!staticTileArray[i])
+				free.Add(i);
+		}
+		for (int i = 0; i < staticTileArray.Length; i++)
+		{
+			int pick = i;
+			if (!staticTileArray[i])
+			{
+				pick = free[UnityEngine.Random.Range(0, free.Count)];
+				free.Remove(pick);
+			}
+			randomed[i] = pick;
+			usedNumbers.Add(pick);
+		}
 	}
 	#endregion
 }

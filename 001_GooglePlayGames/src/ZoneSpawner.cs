@@ -123,6 +123,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
         attachPoint.position = new Vector3(0, 0, 0);
 
         tileCount = new Dictionary<string, int>();
+        splineSpawner.Init(maxSplineCount, tileDestroyer);
 
         if (!isDesignLevel)
         {
@@ -254,6 +255,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
             InstantiatedTiles.RemoveAt(0);
             StartCoroutine(tileDestroyer.ColliderDestroyerVar(oldestTile));
         }
+        splineSpawner.TrimTiles();
     }
     #endregion
 	
@@ -277,6 +279,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
 
     public void ClearAllTiles(bool overTime=true)
     {
+        splineSpawner.ClearAllTiles(overTime);
         if (overTime)
         {
             TrimTiles();
