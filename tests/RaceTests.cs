@@ -5,30 +5,35 @@ using Xunit;
 public class RaceTests : StandInTest
 {
 	[Fact]
-	public void RiderMovesAlongTheSplineAtSpeedTimesTime()
+	public void TheRaceStartPutsThePlayerOnTheStartingSplineAndItGlidesAlongIt()
 	{
+		// The first tile's starting spline group, its spline and the spline's nodes, as the tile
+		// holds them.
+		SplineGroup group = new GameObject("Tile").AddComponent<SplineGroup>();
+		group.isStartingGroup = true;
 		Spline spline = new GameObject("Spline").AddComponent<Spline>();
-		List<Node> nodes = new List<Node>();
-		for (int i = 0; i < 3; i++)
+		spline.transform.parent = group.transform;
+		group.splines = new List<Spline> { spline };
+		for (int i = 0; i < 4; i++)
 		{
-			Node node = new GameObject("Node" + i).AddComponent<Node>();
-			node.spline = spline;
-			node.nodeIndex = i;
+			GameObject node = new GameObject("Node" + i, typeof(Node));
+			node.transform.parent = spline.transform;
 			node.transform.position = new Vector3(0f, 0f, 100f * i);
-			nodes.Add(node);
 		}
-		spline.AddNodes(nodes);
-		SplineMover rider = new GameObject("Rider").AddComponent<SplineMover>();
-		StandInLoop.RunFrame();
+		new GameObject("GameManager").AddComponent<GameManager>();
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
 
-		rider.SnapToNode(spline, 0, 1, 0f);
-		rider.SetTargetSpeed(30f);
+		GameManager.Instance.StartRace();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Assert.Same(spline, rider.currentSpline);
+		Assert.Equal(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
+
+		// At the glider's base speed, 60 units a second: 90 frames of 1/30 s take it 180 units on.
 		rider.ForceTargetSpeed();
-		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
-		StandInLoop.RunFrames(120);
-
-		// 30 units a second for 120 frames of 1/30 s: past node 1, 120 units along.
-		Assert.Equal(30f * 120 * StandInLoop.Step, rider.transform.position.z, 2);
-		Assert.Same(nodes[1], rider.currentNode);
+		float startZ = rider.transform.position.z;
+		StandInLoop.RunFrames(90);
+		Assert.Equal(startZ + TrackGlidewing.FATHOM_SCALE * 90 * StandInLoop.Step, rider.transform.position.z, 2);
+		Assert.Equal(1, rider.currentNode.nodeIndex);
 	}
 }

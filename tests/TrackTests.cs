@@ -1,24 +1,32 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class TrackTests : StandInTest
 {
+	private static GameObject Player()
+	{
+		GameObject player = new GameObject("Player");
+		player.tag = DashConstants.PLAYER;
+		player.AddComponent<BoxCollider>();
+		return player;
+	}
+
 	[Fact]
 	public void EnvironmentBulletHittingThePlayerDamagesItAndDestroysBoth()
 	{
-		EnemyManager manager = new GameObject("manager").AddComponent<EnemyManager>();
-		manager.enemyNormalDestructionFX = new GameObject("sparks");
-		GameObject player = new GameObject("player");
-		player.tag = "Player";
-		EnvironmentBullet bullet = new GameObject("bullet").AddComponent<EnvironmentBullet>();
-		bullet.manager = manager;
+		// The bullet's prefab holds its manager, which holds the destruction effect.
+		EnvironmentBullet bullet = ((GameObject)Object.Instantiate(Resources.Load("EnvironmentBullet"))).GetComponent<EnvironmentBullet>();
+		GameObject player = Player();
 		int damageEvents = 0;
 		Action<EventParamsInfo> onDamage = epi => damageEvents += epi.sender == bullet.gameObject ? 1 : 0;
 		F_Event.RegisterEventListener(GameEventTypes.Event_PlayerTakeDamage.ToString(), onDamage);
 		int destroyedBefore = GameData.DestroyedEnemiesCount;
 
-		bullet.SendMessage("OnTriggerEnter", player.AddComponent<BoxCollider>());
+		bullet.SendMessage("OnTriggerEnter", player.GetComponent<BoxCollider>());
 		StandInLoop.RunFrame();
 		F_Event.RemoveEventListener(GameEventTypes.Event_PlayerTakeDamage.ToString(), onDamage);
 
@@ -26,5 +34,58 @@ public class TrackTests : StandInTest
 		Assert.Equal(destroyedBefore + 1, GameData.DestroyedEnemiesCount);
 		Assert.True(player == null);
 		Assert.True(bullet == null);
+	}
+
+	[Fact]
+	public void TheSectionEndGivesThePlayerTheRaceWhenFirstAndThePlaceItCrossedInOtherwise()
+	{
+		List<string> sent = new List<string>();
+		Action<EventParamsInfo> record = epi => sent.Add(epi.eventType);
+		foreach (string name in new[] { GoalTape.PLAYER_WON_RACE, GameManager.PLAYER_LOSE_RACE, GameManager.RACE_END })
+			F_Event.RegisterEventListener(name, record);
+		GameObject prefab = (GameObject)Resources.Load("RacingSectionEnd");
+		GameObject firstLine = (GameObject)Object.Instantiate(prefab);
+		GameObject secondLine = (GameObject)Object.Instantiate(prefab);
+		GameObject player = Player();
+		Collider rival = ((GameObject)Object.Instantiate(Resources.Load("AIControl"))).AddComponent<BoxCollider>();
+		StandInLoop.RunFrame();
+
+		firstLine.SendMessage("OnTriggerEnter", player.GetComponent<BoxCollider>());
+		firstLine.SendMessage("OnTriggerEnter", rival);
+		Assert.Equal(new[] { GoalTape.PLAYER_WON_RACE, GameManager.RACE_END }, sent);
+		Assert.Equal(0, RaceManager.Instance.localPlayerPosition);
+
+		sent.Clear();
+		secondLine.SendMessage("OnTriggerEnter", rival);
+		secondLine.SendMessage("OnTriggerEnter", player.GetComponent<BoxCollider>());
+		secondLine.SendMessage("OnTriggerEnter", player.GetComponent<BoxCollider>());
+		foreach (string name in new[] { GoalTape.PLAYER_WON_RACE, GameManager.PLAYER_LOSE_RACE, GameManager.RACE_END })
+			F_Event.RemoveEventListener(name, record);
+		Assert.Equal(new[] { GameManager.PLAYER_LOSE_RACE, GameManager.RACE_END }, sent);
+		Assert.Equal(1, RaceManager.Instance.localPlayerPosition);
+	}
+
+	[Fact]
+	public void TheFollowCameraTakesTheTightenStateWhenThePlayerEntersADiveArea()
+	{
+		// The camera rig's states, as its prefab holds them.
+		GameObject prefab = (GameObject)Resources.Load("DashFollowCam");
+		DashFollowCam rig = prefab.GetComponent<DashFollowCam>();
+		rig.baseState = new DashCamState("Normal", CamStateFlag.AI, 1f, 1f, 10f, 4f, 0f, 0f, 0f, 0f, 60f, 1f);
+		rig.states = new[] { rig.baseState, new DashCamState("Tighten", CamStateFlag.Boss, 2f, 2f, 6f, 3f, 0f, 0f, 0f, 0f, 50f, 1f) };
+		GameDataMinigame.Instance.m_GameStarted = true;
+		DashFollowCam cam = ((GameObject)Object.Instantiate(prefab)).GetComponent<DashFollowCam>();
+		FieldInfo active = typeof(DashFollowCam).GetField("activeStates", BindingFlags.Instance | BindingFlags.NonPublic);
+		Func<string[]> states = () => ((List<StateTransition>)active.GetValue(cam)).ConvertAll(s => s.goalState.Name).ToArray();
+
+		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
+		Assert.Equal(new[] { "Normal" }, states());
+
+		EventManager.Instance.PostEvent(GameManager.PLAYER_ENTER_TIGHTEN_CAM_REGION);
+		StandInLoop.RunFrame();
+		Assert.Equal(new[] { "Tighten", "Normal" }, states());
+
+		// Switched off in a started game, the camera stops listening.
+		cam.gameObject.SetActive(false);
 	}
 }
