@@ -16,19 +16,28 @@ public class SpawnerTests : StandInTest
 	}
 
 	[Fact]
-	public void SpawnerKeepsItsTileWindowAheadOfThePlayerAndRampEndsFollowRampStarts()
+	public void TheRaceStartSetsTheSpawnerGoingAndItKeepsItsTileWindowAroundThePlayerWithRampEndsAfterRampStarts()
 	{
 		GameObject prefab = (GameObject)Resources.Load("Spawner");
-		Spawner level = prefab.GetComponent<Spawner>();
-		level.tileData = Resources.Load<TextAsset>("Tiles/tile_data");
-		level.prefabs = new List<Object> { TilePrefab("straight"), TilePrefab("ramp_start"), TilePrefab("ramp_end") };
-		level.startPrefab = (GameObject)level.prefabs[0];
-		level.minTiles = 2;
-		level.maxTiles = 4;
-		Transform world = ((GameObject)Object.Instantiate(prefab)).GetComponent<Spawner>().worldParent;
+		Spawner spawner = prefab.GetComponent<Spawner>();
+		spawner.tileData = Resources.Load<TextAsset>("Tiles/tile_data");
+		spawner.prefabs = new List<Object> { TilePrefab("straight"), TilePrefab("ramp_start"), TilePrefab("ramp_end") };
+		spawner.startPrefab = (GameObject)spawner.prefabs[0];
+		spawner.minTiles = 2;
+		spawner.maxTiles = 4;
+		// The level holds its spawner under its GameManager part, off until the race start
+		// switches that part on.
+		GameObject level = (GameObject)Object.Instantiate(Resources.Load("DashGameInit"));
+		GameObject managers = new GameObject("GameManager");
+		managers.SetActive(false);
+		managers.transform.parent = level.transform;
+		Transform world = ((GameObject)Object.Instantiate(prefab, managers.transform)).GetComponent<Spawner>().worldParent;
 		GameObject player = new GameObject("Player");
 		player.tag = DashConstants.PLAYER;
+		StandInLoop.RunFrame();
+		Assert.Equal(0, world.childCount);
 
+		EventManager.Instance.PostEvent(DashGameInit.INIT_GAMEMANAGER);
 		StandInLoop.RunFrame();
 		Assert.Equal(4, world.childCount);
 

@@ -8,7 +8,7 @@ public class DeactivateOnPlayerDie : BaseMonoBehaviour, F_EventListener {
 
 	// Use this for initialization
 	void Start () {		
-		F_Event.RegisterEventListener("PlayerContinuedPlaying", this);
+		F_Event.RegisterEventListener(nameof(PlayerContinuedPlaying), this);
 	}
 
 	protected void PlayerContinuedPlaying(EventParamsInfo epi) {		

@@ -21,7 +21,7 @@ public class Ramp : HeightChanger, F_EventListener
 		_bounceCollider = GetComponent<BoxCollider>();
 		base.Awake();
 		F_Event.RegisterEventListener(SplineMover.LANE_CHANGE_INFO_REQUEST, this, LaneChangeInfoRequest);
-		F_Event.RegisterEventListener("PlayerContinuedPlaying", this);
+		F_Event.RegisterEventListener(nameof(PlayerContinuedPlaying), this);
 	}
 	
 	public override void Setup(bool triggeredByPlayer = false)

@@ -10,7 +10,7 @@ public class RomperConfig : BaseMonoBehaviour, F_EventListener
 	public float jumpHeight;
 	
 	public void Start() {
-		F_Event.RegisterEventListener("PlayerContinuedPlaying", this);
+		F_Event.RegisterEventListener(nameof(PlayerContinuedPlaying), this);
 	}
 	
 	public void OnTriggerEnter(Collider col) {
