@@ -48,12 +48,23 @@ public class AnimatedObstacle : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	[SerializeField] protected MissileObstacleEffect destructionEffect = new MissileObstacleEffect();
 
+	/// <summary>
+	/// Sent by the obstacle to stop: it stops moving and is destroyed with its destruction effect.
+	/// </summary>
 	private void DisableAnimatedObstacle(EventParamsInfo epi)
 	{
+		if (epi.sender != null && epi.sender != gameObject)
+			return;
+		Obstacle obstacle = GetComponentInChildren<Obstacle>();
+		if (obstacle != null)
+			obstacle.Destruct(mover.forward, destructionEffect);
+		enabled = false;
    	}
 	
 	public void ContinueMoving()
 	{
+		continueMoving = true;
+		enabled = true;
 	}
 	
 	/// <summary>
@@ -61,6 +72,9 @@ public class AnimatedObstacle : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	protected virtual void Awake()                  
 	{
+		base.Awake();
+		F_EventManager.AddListener(DISABLE_ANIMATED_OBSTACLE, DisableAnimatedObstacle);
+		Configure();
 	}
 	
 	/// <summary>
@@ -68,18 +82,53 @@ public class AnimatedObstacle : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	void OnEnable()
 	{
+		GameObject racer = GameObject.FindGameObjectWithTag(DashConstants.PLAYER);
+		if (racer != null)
+			player = racer.transform;
+		if (!continueMoving)
+			SetAtStart();
 	}
 	
 	void Configure()
 	{
+		if (mover == null)
+			mover = transform;
+		rigAnimator = GetComponentInChildren<Animator>();
+		AddRigidBodies();
 	}
 
+	/// <summary>
+	/// A moving collider needs a body to set off triggers: every collider of the mover gets one.
+	/// </summary>
 	void AddRigidBodies(Transform t = null)
 	{   
+		if (t == null)
+			t = mover;
+		if (t.GetComponent<Collider>() != null && t.GetComponent<Rigidbody>() == null)
+			t.gameObject.AddComponent<Rigidbody>();
+		foreach (Transform child in t)
+			AddRigidBodies(child);
 	}
 	
 	void SetAtStart()
 	{
+		newFloat = offset;
+		playingAnimation = false;
+		playedAnimation = false;
+		continueMoving = false;
+		SetMoverPosition();
+	}
+
+	private void SetMoverPosition()
+	{
+		Vector3 position = mover.localPosition;
+		if (axis == Axis.X_Axis)
+			position.x = newFloat;
+		else if (axis == Axis.Y_Axis)
+			position.y = newFloat;
+		else
+			position.z = newFloat;
+		mover.localPosition = position;
 	}
 
 	/// <summary>
@@ -87,6 +136,27 @@ public class AnimatedObstacle : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	protected virtual void Update()
 	{
+		if (hasRigAnimation && !playedAnimation && rigAnimator != null && player != null
+			&& (player.position - transform.position).magnitude < distanceToTriggerAnimation)
+		{
+			rigAnimator.Play(animationToPlay);
+			playingAnimation = true;
+			playedAnimation = true;
+		}
+
+		// The mover goes speedPercent of its travel a second, from offset to offset + maxDistance,
+		// and back again unless it stops at the end.
+		float step = speedPercent * maxDistance * Time.deltaTime;
+		newFloat += reverse ? -step : step;
+		if (newFloat >= offset + maxDistance || newFloat <= offset)
+		{
+			newFloat = Mathf.Clamp(newFloat, offset, offset + maxDistance);
+			if (stopWhenReachedDestination && !continueMoving)
+				enabled = false;
+			else
+				reverse = !reverse;
+		}
+		SetMoverPosition();
 	}
 	
 	/// <summary>

@@ -12,9 +12,24 @@ public class BounceableAnimatedObstacle: AnimatedObstacle
 	private bool bounced = false;
 	void Start()
 	{
+		if (revealHidden != null)
+			revealHidden.SetActive(false);
+		if (obstacle != null)
+			obstacle.SetThrowObstacleOverrideMethod((forward, thrower) => ThrowObstacle(forward));
 	}
 	
+	/// <summary>
+	/// Hit, it bounces back the way it came once and shows what it hid.
+	/// </summary>
 	private void ThrowObstacle(Vector3 forward)
 	{        
+		if (bounced)
+			return;
+		bounced = true;
+		reverse = !reverse;
+		ContinueMoving();
+		if (revealHidden != null)
+			revealHidden.SetActive(true);
+		F_EventManager.SendEvent(BOSS_OBSTACLE_BOUNCE, new EventParamsInfo(forward) { sender = gameObject });
 	}
 }

@@ -18,6 +18,35 @@ public class ClassAbilityManager : SingletonManager<ClassAbilityManager>, F_Even
 	// MONOBEHAVIOR FUNCTIONS /////////////////////////////////////////////////////////////////
 	protected override void Awake()
 	{
+		base.Awake();
+		F_EventManager.AddListener(SPD_AudioLogic.ACTIVATED_COIN_SPLITTER, CoinSplitterActivated);
+		F_EventManager.AddListener(SPD_AudioLogic.DEACTIVATED_COIN_SPLITTER, CoinSplitterDeactivated);
+	}
+
+	protected override void OnDestroy()
+	{
+		F_EventManager.RemoveListener(this);
+		base.OnDestroy();
+	}
+
+	/// <summary>
+	/// While the coin splitter power-up runs, each coin taken splits in two.
+	/// </summary>
+	private bool coinSplitterActive;
+
+	public bool CoinSplitterActive
+	{
+		get { return coinSplitterActive; }
+	}
+
+	private void CoinSplitterActivated(EventParamsInfo epi)
+	{
+		coinSplitterActive = true;
+	}
+
+	private void CoinSplitterDeactivated(EventParamsInfo epi)
+	{
+		coinSplitterActive = false;
 	}
 	
 	// dealing with grabbing a coin and determining how many coins to drop
@@ -27,5 +56,8 @@ public class ClassAbilityManager : SingletonManager<ClassAbilityManager>, F_Even
 	// e.g. by changing the coin value.
 	public void GetCoinCollected(GameObject go,
                                  CollectionEvent _in_out_collection_event)
-	{}
+	{
+		_in_out_collection_event.wasSplitterActive = coinSplitterActive;
+		_in_out_collection_event.adjusted_amount_after_all_modifiers = _in_out_collection_event.amount * (coinSplitterActive ? 2 : 1);
+	}
 }

@@ -21,5 +21,22 @@ public class CoinGroup : NetMonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {	
+		base.Awake();
+		index = CoinGroupCount++;
+		if (GroupGhosts == null)
+			GroupGhosts = new List<CoinGroupGhost>();
+		while (GroupGhosts.Count <= index)
+			GroupGhosts.Add(new CoinGroupGhost { index = GroupGhosts.Count });
+
+		// A group another peer has already claimed comes up as that peer left it.
+		CoinGroupGhost ghost = GroupGhosts[index];
+		owned = ghost.owned;
+		claimTime = ghost.claimTime;
+		if (ghost.destroyed != null) {
+			for (int i = 0; i < coins.Length && i < ghost.destroyed.Length; i++) {
+				if (ghost.destroyed[i] && coins[i] != null)
+					coins[i].SetActive(false);
+			}
+		}
 	}
 }

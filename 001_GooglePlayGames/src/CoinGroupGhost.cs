@@ -16,5 +16,11 @@ public class CoinGroupGhost  {
 	public bool [] destroyed;
 
 	public void MoveCoins(CoinPlace [] places) {
+		// The places are the group's coins that are gone.
+		foreach (CoinPlace place in places) {
+			if (destroyed == null || place.index >= destroyed.Length)
+				System.Array.Resize(ref destroyed, place.index + 1);
+			destroyed[place.index] = true;
+		}
 	}
 }

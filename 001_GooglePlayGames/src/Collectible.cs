@@ -27,6 +27,7 @@ public class Collectible : BaseMonoBehaviour, F_EventListener {
 	/// </summary>
 	public System.Action<GameObject> DiscardAction {
 		set {
+			discardAction = value;
 		}
 	}
 
@@ -52,45 +53,130 @@ public class Collectible : BaseMonoBehaviour, F_EventListener {
 	private bool collected=false;
 	
 	private void Start() {
+		F_EventManager.AddListener(this);
+		if (doOneTimeInitialize) {
+			doOneTimeInitialize = false;
+			InitializeCollectEffect();
+		}
+		SwapRenderMeshesIfCoinSplitterActive();
 	}
 	
 	private void OnDestroy()  {
+		F_EventManager.RemoveListener(this);
+		DiscardCollectEffect(collectEffect);
+		MarkAsDestroyed();
 	}
 	
 	public void Update() {
+		// A pooled coin is brought back on the frame after it was handed out.
+		if (doDeferredReinitialize) {
+			doDeferredReinitialize = false;
+			DoReInitialize();
+		}
+		// A collected coin waits for its effect to play out before it is discarded.
+		else if (collected && gameObject.activeSelf && (collectEffect == null || !collectEffect.IsAlive())) {
+			DiscardCollectible(gameObject);
+		}
 	}
 	
 	public void Reinitialize() {
+		doDeferredReinitialize = true;
 	}
 
 	private void DoReInitialize() {
+		collected = false;
+		if (doOneTimeInitialize) {
+			doOneTimeInitialize = false;
+			InitializeCollectEffect();
+		}
+		SetEnableMeshRenderers(true);
+		SetEnableColliders(true);
+		SwapRenderMeshesIfCoinSplitterActive();
 	}
 	
 	public void InitializeCollectEffect() {
+		// The effect stays on the coin and waits, paused at its start, until the coin is taken.
+		if (collectEffect != null)
+			collectEffect.Simulate(0f, true, true);
 	}
 	
 	void OnTriggerEnter(Collider col) {
 		if (collected || !col.CompareTag(DashConstants.PLAYER))
 			return;
 		collected = true;
-		F_EventManager.SendEvent(COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+
+		switch (Type) {
+		case CollectibleTypes.Coin:
+			// Each coin is one coin of quantity; its value is what the class abilities make of it.
+			CollectionEvent collection = new CollectionEvent(1);
+			ClassAbilityManager.Instance.GetCoinCollected(col.gameObject, collection);
+			F_EventManager.SendEvent(COIN_QUANTITY_COLLECTED_IN_GAMEPLAY, new EventParamsInfo(1) { sender = col.gameObject });
+			F_EventManager.SendEvent(COIN_VALUE_COLLECTED_IN_GAMEPLAY, new EventParamsInfo((int)collection.adjusted_amount_after_all_modifiers) { sender = col.gameObject, objectParam1 = collection });
+			break;
+		case CollectibleTypes.WindCrystal:
+			F_EventManager.SendEvent(WIND_CRYSTAL_COLLECTED, new EventParamsInfo(1) { sender = col.gameObject });
+			break;
+		case CollectibleTypes.MissilePowerup:
+			F_EventManager.SendEvent(MISSILE_POWERUP_COLLECTED, new EventParamsInfo(1) { sender = col.gameObject });
+			break;
+		case CollectibleTypes.BolaPowerup:
+			F_EventManager.SendEvent(BOLA_POWERUP_COLLECTED, new EventParamsInfo(1) { sender = col.gameObject });
+			break;
+		case CollectibleTypes.DefenderPowerup:
+			F_EventManager.SendEvent(DEFENDER_POWERUP_COLLECTED, new EventParamsInfo(1) { sender = col.gameObject });
+			break;
+		case CollectibleTypes.LifeCrystal:
+			F_EventManager.SendEvent(LIFE_CRYSTAL_COLLECTED_IN_GAMEPLAY, new EventParamsInfo(1) { sender = col.gameObject });
+			break;
+		}
+
+		SetEnableMeshRenderers(false);
+		SetEnableColliders(false);
+		if (collectEffect != null)
+			collectEffect.Play();
+		else
+			DiscardCollectible(gameObject);
 	}
 	
 	private void SetEnableMeshRenderers(bool isEnabled) {
+		foreach (MeshRenderer mesh in mesh_array) {
+			if (mesh != null)
+				mesh.enabled = isEnabled;
+		}
 	}
 	
 	private void SetEnableColliders(bool isEnabled) {
+		foreach (Collider coinCollider in collider_array) {
+			if (coinCollider != null)
+				coinCollider.enabled = isEnabled;
+		}
 	}
 
 	private void DiscardCollectEffect(ParticleSystem collectEffect) {
+		// An effect left behind by its coin goes with it.
+		if (collectEffect != null && collectEffect.transform.parent != transform)
+			Destroy(collectEffect.gameObject);
 	}
 	
 	private void DiscardCollectible(GameObject gameObject) {
+		// A pooled coin goes back to its pool; any other is destroyed.
+		if (discardAction != null)
+			discardAction(gameObject);
+		else
+			Destroy(gameObject);
 	}
 	
 	private void SwapRenderMeshesIfCoinSplitterActive() {
+		bool splitterActive = ClassAbilityManager.Instance.CoinSplitterActive;
+		if (standardCoinObject != null)
+			standardCoinObject.SetActive(!splitterActive || alternateCoinObject == null);
+		if (alternateCoinObject != null)
+			alternateCoinObject.SetActive(splitterActive);
 	}
 
 	protected void PlayerContinuedPlaying(EventParamsInfo epi) {
+		// Coins taken before the crash are done with; they don't wait for their effect.
+		if (collected)
+			DiscardCollectible(gameObject);
 	}
 }

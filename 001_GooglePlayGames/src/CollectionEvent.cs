@@ -14,5 +14,7 @@ public class CollectionEvent {
 	public bool wasSplitterActive;
 	
 	public CollectionEvent(float _initial_amount) {
+		amount = _initial_amount;
+		adjusted_amount_after_all_modifiers = _initial_amount;
 	}
 }

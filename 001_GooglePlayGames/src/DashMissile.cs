@@ -118,15 +118,79 @@ public class DashMissile : BaseMonoBehaviour, F_EventListener
 	
 	void Awake ()
 	{
+		base.Awake();
+		if (hitObjects == null)
+			hitObjects = new List<Transform>();
+		tornadoGOList = new List<GameObject>();
+		spline_mover = GetComponent<SplineMover>();
+		_netObserver = GetComponent<NetObserver>();
+		F_EventManager.AddListener(SETUP_MISSILE, SetupMissileEvent);
+		F_EventManager.AddListener(SETUP_POOLED_MISSILE, SetupPooledMissile);
+		F_EventManager.AddListener(ENABLE_MISSILE, EnableMissileEvent);
+		F_EventManager.AddListener(DISABLE_MISSILE, DisableMissileEvent);
 	}
 
+	/// <summary>
+	/// The element's art gives the missile its model, effects and definition.
+	/// </summary>
 	void Start () {
-	}
-	void FixedUpdate () {
+		if (art != null)
+		{
+			if (art.model != null)
+				missileModel = art.model;
+			if (art.explosion != null)
+				explosion = art.explosion;
+			if (art.missileLaunch != null)
+				missileLaunch = art.missileLaunch;
+			if (art.definition != null)
+				definition = art.definition;
+		}
+		Transform coinEffect = transform.Find(MissileArt.COIN_EXPLOSION_NAME);
+		if (coinEffect != null)
+			coinExplosion = coinEffect.GetComponent<ParticleSystem>();
 	}
 
+	/// <summary>
+	/// The missile flies ahead of its racer at relativeSpeed times the racer's speed, until it
+	/// hits or its time runs out; an earth missile goes no further than its distance limit.
+	/// </summary>
+	void FixedUpdate () {
+		if (!collisionActive || exploded || parentTrackGlidewingGO == null)
+			return;
+
+		SplineMover parentMover = parentTrackGlidewingGO.GetComponent<SplineMover>();
+		float speed = (parentMover != null ? parentMover.speed : TrackGlidewing.FATHOM_SCALE) * definition.relativeSpeed;
+		if (spline_mover != null)
+		{
+			spline_mover.speed = speed;
+		}
+		else
+		{
+			transform.position += transform.forward * (speed * Time.deltaTime);
+		}
+		accumulatedMoveDistance += speed * Time.deltaTime;
+
+		if (earthMoveDistanceLimit > 0 && accumulatedMoveDistance >= earthMoveDistanceLimit)
+		{
+			doExplode();
+			return;
+		}
+		CheckWindDistance();
+		UpdateTimeToLive();
+	}
+
+	/// <summary>
+	/// A tornado keeps the racers it caught within its radius, pulling them to its middle.
+	/// </summary>
 	void CheckWindDistance ()
 	{
+		if (tornadoRadius <= 0)
+			return;
+		foreach (GameObject racer in tornadoGOList)
+		{
+			if (racer != null && (racer.transform.position - transform.position).magnitude < tornadoRadius)
+				racer.transform.position = Vector3.Lerp(racer.transform.position, transform.position, tornadoLerpTime > 0 ? Mathf.Clamp01(Time.deltaTime / tornadoLerpTime) : 1f);
+		}
 	}
 
 	/// <summary>
@@ -134,26 +198,104 @@ public class DashMissile : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	void doExplode (Collider col = null)
 	{
+		if (exploded)
+			return;
+		exploded = true;
+		collisionActive = false;
+		PlayExplosionFX();
+		if (missileModel != null)
+			missileModel.SetActive(false);
+		if (col != null && definition.romperAIOnCollision && heightChangee != null)
+		{
+			heightChangee.transform.position = col.transform.position;
+			heightChangee.Setup();
+		}
+
+		if (returnToLauncherCallback != null)
+			returnToLauncherCallback(gameObject);
+		else
+			Destroy(gameObject);
 	}
 	
 	void SetTargetCollision (string targetTag)
 	{
+		this.targetTag = targetTag;
 	}
 	
 	void PlayExplosionFX ()
 	{
+		if (explosion != null)
+			explosion.Play();
 	}
 	
 	void OnTriggerEnter (Collider col)
 	{
+		if (!collisionActive || exploded)
+			return;
+		DamageCollider(col);
 	}
 	
+	/// <summary>
+	/// A racer of the target's kind is hit and the missile explodes, a tornado going on for a
+	/// while; an obstacle is destroyed.
+	/// </summary>
 	void DamageCollider (Collider collider)
 	{
+		TrackGlidewing racer = collider.GetComponentInParent<TrackGlidewing>();
+		if (racer != null)
+		{
+			if (racer.gameObject == parentTrackGlidewingGO || !racer.gameObject.CompareTag(targetTag) || hitObjects.Contains(racer.transform))
+				return;
+			hitObjects.Add(racer.transform);
+			DamageTrackGlideWing(collider);
+			if (tornadoRadius > 0)
+				timer = Mathf.Min(timer, tornadoTimeAfterHittingRacer);
+			else if (definition.explodeOnCollision)
+				doExplode(collider);
+			return;
+		}
+
+		Obstacle obstacle = collider.GetComponentInParent<Obstacle>();
+		if (obstacle != null && !hitObjects.Contains(obstacle.transform))
+		{
+			hitObjects.Add(obstacle.transform);
+			obstacle.Destruct(transform.forward, definition.collisionEffect);
+			if (coinExplosion != null)
+				coinExplosion.Play();
+			F_EventManager.SendEvent(DESTROYED_OBSTACLE, new EventParamsInfo(obstacle.gameObject) { sender = parentTrackGlidewingGO });
+			F_EventManager.SendEvent(ScoreManager.SCORING_EVENT, new EventParamsInfo().Add("amount", ScoreManager.Instance.pointsForEachObstacleBrokenWithBolaMissile));
+			if (definition.explodeOnCollision)
+				doExplode(collider);
+		}
 	}
 	
+	/// <summary>
+	/// The racer hit loses slowPenalty of its speed, regaining it over its recovery; it is stunned
+	/// for the definition's stun time (a tornado's for a tornado).
+	/// </summary>
 	void DamageTrackGlideWing (Collider collider)
 	{
+		GameObject target = collider.GetComponentInParent<TrackGlidewing>().gameObject;
+		float stunTime = tornadoRadius > 0 ? tornadoStunTime : (definition.stunTime != null && definition.stunTime.Count > 0 ? definition.stunTime[0] : 0f);
+		float recoveryTime = tornadoRadius > 0 ? tornadoRecoveryTime : definition.riderEffectDuration;
+
+		SplineMover mover = target.GetComponent<SplineMover>();
+		if (mover != null)
+		{
+			float speed = mover.speed;
+			mover.speed = speed * (1f - slowPenalty);
+			mover.SetAccelerationPenaltyDuration(stunTime + recoveryTime);
+			mover.SetTargetSpeed(speed);
+		}
+		if (tornadoRadius > 0)
+			tornadoGOList.Add(target);
+
+		MissileHitEvent hit = new MissileHitEvent(target, gameObject, projectileType, slowPenalty, stunTime, recoveryTime);
+		F_EventManager.SendEvent(MISSILE_HIT_EVENT, new EventParamsInfo(hit) { sender = target });
+		F_EventManager.SendEvent(HIT_BY_MISSILE, new EventParamsInfo(1) { sender = target });
+		if (stunTime > 0)
+			F_EventManager.SendEvent(RIDER_STUNNED, new EventParamsInfo(stunTime) { sender = target });
+		F_EventManager.SendEvent(ATTACKER_SUCCESS, new EventParamsInfo(1) { sender = parentTrackGlidewingGO });
 	}
 	
 	void StubFunction (bool flag)
@@ -162,22 +304,72 @@ public class DashMissile : BaseMonoBehaviour, F_EventListener
 	
 	void UpdateTimeToLive ()
 	{
+		timer -= Time.deltaTime;
+		if (timer <= 0)
+			doExplode();
 	}
 	
+	/// <summary>
+	/// The launcher hands the missile (the event's value) to its racer (the sender), with the
+	/// element, the way back to the launcher and the share of speed a hit takes.
+	/// </summary>
 	void SetupMissileEvent (EventParamsInfo epi)
 	{
+		if (epi.value as GameObject != gameObject)
+			return;
+		parentTrackGlidewingGO = epi.sender;
+		parentGlideWing = epi.sender;
+		projectileType = epi.GetString("type") ?? projectileType;
+		returnToLauncherCallback = epi.GetParam<MissileLauncher.ReturnToLauncherDelegate>("returnCallback", returnToLauncherCallback);
+		slowPenalty = epi.GetFloat("slowPenalty", 1f);
+		SetTargetCollision(parentGlideWing.CompareTag(DashConstants.PLAYER) ? DashConstants.AI : DashConstants.PLAYER);
+
+		transform.position = parentGlideWing.transform.position;
+		transform.rotation = parentGlideWing.transform.rotation;
+		if (spline_mover != null)
+		{
+			SplineMover parentMover = parentGlideWing.GetComponent<SplineMover>();
+			spline_mover.currentSpline = parentMover.currentSpline;
+			spline_mover.currentNode = parentMover.currentNode;
+		}
+		if (missileLaunch != null)
+			missileLaunch.Play();
+		F_EventManager.SendEvent(MISSILE_LAUNCHED, new EventParamsInfo(this) { sender = parentGlideWing });
 	}
 	
 	void EnableMissileEvent (EventParamsInfo epi)
 	{
+		if (epi.value as GameObject != gameObject)
+			return;
+		collisionActive = !exploded;
+		if (missileModel != null)
+			missileModel.SetActive(!exploded);
 	}
 	
 	void DisableMissileEvent (EventParamsInfo epi)
 	{
+		if (epi.value as GameObject != gameObject)
+			return;
+		collisionActive = false;
+		if (missileModel != null)
+			missileModel.SetActive(false);
 	}
 	
+	/// <summary>
+	/// A missile taken from the launcher's pool starts over.
+	/// </summary>
 	void SetupPooledMissile (EventParamsInfo epi)
 	{
+		if (epi.value as GameObject != gameObject)
+			return;
+		exploded = false;
+		collisionActive = true;
+		hitObjects.Clear();
+		tornadoGOList.Clear();
+		accumulatedMoveDistance = 0;
+		timer = definition.lifetime > 0 ? definition.lifetime : DEFAULT_MISSILE_LIFE_TIME;
+		if (missileModel != null)
+			missileModel.SetActive(true);
 	}
 	
 	/// <summary>
@@ -185,5 +377,8 @@ public class DashMissile : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	void OnDestroy ()
 	{
+		F_EventManager.RemoveListener(this);
+		returnToLauncherCallback = null;
+		MarkAsDestroyed();
 	}
 }

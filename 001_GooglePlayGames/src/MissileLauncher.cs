@@ -47,25 +47,94 @@ public class MissileLauncher : BaseMonoBehaviour
 	
 	public void Init (TrackGlidewing _parentGlidewing)
 	{
+		parentGlidewing = _parentGlidewing;
+		riderID = _parentGlidewing.name;
+		missilesStack = new Stack<GameObject>();
+		childrenMissiles = new GameObject[0];
+		returnCallback = ReturnToLauncher;
+		SetupMissileType();
+		SpawnMissiles(MAX_MISSILES);
 	}
 	
+	/// <summary>
+	/// The missile's element is the one of the rider's first usable ability, fire by default; its
+	/// art comes from that element's folder.
+	/// </summary>
 	public void SetupMissileType ()
 	{
+		switch (InGameInventory.Instance.GetFirstUsableAbilityName())
+		{
+			case Ability.Death:			missile_type = DARK_MISSILE;		break;
+			case Ability.Earth:			missile_type = EARTH_MISSILE;		break;
+			case Ability.Electricity:	missile_type = ELECTRIC_MISSILE;	break;
+			case Ability.Tech:			missile_type = TECH_MISSILE;		break;
+			case Ability.Water:			missile_type = WATER_MISSILE;		break;
+			case Ability.Wind:			missile_type = WIND_MISSILE;		break;
+			default:					missile_type = FIRE_MISSILE;		break;
+		}
+		missileArt = Resources.Load(string.Format(MISSILE_ART_PATH, missile_type), typeof(MissileArt)) as MissileArt;
+		missileDef = missileArt != null ? missileArt.definition : null;
+		if (missile == null)
+			missile = ((DashMissile)Resources.Load(missile_type == WIND_MISSILE ? WIND_PREFAB_PATH : MISSILE_PREFAB_PATH, typeof(DashMissile))).gameObject;
 	}
 
 	void SpawnMissiles (int number_of_missiles)
 	{
+		List<GameObject> children = new List<GameObject>(childrenMissiles);
+		for (int i = 0; i < number_of_missiles; i++)
+		{
+			GameObject spawned = (GameObject)Instantiate(missile, transform.position, transform.rotation);
+			DashMissile dashMissile = spawned.GetComponent<DashMissile>();
+			dashMissile.art = missileArt;
+			if (missileDef != null)
+				dashMissile.definition = missileDef;
+			dashMissile.projectileType = missile_type;
+			spawned.SetActive(false);
+			missilesStack.Push(spawned);
+			children.Add(spawned);
+		}
+		childrenMissiles = children.ToArray();
 	}
 	
+	/// <summary>
+	/// The racer fires the next missile of the pool, spawning one when all are out.
+	/// </summary>
 	public void FireMissile (TrackGlidewing parentObject)
 	{
+		if (missilesStack == null)
+			Init(parentObject);
+		if (missilesStack.Count == 0)
+			SpawnMissiles(1);
+
+		GameObject fired = missilesStack.Pop();
+		fired.SetActive(true);
+		F_EventManager.SendEvent(DashMissile.SETUP_POOLED_MISSILE, new EventParamsInfo(fired) { sender = parentObject.gameObject });
+		EventParamsInfo setup = new EventParamsInfo(fired) { sender = parentObject.gameObject };
+		setup.Add("type", missile_type).Add("returnCallback", returnCallback);
+		F_EventManager.SendEvent(DashMissile.SETUP_MISSILE, setup);
+		F_EventManager.SendEvent(DashMissile.MISSILE_FIRED, new EventParamsInfo(fired) { sender = parentObject.gameObject });
 	}
 	
+	/// <summary>
+	/// A missile another peer fired: the next one of the pool goes under the peer's observer ID.
+	/// </summary>
 	public void FireRemoteMissile (int observerID, TrackGlidewing parentObject)
 	{
+		if (missilesStack == null)
+			Init(parentObject);
+		if (missilesStack.Count == 0)
+			SpawnMissiles(1);
+		NetObserver observer = missilesStack.Peek().GetComponent<NetObserver>();
+		if (observer != null)
+			observer.observerID = observerID;
+		FireMissile(parentObject);
 	}
 	
 	private void ReturnToLauncher (GameObject _missile)
 	{
+		_missile.SetActive(false);
+		_missile.transform.position = transform.position;
+		if (!missilesStack.Contains(_missile))
+			missilesStack.Push(_missile);
 	}
 }

@@ -35,11 +35,19 @@ public class Obstacle : ThrowableObstacle
 		// Instantiate as trackGlidewing
 		public CollidedPlayer(Transform _transform, TrackGlidewing _trackGlidewing, float _dotValue, float _distance)
 		{
+			transform = _transform;
+			trackGlidewing = _trackGlidewing;
+			dotValue = _dotValue;
+			distance = _distance;
 		}
 
 		// Instantiate as boss
 		public CollidedPlayer(Transform _transform, BossAI _boss, float _dotValue, float _distance)
 		{
+			transform = _transform;
+			boss = _boss;
+			dotValue = _dotValue;
+			distance = _distance;
 		}
 		
 		public Transform transform;
@@ -85,10 +93,29 @@ public class Obstacle : ThrowableObstacle
 	
 	protected void Start()                  
 	{
+		base.Start();
+		collidedPlayersByCollider = new Dictionary<Collider, CollidedPlayer>();
+		F_EventManager.AddListener(ObstaclePart.OBSTACLE_PART_LOADED, OnObstaclePartLoaded);
+		F_EventManager.AddListener(RESET_OBSTACLE_COLLISION, ResetCollision);
+
+		// A racer is hit within half the obstacle's width of its middle, and grazes it within the
+		// whole width.
+		killCollider = GetComponent<BoxCollider>();
+		damageRadius = (killCollider != null ? killCollider.transform : transform).localScale.x * 0.5f;
+		grazeRadius = damageRadius * 2.0f;
+
+		pieces = breakableContainer != null ? breakableContainer.GetComponentsInChildren<Transform>(true) : new Transform[0];
+		if (breakableContainer != null)
+			breakableContainer.SetActive(false);
+		if (breakableParticleContainer != null)
+			breakableParticleContainer.SetActive(false);
 	}
 	
 	private void OnObstaclePartLoaded(EventParamsInfo epi)
 	{	
+		ObstaclePart part = epi.sender != null ? epi.sender.GetComponent<ObstaclePart>() : null;
+		if (part != null && part.GetComponentInParent<Obstacle>() == this && !breakableJoints.Contains(part))
+			breakableJoints.Add(part);
 	}
 	
 	public void ChangeHitDirection(bool forward)
@@ -98,26 +125,136 @@ public class Obstacle : ThrowableObstacle
 			
 	private void CalculateCollision(CollidedPlayer cp)
 	{	
+		Vector3 offset = cp.transform.position - transform.position;
+		cp.distance = Mathf.Abs(offset.x);
+		cp.dotValue = Vector3.Dot(hitForward ? transform.forward : transform.forward * -1f, offset);
+		distanceToPlayer = cp.distance;
+		dot = cp.dotValue;
+
+		if (cp.collided || hitObstacle)
+			return;
+
+		if (cp.distance <= damageRadius)
+		{
+			cp.collided = true;
+			if (cp.boss != null)
+			{
+				// A boss smashes through: the hit is its damage.
+				F_EventManager.SendEvent(GameManager.OBSTACLE_HIT, new EventParamsInfo(damageAmount) { sender = cp.boss.gameObject });
+				Destruct(cp.transform.forward);
+			}
+			else
+			{
+				HandleCollisionType(cp.transform, cp.trackGlidewing);
+			}
+		}
+		else if (!cp.grazed && cp.distance <= grazeRadius)
+		{
+			cp.grazed = true;
+			F_EventManager.SendEvent(GRAZED_OBSTACLE, new EventParamsInfo(1) { sender = cp.transform.gameObject });
+		}
 	}
 
+	/// <summary>
+	/// What a racer meeting the obstacle gets: nothing if it jumps a jumpable one or ducks a
+	/// duckable one, the breaking rewards if it boosts through a breakable one; otherwise it is
+	/// hit, takes the obstacle's damage and stumbles, its speed knocked to nothing and regained.
+	/// </summary>
 	private void HandleCollisionType(Transform player, TrackGlidewing tgw)
 	{
+		GameObject racer = player.gameObject;
+		if (Jumpable && tgw.IsJumping)
+		{
+			F_EventManager.SendEvent(JUMPED_OBSTACLE, new EventParamsInfo(1) { sender = racer });
+			return;
+		}
+		if (Duckable && tgw.IsDucking)
+		{
+			F_EventManager.SendEvent(DUCKED_OBSTACLE, new EventParamsInfo(1) { sender = racer });
+			return;
+		}
+		if ((Breakable || BankerObstacle) && tgw.IsBoosting)
+		{
+			Destruct(player.forward);
+			F_EventManager.SendEvent(BankerObstacle ? BANKER_OBSTACLE_SMASH_EVENT : BREAKER_OBSTACLE_SMASH_EVENT, new EventParamsInfo(1) { sender = racer });
+			F_EventManager.SendEvent(ScoreManager.SCORING_EVENT, new EventParamsInfo().Add("amount", ScoreManager.Instance.pointsForEachBreakerBroken));
+			// The rewards are coins, counted as coins taken on the track.
+			foreach (int reward in breakingRewards)
+			{
+				F_EventManager.SendEvent(Collectible.COIN_QUANTITY_COLLECTED_IN_GAMEPLAY, new EventParamsInfo(reward) { sender = racer });
+				F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY, new EventParamsInfo(reward) { sender = racer });
+			}
+			return;
+		}
+
+		EventParamsInfo hit = new EventParamsInfo(damageAmount) { sender = racer };
+		F_EventManager.SendEvent(COLLIDE_ANY, hit);
+		F_EventManager.SendEvent(damageAmount <= 1 ? HIT_SMALL : damageAmount == 2 ? HIT_MED : HIT_LARGE, hit);
+		F_EventManager.SendEvent(GameManager.OBSTACLE_HIT, hit);
+		F_EventManager.SendEvent(DashConstants.GLIDER_TAKE_DAMAGE, hit);
+
+		SplineMover mover = racer.GetComponent<SplineMover>();
+		if (mover != null)
+		{
+			float speed = mover.speed;
+			mover.speed = 0;
+			mover.SetTargetSpeed(speed);
+		}
+
+		ThrowObstacle(player.forward, racer);
+		F_EventManager.SendEvent(KNOCKED_OFF_EVENT, new EventParamsInfo(1) { sender = racer });
 	}
 
 	private void RemoveCollidedPlayer(CollidedPlayer cp)
 	{	
+		foreach (KeyValuePair<Collider, CollidedPlayer> entry in collidedPlayersByCollider)
+		{
+			if (entry.Value == cp)
+			{
+				collidedPlayersByCollider.Remove(entry.Key);
+				return;
+			}
+		}
 	}
 	
 	void OnTriggerEnter(Collider _collider) 
 	{
+		if (collidedPlayersByCollider.ContainsKey(_collider))
+			return;
+
+		TrackGlidewing tgw = _collider.GetComponentInParent<TrackGlidewing>();
+		BossAI boss = tgw == null ? _collider.GetComponentInParent<BossAI>() : null;
+		if (tgw == null && boss == null)
+			return;
+
+		Vector3 offset = _collider.transform.position - transform.position;
+		CollidedPlayer cp = tgw != null
+			? new CollidedPlayer(tgw.transform, tgw, Vector3.Dot(transform.forward, offset), Mathf.Abs(offset.x))
+			: new CollidedPlayer(boss.transform, boss, Vector3.Dot(transform.forward, offset), Mathf.Abs(offset.x));
+		collidedPlayersByCollider.Add(_collider, cp);
+		CalculateCollision(cp);
 	}
 
 	void Update()
 	{
+		if (collidedPlayersByCollider == null || collidedPlayersByCollider.Count == 0)
+			return;
+		foreach (CollidedPlayer cp in new List<CollidedPlayer>(collidedPlayersByCollider.Values))
+		{
+			if (cp.transform == null)
+				RemoveCollidedPlayer(cp);
+			else
+				CalculateCollision(cp);
+		}
 	}
 
 	void ResetCollision(EventParamsInfo epi)
 	{
+		foreach (CollidedPlayer cp in collidedPlayersByCollider.Values)
+		{
+			cp.collided = false;
+			cp.grazed = false;
+		}
 	}
 	
 	/// <summary>
@@ -129,6 +266,13 @@ public class Obstacle : ThrowableObstacle
 	
 	void OnTriggerExit(Collider _collider) 
 	{
+		CollidedPlayer cp;
+		if (!collidedPlayersByCollider.TryGetValue(_collider, out cp))
+			return;
+		// A racer that passed without being hit had a near miss.
+		if (!cp.collided && cp.trackGlidewing != null)
+			F_EventManager.SendEvent(NEARMISS_EVENT, new EventParamsInfo(1) { sender = cp.transform.gameObject });
+		RemoveCollidedPlayer(cp);
 	}
 	
 	/// <summary>
@@ -141,9 +285,39 @@ public class Obstacle : ThrowableObstacle
 	/// </summary>
 	public void Destruct (Vector3 throwDirection, MissileObstacleEffect effect = MissileObstacleEffect.SHRIEK)
 	{
+		if (thrown)
+			return;
+		thrown = true;
+		movingObstacleDestroyEffect = effect;
+
+		// An obstacle with breakable parts comes apart; one without is thrown whole.
+		if (breakableJoints.Count == 0 && pieces.Length == 0)
+		{
+			ThrowObstacle(throwDirection, null);
+			return;
+		}
+		hitObstacle = true;
+		DeactivateColliders(null);
+		if (breakableContainer != null)
+			breakableContainer.SetActive(true);
+		if (breakableParticleContainer != null)
+		{
+			breakableParticleContainer.SetActive(true);
+			foreach (ParticleSystem particles in breakableParticleContainer.GetComponentsInChildren<ParticleSystem>())
+				particles.Play();
+		}
+		foreach (ObstaclePart part in breakableJoints)
+		{
+			part.useEffectOverride = true;
+			part.effectOverride = effect;
+			part.Throw(throwDirection);
+		}
 	}
 
 	protected override void OnDestroy () 
 	{
+		if (collidedPlayersByCollider != null)
+			collidedPlayersByCollider.Clear();
+		base.OnDestroy();
 	}
 }

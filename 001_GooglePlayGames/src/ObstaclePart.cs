@@ -34,21 +34,50 @@ public class ObstaclePart : MonoBehaviour
     
     private void Start()
 	{
+		// The obstacle it belongs to takes it among its breakable parts.
+		F_EventManager.SendEvent(OBSTACLE_PART_LOADED, new EventParamsInfo(this) { sender = gameObject });
 	}
 
 	protected void DeactivateComponents()
 	{
+		foreach (Collider partCollider in collidersToDeactivate)
+			partCollider.enabled = false;
+		foreach (Animation animation in animationsToDeactivate)
+			animation.enabled = false;
+		foreach (ParticleSystem particles in particleSystemsToDeactivate)
+			particles.gameObject.SetActive(false);
 	}
 		
 	public void Destruct () 
 	{
+		DeactivateComponents();
+		gameObject.SetActive(false);
 	}
 	
+	/// <summary>
+	/// The part flies up and off to a side, spinning, and is gone after flyTime.
+	/// </summary>
 	public void Throw (Vector3 forward)
 	{
+		DeactivateComponents();
+		Rigidbody body = GetComponent<Rigidbody>() ?? gameObject.AddComponent<Rigidbody>();
+		body.velocity = forward * upMovement + Vector3.up * upMovement + Vector3.right * Random.Range(-leftMovementRange, rightMovementRange);
+		transform.Rotate(Random.Range(-upRotationAmountRange, upRotationAmountRange), Random.Range(-leftRotationAmountRange, rightRotationAmountRange), 0f);
+		Invoke("Destruct", flyTime);
 	}
 
 	public void RestoreDefaults()
 	{
+		useEffectOverride = false;
+		gameObject.SetActive(true);
+		foreach (Collider partCollider in collidersToDeactivate)
+			partCollider.enabled = true;
+		foreach (Animation animation in animationsToDeactivate)
+			animation.enabled = true;
+		foreach (ParticleSystem particles in particleSystemsToDeactivate)
+			particles.gameObject.SetActive(true);
+		Rigidbody body = GetComponent<Rigidbody>();
+		if (body != null)
+			body.velocity = Vector3.zero;
 	}
 }

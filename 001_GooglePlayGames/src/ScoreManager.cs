@@ -74,6 +74,13 @@ public class ScoreManager : SingletonManager<ScoreManager>, F_EventListener
 	{
 		F_EventManager.AddListener(this);
 		F_EventManager.AddListener(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY, CoinEventHandler);
+		F_EventManager.AddListener(SCORING_EVENT, ScoringEventHandler);
+		F_EventManager.AddListener(POWERUP_COLLECTED, PowerUpCollectedEventHandler);
+		F_EventManager.AddListener(ROMPER_USED, RomperJumpEventHandler);
+		F_EventManager.AddListener(DISTANCE_TRAVELED, DistanceTraveledHandler);
+		F_EventManager.AddListener(GameManager.RACE_START, GameStartEventHandler);
+		F_EventManager.AddListener(Weapon.ACTIVATED, DoublerActiveEventHandler);
+		F_EventManager.AddListener(Weapon.DEACTIVATED, DoublerDeActiveEventHandler);
 	}
 	
 	void OnDestroy()
@@ -109,40 +116,83 @@ public class ScoreManager : SingletonManager<ScoreManager>, F_EventListener
 		IncrementScore(pointsForEachRomperUsed);
 	}
 		
+	/// <summary>
+	/// The event carries the coin's value: the run's coins and score grow by it.
+	/// </summary>
 	private void CoinEventHandler(EventParamsInfo epi)
 	{
-		coinValueCollected++;
-		IncrementScore(pointsForEachCoinValueCollected);
+		int value = EventParamsInfo.GetInt(epi);
+		coinValueCollected += value;
+		RunInfo.coinsCollected = coinValueCollected;
+		IncrementScore(pointsForEachCoinValueCollected * value);
 	}
 	
+	/// <summary>
+	/// A race starts a new run: its score, coins, timers and distance start from nothing.
+	/// </summary>
 	private void GameStartEventHandler(EventParamsInfo epi)
 	{
+		score = 0;
+		coinValueCollected = 0;
+		timerPlayerAliveSec = 0;
+		timerPlayerAlive60Sec = 0;
+		accumulatedDistanceDelta = 0;
+		doublerPowerupActive = false;
+		RunInfo.ClearRunInfo();
+		RunInfo.coinsCollected = 0;
+		RunInfo.timeAtStart = Time.time;
 	}
 	
 	private void DoublerActiveEventHandler(EventParamsInfo epi)
 	{
+		if (epi.value as string == DashConstants.POWERUP_POINT_DOUBLER)
+			doublerPowerupActive = true;
 	}
 	
 	private void DoublerDeActiveEventHandler(EventParamsInfo epi)
 	{
+		if (epi.value as string == DashConstants.POWERUP_POINT_DOUBLER)
+			doublerPowerupActive = false;
 	}
 	
 	void Update()
 	{
+		if (GameState.Instance.CurrentEventState == GameState.IN_PROGRESS)
+			UpdateScoreBasedOnTimeAlive();
 	}
 	
 	private void UpdateScoreBasedOnTimeAlive()
 	{
-		
+		timerPlayerAliveSec += Time.deltaTime;
+		timerPlayerAlive60Sec += Time.deltaTime;
+		while (timerPlayerAliveSec >= 1.0f)
+		{
+			timerPlayerAliveSec -= 1.0f;
+			IncrementScore(pointsForEverySecondAlive);
+		}
+		while (timerPlayerAlive60Sec >= 60.0f)
+		{
+			timerPlayerAlive60Sec -= 60.0f;
+			IncrementScore(pointsForEachMinuteAlive);
+		}
 	}
 	
 	private void IncrementScore(int points)
 	{
-		score += points;
+		score += doublerPowerupActive ? points * 2 : points;
 		RunInfo.score = (int)score;
 	}
 
+	/// <summary>
+	/// The event carries the distance travelled since the last one; each full threshold scores.
+	/// </summary>
 	private void DistanceTraveledHandler(EventParamsInfo epi)
 	{
+		accumulatedDistanceDelta += (float)EventParamsInfo.GetDouble(epi);
+		while (distanceThreshold > 0 && accumulatedDistanceDelta >= distanceThreshold)
+		{
+			accumulatedDistanceDelta -= distanceThreshold;
+			IncrementScore(pointsForEveryDistanceThreshold);
+		}
 	}
 }

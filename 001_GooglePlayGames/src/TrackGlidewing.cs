@@ -23,6 +23,10 @@ public class TrackGlidewing : SimpleGlidewing
 	protected bool isClimbing;
 	protected bool isJumpingOffRamp;
 
+	public bool IsJumping { get { return jumping; } }
+	public bool IsDucking { get { return ducking; } }
+	public bool IsBoosting { get { return boosting; } }
+
 	/// <summary>
 	/// The object holding the whole racer (this one).
 	/// </summary>
