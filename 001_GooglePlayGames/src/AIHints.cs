@@ -15,6 +15,14 @@ public class AIHints : BaseMonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
+		// A hint on an obstacle also marks what the obstacle itself allows.
+		Obstacle obstacle = GetComponent<Obstacle>();
+		if (obstacle == null)
+			return;
+		IsObstacle = true;
+		Duckable |= obstacle.Duckable;
+		Jumpable |= obstacle.Jumpable;
+		BreakerProp |= obstacle.Breakable;
+		BankerProp |= obstacle.BankerObstacle;
 	}
 }

@@ -56,18 +56,26 @@ public class ClassAbility : BaseMonoBehaviour
 	
 	public void SetParent(GameObject gameobject)
 	{
+		parentGameObject = gameobject;
 	}
 	
+	/// <summary>
+	/// Only an equipped ability runs.
+	/// </summary>
 	public void SetEquipped(bool state)
 	{
+		IsEquipped = state;
+		enabled = state;
 	}
 
 	public void IncrementPowerLevel()
 	{
+		PowerLevel++;
 	}
 	
 	public void ResetPowerLevel()
 	{
+		PowerLevel = 0;
 	}
 
 	/// <summary>

@@ -20,27 +20,59 @@ public class FillableAbilityClass : ClassAbility, F_EventListener
 	// MONO BEHAVIOUR METHODS /////////////////////////////////////////////////////////////////
 	protected override void Awake()
 	{
+		base.Awake();
+		abilityPowerLevel = 0;
+		abilityReady = false;
+		canFill = true;
+		F_EventManager.AddListener(AUTO_FILL_ACTIVE_ABILITIES, AutoFillAbility);
+		F_EventManager.AddListener(GameManager.RACE_START, Reset);
+		F_EventManager.AddListener(GameOverPanel.PLAYER_DIED, PlayerDied);
+		F_EventManager.AddListener(PLAYER_CONTINUED, PlayerContinued);
 	}
+
+	protected override void OnDestroy()
+	{
+		F_EventManager.RemoveListener(this);
+		base.OnDestroy();
+	}
+
+	/// <summary>
+	/// The event of a racer going on after a crash, as the track's listeners name it.
+	/// </summary>
+	private const string PLAYER_CONTINUED = "PlayerContinuedPlaying";
 	
+	/// <summary>
+	/// Fills the ability up to its maximum; once full, it is ready.
+	/// </summary>
 	protected virtual void UpdateAbilityPowerLevel(float fill_amount)
 	{
+		if (!canFill)
+			return;
+		abilityPowerLevel = Mathf.Clamp(abilityPowerLevel + fill_amount, 0f, ABILITY_MAX_POWER_LEVEL);
+		if (!abilityReady && abilityPowerLevel >= ABILITY_MAX_POWER_LEVEL)
+			IncrementPowerLevel();
+		abilityReady = abilityPowerLevel >= ABILITY_MAX_POWER_LEVEL;
 	}
 		
 	protected virtual void Update()
 	{
+		abilityReady = abilityPowerLevel >= ABILITY_MAX_POWER_LEVEL;
 	}
 	
 	// EVENTS /////////////////////////////////////////////////////////////////////////////////
 	protected virtual void Reset(EventParamsInfo epi)
 	{
+		Reset();
 	}
 	
 	protected virtual void PlayerDied(EventParamsInfo epi)
 	{
+		canFill = false;
 	}
 	
 	protected virtual void PlayerContinued(EventParamsInfo epi)
 	{
+		canFill = true;
 	}
 	
 	/// <summary>
@@ -48,10 +80,15 @@ public class FillableAbilityClass : ClassAbility, F_EventListener
 	/// </summary>
 	public void Reset()
 	{
+		abilityPowerLevel = 0;
+		abilityReady = false;
+		canFill = true;
+		ResetPowerLevel();
 	}
 	
 	// E V E N T   H A N D L E R S   F O R M       ////////////////////////////////
 	private void AutoFillAbility (EventParamsInfo epi)
 	{
+		UpdateAbilityPowerLevel(ABILITY_MAX_POWER_LEVEL);
 	}
 }

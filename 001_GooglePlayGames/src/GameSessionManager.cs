@@ -32,10 +32,13 @@ public class LevelInit
 	
 	public LevelInit ()
 	{
+		levelContext = LevelContext.Singleplayer;
+		nodeDifficulty = DEFAULT_DIFFICULTY;
 	}
 	
-	public LevelInit (string levelId)
+	public LevelInit (string levelId) : this()
 	{
+		level = levelId;
 	}
 	
 	/// <summary>
@@ -65,10 +68,14 @@ public class NotificationsInit
 	
 	public NotificationsInit ()
 	{
+		friendNotifications = DashEnums.Toggle.On;
+		gameNotifications = DashEnums.Toggle.On;
 	}
 	
 	public NotificationsInit (DashEnums.Toggle friendNotifications, DashEnums.Toggle gameNotifications)
 	{
+		this.friendNotifications = friendNotifications;
+		this.gameNotifications = gameNotifications;
 	}
 	
 }
@@ -98,6 +105,9 @@ public class RacerInit
 	
 	public RacerInit ()
 	{
+		difficulty = LevelInit.DEFAULT_DIFFICULTY;
+		abilities = new List<PlayerInfo.AbilityInfo>();
+		characterClassAbilities = new List<ClassAbility.AbilityTypes>();
 	}
 	
 	public RacerInit (
@@ -107,7 +117,7 @@ public class RacerInit
 		string glider,
 		string paintJob,
 		int[] gliderUpgrades,
-		int[] powerUpUpgrades)
+		int[] powerUpUpgrades) : this(character, costume, characterClassAbilities, glider, paintJob, LevelInit.DEFAULT_DIFFICULTY, gliderUpgrades, powerUpUpgrades)
 	{
 	}
 	
@@ -124,7 +134,15 @@ public class RacerInit
 		string paintJob,
 		int difficulty,
 		int[] gliderUpgrades,
-		int[] powerUpUpgrades)
+		int[] powerUpUpgrades) : this()
 	{
+		riderId = character;
+		this.costume = costume;
+		this.characterClassAbilities = new List<ClassAbility.AbilityTypes>(characterClassAbilities);
+		gliderId = glider;
+		this.paintJob = paintJob;
+		this.difficulty = difficulty;
+		this.gliderUpgrades = gliderUpgrades;
+		this.powerUpUpgrades = powerUpUpgrades;
 	}
 }

@@ -31,9 +31,12 @@ public class LevelInfo
 	//-------------------------------------------------------
 	public static void SetTrackName(string _trackName) 
 	{
+		trackName = _trackName;
+		RunInfo.track = trackName;
 	}
 	//-------------------------------------------------------
 	public static void SetRandomSeed(int _randomSeed) 
 	{
+		randomSeed = _randomSeed;
 	}
 }

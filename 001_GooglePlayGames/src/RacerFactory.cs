@@ -75,25 +75,69 @@ public class RacerFactory : SingletonManager<RacerFactory>, F_EventListener
 		Debug.Log("[RacerFactory.start] cached dictionary empty?" + loadedCharacterAssets.Count);
 	}
 	
+	/// <summary>
+	/// Once the character bundles are in, the downloaded rider and glider stand for the player's.
+	/// </summary>
 	public void StartAfterAssetDownload()
 	{
+		DownloadInProgress = false;
+		OverridePlayerTypeAssets(CharacterData.CharacterType.ATHLETE);
+		OverridePlayerTypeAssets(CharacterData.CharacterType.GLIDER);
 	}
 	
+	/// <summary>
+	/// Another rider was picked: the custom player built for the last one no longer applies.
+	/// </summary>
 	void SelectionChanged(EventParamsInfo epi)
 	{
-
+		customPlayer = null;
+		customPlayerBundle = null;
+		customPlayerAiBundle = null;
+		recentlyConstructedRacer = null;
 	}
 
 	public static void RemoveAllBundles()
 	{
+		foreach (AssetBundleHandle handle in new List<AssetBundleHandle>(dictionaryOfHandles.Values))
+			RemoveAssetBundle(handle.url, handle.version);
+		loadedCharacterAssets.Clear();
+		currentLoadingBundles.Clear();
+		customPlayerBundle = null;
+		customPlayerAiBundle = null;
+		particleMaterialsBundle = null;
 	}
 
+	/// <summary>
+	/// Drops the bundle loaded from the url, if it is that version.
+	/// </summary>
 	public static void RemoveAssetBundle(string url, int version)
 	{
+		AssetBundleHandle handle;
+		if (!dictionaryOfHandles.TryGetValue(url, out handle) || handle.version != version)
+			return;
+		handle.assetBundle = null;
+		dictionaryOfHandles.Remove(url);
+		currentLoadingBundles.Remove(url);
 	}
 
+	/// <summary>
+	/// Drops every bundle loaded for a use up to maxLoadTypeToUnload, and the pooled racers.
+	/// </summary>
 	public static void Reset(RacerAssetLoadType maxLoadTypeToUnload)
 	{
+		foreach (AssetBundleHandle handle in new List<AssetBundleHandle>(dictionaryOfHandles.Values))
+		{
+			if (handle.loadType <= maxLoadTypeToUnload)
+				RemoveAssetBundle(handle.url, handle.version);
+		}
+		RacerFactory factory = Instance;
+		for (int i = 0; i < MAX_RACER_POOL; i++)
+		{
+			if (factory.RacerPool[i] != null)
+				Destroy(factory.RacerPool[i]);
+			factory.RacerPool[i] = null;
+		}
+		NextAvailibleRacerIndex = 0;
 	}
 
 
@@ -103,11 +147,26 @@ public class RacerFactory : SingletonManager<RacerFactory>, F_EventListener
 	//   shaders are used for those that might be loaded in from a different thread.
 	public void FixUpShaders(GameObject go)
 	{
-
+		foreach (Renderer renderer in go.GetComponentsInChildren<Renderer>(true))
+		{
+			foreach (Material mat in renderer.materials)
+			{
+				if (mat.shader != null)
+					mat.shader = Shader.Find(mat.shader.name);
+			}
+		}
 	}
 	
+	/// <summary>
+	/// A bundle asked for again for a wider use keeps that use, so it stays loaded as long.
+	/// </summary>
 	static void UpgradeLoadTypeIfNeeded(string bundlePath, RacerAssetLoadType loadType, int version)
 	{
+		AssetBundleHandle handle;
+		if (!dictionaryOfHandles.TryGetValue(bundlePath, out handle))
+			dictionaryOfHandles[bundlePath] = new AssetBundleHandle(bundlePath, version, loadType);
+		else if (handle.loadType < loadType)
+			handle.loadType = loadType;
 	}
 
 	/// <summary>
@@ -159,7 +218,13 @@ public class RacerFactory : SingletonManager<RacerFactory>, F_EventListener
 		}
 	}
 
+	/// <summary>
+	/// The cached asset of the type becomes the custom player's rider, or its raft for a glider.
+	/// </summary>
  	private static void OverridePlayerTypeAssets(CharacterData.CharacterType characterType)
 	{
+		GameObject custom = characterType == CharacterData.CharacterType.GLIDER ? raftGameObject : customPlayer;
+		if (custom != null)
+			loadedCharacterAssets[characterType.ToString()] = custom;
 	}
 }

@@ -11,10 +11,20 @@ public class SimpleGlidewing : NetMonoBehaviour
 
 	protected virtual void Start () 
     {
+        if (control == null)
+            control = GetComponent<GlidewingControl>();
+        // The rider's animator comes first among the racer's, the glider's after it.
+        Animator[] animators = GetComponentsInChildren<Animator>();
+        if (rider == null && animators.Length > 0)
+            rider = animators[0];
+        if (glider == null)
+            glider = animators.Length > 1 ? animators[1] : rider;
 	}
 	
 	protected virtual void Update () 
     {
+        if (locomote && control != null && glider != null && rigidbody != null)
+            updateControl();
 	}
     /// <summary>
     /// Sets yaw from the input direction and keeps the current pitch and roll. It then pushes the
@@ -51,8 +61,13 @@ public class SimpleGlidewing : NetMonoBehaviour
 
 
     }
+    /// <summary>
+    /// A glider that always goes forward is pushed along its facing each physics step.
+    /// </summary>
     protected virtual  void physicsUpdate()
     {
+        if (alwaysForward && control != null && rigidbody != null)
+            rigidbody.AddForce(transform.forward * (control.speed * Time.deltaTime), ForceMode.VelocityChange);
     }
 
     protected virtual void FixedUpdate()
