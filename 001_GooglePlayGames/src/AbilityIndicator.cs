@@ -64,6 +64,7 @@ public partial class AbilityIndicator : BaseMonoBehaviour, F_EventListener
 
 	protected void OnDestroy()
 	{
-
+		F_EventManager.RemoveListener(this);
+		MarkAsDestroyed();
 	}
 }

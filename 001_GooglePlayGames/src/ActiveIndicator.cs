@@ -62,8 +62,36 @@ public class ActiveIndicator : BaseMonoBehaviour, F_EventListener
         }
     }
 
+    /// <summary>
+    /// The icon of the element of the rider's first usable ability.
+    /// </summary>
     private void SetupAttackerIcon(tk2dSprite icon)
     {
+        switch (SingletonManager<InGameInventory>.instance.GetFirstUsableAbilityName())
+        {
+            case Ability.Earth:         icon.SetSprite(ATTACKER_EARTH);     break;
+            case Ability.Electricity:   icon.SetSprite(ATTACKER_ELECTRIC);  break;
+            case Ability.Tech:          icon.SetSprite(ATTACKER_TECH);      break;
+            case Ability.Wind:          icon.SetSprite(ATTACKER_WIND);      break;
+            case Ability.Water:         icon.SetSprite(ATTACKER_WATER);     break;
+            case Ability.Death:         icon.SetSprite(ATTACKER_DEATH);     break;
+            default:                    icon.SetSprite(ATTACKER_FIRE);      break;
+        }
+    }
+
+    /// <summary>
+    /// Follows the attacker ability's fill, the player's death and continue; its button fires it.
+    /// </summary>
+    protected override void Awake()
+    {
+        base.Awake();
+        F_EventManager.AddListener(this);
+        F_EventManager.AddListener(AttackerAbilityClass.FILL_PERCENTAGE, SetAttackerFill);
+        F_EventManager.AddListener(GameOverPanel.PLAYER_DIED, PlayerDied);
+        F_EventManager.AddListener("PlayerContinuedPlaying", ContinuedPlaying);
+        button.SetClickDelegate(ActivateAttackerAbility);
+        SetupAttackerIcon(abilityIcon);
+        SetupAttackerIcon(abilityIconWhite);
     }
 
 
@@ -102,6 +130,7 @@ public class ActiveIndicator : BaseMonoBehaviour, F_EventListener
     {
         // SetFill(0) leaves currentFill at 1.
         SetFill(0);
+        F_EventManager.RemoveListener(this);
     }
 
     private void AnimateGateRecharge(EventParamsInfo epi)
@@ -200,20 +229,48 @@ public class ActiveIndicator : BaseMonoBehaviour, F_EventListener
 		}
     }
 
+    /// <summary>
+    /// The event carries how full the ability is; once full, the button glows ready.
+    /// </summary>
     private void SetAttackerFill(EventParamsInfo epi)
     {
+        float ratio = Mathf.Clamp01((float)EventParamsInfo.GetDouble(epi));
+        SetFill(ratio);
+        bool full = ratio >= 1f;
+        if (full && !refilledMessageSent)
+        {
+            refilledMessageSent = true;
+            filledEffect.SetActive(true);
+        }
+        else if (!full && refilledMessageSent)
+        {
+            refilledMessageSent = false;
+            filledEffect.SetActive(false);
+        }
     }
 
+    /// <summary>
+    /// The button fires the player's attacker ability.
+    /// </summary>
     private void ActivateAttackerAbility(F_Button button)
     {
+        if (!refilledMessageSent)
+            return;
+        F_EventManager.SendEvent(ClassAbilityData.ATTACKER, new EventParamsInfo(trackedAbility));
     }
 
     private void PlayerDied(EventParamsInfo epi)
     {
+        button.interactive = false;
+        filledEffect.SetActive(false);
     }
 
     private void ContinuedPlaying(EventParamsInfo epi)
     {
+        button.interactive = true;
+        refilledMessageSent = false;
+        filledEffect.SetActive(false);
+        SetFill(0);
     }
 
     #endregion

@@ -29,15 +29,37 @@ public class AttackFiller : MonoBehaviour
 
     private void Start()
     {
+        DeactivateCards();
+        ActivateCurrectCard();
     }
 
 
     protected void DeactivateCards()
     {
+        foreach (GameObject card in new GameObject[] { earthCard, electricCard, fireCard, techCard, waterCard, windCard, deathCard, defaultCard })
+        {
+            if (card != null)
+                card.SetActive(false);
+        }
     }
 
+    /// <summary>
+    /// The card of the element of the rider's first usable ability, or the default one.
+    /// </summary>
     protected void ActivateCurrectCard()
     {
-
+        GameObject card;
+        switch (SingletonManager<InGameInventory>.instance.GetFirstUsableAbilityName())
+        {
+            case Ability.Earth:         card = earthCard;       break;
+            case Ability.Electricity:   card = electricCard;    break;
+            case Ability.Tech:          card = techCard;        break;
+            case Ability.Water:         card = waterCard;       break;
+            case Ability.Wind:          card = windCard;        break;
+            case Ability.Death:         card = deathCard;       break;
+            default:                    card = defaultCard;     break;
+        }
+        if (card != null)
+            card.SetActive(true);
     }
 }

@@ -6,7 +6,15 @@ public class AttackerAbilityIndicator : AbilityIndicator
     /// Declared new, so calls through AbilityIndicator or BaseMonoBehaviour still run the base
     /// Start, which hides targetButton.
     /// </summary>
+    /// <summary>
+    /// Follows the attacker ability: how full it is, whether it is ready, and a continue.
+    /// </summary>
     protected new virtual void Start()
     {
+        base.Start();
+        F_EventManager.AddListener(AttackerAbilityClass.FILL_PERCENTAGE, SetIndicatorPercent);
+        F_EventManager.AddListener(AttackerAbilityClass.ABILITY_READY, AbilityReady);
+        F_EventManager.AddListener(AttackerAbilityClass.ABILITY_NOT_READY, AbilityNotReady);
+        F_EventManager.AddListener("PlayerContinuedPlaying", ContinuePlaying);
     }
 }

@@ -44,9 +44,27 @@ public class BoostIndicator : BaseMonoBehaviour, F_EventListener
         }
     }
 
+    /// <summary>
+    /// A full meter fires the boost and empties.
+    /// </summary>
     private void OnClick(F_Button button)
     {
-        
+        if (playerDead || currentFill < 1f)
+            return;
+        F_EventManager.SendEvent(ClassAbilityData.BOOST, new EventParamsInfo(1));
+        RunInfo.boostsUsed++;
+        filledEffect.SetActive(false);
+        refilledMessageSent = false;
+        SetFill(0);
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+        F_EventManager.AddListener(this);
+        F_EventManager.AddListener(GameOverPanel.PLAYER_DIED, PlayerDied);
+        F_EventManager.AddListener("PlayerContinuedPlaying", PlayerContinued);
+        boostButtonScript.SetClickDelegate(OnClick);
     }
 
     private void AnimateGateRecharge(EventParamsInfo epi)
@@ -102,6 +120,8 @@ public class BoostIndicator : BaseMonoBehaviour, F_EventListener
 
     private void PlayerDied(EventParamsInfo epi)
     {
+        playerDead = true;
+        filledEffect.SetActive(false);
 	}
 	
 	/// <summary>
@@ -125,6 +145,7 @@ public class BoostIndicator : BaseMonoBehaviour, F_EventListener
     protected override void OnDestroy()
     {
         SetFill(0);
+        F_EventManager.RemoveListener(this);
 	}
 
     #endregion

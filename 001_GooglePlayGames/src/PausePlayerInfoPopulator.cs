@@ -18,13 +18,23 @@ public class PausePlayerInfoPopulator : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        Init();
     }
 
     private void Init()
     {
+        SetTrackInfo();
     }
 
+    /// <summary>
+    /// The pause screen names the track being raced.
+    /// </summary>
     private void SetTrackInfo()
     {
+        if (string.IsNullOrEmpty(RunInfo.track))
+            return;
+        trackSprite.SetSprite(RunInfo.track);
+        trackName.SetText(RunInfo.track);
+        trackNameDropShadow.SetText(RunInfo.track);
     }
 }
