@@ -27,9 +27,28 @@ public class FriendScoreToBeatManager : SingletonManager<FriendScoreToBeatManage
 	
 	private float transitionTime;
 	
+	/// <summary>
+	/// The friends' scores to beat come with the signed-in user; without one, the local user has
+	/// none to beat.
+	/// </summary>
 	protected override void Start()
-	{}
+	{
+		base.Start();
+		FBFriend user = FacebookManager.Instance.User;
+		localUserID = user != null && !string.IsNullOrEmpty(user.id) ? user.id : DEFAULT_USER_ID;
+		friendToBeat = null;
+		scoresToBeat = new SocialFriend[0];
+		foundScores = scoresToBeat.Length > 0;
+		execute = foundScores;
+		currentFriendIndex = 0;
+		transitionIndex = 0;
+		isTransitioningToNextFriend = false;
+		transitionTime = 0;
+	}
 	
 	private void OnDestroy()
-	{}
+	{
+		F_EventManager.RemoveListener(this);
+		MarkAsDestroyed();
+	}
 }

@@ -16,8 +16,21 @@ public class PopupGoContinue : PopUpGOAbstract
 	private float timeMultiplier;
 	private bool isWaitingForImpulsePurchase;
 		
+	/// <summary>
+	/// The countdown starts full; the player's life crystals show, the purchase continues and a tap
+	/// outside runs the time down faster.
+	/// </summary>
 	public override void CreatePopUpWindow (params object[] parameters)
-	{}
+	{
+		timeRemaining = barTimeout;
+		timeMultiplier = 1;
+		isWaitingForImpulsePurchase = false;
+		ownedText.text = "x" + Data.InGame.LifeCrystals;
+		costText.text = purchaseButton.consumableCount.ToString();
+		quitArea.SetClickDelegate(AccelerateTimeout);
+		purchaseButton.purchaseMade += OnPurchaseMade;
+		purchaseButton.PurchaseFailedHandler += OnPurchaseFailure;
+	}
 	
 	protected void Update()
 	{
@@ -38,6 +51,11 @@ public class PopupGoContinue : PopUpGOAbstract
 
     private void PollForImpulsePurchase()
     {
+		if (isWaitingForImpulsePurchase && SingletonManager<PurchaseManager>.instance.IsCurrentPurchaseCompleted)
+		{
+			isWaitingForImpulsePurchase = false;
+			ExitYes();
+		}
 	}
 
     private void IncrementTimer()

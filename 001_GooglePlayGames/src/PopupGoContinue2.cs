@@ -211,8 +211,15 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
         ExitPanel(new string[]{CONTINUE_POPUP});
 	}
     
+    /// <summary>
+    /// The copy of the racer shown in the popup plays its death.
+    /// </summary>
     private void SetupPlayer()
     {
+        if (riderAnimator != null)
+            riderAnimator.Play(TrackConductor.DEATH_ANIM);
+        if (gliderAnimator != null)
+            gliderAnimator.Play(TrackConductor.DEATH_ANIM);
     }
 
     private void SetLayerRecursively(GameObject obj, int newLayer)
@@ -290,8 +297,14 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
         EventManager.Send(EventId.RewardedVideoCompleted);
     }
 
+    /// <summary>
+    /// The ad did not play: it earns nothing, and the button does not offer it again.
+    /// </summary>
     private void OnFailed()
     {
+        watchingAd = false;
+        adWasWatchedThisRevive = false;
+        watchAdButton.SetIsEnabled(false);
     }
 
     private void AdStarted()
@@ -327,6 +340,8 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
 
     private void AccelerateTimeout(F_Button button)
     {
+        // Doubles how fast the countdown runs.
+        timeMultiplier *= 2;
     }
 
     protected override void ExitPanel(string[] parameters)
@@ -384,6 +399,8 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
 
     private void OnPurchaseFailure(PurchaseButton button, PurchaseButton.PurchaseFailureReason reason)
     {
+        isWaitingForImpulsePurchase = false;
+        purchaseButton.Interactable = true;
     }
 
     private void ExitYes()

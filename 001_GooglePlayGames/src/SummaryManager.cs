@@ -16,10 +16,16 @@ public class SummaryManager : AbstractGameObjectSelector
 
     private void Awake()
     {
+        base.Awake();
     }
 
+    /// <summary>
+    /// Shows the summary of the race's context.
+    /// </summary>
     public void SetState(LevelInit.LevelContext newState)
     {
+        state = newState;
+        SetSelected(GetInitiallySelectedGameObjectIndex());
     }
 
     protected override GameObject[] GetGameObjects()

@@ -370,6 +370,10 @@ public partial class SummaryScreen : F_Panel, F_EventListener
 	
 	private void MapButtonOnClick( F_Button button )
 	{
+		// Back to the world map, the music stopped as for the other ways out.
+		if( AudioController.instance != null )
+			AudioController.instance.StopMusic();
+		F_PanelManager.Instance.OpenPanel( typeof(WorldDrumScreen).Name );
 	}
 	
 	/*

@@ -144,8 +144,20 @@ public class VisualRewardProgress : BaseMonoBehaviour, F_EventListener
         }
     }
 
+    /// <summary>
+    /// Sets the bar straight to the share of the current level's experience gained.
+    /// </summary>
     private void UpdateBarUINoAnimation()
     {
+        int experience = RewardProgressTracker.VisualExperience;
+        int level = RewardProgressTracker.LevelAt(experience);
+        int levelStart = RewardProgressTracker.ExperienceNeededForLevel(level);
+        int levelEnd = RewardProgressTracker.ExperienceNeededForLevel(level + 1);
+        float ratio = levelEnd > levelStart ? Mathf.Clamp01((float)(experience - levelStart) / (levelEnd - levelStart)) : 1f;
+
+        animatedBarPos = 0;
+        progressBar.value = ratio;
+        percentageText.text = ((int)(ratio * 100)).ToString() + "%";
     }
 
     /// <summary>
