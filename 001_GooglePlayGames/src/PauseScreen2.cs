@@ -138,7 +138,7 @@ public class PauseScreen2 : F_Panel, F_EventListener
     }
 
     /// <summary>
-    /// The game stands still with the pause menu up and no countdown.
+    /// The pause menu is up with no countdown.
     /// </summary>
     private void ResetPause()
     {
@@ -148,7 +148,6 @@ public class PauseScreen2 : F_Panel, F_EventListener
         EnableProperCountdownSprite(0);
         foreach (GameObject root in menuRoots)
             root.SetActive(true);
-        PauseManager.Instance.PauseGame = true;
     }
 
     private void OnResume(F_Button buttonInfo)

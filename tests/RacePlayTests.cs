@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class RacePlayTests : StandInTest
+{
+	/// <summary>
+	/// A straight spline along z, as a tile holds it, and a racer of that tag riding it at 30.
+	/// </summary>
+	private static Spline Track()
+	{
+		Spline spline = new GameObject("Spline").AddComponent<Spline>();
+		List<Node> nodes = new List<Node>();
+		for (int i = 0; i < 3; i++)
+		{
+			Node node = new GameObject("Node" + i).AddComponent<Node>();
+			node.spline = spline;
+			node.nodeIndex = i;
+			node.transform.position = new Vector3(0f, 0f, 500f * i);
+			nodes.Add(node);
+		}
+		spline.AddNodes(nodes);
+		return spline;
+	}
+
+	private static TrackGlidewing Racer(string tag, Spline spline, float z)
+	{
+		GameObject racer = new GameObject(tag);
+		racer.tag = tag;
+		racer.AddComponent<BoxCollider>();
+		racer.AddComponent<SplineMover>();
+		TrackGlidewing glidewing = racer.AddComponent<TrackGlidewing>();
+		StandInLoop.RunFrame();
+		SplineMover mover = racer.GetComponent<SplineMover>();
+		mover.SnapToNode(spline, 0, 1, 0f);
+		racer.transform.position = new Vector3(0f, 0f, z);
+		mover.SetTargetSpeed(30f);
+		mover.ForceTargetSpeed();
+		return glidewing;
+	}
+
+	private static int Count(string eventName, System.Action act)
+	{
+		int sent = 0;
+		System.Action<EventParamsInfo> count = epi => sent++;
+		F_Event.RegisterEventListener(eventName, count);
+		act();
+		F_Event.RemoveEventListener(eventName, count);
+		return sent;
+	}
+
+	[Fact]
+	public void AnObstacleHitKnocksTheRacersSpeedAndAnObstaclePassedBesideCostsNothing()
+	{
+		Spline spline = Track();
+		TrackGlidewing player = Racer(DashConstants.PLAYER, spline, 0f);
+		Obstacle obstacle = new GameObject("Obstacle").AddComponent<Obstacle>();
+		obstacle.damageAmount = 1;
+		obstacle.transform.position = new Vector3(0f, 0f, 20f);
+		Obstacle aside = new GameObject("Aside").AddComponent<Obstacle>();
+		aside.transform.position = new Vector3(5f, 0f, 10f);
+		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
+		SplineMover mover = player.GetComponent<SplineMover>();
+		Collider body = player.GetComponent<Collider>();
+
+		StandInLoop.RunFrames(10);
+		int nearMisses = Count(Obstacle.NEARMISS_EVENT, () =>
+		{
+			aside.SendMessage("OnTriggerEnter", body);
+			aside.SendMessage("OnTriggerExit", body);
+		});
+		Assert.Equal(1, nearMisses);
+		Assert.Equal(30f, mover.speed, 2);
+
+		StandInLoop.RunFrames(10);
+		int damage = Count(DashConstants.GLIDER_TAKE_DAMAGE, () => obstacle.SendMessage("OnTriggerEnter", body));
+		Assert.Equal(1, damage);
+		Assert.Equal(0f, mover.speed);
+
+		// The stumble is over in time: the racer is back up to speed, and the obstacle is not hit twice.
+		Assert.Equal(0, Count(DashConstants.GLIDER_TAKE_DAMAGE, () => StandInLoop.RunFrames(300)));
+		Assert.Equal(30f, mover.speed, 0);
+	}
+
+	[Fact]
+	public void AMissileFiredAtARacerReachesItAndSlowsIt()
+	{
+		PersistentDataManager.Load();
+		Spline spline = Track();
+		TrackGlidewing shooter = Racer(DashConstants.PLAYER, spline, 0f);
+		TrackGlidewing target = Racer(DashConstants.AI, spline, 40f);
+		MissileLauncher launcher = new GameObject("launcher").AddComponent<MissileLauncher>();
+		launcher.transform.parent = shooter.transform;
+		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
+
+		launcher.FireMissile(shooter);
+		DashMissile missile = Object.FindObjectOfType<DashMissile>();
+		missile.definition.relativeSpeed = 2f;
+		missile.definition.explodeOnCollision = true;
+		for (int frame = 0; frame < 300 && missile.transform.position.z < target.transform.position.z; frame++)
+			StandInLoop.RunFrame();
+		Assert.True(missile.transform.position.z >= target.transform.position.z);
+
+		int hits = Count(DashMissile.MISSILE_HIT_EVENT, () => missile.SendMessage("OnTriggerEnter", target.GetComponent<Collider>()));
+
+		Assert.Equal(1, hits);
+		Assert.Equal(0f, target.GetComponent<SplineMover>().speed);
+		Assert.Equal(30f, shooter.GetComponent<SplineMover>().speed, 2);
+		Assert.False(missile.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void AFilledAttackerAbilityFiresFromTheButtonAndEmpties()
+	{
+		PersistentDataManager.Load();
+		PlayerPrefs.SetInt("RacerAbilityIndex0", (int)ClassAbility.AbilityTypes.AttackerAbilityClass);
+		TrackGlidewing player = Racer(DashConstants.PLAYER, Track(), 0f);
+		new GameObject("launcher").AddComponent<MissileLauncher>().transform.parent = player.transform;
+		player.gameObject.AddComponent<RacerInfo>().UpdateRacerAbilities(PlayerInfo.Instance);
+		ActiveIndicator indicator = ((GameObject)Object.Instantiate(Resources.Load("ActiveIndicator"))).GetComponent<ActiveIndicator>();
+		GameObject filled = indicator.transform.Find("filledEffect").gameObject;
+		F_Button button = indicator.transform.Find("button").GetComponent<F_Button>();
+		StandInLoop.RunFrame();
+
+		button.Click();
+		StandInLoop.RunFrame();
+		Assert.Null(Object.FindObjectOfType<DashMissile>());
+
+		F_EventManager.SendEvent(AttackerAbilityClass.FILL_ABILITY, new EventParamsInfo(0.5) { sender = player.gameObject });
+		StandInLoop.RunFrame();
+		Assert.False(filled.activeSelf);
+		F_EventManager.SendEvent(AttackerAbilityClass.FILL_ABILITY, new EventParamsInfo(0.5) { sender = player.gameObject });
+		StandInLoop.RunFrame();
+		Assert.True(filled.activeSelf);
+
+		button.Click();
+		StandInLoop.RunFrame();
+
+		DashMissile missile = Object.FindObjectOfType<DashMissile>();
+		Assert.NotNull(missile);
+		Assert.True(missile.gameObject.activeSelf);
+		Assert.Equal(DashConstants.AI, missile.targetTag);
+		Assert.False(filled.activeSelf);
+		Assert.Equal(1, RunInfo.attacksUsed);
+	}
+
+	[Fact]
+	public void TheSummaryShowsTheRunsScoreAndCoins()
+	{
+		ScoreManager scoreManager = ScoreManager.Instance;
+		EventManager.Instance.PostEvent(GameManager.RACE_START);
+		GameObject player = new GameObject("Player");
+		player.tag = DashConstants.PLAYER;
+		Collider touch = player.AddComponent<BoxCollider>();
+		for (int i = 0; i < 3; i++)
+			((GameObject)Object.Instantiate(Resources.Load("Collectables/Collectible"))).SendMessage("OnTriggerEnter", touch);
+
+		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
+		F_StateManager states = boot.GetComponent<F_StateManager>();
+		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("SummaryScreen") };
+		states.SwitchScreen("SummaryScreen");
+		StandInLoop.RunFrames(120);
+
+		SummaryScreen summary = Assert.IsType<SummaryScreen>(states.StateList["SummaryScreen"]);
+		int score = 3 * scoreManager.pointsForEachCoinValueCollected;
+		Assert.Equal(score.ToString("N0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = ",", NumberDecimalDigits = 0 }), summary.transform.Find("score").GetComponent<TextMeshPlus>().text);
+		Assert.Equal("3", summary.transform.Find("coinQuantityCollectedText").GetComponent<TextMeshPlus>().text);
+	}
+}
