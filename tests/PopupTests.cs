@@ -6,6 +6,8 @@ public class PopupTests : StandInTest
 	[Fact]
 	public void GuiManagerOpensAPopUpAndClosesIt()
 	{
+		// Windows open once the game has loaded its save.
+		PersistentDataManager.Load();
 		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(PopUpGO_RateUs), false, false);
 		StandInLoop.RunFrame();
 
@@ -24,6 +26,7 @@ public class PopupTests : StandInTest
 	[Fact]
 	public void APopUpByTypeAndAScreenByNameOpenFromTheirPrefabs()
 	{
+		PersistentDataManager.Load();
 		PopUpGOAbstract info = PopUpService.Instance.Create(PopupType.INFO);
 		StandInLoop.RunFrame();
 		Assert.IsType<PopUp_Information>(info);

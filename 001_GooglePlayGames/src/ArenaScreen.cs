@@ -32,8 +32,22 @@ public class ArenaScreen : PopUpGOAbstract
     // Local variables
     private bool showWeekly = true;
 
+    /// <summary>
+    /// Opens on the weekly view.
+    /// </summary>
     public override void CreatePopUpWindow(params object[] parameters)
     {
+        base.CreatePopUpWindow(parameters);
+        titleTextDropShadow.SetTerm(titleText.ReferenceValue);
+        backShadow.SetActive(true);
+        if (showWeekly)
+        {
+            OnWeeklyLeaderboard(weeklyLeaderboardButton);
+        }
+        else
+        {
+            OnGlobalLeaderboard(globalLeaderboardButton);
+        }
     }
 
     protected override void ExitPanel(string[] parameters)
@@ -78,8 +92,36 @@ public class ArenaScreen : PopUpGOAbstract
         PopulateLeaderboard(false);
     }
 
+    /// <summary>
+    /// The weekly view holds the player's own row; the global one a row an arena leaderboard
+    /// entry, ENTRY_HEIGHT apart, from the top.
+    /// </summary>
     private void PopulateLeaderboard(bool weekly)
     {
+        showWeekly = weekly;
+        foreach (Transform row in leaderboardContainer.transform)
+        {
+            Destroy(row.gameObject);
+        }
+
+        int rows = weekly ? 1 : LeaderboardHandler.Entries.Count;
+        for (int i = 0; i < rows; i++)
+        {
+            GameObject rowObject = new GameObject("player");
+            rowObject.transform.parent = leaderboardContainer.transform;
+            rowObject.transform.localPosition = new Vector3(0f, -i * ENTRY_HEIGHT, 0f);
+            ArenaLeaderboardListItem item = rowObject.AddComponent<ArenaLeaderboardListItem>();
+            if (weekly)
+            {
+                item.DisplayPlayer(UWS_Control.Instance.Player, true, true);
+            }
+            else
+            {
+                item.DisplayPlayer(LeaderboardHandler.Entries[i], false);
+            }
+        }
+        scrollableArea.SetContentLength(rows * ENTRY_HEIGHT);
+        scrollableArea.Reset();
     }
 
 	/// <summary>

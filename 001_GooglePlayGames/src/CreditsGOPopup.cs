@@ -7,7 +7,13 @@ public class CreditsGOPopup : PopUpGOAbstract, F_EventListener
 	{
 	}
 	
+	/// <summary>
+	/// The scrolling credits speed time up once they have run through; leaving puts it back.
+	/// </summary>
 	protected override void ExitPanel(string[] parameters)
 	{
+		UnityEngine.Time.timeScale = 1f;
+		EventManager.Instance.RemoveHandler(this);
+		base.ExitPanel(parameters);
 	}
 }

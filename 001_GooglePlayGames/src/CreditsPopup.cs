@@ -9,5 +9,8 @@ public class CreditsPopup : PopUpAbstract
 	
 	protected override void SetPopUpSettings()
 	{
+		this.popUpName = "CreditsGOPopup";
+		this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+		this.tweenInStyle = Tweener.TweenStyle.Drop;
 	}
 }

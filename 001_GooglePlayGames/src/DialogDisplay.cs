@@ -35,32 +35,147 @@ public class DialogDisplay : MonoBehaviour, F_EventListener
 		
 		public void QueueDialog(DialogDefinition dialog)
 		{
+			if (queuedDialogs == null)
+			{
+				queuedDialogs = new List<DialogDefinition>();
+			}
+			queuedDialogs.Add(dialog);
 		}		
+
+		/// <summary>
+		/// A slot given no entry shows its dialogs on one made from the DialogEntry prefab, under
+		/// the display.
+		/// </summary>
+		public void Setup(Transform display)
+		{
+			if (entry == null)
+			{
+				entry = ((GameObject)Object.Instantiate(Resources.Load(ENTRY_PREFAB), display)).GetComponent<DialogEntry>();
+			}
+		}
+
+		/// <summary>
+		/// Hides the entry; the dialog it showed, if still queued, shows again on the next update.
+		/// </summary>
+		public void Hide()
+		{
+			entry.gameObject.SetActive(false);
+			animateState = AnimateState.None;
+			isActive = false;
+		}
+
+		/// <summary>
+		/// The first dialog queued comes in and stays until it is ended; then it goes out and the
+		/// next one comes in.
+		/// </summary>
+		public void Update(float deltaTime)
+		{
+			switch (animateState)
+			{
+				case AnimateState.None:
+					if (queuedDialogs != null && queuedDialogs.Count > 0)
+					{
+						entry.Init(queuedDialogs[0]);
+						entry.gameObject.SetActive(true);
+						isActive = true;
+						timeSinceStart = 0f;
+						animateState = AnimateState.In;
+						EventManager.Instance.PostEvent(DialogEntry.DISPLAYING_DIALOG);
+					}
+					break;
+				case AnimateState.In:
+				case AnimateState.Waiting:
+					timeSinceStart += deltaTime;
+					animateState = AnimateState.Waiting;
+					break;
+				case AnimateState.Out:
+					entry.gameObject.SetActive(false);
+					queuedDialogs.RemoveAt(0);
+					isActive = false;
+					animateState = AnimateState.None;
+					EventManager.Instance.PostEvent(DialogEntry.HIDING_DIALOG);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The dialog showing goes out; one still waiting in the queue is dropped.
+		/// </summary>
+		public void EndDialog(DialogDefinition dialog)
+		{
+			if (queuedDialogs == null)
+			{
+				return;
+			}
+			if (isActive && queuedDialogs[0] == dialog)
+			{
+				animateState = AnimateState.Out;
+			}
+			else
+			{
+				queuedDialogs.Remove(dialog);
+			}
+		}
 	}
+
+	private const string ENTRY_PREFAB = "DialogEntry";
 	
 	[SerializeField] private DialogDisplaySlot[] dialogSlots;
 
+	/// <summary>
+	/// One slot a DialogSlot value, indexed by it as DialogManager's slots are.
+	/// </summary>
 	private void Awake()
 	{
+		int slotCount = System.Enum.GetValues(typeof(DialogSlot)).Length;
+		if (dialogSlots.Length < slotCount)
+		{
+			int given = dialogSlots.Length;
+			System.Array.Resize(ref dialogSlots, slotCount);
+			for (int i = given; i < slotCount; i++)
+			{
+				dialogSlots[i] = new DialogDisplaySlot();
+			}
+		}
+		foreach (DialogDisplaySlot slot in dialogSlots)
+		{
+			slot.Setup(transform);
+		}
+		EventManager.AddEventListener(DialogManager.DIALOG_START, DialogStart);
+		EventManager.AddEventListener(DialogManager.DIALOG_END, DialogEnd);
 	}
 
 	private void OnDestroy()
 	{
+		EventManager.RemoveEventListener(DialogManager.DIALOG_START, DialogStart);
+		EventManager.RemoveEventListener(DialogManager.DIALOG_END, DialogEnd);
 	}
 		
 	private void OnEnable()
 	{
+		foreach (DialogDisplaySlot slot in dialogSlots)
+		{
+			slot.Hide();
+		}
 	}
 	
 	private void Update()
 	{
+		foreach (DialogDisplaySlot slot in dialogSlots)
+		{
+			slot.Update(Time.deltaTime);
+		}
 	}
 	
 	private void DialogStart(EventParamsInfo epi)
 	{
+		DialogDefinition dialog = (DialogDefinition)epi.objectParams[EventParamsInfo.PARAM_DEFINITION];
+		dialogSlots[(int)dialog.slot].QueueDialog(dialog);
 	}
 	
 	private void DialogEnd(EventParamsInfo epi)
 	{
+		DialogDefinition dialog = (DialogDefinition)epi.objectParams[EventParamsInfo.PARAM_DEFINITION];
+		dialogSlots[(int)dialog.slot].EndDialog(dialog);
 	}
 }

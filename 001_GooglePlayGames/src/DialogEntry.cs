@@ -24,7 +24,14 @@ public class DialogEntry : MonoBehaviour, F_EventListener
 	
 	private RiderDefinition rider;
 
+	/// <summary>
+	/// The speaker's bust, e.g. "graphic_billybust" for Billy, beside the dialog's line.
+	/// </summary>
 	public void Init(DialogDefinition dialog)
 	{
+		rider = CharacterDataManager.GetInstance().GetRider(dialog.primaryCharacter);
+		string speaker = rider != null ? rider.NoSpaceName : dialog.primaryCharacter;
+		dialogSprite.Load(CHARACTER_BUSTS_PATH + "graphic_" + speaker.ToLower() + "bust");
+		dialogText.SetTerm(dialog.loc);
 	}	
 }

@@ -37,9 +37,34 @@ public class EventList : BaseMonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Lists the events waiting for a claim first, then the running ones, an entry each, down from
+	/// the root; the scrollable area covers them all, starting at the top.
+	/// </summary>
 	public void Init(List<SpecialEventData> activeEvents, List<ClaimableEventData> claimableEvents, TimeSpan serverTimeDelta,
 		Action<SpecialEventData> DisplayEventHandler, Action<ClaimableEventData> ClaimHandler)
 	{
+		SelectEventHandler = DisplayEventHandler;
+		ClaimRewardHandler = ClaimHandler;
+		foreach (EventTemplate old in root.GetComponentsInChildren<EventTemplate>(true))
+		{
+			Destroy(old.gameObject);
+		}
+
+		float currentY = 0f;
+		foreach (ClaimableEventData claimable in claimableEvents)
+		{
+			CreateEntry(claimable.eventData, serverTimeDelta, DisplayEventHandler, ClaimHandler, currentY, true, claimable);
+			currentY -= entrySpacing;
+		}
+		foreach (SpecialEventData eventData in activeEvents)
+		{
+			CreateEntry(eventData, serverTimeDelta, DisplayEventHandler, ClaimHandler, currentY, false);
+			currentY -= entrySpacing;
+		}
+
+		scrollableArea.ContentLength = -currentY;
+		scrollableArea.Reset();
 	}
 
 	/// <summary>
@@ -49,5 +74,19 @@ public class EventList : BaseMonoBehaviour
 	private void CreateEntry(SpecialEventData eventData, TimeSpan serverTimeDelta, Action<SpecialEventData> DisplayEventHandler, 
 		Action<ClaimableEventData> ClaimHandler, float currentY, bool initAsClaimable, ClaimableEventData claimableEventData = null)
 	{
+		GameObject entry = template.InstantiateAndReparentTo(root.gameObject);
+		entry.SetActive(true);
+		entry.transform.localPosition = new Vector3(0f, currentY, 0f);
+		foreach (EventTemplate eventTemplate in entry.GetComponentsInChildren<EventTemplate>(true))
+		{
+			eventTemplate.Init(eventData, serverTimeDelta, initAsClaimable, claimableEventData);
+			// The event selected is kept before the handler is told it.
+			eventTemplate.SelectEventHandler = delegate(SpecialEventData selected)
+			{
+				SelectedEvent = selected;
+				DisplayEventHandler(selected);
+			};
+			eventTemplate.ClaimRewardHandler = ClaimHandler;
+		}
 	}
 }

@@ -30,7 +30,42 @@ public class EventProgressRewards : BaseMonoBehaviour
 	[Header("Background")]
 	[SerializeField] private tk2dSlicedSprite background;
 	
+	/// <summary>
+	/// One entry a mission of the event's map node, from the top anchor down; the bottom anchor and
+	/// the background follow the last entry.
+	/// </summary>
 	public void Init(SpecialEventData eventData)
 	{
+		foreach (EventRewardEntry old in root.GetComponentsInChildren<EventRewardEntry>(true))
+		{
+			Destroy(old.gameObject);
+		}
+
+		float currentY = topAnchor.localPosition.y - sectionPadding;
+		foreach (SectorDefinition sector in WorldDrumDefinitionManager.Instance.sectorDefinitionArray)
+		{
+			foreach (MapNodeDefinition node in sector.nodeDefs)
+			{
+				if (node.name != eventData.mapNodeID || node.ChallengeSet == null)
+				{
+					continue;
+				}
+				foreach (Mission mission in node.ChallengeSet.Missions)
+				{
+					GameObject entry = entryTemplate.InstantiateAndReparentTo(root.gameObject);
+					entry.SetActive(true);
+					entry.transform.localPosition = new Vector3(0f, currentY, 0f);
+					foreach (EventRewardEntry rewardEntry in entry.GetComponentsInChildren<EventRewardEntry>(true))
+					{
+						rewardEntry.InitAsProgressEntry(mission.Name);
+					}
+					currentY -= entrySpacing;
+				}
+			}
+		}
+
+		currentY -= footerHeight;
+		bottomAnchor.localPosition = new Vector3(bottomAnchor.localPosition.x, currentY, bottomAnchor.localPosition.z);
+		background.dimensions = new Vector2(background.dimensions.x, (topAnchor.localPosition.y - currentY) * PIXELS_PER_METER);
 	}
 }

@@ -34,15 +34,70 @@ public class EventRewardEntry : MonoBehaviour
 	
 	[SerializeField] private List<RewardItem> rewards;
 	
+	/// <summary>
+	/// A mission of the event: its target, ticked once the player has completed it.
+	/// </summary>
 	public void InitAsProgressEntry(string missionId)
 	{
+		progressRewardRoot.SetActive(true);
+		rankRewardRoot.SetActive(false);
+
+		progressIcon.Load(EventRewardItem.REWARDS_PATH + missionId);
+		progressTarget.text = Localize.text(missionId);
+		List<string> completed = PlayerInfo.Instance.completedMissions;
+		progressCheckmark.gameObject.SetActive(completed != null && completed.Contains(missionId));
 	}
 
+	/// <summary>
+	/// A tier of the leaderboard: the ranks it spans, e.g. "2-10", and what the reward gives, an
+	/// item to a widget; widgets left over are hidden.
+	/// </summary>
 	public void InitAsRankEntry(EventTierRecord tierRecord, Reward reward)
 	{
+		progressRewardRoot.SetActive(false);
+		rankRewardRoot.SetActive(true);
+
+		rankText.text = tierRecord.leaderBoardStartRank == tierRecord.leaderBoardEndRank
+			? tierRecord.leaderBoardStartRank.ToString()
+			: tierRecord.leaderBoardStartRank + "-" + tierRecord.leaderBoardEndRank;
+
+		for (int i = 0; i < rewards.Count; i++)
+		{
+			if (i < reward.rewardItems.Count)
+			{
+				InitReward(rewards[i], reward.rewardItems[i]);
+			}
+			else
+			{
+				rewards[i].root.SetActive(false);
+			}
+		}
 	}
 
+	/// <summary>
+	/// A character shows as its model on the rider or glider attach point; anything else as its
+	/// currency icon with the amount.
+	/// </summary>
 	private void InitReward(RewardItem rewardWidget, Reward.Item item)
 	{
+		rewardWidget.root.SetActive(true);
+		bool character = item.RewardType == Reward.Item.ItemType.Character;
+		bool rider = character && CharacterDataManager.GetInstance().GetRider(item.RewardID) != null;
+		rewardWidget.currencyIcon.gameObject.SetActive(!character);
+		rewardWidget.riderRoot.SetActive(rider);
+		rewardWidget.gliderRoot.SetActive(character && !rider);
+		if (rider)
+		{
+			DisplayManager.GetInstance().PushTargetToRiderDisplay(rewardWidget.riderAttachPoint.transform, display => display.name = item.RewardID);
+		}
+		else if (character)
+		{
+			DisplayManager.GetInstance().PushTargetToGliderDisplay(rewardWidget.gliderAttachPoint.transform, display => display.name = item.RewardID);
+		}
+		else
+		{
+			rewardWidget.currencyIcon.SetSprite(item.SpriteFilename);
+			rewardWidget.amountText.text = item.ItemCount.ToString();
+		}
 	}
 }

@@ -51,31 +51,123 @@ public class EventRewardGOPopUp : PopUpGOAbstract, F_EventListener
 	{
 	}
 	
+	/// <summary>
+	/// parameters[0] must be the List&lt;Reward&gt; earned and parameters[1] the rank (an int).
+	/// </summary>
 	public override void CreatePopUpWindow(params object[] parameters)
 	{
+		rewards = (List<Reward>)parameters[0];
+		eventRank = (int)parameters[1];
+		rankText.Text = string.Format(Localize.text("value_reward"), eventRank);
+		
+		stage = 0;
+		rewardDisplays = new List<LevelUpRewardItem>();
+		eventRewardItems = new List<EventRewardItem>();
+		waitingForInput = false;
+		
+		eventIntroAnimator.gameObject.SetActive(true);
+		Setup(rewards);
 	}
 	
+	/// <summary>
+	/// Shows every reward; nothing is granted until the claim.
+	/// </summary>
 	private void Setup(List<Reward> rewards)
 	{
+		animating = true;
+		foreach (Reward reward in rewards)
+		{
+			InstantiateAndQueRewards(reward.rewardItems);
+		}
+		claimButton.OnClick = OnClaimed;
+		rewardParticle.Play();
+		animating = false;
+		stage = 1;
+		waitingForInput = true;
 	}
 	
+	/// <summary>
+	/// The first claim grants the rewards and closes the popup; later taps do nothing.
+	/// </summary>
 	private void OnClaimed(F_Button button)
 	{
+		if (!waitingForInput || animating)
+		{
+			return;
+		}
+		waitingForInput = false;
+		GrantReward(rewards);
+		ClosePopUpWindow();
 	}
 	
+	/// <summary>
+	/// A mystery box shows as its box; any other item as a copy of the reward item template.
+	/// </summary>
 	private void InstantiateAndQueRewards(List<Reward.Item> items)
 	{
+		foreach (Reward.Item item in items)
+		{
+			if (item.RewardType == Reward.Item.ItemType.MysteryBox)
+			{
+				GameObject display = new GameObject(MYSTERYBOX_ICON_ID);
+				display.transform.parent = rewardRoot.transform;
+				LevelUpRewardItem box = display.AddComponent<LevelUpRewardItem>();
+				box.SetIcon(MYSTERYBOX_ICON_ID);
+				rewardDisplays.Add(box);
+				continue;
+			}
+			GameObject entry = rewardItemTemplate.InstantiateAndReparentTo(rewardRoot);
+			entry.SetActive(true);
+			foreach (EventRewardItem rewardItem in entry.GetComponentsInChildren<EventRewardItem>(true))
+			{
+				rewardItem.Init(item);
+				eventRewardItems.Add(rewardItem);
+			}
+		}
 	}
 
+	/// <summary>
+	/// Credits what the items give, then saves: coins, mystery boxes, riders and game tokens.
+	/// </summary>
 	private void GrantReward(List<Reward> rewards)
 	{
+		foreach (Reward reward in rewards)
+		{
+			foreach (Reward.Item item in reward.rewardItems)
+			{
+				switch (item.RewardType)
+				{
+					case Reward.Item.ItemType.Coin:
+						PlayerInfo.Instance.RefreshExpAndCash(item.ItemCount);
+						break;
+					case Reward.Item.ItemType.MysteryBox:
+						for (int i = 0; i < item.ItemCount; i++)
+						{
+							PlayerInfo.Instance.IncrementMysteryBoxCount();
+						}
+						break;
+					case Reward.Item.ItemType.Character:
+						PlayerInfo.Instance.UnlockRider(item.RewardID);
+						break;
+					case Reward.Item.ItemType.Token:
+						FathomGlobalInventoryCollection.Instance.AddToStat(FathomGlobalInventoryCollection.Stat.GameToken, item.ItemCount);
+						break;
+				}
+			}
+		}
+		DashApplication.SaveData();
 	}
 
 	protected override void OnDestroy()
 	{
+		EventManager.Instance.RemoveHandler(this);
+		base.OnDestroy();
 	}
 	
 	protected override void ExitPanel(string[] parameters)
 	{
+		flairRoot.SetActive(false);
+		base.ExitPanel(parameters);
+		Notifier.DispatchNotification(LEVEL_UP_DISPLAYED);
 	}
 }

@@ -10,9 +10,15 @@ public class EventRewardPopUp : PopUpAbstract
 	
 	public EventRewardPopUp(List<Reward> rewards, int rank)
 	{
+		this.rewards = rewards;
+		this.rank = rank;
 	}
 	
 	protected override void SetPopUpSettings()
 	{
+		this.popUpName = "EventRewardGOPopUp";
+		this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+		this.parameterObjects = new object[]{rewards, rank};
+		this.tweenInStyle = Tweener.TweenStyle.Drop;
 	}	
 }

@@ -13,5 +13,6 @@ public class EventRewardSet
 	
 	public EventRewardSet()
 	{
+		eventRewardRecords = new Dictionary<string, EventRewardRecord>();
 	}
 }

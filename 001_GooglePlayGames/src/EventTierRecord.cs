@@ -11,5 +11,8 @@ public class EventTierRecord
 	
 	public EventTierRecord(string _tier, string leaderboard_start, string leaderboard_end)
 	{
+		tier = _tier;
+		leaderBoardStartRank = int.Parse(leaderboard_start);
+		leaderBoardEndRank = int.Parse(leaderboard_end);
 	}
 }

@@ -62,6 +62,8 @@ public partial class F_Animator : BaseMonoBehaviour
         foreach (F_Animation animation in animations) {
             animation.Setup(transform);
         }        
+
+        SetStartingState();
     }
 
     private void OnEnable()
@@ -141,9 +143,17 @@ public partial class F_Animator : BaseMonoBehaviour
         cachedColorRefs = true;
     }
 
+    /// <summary>
+    /// With setStartingState, the object starts posed at the beginning of startingAnimation.
+    /// </summary>
     void SetStartingState()
     {
-
+        if (setStartingState && !String.IsNullOrEmpty(startingAnimation))
+        {
+            SetAnimationToTime(startingAnimation, 0f);
+            // Posed, not playing: the animation can still be played from here.
+            isAnimating = false;
+        }
     }
 
     /// <summary>

@@ -31,9 +31,21 @@ public partial class F_StateManager : MonoBehaviour {
 	
 	private GameObject uiConstants;
 	
+	/// <summary>
+	/// Destroys the screens kept buffered (loaded once, not showing) and forgets them, so the next
+	/// switch to one loads it afresh.
+	/// </summary>
 	public void ClearBufferedScreens()
 	{
-		
+		foreach (string key in new List<string>(StateList.Keys))
+		{
+			F_Panel screen = StateList[key];
+			if (screen != null && !screen.PanelLoaded)
+			{
+				StateList.Remove(key);
+				Destroy(screen.gameObject);
+			}
+		}
 	}
 	
 	private Stack<string> panelHistory;

@@ -11,5 +11,7 @@ internal class GeneralInfoVerticalListWidget : VerticalListWidget {
     private LocalizableTextMeshPlus widgetDescStringID;
     
     public void SetupWidget(string title_string_ID, string desc_string_ID) {
+        widgetTitleStringID.SetTerm(title_string_ID);
+        widgetDescStringID.SetTerm(desc_string_ID);
     }
 }

@@ -45,8 +45,28 @@ public class LeaderboardRewardEntry : MonoBehaviour
         }
     }
     
+    /// <summary>
+    /// Finds what the event gives for the entry's rank, and offers the claim while it has not been
+    /// claimed. A ranked entry means the player took part in the event.
+    /// </summary>
     public void GetRewards ()
     {
+        eventRewards = SpecialEventsData.Instance.GetRankRewards(_eventId, _rank);
+        if (_rank >= 0 && !IsListed(EVENTS_PARTICIPATED_KEY, _eventId))
+        {
+            PlayerPrefs.SetString(EVENTS_PARTICIPATED_KEY, PlayerPrefs.GetString(EVENTS_PARTICIPATED_KEY) + _eventId + ",");
+        }
+        ClaimButton.OnClick = ClaimButtonClick;
+        ClaimButton.gameObject.SetActive(eventRewards.Count > 0 && !IsListed(EVENTS_REWARDS_CLAIMED_KEY, _eventId));
+        StartCoroutine(DownloadAndDisplayBanner());
+    }
+
+    /// <summary>
+    /// Whether the event is among those saved under the key, as a list ended by commas.
+    /// </summary>
+    private static bool IsListed(string key, string eventId)
+    {
+        return Array.IndexOf(PlayerPrefs.GetString(key).Split(','), eventId) >= 0;
     }
     
     IEnumerator DownloadAndDisplayBanner ()
@@ -91,7 +111,18 @@ public class LeaderboardRewardEntry : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The rewards are claimed once: the event is saved as claimed before the reward popup grants
+    /// them, and later claims do nothing.
+    /// </summary>
     private void ClaimButtonClick (F_Button button)
     {
+        if (eventRewards.Count == 0 || IsListed(EVENTS_REWARDS_CLAIMED_KEY, _eventId))
+        {
+            return;
+        }
+        PlayerPrefs.SetString(EVENTS_REWARDS_CLAIMED_KEY, PlayerPrefs.GetString(EVENTS_REWARDS_CLAIMED_KEY) + _eventId + ",");
+        ClaimButton.gameObject.SetActive(false);
+        GuiManager.OpenPopUp(typeof(EventRewardGOPopUp), false, eventRewards, _rank);
     }
 }

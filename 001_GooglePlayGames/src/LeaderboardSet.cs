@@ -13,6 +13,7 @@ public class LeaderboardSet
 	
 	public LeaderboardSet(int size_of_event_records)
 	{
+		leaderboardRecords = new EventTierRecord[size_of_event_records];
 	}
 	
 }

@@ -22,9 +22,32 @@ public class LoadingTips : MonoBehaviour
     [SerializeField]
     float refreshFrequency; // How often the text is randomized.
 
+    /// <summary>
+    /// The tips are the localized strings keyed by the prefix and a number from 1 up. A few of them,
+    /// in a random order, show one after another, then the loading delay warning.
+    /// </summary>
     void OnEnable()
     {
-        
+        List<string> keys = new List<string>();
+        for (int i = 1; Localize.GetLocalizedElement(stringIdPrefix + i).Value != null; i++)
+        {
+            keys.Add(stringIdPrefix + i);
+        }
+        for (int i = keys.Count - 1; i > 0; i--)
+        {
+            int j = Random.Range(0, i + 1);
+            string swap = keys[i];
+            keys[i] = keys[j];
+            keys[j] = swap;
+        }
+        if (keys.Count > NUM_TIPS_DISPLAY_THRESHHOLD)
+        {
+            keys.RemoveRange(NUM_TIPS_DISPLAY_THRESHHOLD, keys.Count - NUM_TIPS_DISPLAY_THRESHHOLD);
+        }
+        keys.Add(LOADING_DELAY_WARNING);
+
+        StartCoroutine(SwitchTipCo(keys));
+        StartCoroutine(RefreshTips());
     }
 
     IEnumerator RefreshTips()

@@ -46,6 +46,8 @@ public class MapNodeGraph : F_EventListener, ILoadable
     public void Start()
     {
         instance = this;
+        F_Event.RegisterEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, this, OnMissionComplete);
+        F_Event.RegisterEventListener(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, this, OnMissionSetComplete);
         ParseMapData((Resources.Load(MAPGRAPH_ASSETNAME) as TextAsset).text, false);
         CreateOrderedSectorList();
         SetLoadResponse(true, true, GetType().Name + ": " + orderedSectorData.Count + " sectors, " + mapNodeData.Count + " nodes");
@@ -99,19 +101,133 @@ public class MapNodeGraph : F_EventListener, ILoadable
         }
     }
 
-    private void OnMissionComplete(EventParamsInfo epi)
+    /// <summary>
+    /// The graph loaded last.
+    /// </summary>
+    public static MapNodeGraph Instance
     {
+        get { return instance; }
     }
 
+    /// <summary>
+    /// A node is complete once the save lists it among the completed map nodes.
+    /// </summary>
+    public static bool IsNodeComplete(MapNodeDefinition mapNode)
+    {
+        List<string> completed = PlayerInfo.Instance.completedMapNodes;
+        return completed != null && completed.Contains(mapNode.name);
+    }
+
+    /// <summary>
+    /// A node is open when it needs no story node, or the one it needs is complete.
+    /// </summary>
+    public static bool IsNodeOpen(MapNodeDefinition mapNode)
+    {
+        List<string> completed = PlayerInfo.Instance.completedMapNodes;
+        return string.IsNullOrEmpty(mapNode.prequisiteStoryComplete) || (completed != null && completed.Contains(mapNode.prequisiteStoryComplete));
+    }
+
+    /// <summary>
+    /// Whether the player has already seen the node become available.
+    /// </summary>
+    public static bool IsNodeAcknowledged(MapNodeDefinition mapNode)
+    {
+        List<string> unlocked = PlayerInfo.Instance.unlockedMapNodes;
+        return unlocked != null && unlocked.Contains(mapNode.name);
+    }
+
+    /// <summary>
+    /// A mission of the node last played is complete: the node is complete once every mission of
+    /// its challenge set is.
+    /// </summary>
+    private void OnMissionComplete(EventParamsInfo epi)
+    {
+        MapNodeDefinition node = LastPlayedNode();
+        if (node == null || node.ChallengeSet == null || node.ChallengeSet.Missions.Count == 0)
+        {
+            return;
+        }
+        List<string> completedMissions = PlayerInfo.Instance.completedMissions ?? new List<string>();
+        foreach (Mission mission in node.ChallengeSet.Missions)
+        {
+            if (mission.Name != (string)epi.value && !completedMissions.Contains(mission.Name))
+            {
+                return;
+            }
+        }
+        CompleteNode(node);
+    }
+
+    /// <summary>
+    /// The challenge set played has been completed: so is the node it was played at.
+    /// </summary>
     private void OnMissionSetComplete(EventParamsInfo epi)
     {
+        MapNodeDefinition node = LastPlayedNode();
+        if (node != null)
+        {
+            CompleteNode(node);
+        }
     }
 
     public void DebugCompleteNode(MapNodeDefinition mapNode)
     {
+        CompleteNode(mapNode);
     }
 
+    /// <summary>
+    /// The player has seen the node open; it is not shown opening again.
+    /// </summary>
     public void AcknowledgeMapNodeAvailability(MapNodeDefinition mapNode)
     {
+        PlayerInfo player = PlayerInfo.Instance;
+        if (player.unlockedMapNodes == null)
+        {
+            player.unlockedMapNodes = new List<string>();
+        }
+        if (!player.unlockedMapNodes.Contains(mapNode.name))
+        {
+            player.unlockedMapNodes.Add(mapNode.name);
+            DashApplication.SaveData();
+        }
+    }
+
+    private MapNodeDefinition LastPlayedNode()
+    {
+        MapNodeDefinition node = null;
+        string name = PersistentDataManager.settings == null ? null : PersistentDataManager.settings.lastPlayedNode;
+        if (name != null)
+        {
+            mapNodeData.TryGetValue(name, out node);
+        }
+        return node;
+    }
+
+    /// <summary>
+    /// Saves the node as complete and solved; the node, and each node it opens, is told its status
+    /// changed.
+    /// </summary>
+    private void CompleteNode(MapNodeDefinition mapNode)
+    {
+        PlayerInfo player = PlayerInfo.Instance;
+        if (player.completedMapNodes == null)
+        {
+            player.completedMapNodes = new List<string>();
+        }
+        if (!player.completedMapNodes.Contains(mapNode.name))
+        {
+            player.completedMapNodes.Add(mapNode.name);
+        }
+        MapNodeSaveDataManager.Instance.GetOrCreateSaveData(mapNode).status = MapNodeStatus.SOLVED;
+        DashApplication.SaveData();
+
+        EventDispatcher.Instance.DispatchEvent(EventDispatcher.NODE_STATUS_CHANGED, new EventParamsInfo().Add("nodeDefinition", mapNode));
+        foreach (MapNodeDefinition next in mapNodeData.Values)
+        {
+            if (next.prequisiteStoryComplete == mapNode.name)
+            {
+                EventDispatcher.Instance.DispatchEvent(MapNodeTemplate.LOCK_STATUS_CHANGED, new EventParamsInfo().Add("nodeDefinition", next));
+            }
+        }
     }
 }

@@ -12,8 +12,20 @@ public class PopUpGO_SimpleYesNo : PopUpGOAbstract
 
 	public event Action<PopUpAbstract> OnYes;
 
+	/// <summary>
+	/// Wires the yes and no buttons; a YesNoPopupVO as the first parameter gives the header and
+	/// the text.
+	/// </summary>
 	public override void CreatePopUpWindow (params object[] parameters)
     {
+		base.CreatePopUpWindow(parameters);
+		YesNoPopupVO popupData = parameters.Length > 0 ? parameters[0] as YesNoPopupVO : null;
+		if (popupData != null)
+		{
+			titleText.text = popupData.HeaderText;
+			bodyText.text = popupData.SubText;
+		}
+		SetupButtons();
 	}
 
 	/// <summary>

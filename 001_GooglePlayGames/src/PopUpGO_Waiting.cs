@@ -10,8 +10,19 @@ public class PopUpGO_Waiting : PopUpGOAbstract, F_EventListener
 	public TextMeshPlus screenText;
 	public float startTime;
 
+	/// <summary>
+	/// The minimum display time counts from here; a string first parameter is the localization key
+	/// of the message shown.
+	/// </summary>
 	public override void CreatePopUpWindow (params object[] parameters)
 	{
+		base.CreatePopUpWindow(parameters);
+		startTime = Time.realtimeSinceStartup;
+		string message = parameters.Length > 0 ? parameters[0] as string : null;
+		if (message != null)
+		{
+			screenText.SetLocalizedText(message);
+		}
     }
 
     protected override void ExitPanel(string[] parameters)

@@ -10,9 +10,22 @@ public class PreGamePopup : PopUpAbstract
     /// </summary>
     public PreGamePopup(MapNodeDefinition nodeDefinition, bool hideMenuButtons = false)
     {
+        this.nodeDefinition = nodeDefinition;
+        this.hideMenuButtons = hideMenuButtons;
+        this.setId = nodeDefinition.ChallengeSet.Id;
+        this.titleId = nodeDefinition.Name;
     }
 
+    /// <summary>
+    /// The node's name heads the popup, over its challenge set.
+    /// </summary>
     protected override void SetPopUpSettings()
     {
+        this.popUpName = "PreGameGOPopup";
+        this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+        this.parameterObjects = new object[]{nodeDefinition, hideMenuButtons};
+        this.tweenInStyle = Tweener.TweenStyle.Drop;
+        popUpWidget.AddText().SetText(Localize.text(titleId), DashFabric.fontCtr, ColorScheme.PANEL_TEXT);
+        popUpWidget.AddText().SetText(Localize.text(setId), DashFabric.fontDescription, ColorScheme.PANEL_TAN_TEXT);
     }
 }

@@ -65,7 +65,39 @@ public class SettingsGOPopup : PopUpGOAbstract, F_EventListener
     // For PopUpGOAbstract to initialize the popup.
     public override void CreatePopUpWindow(params object[] parameters)
     {
-        
+        base.CreatePopUpWindow(parameters);
+        SetupButtons();
+
+        // The toggles and icons show the saved settings, and follow them as they change; each
+        // change is saved at once.
+        ShowSoundSettings();
+        EventManager.Instance.AddListener(SETTING_CHANGED, delegate(EventParamsInfo epi)
+        {
+            ShowSoundSettings();
+            PersistentDataManager.SaveSettings();
+        });
+
+        faceBookConnection = FacebookManager.Instance.User != null ? DashEnums.Toggle.On : DashEnums.Toggle.Off;
+        facebookToggleDecorator.Toggle = faceBookConnection;
+        googlePlayConnection = PersistentDataManager.settings.googlePlayConnection;
+        googlePlayToggleDecorator.Toggle = googlePlayConnection;
+        followUsDecorator.SetState(PlayerInfo.Instance.PlayerTwitter ? BaseDecorator.DecoratorStateNames.SELECTED : BaseDecorator.DecoratorStateNames.STANDARD);
+
+        EventManager.Instance.AddListener(FacebookManager.LOGIN_COMPLETE, OnFacebookLoginComplete);
+        EventManager.Instance.AddListener(FacebookManager.LOGGED_OUT, OnFacebookLogout);
+        EventManager.Instance.AddListener(Twitter.FOLLOWED, FollowingSuccessCallbackEvent);
+        EventManager.Instance.AddListener(Twitter.UNFOLLOWED, UnFollowingSuccessCallbackEvent);
+        EventManager.Instance.AddListener(Twitter.FOLLOWING_FAILED, FollowingFailedCallbackEvent);
+        EventManager.Instance.AddListener(Twitter.FOLLOWING_CHANGED, OnFollowingChanged);
+    }
+
+    private void ShowSoundSettings()
+    {
+        soundEffectsButtonDecorator.IsOn = !Main.IsSFXMute;
+        musicButtonDecorator.IsOn = !Main.IsMusicMute;
+        friendNotificationsDecorator.SetState(Util.GetButtonStateNameForToggle(Main.UseFriendNotifications));
+        iconSFX.SetSprite(Main.IsSFXMute ? ICON_SFX_OFF : ICON_SFX_ON);
+        iconMusic.SetSprite(Main.IsMusicMute ? ICON_MUSIC_OFF : ICON_MUSIC_ON);
     }
 
     private void SetupButtons()
@@ -118,7 +150,7 @@ public class SettingsGOPopup : PopUpGOAbstract, F_EventListener
     private void AddButtonClickListener(F_Button button, Action<F_Button> listener)
     {
         // this is still a little FRAGILE
-        F_ButtonAdapter adapter = button.GetComponentInChildren<F_ButtonAdapter>();
+        F_ButtonAdapter adapter = button.GetComponentInChildren<F_ButtonAdapter>() ?? button.gameObject.AddComponent<F_ButtonAdapter>();
         adapter.OnClick(listener);
     }
 
@@ -405,6 +437,8 @@ public class SettingsGOPopup : PopUpGOAbstract, F_EventListener
 
     private void OnFacebookLoginComplete(EventParamsInfo epi)
     {
+        faceBookConnection = DashEnums.Toggle.On;
+        facebookToggleDecorator.Toggle = faceBookConnection;
     }
 
     private void OnFacebookLogout(EventParamsInfo epi)

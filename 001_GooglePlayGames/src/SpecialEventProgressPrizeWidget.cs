@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -13,10 +14,43 @@ public class SpecialEventProgressPrizeWidget : VerticalListWidget {
     [SerializeField]
     private LocalizableTextMeshPlus challengeGoalTextDesc;
     
+    /// <summary>
+    /// The mission shown: its goal, the prizes it pays and whether it is done.
+    /// </summary>
+    private MissionData mission;
+
     public void SetupWidget(MissionData mission_data) {
+        mission = mission_data;
+        challengeGoalTextDesc.SetTerm(mission_data.descriptionId);
+        SetupPrimaryRewardIcon(mission_data.reward);
+        SetupCompletedChallengesIcon();
     }
+    /// <summary>
+    /// Coins go in the primary slot and crystals in the secondary one; a reward of crystals only
+    /// shows them in the primary slot.
+    /// </summary>
     private void SetupPrimaryRewardIcon(MissionReward mission_reward) {
+        bool coins = mission_reward.coins > 0;
+        bool crystals = mission_reward.lifeCrystals > 0;
+        SetPrize(primaryPrize, coins ? MissionReward.coinIconId : MissionReward.lifeCrystalId, coins ? mission_reward.coins : mission_reward.lifeCrystals);
+        secondaryPrize.gameObject.SetActive(coins && crystals);
+        if (coins && crystals) {
+            SetPrize(secondaryPrize, MissionReward.lifeCrystalId, mission_reward.lifeCrystals);
+        }
     }
+    private void SetPrize(IconAndTextDescWidget prize, string iconId, int amount) {
+        foreach (tk2dSprite sprite in prize.GetComponentsInChildren<tk2dSprite>(true)) {
+            sprite.SetSprite(iconId);
+        }
+        foreach (TextMeshPlus text in prize.GetComponentsInChildren<TextMeshPlus>(true)) {
+            text.text = amount.ToString();
+        }
+    }
+    /// <summary>
+    /// Shows the completed look once the player has done the mission.
+    /// </summary>
     private void SetupCompletedChallengesIcon() {
+        List<string> completed = PlayerInfo.Instance.completedMissions;
+        completedChallengeIcon.gameObject.SetActive(completed != null && completed.Contains(mission.missionId));
     }
 }

@@ -21,6 +21,8 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
         // Enter/exit events are hooked once. Level-ups are tracked until the object is destroyed.
         FirstTimeListenForEvents(OnEnterEvents, OnExitEvents);
         ListenFor(EarnEvent.LEVELUP, OnLevelChanged);
+        SetupButton();
+        levelButton.AddDelegate(OnLevelLockClicked);
     }
     
     void OnDestroy() {
@@ -63,9 +65,14 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
         levelBlocker.SetActive(false);    
     }
 
+    /// <summary>
+    /// Back from the events, the button shows plainly again.
+    /// </summary>
     void OnExitEvents(EventParamsInfo epi)
     {
-        
+        eventButtonDeco.SetState(BaseDecorator.DecoratorStateNames.STANDARD);
+        noWifiBlocker.SetActive(false);
+        levelBlocker.SetActive(false);
     }
 
     /// <summary>
@@ -83,7 +90,12 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
 			OnEnterEvents(epi);
 		}
 	}
+    /// <summary>
+    /// The locked button tells the player what the level blocker says: the level the events open
+    /// at.
+    /// </summary>
     void OnLevelLockClicked(F_Button button)
     {
+        GuiManager.OpenPopUp(typeof(PopUpGO_SimpleOk), false, levelText.text, levelText.text);
     }
 }

@@ -18,8 +18,44 @@ public class SpecialEventsGOPopup : PopUpGOAbstract, F_EventListener
     
     private string EventStatus;
 
+    /// <summary>
+    /// Shows the selected event: its info, the player's rank and its prizes; the start button acts
+    /// on the event's status.
+    /// </summary>
     public void Awake()
     {
+        base.Awake();
+        StartEvent.OnClick = StartEventClick;
+        EventManager.Instance.AddListener(EVENT_ENABLED, EnableSpecialEvent);
+
+        SpecialEventData eventData = SpecialEventsData.Instance.GetEventData(SpecialEventsManager.Instance.SelectedEventID);
+        if (eventData == null || !eventData.eventIsActive)
+        {
+            EventStatus = EVENT_STATUS_ENDED;
+            return;
+        }
+        EventStatus = EVENT_STATUS_ACTIVE;
+
+        foreach (SpecialEventsInfoWidget info in GetComponentsInChildren<SpecialEventsInfoWidget>(true))
+        {
+            info.SetupSpecialEventsInfoWidget(eventData.eventNameKey, eventData.eventDescriptionKey, eventData.eventEndTimeUTC);
+        }
+        foreach (SpecialEventLeaderBoardWidget board in GetComponentsInChildren<SpecialEventLeaderBoardWidget>(true))
+        {
+            board.SetupWidget();
+        }
+        // The prize widgets show the event's tiers in turn.
+        EventRewardSet rewards = SpecialEventsData.Instance.GetEventRewards(eventData.eventID);
+        SpecialEventPrizeWidget[] prizes = GetComponentsInChildren<SpecialEventPrizeWidget>(true);
+        int index = 0;
+        foreach (EventRewardRecord record in rewards == null ? new EventRewardRecord[0] : rewards.eventRewardRecords.Values.ToArray())
+        {
+            if (index < prizes.Length)
+            {
+                prizes[index].SetupWidget(record);
+            }
+            index++;
+        }
     }
 
     protected override void ExitPanel(string[] parameters)

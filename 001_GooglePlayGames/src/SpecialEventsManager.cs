@@ -39,19 +39,45 @@ public class SpecialEventsManager : SingletonManager<SpecialEventsManager>, F_Ev
 	{
 		TextAsset eventText = Resources.Load<TextAsset>(SPECIAL_EVENT_DATA);
 		SpecialEventsData.Instance.ParseEventDataAndPopulateTables(eventText.text);
+		GetActiveEvents();
 		SetLoadResponse(true, true, GetType().Name + ": " + SPECIAL_EVENT_DATA);
+	}
+
+	/// <summary>
+	/// The event the player is shown, or empty when none is running.
+	/// </summary>
+	public string SelectedEventID
+	{
+		get { return selectedEventID; }
 	}
 	
 	private void GetActiveEvents()
 	{
+		SpecialEventsData.Instance.GetActiveEvents(ActiveEventsHandler, FailedToGetActiveEventsHandler);
 	}
 	
+	/// <summary>
+	/// Keeps the selection while its event runs; otherwise the first running event is selected.
+	/// </summary>
 	private void ActiveEventsHandler(SpecialEventData[] event_data)
 	{
+		foreach (SpecialEventData data in event_data)
+		{
+			if (data.eventID == selectedEventID)
+			{
+				return;
+			}
+		}
+		selectedEventID = "";
+		if (event_data.Length > 0)
+		{
+			SetCurrentSelectedEventID(event_data[0].eventID);
+		}
 	}
 	
 	private void FailedToGetActiveEventsHandler()
 	{
+		selectedEventID = "";
 	}
 	
 	public void SetCurrentSelectedEventID(string event_ID)

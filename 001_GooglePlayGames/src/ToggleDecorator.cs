@@ -63,8 +63,13 @@ public class ToggleDecorator : BaseMonoBehaviour {
 		ActivateVisualsForState(state);
 	}
 
+	/// <summary>
+	/// Shows the state as it stands once everything has woken, in case it was set since Awake.
+	/// </summary>
 	protected override void Start()
 	{
+		base.Start();
+		ActivateVisualsForState(state);
 	}
 
 	private void AddButtonClickListener(F_Button button, Action<F_Button> listener) {
