@@ -45,6 +45,7 @@ public class WorldDrumSector : MonoBehaviour
 			if(sectorDef != null && sectorDef.nodeDefs != null && i < sectorDef.nodeDefs.Length)
 			{
 				node.Setup(sectorDef.nodeDefs[i]);
+				go.GetComponent<MapNodeTemplate>().Init(sectorDef.nodeDefs[i], gateArtObject, gateUnlockFxObject);
 				MapNodeService.Instance.DefGetSaveData(sectorDef.nodeDefs[i]);
 			}
 
