@@ -183,30 +183,22 @@ public class TitleScreen : F_Panel, F_EventListener
 	}
 	
 	private void SettingsClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		GuiManager.OpenPopUp(typeof(SettingsGOPopup), false);
 	}
 	
 	private void AchievementsClicked( F_Button button ) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		PopUpService.Instance.Create(PopupType.ACHIEVEMENTS);
 		AchievementsService.Instance.SetAchievementStateBeingViewed(new EventParamsInfo().Add(AchievementManager.PARAM_ACHIEVEMENT_STATE, AchievementManager.CLAIMABLE));
 	}
 	
 	private void InfoClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		PopUpService.Instance.Create(PopupType.INFO);
 	}
 	
 	private void ToonsTvClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		UnityUtils.UnblockPhxInput();
 
@@ -240,15 +232,11 @@ public class TitleScreen : F_Panel, F_EventListener
 	#endregion // Toons TV Methods
 	
 	private void LanguageClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		LanguagesScript.Instance.ShowLanguageMenu();
 	}
 	
 	private void ShopClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		shopButton.SetState(BaseDecorator.DecoratorStateNames.SELECTED);
 		shopSelectedState.SetActive(true);
@@ -280,8 +268,6 @@ public class TitleScreen : F_Panel, F_EventListener
 	}
 	
 	private void ProfileClicked(F_Button button) {
-		if(disabledForTutorial)
-			return;
 		AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
 		// The profile dock shows while the profile is open; a second tap closes it.
 		EventManager.Instance.PostEvent(profileDockAnimator.gameObject.activeSelf ? EXITING_PROFILE_POPUP : ENTERING_PROFILE_POPUP);
