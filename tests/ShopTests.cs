@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -54,5 +55,44 @@ public class ShopTests : StandInTest
 		Assert.Equal(PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS, refusal);
 		Assert.Equal(50, WalletManager.Instance.CoinBalance);
 		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
+	}
+	[Fact]
+	public void BuyingAGliderSpendsItsCataloguePriceAndSavesItOrIsRefusedForWantOfCoins()
+	{
+		Reload();
+		new PriceCatalogue().Start();
+		int blossum = DashApplication.gameData.Gliders["Blossum"].characterId;
+		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(GliderSelectGOPopup), false, false, "Blossum");
+		PurchaseButton button = popup.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
+		PurchaseButton.PurchaseFailureReason refusal = PurchaseButton.PurchaseFailureReason.NONE;
+		button.PurchaseFailedHandler = (failed, reason) => refusal = reason;
+
+		// The catalogue prices Blossum at 1500 coins: 1000 fall short, and nothing is spent or granted.
+		DashApplication.SetCoins(1000);
+		button.Purchase();
+		Assert.Equal(PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS, refusal);
+		Assert.Equal(1000, WalletManager.Instance.CoinBalance);
+		Assert.Equal(PersistentDataManager.FALSE, PlayerInfo.Instance.ownedCharactersArray[blossum]);
+
+		DashApplication.SetCoins(1600);
+		button.Purchase();
+		Assert.Equal(100, WalletManager.Instance.CoinBalance);
+		Assert.False(popup.transform.Find("purchaseButtonRoot").gameObject.activeSelf);
+
+		// The save read back on a new start holds the glider.
+		Reload();
+		Assert.Equal(PersistentDataManager.TRUE, PlayerInfo.Instance.ownedCharactersArray[blossum]);
+		Assert.Equal(100, PlayerInfo.Instance.coinBalance);
+	}
+
+	/// <summary>
+	/// A start's load of the save in this test's folder. PersistentDataManager loads once a process,
+	/// so its isLoaded flag is cleared by reflection, as SaveTests does.
+	/// </summary>
+	private static void Reload()
+	{
+		PersistentDataManager.Clear();
+		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		PersistentDataManager.Load();
 	}
 }

@@ -84,8 +84,14 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 		}
     }
 
+    /// <summary>
+    /// A purchase the wallet can't cover sends the player to the shop, and the popup gives the
+    /// purchase up.
+    /// </summary>
     public void PurchaseFailedHandler(PurchaseButton button, PurchaseButton.PurchaseFailureReason reason)
     {
+        PopupHandler.PurchaseFailed(button, reason);
+        LoseInterestInPurchase();
     }
 
     private void InitAsGeneralBundle(string bundleId)
@@ -301,6 +307,7 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         noButton.OnClick += NoButtonOnClick;
         yesButton.OnClick += YesButtonOnClick;
         purchaseButton.PurchaseHandler = OnPurchase;
+        purchaseButton.PurchaseFailedHandler = PurchaseFailedHandler;
     }
 
     /// <summary>
@@ -362,7 +369,12 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 		{
         	// Currency bundles are charged and granted right away, then announced and confirmed in
         	// the same call.
-        	WalletManager.Instance.PurchaseItem(bundle.Purchase);
+        	// A price the wallet can't cover is refused, and nothing is granted.
+        	if (!WalletManager.Instance.PurchaseItem(bundle.Purchase))
+        	{
+        		PurchaseFailedHandler(button, bundle.Purchase.purchaseCurrency.Type == CurrencyItem.ADTYPE_COINS ? PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS : PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_LIFE_CRYSTALS);
+        		return;
+        	}
         	WalletManager.Instance.PurchaseItemWithId(bundle.Id);
 			// The message is the id and price joined by " - ". For example, id "b1" with price 5
 			// gives "b1 - 5".
@@ -385,6 +397,11 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
             //Cross promotion
             CrossPromotionManager.IsPurchasing = true;
+
+            // The store's answer is heard from now on; OnDestroy stops hearing it.
+            EventManager.Instance.AddListener(PaymentManager.PURCHASE_FAILURE, OnPurchaseFailed);
+            EventManager.Instance.AddListener(PaymentManager.PURCHASE_CANCELLED, OnPurchaseFailed);
+            EventManager.Instance.AddListener(SkynestPayment.IAP_PURCHASE_SUCCEEDED, OnIAPPurchaseSucceeded);
 
             // The popup closes as soon as the store purchase starts, without waiting for the
             // result.

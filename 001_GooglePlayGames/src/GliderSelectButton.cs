@@ -9,10 +9,18 @@ public class GliderSelectButton : BaseMonoBehaviour, F_EventListener
 	
 	void Start()
 	{
+		glidersButton.OnClick += OnGliders;
+		F_EventManager.AddListener(GliderSelectGOPopup.GLIDERSELECTED, OnGliderSelected);
+		F_EventManager.AddListener(GliderSelectGOPopup.CLOSED_GLIDER_POPUP, GliderPopupClosed);
+		F_EventManager.AddListener(Tutorial.TUTORIAL_STAGE_CHANGED, HandleTutorialSetup);
+		HandleTutorialSetup(null);
+		RefreshGliderIcon();
 	}
 	
 	void DisableButton()
 	{
+		glidersButton.SetIsEnabled(false);
+		gliderOffState.SetActive(true);
 	}
 	
 	void EnableButton()
@@ -22,6 +30,8 @@ public class GliderSelectButton : BaseMonoBehaviour, F_EventListener
 		{
 			return;
 		}
+		glidersButton.SetIsEnabled(true);
+		gliderOffState.SetActive(false);
 	}
 
     void OnDestroy()
@@ -30,23 +40,43 @@ public class GliderSelectButton : BaseMonoBehaviour, F_EventListener
         this.RemoveAllEventListeners();
     }
 
+	/// <summary>
+	/// The gliders stay closed until the glider tutorial has been shown.
+	/// </summary>
 	void HandleTutorialSetup(EventParamsInfo epi)
 	{
+		if (TutorialManager.PersistedTutorials.displayedGliderTutorial)
+		{
+			EnableButton();
+		}
+		else
+		{
+			DisableButton();
+		}
 	}
 	
 	void GliderPopupClosed(EventParamsInfo epi)
 	{
+		selectedState.SetActive(false);
+		RefreshGliderIcon();
 	}
 	
+	/// <summary>
+	/// Opens the glider select screen on the glider flown now.
+	/// </summary>
 	void OnGliders(F_Button button)
 	{
+		selectedState.SetActive(true);
+		PopUpHubLauncher.OpenPopUp(typeof(GliderSelectGOPopup), false, PlayerInfo.singleton.CurrentGliderId);
 	}
 	
 	void OnGliderSelected( EventParamsInfo epi)
 	{
+		RefreshGliderIcon();
 	}
 
     void RefreshGliderIcon()
     {
+        gliderIcon.Load(CharacterLoader.GLIDER_ART_PREFIX + PlayerInfo.singleton.CurrentGliderId);
     }
 }

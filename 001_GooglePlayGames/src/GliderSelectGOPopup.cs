@@ -78,6 +78,16 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         targetGliderId = TorroRaConstants.DEFAULT_GLIDER_CHARACTER;
 
         modelRefreshQueued = false;
+
+        // The glider asked for (GliderSelectPopup's id, GliderSelectButton's current glider) is
+        // shown first; with none, the default glider.
+        purchaseButton.OnSuccess = OnPurchase;
+        selectButton.OnClick += OnSelect;
+        infoButton.OnClick += OnInfoClick;
+        facebookLoginButton.OnClick += FacebookOnClick;
+        F_EventManager.AddListener(GLIDERPURCHASED, OnGliderPurchased);
+        EventManager.Instance.PostEvent(GLIDERS_SELECT_SCREEN_ACTIVATE);
+        ShowcaseGlider(parameters.Length > 0 ? (string)parameters[0] : currentGliderId);
 	}
 	
 	protected override void OnDestroy()
@@ -86,6 +96,7 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
         currentGliderId = null;
         targetGliderId = null;
+        EventManager.Instance.PostEvent(CLOSED_GLIDER_POPUP);
     }
 
     /// <summary>
@@ -105,8 +116,14 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         }
     }
 	
+	/// <summary>
+	/// Builds the glider's model on the display; the info follows once it is created.
+	/// </summary>
 	void ShowcaseGlider( string riderId )
 	{
+        targetGliderId = riderId;
+        refreshingModel = true;
+        DisplayManager.GetInstance().PushTargetToGliderDisplay(gliderRoot.transform, OnGliderCreated);
 	}
 	
 	void Update () 
@@ -135,56 +152,173 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         }
 	}
 
+	/// <summary>
+	/// A glider shown in a menu keeps its trails and particles off; EnableEffects turns them back
+	/// on.
+	/// </summary>
 	public static void RemoveEffects(GameObject gliderObj)
 	{
+		foreach (ParticleSystem effect in gliderObj.GetComponentsInChildren<ParticleSystem>())
+		{
+			effect.gameObject.SetActive(false);
+		}
 	}
 	
 	public static void EnableEffects(GameObject gliderObj)
 	{
+		foreach (ParticleSystem effect in gliderObj.GetComponentsInChildren<ParticleSystem>(true))
+		{
+			effect.gameObject.SetActive(true);
+		}
 	}
 	
+	/// <summary>
+	/// The new model replaces the one shown, named "Glider" plus its id (Update reads the id back
+	/// from the name); a glider asked for while this one was built is shown next.
+	/// </summary>
 	void OnGliderCreated(GameObject newGlider)
 	{
+		if (glider != null)
+		{
+			Destroy(glider);
+		}
+		glider = newGlider;
+		glider.name = "Glider" + targetGliderId;
+		RemoveEffects(glider);
+		currentGliderId = targetGliderId;
+		isGliderOnScreen = true;
+		refreshingModel = false;
+		RefreshInfo();
+
+		if (modelRefreshQueued)
+		{
+			modelRefreshQueued = false;
+			ShowcaseGlider(targetGliderId);
+		}
 	}
 	
+	/// <summary>
+	/// An owned glider can be selected (or shows as selected); one whose parts are all found can
+	/// be put together; any other is bought at its catalogue price.
+	/// </summary>
 	void RefreshInfo()
 	{
+		CharacterDefinition definition = DashApplication.gameData.Gliders[currentGliderId];
+		bool owned = DashApplication.saveData.ownedCharactersArray[definition.characterId] == PersistentDataManager.TRUE;
+		bool selected = owned && PlayerInfo.singleton.CurrentGliderId == currentGliderId;
+		Glider parts = Glider.FindByKey(currentGliderId);
+		bool partsFound = !owned && parts != null && parts.pieceIndex >= Glider.MAX_PIECE_INDEX;
+
+		gliderName.SetTerm(definition.name);
+		gliderDescription.SetTerm(definition.name + "_desc");
+
+		selectedRoot.SetActive(selected);
+		selectButtonRoot.SetActive((owned && !selected) || partsFound);
+		purchaseButtonRoot.SetActive(!owned && !partsFound);
+		gliderLockedRoot.SetActive(!owned);
+		findPartsRoot.SetActive(!owned && parts != null);
+		if (parts != null)
+		{
+			findPartsText.text = parts.pieceIndex + "/" + Glider.MAX_PIECE_INDEX;
+		}
+		if (!owned)
+		{
+			purchaseButton.SetCost(PriceCatalogue.GetGliderPrice(currentGliderId));
+		}
+
+		SetupGliderAttributes();
+		SetupUpgradeBar();
 	}
 
+	/// <summary>
+	/// Flies the glider shown from now on; a glider whose parts are all found is put together
+	/// first.
+	/// </summary>
     void OnSelect(F_Button button)
 	{
+		CharacterDefinition definition = DashApplication.gameData.Gliders[currentGliderId];
+		if (DashApplication.saveData.ownedCharactersArray[definition.characterId] != PersistentDataManager.TRUE)
+		{
+			SpendGliderParts(currentGliderId);
+		}
+
+		PlayerInfo.singleton.Gliders.CurrentGlider = (GliderData.GliderType)Enum.Parse(typeof(GliderData.GliderType), currentGliderId);
+		PersistentDataManager.Save();
+		EventManager.Instance.PostEvent(GLIDERSELECTED, EventAction.FireAndForget, new EventParamsInfo(currentGliderId).Add("characterDefinition", definition));
+		EventManager.Instance.PostEvent(GLIDER_CHANGED, EventAction.FireAndForget, currentGliderId);
+		RefreshInfo();
 	}
 	
+	/// <summary>
+	/// The found parts go into the glider, which the player then owns.
+	/// </summary>
 	void SpendGliderParts( string characterId )
 	{
+		Glider.FindByKey(characterId).pieceIndex = 0;
+		Data.AddGlider(characterId);
+		PersistentDataManager.Save();
 	}
 	
+	/// <summary>
+	/// The purchase button has spent the price: the glider is granted and saved.
+	/// </summary>
 	void OnPurchase(PurchaseButton button)
 	{
+		Data.AddGlider(currentGliderId);
+		PersistentDataManager.Save();
+		EventManager.Instance.PostEvent(GLIDERPURCHASED, EventAction.FireAndForget, currentGliderId);
+		DisplayConfirmation();
 	}
 	
 	void DisplayConfirmation()
 	{
+		Utils.CreatePopUp(typeof(PopUp_SimpleOk).Name, "ui_purchase_complete");
 	}
 	
 	void OnGliderPurchased( EventParamsInfo epi)
 	{
+		RefreshInfo();
 	}
 	
+	/// <summary>
+	/// The glider's effects stay off while another popup is over it.
+	/// </summary>
 	void PopupCountChanged( EventParamsInfo epi )
 	{
+		if ((int)epi.parameters[EventParamsInfo.PARAM_1] == 0)
+		{
+			EnableEffects(glider);
+		}
+		else
+		{
+			RemoveEffects(glider);
+		}
 	}
 	
 	void SetupGliderAttributes()
 	{
+		CharacterDefinition definition = DashApplication.gameData.Gliders[currentGliderId];
+		foreach (CharacterAttributeBar attributeBar in gliderAttributes)
+		{
+			attributeBar.characterDefinition = definition;
+			attributeBar.Init();
+		}
 	}
 
     void SetupUpgradeBar()
     {
+        characterUpgradeBar.charType = CharacterData.CharacterType.Glider;
+        characterUpgradeBar.charDef = DashApplication.gameData.Gliders[currentGliderId];
     }
 	
+	/// <summary>
+	/// Swaps between the attributes and the glider's info.
+	/// </summary>
 	void OnInfoClick( F_Button button)
 	{
+		isShowingInfo = !isShowingInfo;
+		infoContainer.DoAnimation(isShowingInfo ? "In" : "Out");
+		attributesContainer.DoAnimation(isShowingInfo ? "Out" : "In");
 	}
 
     void FacebookOnClick(F_Button button)

@@ -13,8 +13,28 @@ public class PopUpGO_Purchase : PopUpGOAbstract
 	[SerializeField] private PurchaseButton   purchaseButton = null;
 	public GameObject backShadow;
 
+	/// <summary>
+	/// parameters[1] is the body's localization key. A currency pack as parameters[2] makes the
+	/// window a prompt to buy it; without one it is a receipt with nothing to buy.
+	/// </summary>
 	public override void CreatePopUpWindow (params object[] parameters)
 	{
+		bodyText.SetLocalizedText((string)parameters[1]);
+		if (parameters.Length > 2)
+		{
+			CurrencyItem pack = (CurrencyItem)parameters[2];
+			titleText.SetLocalizedText(PURCHASE_PROMPT_LOC);
+			quantity = pack.CurrencyAmount;
+			costToPurchase = pack.CurrencyCost;
+			purchaseButton.productId = pack.productId;
+			purchaseButton.SetCost(costToPurchase);
+			purchaseButton.OnSuccess = OnSuccess;
+			purchaseButton.PurchaseFailedHandler = OnPurchaseFailure;
+		}
+		else
+		{
+			purchaseButton.hidden = true;
+		}
 	}
 	
 	public void SetCurrencyReward(int amount)
@@ -22,12 +42,18 @@ public class PopUpGO_Purchase : PopUpGOAbstract
 		quantity = amount;
 	}
 
+    /// <summary>
+    /// The pack has been paid: the shop grants it and the prompt closes.
+    /// </summary>
     private void OnSuccess(PurchaseButton purchaseButton)
     {
+        ShopPurchasableManager.Instance.OnCurrencyPurchased(purchaseButton);
+        ExitPanel(new string[] { ExitButtonResult.OK.ToString() });
     }
 
     private void OnPurchaseFailure(PurchaseButton button, PurchaseButton.PurchaseFailureReason reason)
     {
+        ExitPanel(new string[] { ExitButtonResult.CANCEL.ToString() });
     }
 
 	/// <summary>

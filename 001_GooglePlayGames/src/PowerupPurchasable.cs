@@ -52,41 +52,105 @@ public class PowerupPurchasable : ShopPurchasable, F_EventListener
 
 	protected override void Start()
 	{
+		expandButton.OnClick += OnExpand;
+		F_EventManager.AddListener(PurchaseButton.PURCHASE_SUCCESS, OnAbilityPurchased);
 	}
 
 	protected override void OnDestroy()
 	{
+		base.OnDestroy();
+		expandButton.OnClick -= OnExpand;
+		this.RemoveAllEventListeners();
 	}
 
+	/// <summary>
+	/// One pip a level, so the powerup's top level is its pip count; a level is bought at the
+	/// catalogue's price for it.
+	/// </summary>
 	public void Init(ShopPurchasableManager.AbilityItem item)
 	{
+		itemId = item.abilityId;
+		title.SetLocalizedText(item.abilityId);
+		description.SetLocalizedText(item.abilityId + "_desc");
+		icon.SetSprite(item.ui);
+		bestDealIcon.SetActive(item.state == ShopPurchasableManager.ShopItem.State.BestDeal);
+		popularIcon.SetActive(item.state == ShopPurchasableManager.ShopItem.State.Popular);
+
+		purchaseLevelButton.productId = item.abilityId;
+		RefreshAbility();
+		Collapse();
 	}
 
 	private void OnExpand(F_Button button)
 	{
+		if (expanded)
+		{
+			Collapse();
+		}
+		else
+		{
+			Expand();
+		}
+		EventManager.Instance.PostEvent(EXPAND_ITEM_CHANGED, EventAction.FireAndForget, transform.parent == null ? null : transform.parent.gameObject);
 	}
 
 	private void RefreshAbility()
 	{
+		int level = SkillUpgrades.instance.GetLevel(itemId);
+		for (int i = 0; i < levelPipsOn.Count; i++)
+		{
+			levelPipsOn[i].SetActive(i < level);
+			levelPipsOff[i].SetActive(i >= level);
+		}
+		progress.text = level + "/" + levelPipsOn.Count;
+
+		bool maxed = level >= levelPipsOn.Count;
+		checkmark.SetActive(maxed);
+		purchaseLevelButton.hidden = maxed;
+		if (!maxed)
+		{
+			purchaseLevelButton.SetCost(PriceCatalogue.GetPowerupUpgradePrice(itemId, level));
+		}
 	}
 
+	/// <summary>
+	/// This row's button has been paid: the powerup goes up a level.
+	/// </summary>
 	private void OnAbilityPurchased(EventParamsInfo epi)
 	{
+		if (epi.value as PurchaseButton != purchaseLevelButton)
+		{
+			return;
+		}
+		ShopPurchasableManager.Instance.OnPowerupLevelPurchased(purchaseLevelButton);
+		RefreshAbility();
 	}
 
 	private void OnPurchaseManagerReconnected(EventParamsInfo epi)
 	{
+		RefreshAbility();
 	}
 
 	private void ToggleExpandButton()
 	{
+		expandButton.gameObject.SetActive(!expanded);
 	}
 
 	public void Expand()
 	{
+		isExpanded = true;
+		expanded = true;
+		expandedRoot.SetActive(true);
+		collapsedRoot.SetActive(false);
+		ToggleExpandButton();
 	}
 
 	public void Collapse()
 	{
+		isExpanded = false;
+		expanded = false;
+		expandedRoot.SetActive(false);
+		collapsedRoot.SetActive(true);
+		ToggleExpandButton();
 	}
 }

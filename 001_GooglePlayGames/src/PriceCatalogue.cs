@@ -111,6 +111,23 @@ public class PriceCatalogue : ILoadable {
         return instance.bundlePrices.Find(entry => entry.bundleId == bundleId).cost;
     }
 
+    /// <summary>
+    /// The loaded catalogue's price of a glider, or null (unavailable) when it lists none.
+    /// </summary>
+    public static Cost GetGliderPrice(string gliderId) {
+        GliderPriceEntry entry = instance.gliderPrices.Find(e => e.characterId == gliderId);
+        return entry == null ? null : entry.cost;
+    }
+
+    /// <summary>
+    /// The loaded catalogue's price of a powerup's next level after the one given, or null when it
+    /// lists none.
+    /// </summary>
+    public static Cost GetPowerupUpgradePrice(string abilityId, int level) {
+        AbilityPriceEntry entry = instance.powerupPrices.Find(e => e.abilityId == abilityId);
+        return entry == null || entry.upgradeCost == null || level >= entry.upgradeCost.Count ? null : entry.upgradeCost[level];
+    }
+
     #region ILoadable
 
     /// <summary>

@@ -377,8 +377,13 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 			return;
 		}
 
-		// A real-money price is in progress under its product id, so no success is reported here.
+		// A real-money price is in progress under its product id, so no success is reported here:
+		// the store is asked, and its success event reports it.
 		purchaseInProgressId = price == null ? null : price.iapId;
+		if (!string.IsNullOrEmpty(purchaseInProgressId))
+		{
+			SkynestPayment.Instance.AttemptToPurchase(purchaseInProgressId);
+		}
 
 		// no prices = free!
 		if (price == null || ((price.purchaseCurrency == null || price.purchaseQuantity <= 0) && (price.xpCurrency == null || price.xpQuantity <= 0)))
@@ -464,8 +469,17 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 		F_PanelManager.Instance.DelayedOpenPopup(popup);
 	}
 
+	/// <summary>
+	/// The store's success answers only the purchase this button has in progress, the product id
+	/// being the event's value; once answered it is no longer in progress.
+	/// </summary>
 	private void OnPurchaseSuccess(EventParamsInfo epi)
 	{
+		if (string.IsNullOrEmpty(purchaseInProgressId) || purchaseInProgressId != epi.value as string)
+		{
+			return;
+		}
+		purchaseInProgressId = null;
 		PurchaseSuccess();
 	}
 

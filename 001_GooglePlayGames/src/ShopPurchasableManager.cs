@@ -765,6 +765,9 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
 
         // The inventory action runs once, after all grants.
         SingletonManager<EventsManager>.instance.TakeAction(EventsManager.INVENTORY);
+
+        // The shop rows hear of the bundle granted, under its id.
+        EventManager.Instance.PostEvent(BUNDLE_GRANTED, EventAction.FireAndForget, bundle.bundleId);
     }
 
     /// <summary>
@@ -799,8 +802,33 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         ChestRewardValues.instance.AddRemainderToBucket(abilityId, remainder);
     }
 
+    /// <summary>
+    /// The boost id is the product id less BOOST_PREFIX. A coin doubler, free revive or infinite
+    /// energy is kept in the save; a head start or super shield is one more use of it, kept as
+    /// the ability uses are. The grant is saved.
+    /// </summary>
     private void GrantBoost(string productId)
     {
+        string boostId = productId.Replace(BOOST_PREFIX, "");
+        switch (boostId)
+        {
+            case COIN_DOUBLER:
+                G.user.hasCoinDoubler = true;
+                EventManager.Instance.PostEvent(PlayerInfo.COIN_DOUBLE_GRANTED);
+                break;
+            case REVIVE:
+                G.user.hasFreeRevive = true;
+                G.user.freeRevives++;
+                break;
+            case INFINITE_ENERGY:
+                G.user.hasInfiniteEnergy = true;
+                break;
+            case HEAD_START:
+            case SUPER_SHIELD:
+                AddAbilityUse(boostId, 1);
+                break;
+        }
+        PersistentDataManager.Save();
     }
     
     private void OnPurchaseSucceeded(EventParamsInfo epi)

@@ -4,8 +4,12 @@ public class SkynestPayment
 	// Name of the event the game listens for when a store purchase succeeds; never sent here.
 	public const string IAP_PURCHASE_SUCCEEDED = "IAPPurchaseSucceeded";
 
+	// How a store purchase ended, as the game records it from the store's events.
 	public enum PurchaseStatus
 	{
+		Purchased,
+		Failed,
+		Cancelled
 	}
 
 	private static readonly SkynestPayment instance = new SkynestPayment();
