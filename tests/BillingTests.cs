@@ -25,4 +25,33 @@ public class BillingTests : StandInTest
 		Assert.False(paid);
 		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
 	}
+	[Fact]
+	public void AStorePackIsGrantedOnceAndOnlyWhenTheStoreReportsItPaid()
+	{
+		PersistentDataManager.Load();
+		new PriceCatalogue().Start();
+		new ShopPurchasableManager().Start();
+		int coinsBefore = ChestRewardValues.instance.rewardableCoins;
+
+		// The coin pack's row, made as the shop screen makes it.
+		ShopPurchasable row = ((GameObject)Object.Instantiate(Resources.Load("Shop/ShopPurchasable"))).GetComponent<ShopPurchasable>();
+		row.Item = GameConfigurationManager.dictionaryShopItems[ShopMenuScreen.SECTION_COINS];
+		row.InitializeClasses();
+		StandInLoop.RunFrames(1);
+		PurchaseButton button = row.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
+
+		// A store success for a purchase the row never asked for grants nothing.
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
+		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
+
+		// The store is asked for the pack and, unpaid, never answers.
+		button.Purchase();
+		StandInLoop.RunFrames(3);
+		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
+
+		// This test plays the store reporting the pack paid, twice: it is granted once.
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
+		Assert.Equal(coinsBefore + 500, ChestRewardValues.instance.rewardableCoins);
+	}
 }

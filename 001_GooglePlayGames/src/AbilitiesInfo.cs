@@ -46,6 +46,14 @@ public class AbilitiesInfo
 		return PlayerInfo.Instance.ownedAbilities.TryGetValue(abilityId, out owned) && owned > 0;
 	}
 
+	/// <summary>
+	/// The abilities in the equip slots, in slot order, as the race takes them.
+	/// </summary>
+	public string[] EquippedAbilities
+	{
+		get { return (string[])slots.Clone(); }
+	}
+
 	public void ChangeAbilityInSlot(string abilityId, int slot)
 	{
 		slots[slot] = abilityId;

@@ -14,8 +14,17 @@ public class EquipAbilities : BaseMonoBehaviour, F_EventListener
 	[SerializeField] private GameObject loadingCircle;
 	[SerializeField] private F_Grid gridPlacement;
 
+	/// <summary>
+	/// The slots start from the owned stock abilities; the ad button shows when an ad is ready.
+	/// </summary>
 	protected void Start()
 	{
+		AddButtonClickListener(watchADButton, OnWatchADClick);
+		F_EventManager.AddListener(FORCE_UPDATE, HandleExternalForceUpdate);
+		EventManager.Instance.AddListener(EventId.AD_REWARD, HandleAdFinishedEvent);
+		SetAdButton(AdManager.GetInstance().IsReady());
+		ClearAbilities();
+		AutoEquipStockAbilities();
 	}
 	
 	/// <summary>
@@ -36,6 +45,7 @@ public class EquipAbilities : BaseMonoBehaviour, F_EventListener
 
 	private void Update()
 	{
+		multiplierText.text = "x" + DashApplication.saveData.scoreMultiplier;
 	}
 
 	private void ClearAbilities()
@@ -108,15 +118,30 @@ public class EquipAbilities : BaseMonoBehaviour, F_EventListener
 
 	private void AddButtonClickListener(F_Button button, System.Action<F_Button> listener)
 	{
+		button.OnRelease += listener;
 	}
 	
+	/// <summary>
+	/// Shows the ability zone's ad when one is ready; the screen waits greyed out for it to end.
+	/// </summary>
 	private void OnWatchADClick(F_Button button)
 	{
+		if (!AdManager.GetInstance().IsReady())
+		{
+			SetAdButton(false);
+			return;
+		}
+		greyBackground.SetActive(true);
+		loadingCircle.SetActive(true);
+		AdManager.GetInstance().AdID = ADCOLONY_ZONE;
+		AdManager.GetInstance().View();
 	}
 	
 	// for second chance
 	private void HandleExternalForceUpdate(EventParamsInfo epi)
 	{
+		ClearAbilities();
+		AutoEquipStockAbilities();
 	}
 		
 	/// <summary>
@@ -153,8 +178,16 @@ public class EquipAbilities : BaseMonoBehaviour, F_EventListener
         this.RemoveAllEventListeners();
 	}
 	
+	/// <summary>
+	/// A watched ad gives +10 to the score multiplier, saved; the button waits for the next one.
+	/// </summary>
 	private void HandleAdFinishedEvent(EventParamsInfo epi)
 	{
+		greyBackground.SetActive(false);
+		loadingCircle.SetActive(false);
+		DashApplication.saveData.scoreMultiplier += 10;
+		PersistentDataManager.Save();
+		SetAdButton(false);
 	}	
 	
 	/// <summary>

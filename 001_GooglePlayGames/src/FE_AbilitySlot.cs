@@ -21,37 +21,103 @@ public class FE_AbilitySlot : BaseMonoBehaviour
     [SerializeField] private F_Button equipButton;
     public string ability;
     
+    /// <summary>
+    /// An owned ability shows its level and can be equipped, or shows as equipped once it is in a
+    /// pre-race slot; one not owned is offered at the price of its first level.
+    /// </summary>
     private void RefreshAbilityState()
     {
+        bool empty = string.IsNullOrEmpty(ability);
+        bool owned = !empty && AbilitiesInfo.singleton.IsAbilityOwned(ability);
+        bool equipped = owned && System.Array.IndexOf(AbilitiesInfo.singleton.EquippedAbilities, ability) >= 0;
+
+        ownedRoot.SetActive(owned && !equipped);
+        equippedRoot.SetActive(equipped);
+        purchaseableRoot.SetActive(!empty && !owned);
+        if (empty)
+        {
+            return;
+        }
+
+        iconSprite.SetSprite(ability);
+        abilityNameText.LocalizationKey = ability;
+        abilityLevelNumberText.text = (SkillUpgrades.instance.GetLevel(ability) + 1).ToString();
+        if (!owned && abilityCosts.TryGetValue(ability, out cost))
+        {
+            purchaseButton.SetCost(new Cost(cost, 0, null));
+        }
     }
     
+    /// <summary>
+    /// Shows the slot's ability; an owned one takes the pre-race slot it holds, or the first free
+    /// one.
+    /// </summary>
     public void EquipAbility()
     {
+        if (AbilitiesInfo.singleton.IsAbilityOwned(ability))
+        {
+            string[] equipped = AbilitiesInfo.singleton.EquippedAbilities;
+            int slot = System.Array.IndexOf(equipped, ability);
+            if (slot < 0)
+            {
+                slot = System.Array.IndexOf(equipped, AbilityCollectionManager.NO_ABILITY_ID);
+            }
+            if (slot >= 0)
+            {
+                AbilitiesInfo.singleton.ChangeAbilityInSlot(ability, slot);
+            }
+        }
+        RefreshAbilityState();
     }
     
     protected override void Awake()
     {
-        
+        base.Awake();
     }
     
     protected override void Start()
     {
+        base.Start();
+        equipButton.OnClick += OnEquip;
+        purchaseButton.OnSuccess = OnPurchaseMade;
+        RefreshAbilityState();
     }
     
+    /// <summary>
+    /// The price has been paid: the ability is owned, saved, and equipped.
+    /// </summary>
     private void OnPurchaseMade(PurchaseButton button)
     {
+        DashApplication.saveData.ownedAbilities[ability] = PersistentDataManager.TRUE;
+        PersistentDataManager.Save();
+        EventManager.Instance.PostEvent(EQUIPABILITYPURCHASED, EventAction.FireAndForget, ability);
+        EquipAbility();
     }
     
+    /// <summary>
+    /// Gives the slot's ability back: its pre-race slot is freed and the slot is empty.
+    /// </summary>
     public void AddAbilityUse()
     {
+        int slot = System.Array.IndexOf(AbilitiesInfo.singleton.EquippedAbilities, ability);
+        if (slot >= 0)
+        {
+            AbilitiesInfo.singleton.ChangeAbilityInSlot(AbilityCollectionManager.NO_ABILITY_ID, slot);
+        }
+        ability = AbilityCollectionManager.NO_ABILITY_ID;
+        RefreshAbilityState();
     }
     
     private void OnEquip(F_Button button)
     {
+        EquipAbility();
     }
     
     protected override void OnDestroy()
     {
+        base.OnDestroy();
+        equipButton.OnClick -= OnEquip;
+        purchaseButton.OnSuccess -= OnPurchaseMade;
     }
 
     /// <summary>
