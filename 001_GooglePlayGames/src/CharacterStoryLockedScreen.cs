@@ -34,40 +34,84 @@ public class CharacterStoryLockedScreen : PopUpGOAbstract
 	{
 	}
 	
+	/// <summary>
+	/// parameters[0] is the rider's id, whose story is locked until the rider is owned.
+	/// </summary>
 	public override void CreatePopUpWindow(params object[] parameters)
 	{
+		characterName = (string)parameters[0];
+		titleText.SetTerm(characterName);
+		titleTextDropShadow.SetTerm(characterName);
+		missionText.SetTerm(string.Format(CHARACTER_UNLOCK_TEXT_FORMAT, characterName.ToLower()));
+		characterBust.SetSprite(string.Format(CHARACTER_BUST_NAME_FORMAT, characterName.ToLower()));
+		FillPurchaseButton(characterName);
 	}
 	
+	/// <summary>
+	/// An owned rider can be equipped; any other is bought at its catalogue price.
+	/// </summary>
 	private void FillPurchaseButton(string characterId)
 	{
+		CharacterDefinition definition = DashApplication.gameData.Riders[characterId];
+		bool owned = DashApplication.saveData.ownedCharactersArray[definition.characterId + DashApplication.gameData.Riders.Count] == PersistentDataManager.TRUE;
+		purchaseButtonRoot.SetActive(!owned);
+		equipButton.gameObject.SetActive(owned);
+		if (!owned)
+		{
+			purchaseButton.SetCost(PriceCatalogue.GetRiderPrice(characterId));
+			purchaseButton.OnSuccess = OnPurchaseCostume;
+		}
 	}
 	
+	/// <summary>
+	/// The price has been paid: the rider is owned, saved, and equipped.
+	/// </summary>
 	private void OnPurchaseCostume(PurchaseButton button)
 	{
+		DashApplication.saveData.UnlockRider(characterName);
+		PersistentDataManager.Save();
+		FillPurchaseButton(characterName);
+		OnSelect();
 	}
 	
+	/// <summary>
+	/// Rides the rider from now on, then closes.
+	/// </summary>
 	private void OnSelect()
 	{
+		DashApplication.saveData.ChangeRider(characterName, true);
+		CharacterDataManager.GetInstance().GetTeamData().SelectCharacter(characterName);
+		EventManager.Instance.PostEvent(DashConstants.CHARACTER_SELECTED, EventAction.FireAndForget, new EventParamsInfo(characterName).Add("characterDefinition", DashApplication.gameData.Riders[characterName]));
+		ExitPanel(new string[] { ExitButtonResult.OK.ToString() });
 	}
 
 	protected override void ExitPanel(string[] parameters)
 	{
+		if (_exitCallback != null)
+		{
+			_exitCallback(parameters);
+		}
 	}
 	
 	// Use this for initialization
 	private void Start()
 	{
+		AddButtonListeners();
 	}
 	
 	private void AddButtonListeners()
 	{
+		closeButton.OnClick += OnCloseButton;
+		equipButton.OnClick += OnEquipButton;
 	}
 	
 	private void OnCloseButton(F_Button button)
 	{
+		ExitPanel(new string[] { ExitButtonResult.BACK.ToString() });
 	}
 	
 	private void OnEquipButton(F_Button button)
 	{
+		OnSelect();
 	}
 }

@@ -86,6 +86,8 @@ public class GameManager : SingletonManager<GameManager>
 		_ = DailyChallengeManager.Instance;
 		_ = StatTracker.Instance;
 		_ = BundleDownloader.Instance;
+		_ = PromoSystem.Instance;
+		_ = PurchaseFailureHandlers.Instance;
 	}
 
 	/// <summary>

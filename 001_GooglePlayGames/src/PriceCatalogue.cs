@@ -112,6 +112,14 @@ public class PriceCatalogue : ILoadable {
     }
 
     /// <summary>
+    /// The loaded catalogue's price of a rider, or null (unavailable) when it lists none.
+    /// </summary>
+    public static Cost GetRiderPrice(string characterId) {
+        RiderPriceEntry entry = instance.riderPrices.Find(e => e.characterId == characterId);
+        return entry == null ? null : entry.cost;
+    }
+
+    /// <summary>
     /// The loaded catalogue's price of a glider, or null (unavailable) when it lists none.
     /// </summary>
     public static Cost GetGliderPrice(string gliderId) {

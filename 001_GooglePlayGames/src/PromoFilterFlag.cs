@@ -11,5 +11,18 @@ public class PromoFilterFlag : PromoFilter
 	private int cooldownMinutes;
 	
 	public override void Initialize (JsonData jsonData)
-	{}
+	{
+		flag = (string)jsonData["flag"];
+		cooldownMinutes = (int)jsonData["cooldown"];
+	}
+
+	/// <summary>
+	/// A flag raised through PromoSystem.SetPromoFlag holds for cooldownMinutes after it was
+	/// raised.
+	/// </summary>
+	public override bool Passes()
+	{
+		System.DateTime raised;
+		return PromoSystem.Instance.TryGetPromoFlagTime(flag, out raised) && System.DateTime.UtcNow < raised.AddMinutes(cooldownMinutes);
+	}
 }

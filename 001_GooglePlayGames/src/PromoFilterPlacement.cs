@@ -10,5 +10,16 @@ public class PromoFilterPlacement : PromoFilter
 	private List<string> validPlacements;
 	
 	public override void Initialize (JsonData jsonData)
-	{}
+	{
+		validPlacements = new List<string>();
+		foreach (JsonData placement in jsonData["placements"])
+		{
+			validPlacements.Add((string)placement);
+		}
+	}
+
+	public override bool Passes()
+	{
+		return validPlacements.Contains(PromoSystem.Instance.CurrentPlacement);
+	}
 }

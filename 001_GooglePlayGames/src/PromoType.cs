@@ -11,5 +11,12 @@ public class PromoType : Attribute
 	private string promoTypeName;
 
 	public PromoType (string promoTypeName)
-	{}
+	{
+		this.promoTypeName = promoTypeName;
+	}
+
+	public string PromoTypeName
+	{
+		get { return promoTypeName; }
+	}
 }
