@@ -24,19 +24,28 @@ public class CharacterBust : BaseMonoBehaviour, F_EventListener
 		Portrait
 	}
 	
+	/// <summary>
+	/// Shows the rider ridden now, and follows the rider selected later.
+	/// </summary>
 	private void Awake()
 	{
+		F_EventManager.AddListener(DashConstants.CHARACTER_SELECTED, OnCharacterSelected);
+		UpdateBust();
 	}
 	
 	private void OnDestroy()
 	{
+		this.RemoveAllEventListeners();
 	}
 
 	private void OnCharacterSelected(EventParamsInfo epi)
 	{
+		UpdateBust();
 	}
 	
 	private void UpdateBust()
 	{
+		string format = style == ImageStyle.Bust ? CHARACTER_BUST_NAME_FORMAT : CHARACTER_PORTRAIT_NAME_FORMAT;
+		characterBust.Load(string.Format(format, PlayerInfo.singleton.CurrentRiderId));
 	}
 }

@@ -42,8 +42,8 @@ public class CharacterStoryLockedScreen : PopUpGOAbstract
 		characterName = (string)parameters[0];
 		titleText.SetTerm(characterName);
 		titleTextDropShadow.SetTerm(characterName);
-		missionText.SetTerm(string.Format(CHARACTER_UNLOCK_TEXT_FORMAT, characterName.ToLower()));
-		characterBust.SetSprite(string.Format(CHARACTER_BUST_NAME_FORMAT, characterName.ToLower()));
+		missionText.SetTerm(string.Format(CHARACTER_UNLOCK_TEXT_FORMAT, characterName));
+		characterBust.SetSprite(string.Format(CHARACTER_BUST_NAME_FORMAT, characterName));
 		FillPurchaseButton(characterName);
 	}
 	

@@ -14,5 +14,7 @@ public class CodeRedemptionPopup : PopUpAbstract
 	
 	protected override void SetPopUpSettings()
 	{
+		popUpName = typeof(CodeRedemptionGOPopup).Name;
+		screenType = ScreenType.Popup;
 	}
 }

@@ -149,8 +149,10 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 	}
 	
 	private void AddListeners() {
-		if (_EventManager.DoesEventExist(DataManager.CURRENCY_CHANGED))
-			_EventManager.RegisterListener(DataManager.CURRENCY_CHANGED, this);
+		if (_EventManager.DoesEventExist(DataManager.CURRENCY_CHANGED)) {
+			_EventManager.RegisterListener(DataManager.CURRENCY_CHANGED, OnCoinsChanged);
+			_EventManager.RegisterListener(DataManager.CURRENCY_CHANGED, OnLifeCrystalsChanged);
+		}
 		if (_EventManager.DoesEventExist(WALLET_ON))
 			_EventManager.RegisterListener(WALLET_ON, WalletOnEventHandler);
 		if (_EventManager.DoesEventExist(WALLET_OFF))
@@ -170,10 +172,25 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 			_EventManager.RegisterListener(DataManager.ENERGY_CHANGED, OnEnergyChanged);
 	}
 
+	/// <summary>
+	/// Shows the wallet's coins: at once, or counting towards them.
+	/// </summary>
 	private void OnCoinsChanged(EventParamsInfo epi) {
+		targetCoins = WalletManager.Instance.CoinBalance;
+		if (updateInstantly)
+			coinsText.text = targetCoins.ToString(NUMBER_FORMAT + "0", numberFormatInfo);
+		else
+			UpdateSingleCurrency(coinsText, targetCoins);
+		displayedCoins = targetCoins;
 	}
 
 	private void OnLifeCrystalsChanged(EventParamsInfo epi) {
+		targetLifeCrystals = WalletManager.Instance.LifeCrystalBalance;
+		if (updateInstantly)
+			lifeCrystalsText.text = targetLifeCrystals.ToString(NUMBER_FORMAT + "0", numberFormatInfo);
+		else
+			UpdateSingleCurrency(lifeCrystalsText, targetLifeCrystals);
+		displayedLifeCrystals = targetLifeCrystals;
 	}
 
 	private void WalletOnEventHandler(EventParamsInfo epi) {
@@ -354,8 +371,10 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 	}
 	
 	protected override void OnDestroy() {
-		if (_EventManager.DoesEventExist(DataManager.CURRENCY_CHANGED))
-			_EventManager.RemoveListener(DataManager.CURRENCY_CHANGED, this);
+		if (_EventManager.DoesEventExist(DataManager.CURRENCY_CHANGED)) {
+			_EventManager.RemoveListener(DataManager.CURRENCY_CHANGED, OnCoinsChanged);
+			_EventManager.RemoveListener(DataManager.CURRENCY_CHANGED, OnLifeCrystalsChanged);
+		}
 		if (_EventManager.DoesEventExist(WALLET_ON))
 			_EventManager.RemoveListener(WALLET_ON, WalletOnEventHandler);
 		if (_EventManager.DoesEventExist(WALLET_OFF))

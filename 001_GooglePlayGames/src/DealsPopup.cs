@@ -9,9 +9,16 @@ public class DealsPopup : PopUpAbstract
 	
 	public DealsPopup(string trackId)
 	{
+		this.trackId = trackId;
 	}
 	
+	/// <summary>
+	/// The deals window gets the track whose deals it shows.
+	/// </summary>
 	protected override void SetPopUpSettings()
 	{
+		popUpName = typeof(DealsGOPopup).Name;
+		screenType = ScreenType.Popup;
+		parameterObjects = new object[] { trackId };
 	}
 }

@@ -32,8 +32,18 @@ public class PerkHeaderContainer : MonoBehaviour
 
     List<CharacterPerkDefinition> sourcePerks;
 
+    /// <summary>
+    /// The expanded view shows only while the header is expanded, and only the source containers
+    /// that have a perk show.
+    /// </summary>
     public void Refresh()
     {
+        expandedContainer.SetActive(expanded);
+        expandArrow.FlipY = expanded;
+        for (int i = sourcePerks.Count; i < perkSourceContainers.Count; i++)
+        {
+            perkSourceContainers[i].gameObject.SetActive(false);
+        }
     }
 
     public void InitContainer(PerkEffect perkType, List<CharacterPerkDefinition> sourcePerks)

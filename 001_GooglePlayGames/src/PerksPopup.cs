@@ -9,9 +9,17 @@ public class PerksPopup : PopUpAbstract
     /// </summary>
     public PerksPopup(string characterId, string initialPerk)
     {
+        this.characterId = characterId;
+        this.initialPerk = initialPerk;
     }
 
+    /// <summary>
+    /// The perks window gets the character and the perk to open on.
+    /// </summary>
     protected override void SetPopUpSettings()
     {
+        popUpName = "PerksGOPopup";
+        screenType = ScreenType.Popup;
+        parameterObjects = new object[] { characterId, initialPerk };
     }
 }

@@ -4,8 +4,12 @@ public class PopUpGO_RentalFailed : PopUpGOAbstract
 {
     public TextMeshPlus screenText;
 
+    /// <summary>
+    /// parameters[1] is the localization key of the message.
+    /// </summary>
     public override void CreatePopUpWindow(params object[] parameters)
     {
+        screenText.SetLocalizedText((string)parameters[1]);
     }
 
     /// <summary>

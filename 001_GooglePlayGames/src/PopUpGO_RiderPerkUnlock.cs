@@ -36,6 +36,7 @@ public class PopUpGO_RiderPerkUnlock : PopUpGOAbstract
 	
 	void OnDestroy()
 	{
+		base.OnDestroy();
 	}
 	
     protected override void ExitPanel(string[] parameters)

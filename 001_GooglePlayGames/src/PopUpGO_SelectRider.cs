@@ -172,9 +172,19 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
         EventManager.GetInstance().PostEvent(EventId.PLAY_BUTTON_CLICK, EventParamsFactory.GetInstance().GetEventParamsInfo(EventParmType.BOOL, false));
     }
 
+    /// <summary>
+    /// The costume each rider wears, kept for the whole session.
+    /// </summary>
     private void InitCostumes()
     {
-		
+        if (currentCharacterCostumes == null)
+        {
+            currentCharacterCostumes = new Dictionary<string, string>();
+        }
+        foreach (string riderId in DashApplication.gameData.Riders.Keys)
+        {
+            currentCharacterCostumes[riderId] = PlayerInfo.singleton.GetEquippedCosmicuniqueById(riderId);
+        }
     }
 
     private void OnRentCharacter(string characterId)
@@ -182,8 +192,12 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
 		rentalCharacterId = characterId;
     }
 
+    /// <summary>
+    /// Tells the player the rental could not be had.
+    /// </summary>
     private void OnRentalFailed()
     {
+        Utils.CreatePopUp(typeof(PopUpGO_RentalFailed).Name, "ui_rental_failed");
     }
 
     private void OnAdNotReady(string characterId)

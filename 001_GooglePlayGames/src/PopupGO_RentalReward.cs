@@ -64,6 +64,8 @@ public class PopupGO_RentalReward : PopUpGOAbstract
 
     void OnDestroy()
     {
+        claimButton.OnClick = null;
+        base.OnDestroy();
     }
 
     void OnClaimClick(F_Button button)

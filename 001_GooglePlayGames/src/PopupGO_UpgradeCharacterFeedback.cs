@@ -206,6 +206,8 @@ public class PopupGO_UpgradeCharacterFeedback : PopUpGOAbstract
     
     void OnDestroy()
     {
+        claimButton.OnClick -= OnClaimClick;
+        base.OnDestroy();
     }
 
     void OnClaimClick(F_Button button)

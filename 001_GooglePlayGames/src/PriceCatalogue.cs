@@ -112,6 +112,21 @@ public class PriceCatalogue : ILoadable {
     }
 
     /// <summary>
+    /// The riders ("character") or gliders ("glider") on deal, each with its discount as a
+    /// fraction of the price, e.g. 0.25 for 25% off.
+    /// </summary>
+    public static Dictionary<string, float> GetDealDiscounts(string itemType) {
+        Dictionary<string, float> discounts = new Dictionary<string, float>();
+        List<DealEntry> entries;
+        if (instance.deals.TryGetValue((DealItemType)System.Enum.Parse(typeof(DealItemType), itemType), out entries)) {
+            foreach (DealEntry entry in entries) {
+                discounts[entry.itemId] = entry.discount;
+            }
+        }
+        return discounts;
+    }
+
+    /// <summary>
     /// The loaded catalogue's price of a rider, or null (unavailable) when it lists none.
     /// </summary>
     public static Cost GetRiderPrice(string characterId) {

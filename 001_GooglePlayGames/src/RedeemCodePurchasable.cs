@@ -27,9 +27,14 @@ public class RedeemCodePurchasable : MonoBehaviour
 
 	private void Awake()
 	{
+		redeemCodeButton.OnClick += OnClickRedeemCode;
 	}
 
+	/// <summary>
+	/// Opens the code redemption popup.
+	/// </summary>
 	private void OnClickRedeemCode(F_Button button)
 	{
+		CodeRedemptionPopup.Show();
 	}
 }

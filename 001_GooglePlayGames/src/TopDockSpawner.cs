@@ -20,7 +20,14 @@ public class TopDockSpawner : BaseMonoBehaviour, F_EventListener
 	[SerializeField] bool disableShopButton = false;
 	[SerializeField] bool destroyOtherPopups = false;
 	
+	/// <summary>
+	/// Spawns the wallet dock under this object, showing what the Inspector settings select.
+	/// </summary>
 	private void Start(){
+		CurrencySummary dock = (CurrencySummary)Instantiate(Resources.Load(TOP_DOCK_PATH, typeof(CurrencySummary)));
+		dock.transform.parent = transform;
+		dock.transform.localPosition = new Vector3(0, DOCK_Y_OFFSET, 0);
+		dock.Init(spawnAchievements, spawnBackBar, spawnEnergy, spawnCurrencies, spawnLevel, disableShopButton, destroyOtherPopups);
 	}
 	
 	/// <summary>
@@ -28,5 +35,8 @@ public class TopDockSpawner : BaseMonoBehaviour, F_EventListener
 	/// Start finished.
 	/// </summary>
 	private void OnDestroy(){
+		CurrencySummary dock = GetComponentInChildren<CurrencySummary>();
+		if (dock != null)
+			Destroy(dock.gameObject);
 	}
 }

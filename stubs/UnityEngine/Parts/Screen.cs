@@ -45,8 +45,22 @@ namespace UnityEngine
 		Hidden
 	}
 
+	// No touch screen on a desktop: the keyboard shows nothing, and its input ends at once with the
+	// text it was opened with (which a caller may set, as on a device).
 	public class TouchScreenKeyboard
 	{
+		public string text { get; set; }
+		public bool active { get; set; }
+
+		public bool done
+		{
+			get { return !active; }
+		}
+
+		public static TouchScreenKeyboard Open(string text)
+		{
+			return new TouchScreenKeyboard { text = text };
+		}
 	}
 
 	public enum NetworkReachability
