@@ -85,6 +85,26 @@ public class ShopTests : StandInTest
 		Assert.Equal(100, PlayerInfo.Instance.coinBalance);
 	}
 
+	[Fact]
+	public void ACoinBundleTheWalletCannotCoverIsRefusedAndGrantsNothing()
+	{
+		PersistentDataManager.Load();
+		new PriceCatalogue().Start();
+		new ShopPurchasableManager().Start();
+		new CarouselItemsInfo().Start();
+		int chestCoins = ChestRewardValues.instance.rewardableCoins;
+
+		// The pack of boxes costs 500 coins; 100 don't cover it, and the shop opens at its coins.
+		DashApplication.SetCoins(100);
+		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(BundleGOPopup), false, false, "spdash.packs.boxes", false);
+		popup.GetComponentInChildren<PurchaseButton>().Purchase();
+		StandInLoop.RunFrames(1);
+
+		Assert.Equal(100, WalletManager.Instance.CoinBalance);
+		Assert.Equal(chestCoins, ChestRewardValues.instance.rewardableCoins);
+		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
+	}
+
 	/// <summary>
 	/// A start's load of the save in this test's folder. PersistentDataManager loads once a process,
 	/// so its isLoaded flag is cleared by reflection, as SaveTests does.

@@ -308,6 +308,7 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         yesButton.OnClick += YesButtonOnClick;
         purchaseButton.PurchaseHandler = OnPurchase;
         purchaseButton.PurchaseFailedHandler = PurchaseFailedHandler;
+        purchaseButton.SetCost(new Cost(bundle));
     }
 
     /// <summary>

@@ -13,7 +13,6 @@ public class GliderSelectButton : BaseMonoBehaviour, F_EventListener
 		F_EventManager.AddListener(GliderSelectGOPopup.GLIDERSELECTED, OnGliderSelected);
 		F_EventManager.AddListener(GliderSelectGOPopup.CLOSED_GLIDER_POPUP, GliderPopupClosed);
 		F_EventManager.AddListener(Tutorial.TUTORIAL_STAGE_CHANGED, HandleTutorialSetup);
-		HandleTutorialSetup(null);
 		RefreshGliderIcon();
 	}
 	
@@ -41,11 +40,11 @@ public class GliderSelectButton : BaseMonoBehaviour, F_EventListener
     }
 
 	/// <summary>
-	/// The gliders stay closed until the glider tutorial has been shown.
+	/// The gliders stay closed while a tutorial stage (the event's intParam1) runs.
 	/// </summary>
 	void HandleTutorialSetup(EventParamsInfo epi)
 	{
-		if (TutorialManager.PersistedTutorials.displayedGliderTutorial)
+		if ((Tutorial.TutorialStage)epi.intParam1 == Tutorial.TutorialStage.Default)
 		{
 			EnableButton();
 		}
