@@ -153,8 +153,7 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 	}
 
 	/// <summary>
-	/// A glider shown in a menu keeps its trails and particles off; EnableEffects turns them back
-	/// on.
+	/// A glider shown in a menu keeps its particles off; EnableEffects turns them back on.
 	/// </summary>
 	public static void RemoveEffects(GameObject gliderObj)
 	{
