@@ -111,6 +111,46 @@ public class PriceCatalogue : ILoadable {
         return instance.bundlePrices.Find(entry => entry.bundleId == bundleId).cost;
     }
 
+    /// <summary>
+    /// The riders ("character") or gliders ("glider") on deal, each with its discount as a
+    /// fraction of the price, e.g. 0.25 for 25% off.
+    /// </summary>
+    public static Dictionary<string, float> GetDealDiscounts(string itemType) {
+        Dictionary<string, float> discounts = new Dictionary<string, float>();
+        List<DealEntry> entries;
+        if (instance.deals.TryGetValue((DealItemType)System.Enum.Parse(typeof(DealItemType), itemType), out entries)) {
+            foreach (DealEntry entry in entries) {
+                discounts[entry.itemId] = entry.discount;
+            }
+        }
+        return discounts;
+    }
+
+    /// <summary>
+    /// The loaded catalogue's price of a rider, or null (unavailable) when it lists none.
+    /// </summary>
+    public static Cost GetRiderPrice(string characterId) {
+        RiderPriceEntry entry = instance.riderPrices.Find(e => e.characterId == characterId);
+        return entry == null ? null : entry.cost;
+    }
+
+    /// <summary>
+    /// The loaded catalogue's price of a glider, or null (unavailable) when it lists none.
+    /// </summary>
+    public static Cost GetGliderPrice(string gliderId) {
+        GliderPriceEntry entry = instance.gliderPrices.Find(e => e.characterId == gliderId);
+        return entry == null ? null : entry.cost;
+    }
+
+    /// <summary>
+    /// The loaded catalogue's price of a powerup's next level after the one given, or null when it
+    /// lists none.
+    /// </summary>
+    public static Cost GetPowerupUpgradePrice(string abilityId, int level) {
+        AbilityPriceEntry entry = instance.powerupPrices.Find(e => e.abilityId == abilityId);
+        return entry == null || entry.upgradeCost == null || level >= entry.upgradeCost.Count ? null : entry.upgradeCost[level];
+    }
+
     #region ILoadable
 
     /// <summary>
