@@ -4,48 +4,49 @@ using Xunit;
 
 public class MissionTests : StandInTest
 {
-	[Fact]
-	public void AStatChangeMovesAnOpenMissionOnUntilItCompletesAndItsRowTicksIt()
+	/// <summary>
+	/// A player's start on this test's empty save: PersistentDataManager loads once a process, so
+	/// its isLoaded flag is cleared first (by reflection, as SaveTests does), then GameManager
+	/// starts every loader and, a frame later, the mission managers open their missions.
+	/// </summary>
+	internal static void StartGame()
 	{
-		// One open mission of GeneralMissionManager's, added as its AddActiveMission does: 10 coins to reach.
-		PersistentDataManager.Load();
-		MissionManager<GeneralMissionManager>.MissionProgress mission = new MissionManager<GeneralMissionManager>.MissionProgress();
-		mission.missionData = new MissionData("collect_coins");
-		mission.missionData.statId = "coins";
-		mission.missionData.statValue = 10f;
-		GeneralMissionManager.CurrentChallengeSetMissions.Add(mission);
-		string completed = null;
-		System.Action<EventParamsInfo> onComplete = epi => completed = (string)epi.value;
-		F_Event.RegisterEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, onComplete);
+		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		new GameObject("GameManager").AddComponent<GameManager>();
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
 		StandInLoop.RunFrame();
+	}
 
-		// The stat tracker sets the stat to 4: the mission is 40% done.
-		MethodInfo setStat = typeof(StatTracker).GetMethod("SetStat", BindingFlags.NonPublic | BindingFlags.Instance);
-		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 4f, null });
+	[Fact]
+	public void CoinsCollectedInARaceCompleteAMissionThatPaysItsRewardOnce()
+	{
+		StartGame();
+		MissionManager<GeneralMissionManager>.MissionProgress mission = GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10");
+		int coins = PlayerInfo.Instance.coinBalance;
 
-		// The challenge set's row, as its prefab is loaded, shows the mission.
+		// Four coins of the shipped mission's ten: the stat and the mission's row move on.
+		for (int i = 0; i < 4; i++)
+			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
 		VisualChallenge row = ((GameObject)Object.Instantiate(Resources.Load("VisualChallenge"))).GetComponent<VisualChallenge>();
-		tk2dTextMesh progress = row.transform.Find("progress").GetComponent<tk2dTextMesh>();
-		ToggleDecorator toggle = row.GetComponentInChildren<ToggleDecorator>();
-		GameObject onVisual = toggle.transform.Find("onVisual").gameObject;
-		GameObject offVisual = toggle.transform.Find("offVisual").gameObject;
 		row.SetState(mission);
-		StandInLoop.RunFrame();
+		Assert.Equal(4f, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
+		Assert.Equal("40%", row.transform.Find("progress").GetComponent<tk2dTextMesh>().text);
+		Assert.False(mission.complete);
 
-		Assert.Equal("40%", progress.text);
-		Assert.False(toggle.IsOn);
-		Assert.True(offVisual.activeSelf);
-		Assert.Null(completed);
-
-		// At 10 the mission completes, and the row shows it ticked.
-		setStat.Invoke(StatTracker.Instance, new object[] { "coins", 10f, null });
-		F_Event.RemoveEventListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, onComplete);
-
-		Assert.Equal("collect_coins", completed);
+		// At ten the mission completes and pays its 50 coins; more coins pay nothing more.
+		for (int i = 0; i < 8; i++)
+			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
 		Assert.True(mission.complete);
-		row.SetState(mission);
-		Assert.Equal("100%", progress.text);
-		Assert.True(toggle.IsOn);
-		Assert.True(onVisual.activeSelf);
+		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
+
+		// The payment is saved: the set opened again from the save starts the mission complete,
+		// and it pays nothing more.
+		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		PersistentDataManager.Load();
+		GeneralMissionManager.Instance.ClearActiveMissionSets();
+		GeneralMissionManager.Instance.GenerateMissions();
+		F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		Assert.True(GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10").complete);
+		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
 	}
 }

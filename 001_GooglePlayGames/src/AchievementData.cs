@@ -15,5 +15,16 @@ public class AchievementData : MissionData
 	/// </summary>
 	public AchievementData(JSONNode jsonData)
     {
+		missionId = jsonData["missionId"];
+		missionIdGoogle = jsonData["missionIdGoogle"];
+		titleId = jsonData["titleId"];
+		descriptionId = jsonData["descriptionId"];
+		postDescriptionId = jsonData["postDescriptionId"];
+		iconId = jsonData["iconId"];
+		statId = jsonData["statId"];
+		statParameter = jsonData["statParameter"];
+		statValue = jsonData["statValue"].AsFloat;
+		reward = jsonData["reward"] != null ? new MissionReward(jsonData["reward"]) : new MissionReward();
+		progressNotificationIncrement = NO_PROGRESS_NOTIFICATION;
 	}
 }

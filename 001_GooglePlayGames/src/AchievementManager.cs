@@ -24,8 +24,32 @@ public class AchievementManager : MissionManager<AchievementManager>
 		this.Init();
 	}
 	
+	/// <summary>
+	/// Tracks every achievement not yet claimed; one still to be claimed opens complete.
+	/// </summary>
 	public override void GenerateMissions() 
 	{
+		StatTracker.Instance.Init();
+		PlayerInfo player = PlayerInfo.Instance;
+		if (player.completedAchievements == null) player.completedAchievements = new List<string>();
+		if (player.claimableAchievements == null) player.claimableAchievements = new List<string>();
+		player.activeAchievements = new List<string>();
+		activeAchievements.Clear();
+		foreach (AchievementData achievement in StatTracker.Instance.Achievements)
+		{
+			if (player.completedAchievements.Contains(achievement.missionId))
+			{
+				continue;
+			}
+			AddActiveAchievement(achievement);
+			player.activeAchievements.Add(achievement.missionId);
+			if (player.claimableAchievements.Contains(achievement.missionId))
+			{
+				MissionProgress progress = activeAchievements[activeAchievements.Count - 1];
+				progress.completion = 1f;
+				progress.complete = true;
+			}
+		}
 	}
 	
 	private void AddActiveAchievement(AchievementData missionData)
@@ -63,8 +87,18 @@ public class AchievementManager : MissionManager<AchievementManager>
 		CheckMissionCompletion();
 	}
 	
+	/// <summary>
+	/// Every complete achievement not yet claimable becomes claimable.
+	/// </summary>
 	private void CheckCompletion()
 	{
+		foreach (MissionProgress mission in activeAchievements.ToArray())
+		{
+			if (mission.complete && !PlayerInfo.Instance.claimableAchievements.Contains(mission.missionData.missionId))
+			{
+				MakeClaimable(mission.missionData.missionId);
+			}
+		}
 	}
 	
 	private void CheckMissionCompletion() 
@@ -77,12 +111,45 @@ public class AchievementManager : MissionManager<AchievementManager>
 				F_Event.DispatchEvent(Event.MISSION_COMPLETE, mission.missionData.missionId);
 			}
 		}
+		CheckCompletion();
 	}
 	
+	/// <summary>
+	/// The achievement is earned: it waits to be claimed (the save keeps it) and the world map and
+	/// the badge are told.
+	/// </summary>
 	private void MakeClaimable(string achievementId)
 	{
+		PlayerInfo.Instance.claimableAchievements.Add(achievementId);
+		AchievementSubTaskData subTask = new AchievementSubTaskData(achievementId);
+		subTask.CanPresent = true;
+		F_Event.DispatchEvent(ACHIEVEMENT_CLAIMABLE, new EventParamsInfo(achievementId).Add(PARAM_ACHIEVEMENT_STATE, CLAIMABLE).Add(PARAM_SUB_TASK, subTask));
+		F_Event.DispatchEvent(AchievementBadgeManager.ACHIEVEMENT_EARNED, new EventParamsInfo(achievementId));
+		if (areRewardsAutomaticallyClaimed)
+		{
+			GiveReward(achievementId);
+		}
+		PersistentDataManager.Save();
 	}
+
+	/// <summary>
+	/// Pays a claimable achievement's reward, once: it is then completed and no longer tracked.
+	/// </summary>
 	public void GiveReward(string achievementID)
 	{
+		PlayerInfo player = PlayerInfo.Instance;
+		MissionProgress mission = activeAchievements.Find(item => item.missionData.missionId == achievementID);
+		if (mission == null || !player.claimableAchievements.Contains(achievementID))
+		{
+			return;
+		}
+		player.claimableAchievements.Remove(achievementID);
+		player.completedAchievements.Add(achievementID);
+		player.activeAchievements.Remove(achievementID);
+		activeAchievements.Remove(mission);
+		GiveSetReward(mission.missionData.reward);
+		PersistentDataManager.Save();
+		F_Event.DispatchEvent(ACHIEVEMENT_CLAIMED, new EventParamsInfo(achievementID).Add(PARAM_ACHIEVEMENT_STATE, UNCLAIMABLE));
+		F_Event.DispatchEvent(AchievementBadgeManager.ACHIEVEMENT_CLAIMED, new EventParamsInfo(achievementID));
 	}
 }

@@ -49,10 +49,38 @@ public class DailyChallengeManager : SingletonManager<DailyChallengeManager>, F_
 	
 	private MissionReward					pendingReward = null;
 	private string[]						dailyRaceZoneNames;
+	/// <summary>
+	/// The streak's days by their number, from the stat data (AddChallenge).
+	/// </summary>
+	private System.Collections.Generic.Dictionary<int, DailyChallenge> dailyChallenges = new System.Collections.Generic.Dictionary<int, DailyChallenge>();
 
 	protected override void Awake()
 	{	
+		base.Awake();
+		F_Event.RegisterEventListener(GameManager.RACE_START, this, OnRaceStart);
+		F_Event.RegisterEventListener(HighScore_FinishLine.FINISH_LINE_EVENT, this, OnWinRace);
+		F_Event.RegisterEventListener(RaceManager.FIELD_FINISHED_EVENT, this, OnLoseRace);
     }
+
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		F_Event.RemoveListener(this);
+	}
+
+	/// <summary>
+	/// The number of days in a streak, and one day's challenge (null for a day not in the data).
+	/// </summary>
+	public int StreakDayCount
+	{
+		get { return dailyChallenges.Count; }
+	}
+
+	public DailyChallenge GetChallenge(int day)
+	{
+		DailyChallenge challenge;
+		return dailyChallenges.TryGetValue(day, out challenge) ? challenge : null;
+	}
 	
 	public void ClearPendingReward()
 	{
@@ -70,12 +98,13 @@ public class DailyChallengeManager : SingletonManager<DailyChallengeManager>, F_
     }
 
     #region Data_Model
-    private DateTime currentDayStartTime { set { } }
-    private DateTime nextDayStartTime { set { } }
+    // Written to the save: the next day starts a day after the current one.
+    private DateTime currentDayStartTime { set { nextDayStartTime = value.AddDays(1); } }
+    private DateTime nextDayStartTime { set { PlayerInfo.Instance.nextDailyChallengeStartDate = value; isSaveNeeded = true; } }
 
-    private int currentStreakDay { set { } }
-    private int completedStreakDays { set { } }
-    private int positionInDailyRace { set { } }
+    private int currentStreakDay { set { PlayerInfo.Instance.dailyChallengeLevel = value; isSaveNeeded = true; } }
+    private int completedStreakDays { set { PlayerInfo.Instance.completedDailyRaces = value; isSaveNeeded = true; } }
+    private int positionInDailyRace { set { PlayerInfo.Instance.positionInDailyRace = value; isSaveNeeded = true; } }
 	#endregion
 
     //triggers when the player leaves the execution state
@@ -104,41 +133,125 @@ public class DailyChallengeManager : SingletonManager<DailyChallengeManager>, F_
 		}
 	}
 	
+	/// <summary>
+	/// Adds the reward of a place on a streak day (days count from 1).
+	/// </summary>
 	public void AddChallenge(int day, int place, MissionReward reward, TimeSpan resetTime)
 	{
+		DailyChallenge challenge;
+		if (!dailyChallenges.TryGetValue(day, out challenge))
+		{
+			challenge = new DailyChallenge();
+			challenge.streakDay = day;
+			challenge.reward = new MissionReward[MAX_PLACES];
+			dailyChallenges[day] = challenge;
+		}
+		challenge.resetTime = resetTime;
+		challenge.reward[place] = reward;
     }
     public void DebugWinRace()
     {
+		OnCompleteRace(FIRST);
     }
 	
+	/// <summary>
+	/// Sets up today's daily race. On a new day the streak goes on from a day won the day before,
+	/// and starts again from its first day after a day missed, lost or the streak's last.
+	/// </summary>
 	public void InitDailyRace()
 	{
-		
+		PlayerInfo player = PlayerInfo.Instance;
+		DateTime now = DateTime.Now;
+		if (now >= player.nextDailyChallengeStartDate)
+		{
+			bool wonLastDay = player.completedDailyRaces > player.dailyChallengeLevel;
+			bool missedADay = now >= player.nextDailyChallengeStartDate.AddDays(1);
+			hasDailyChallengeExpired = missedADay || !wonLastDay;
+			int today = player.completedDailyRaces;
+			if (hasDailyChallengeExpired || today >= dailyChallenges.Count)
+			{
+				today = 0;
+				completedStreakDays = 0;
+			}
+			currentStreakDay = today;
+			positionInDailyRace = INVALID_POSITION;
+			ClearPendingReward();
+
+			// The day starts at the reset time of the streak's day.
+			DailyChallenge challenge = GetChallenge(today + 1);
+			DateTime dayStart = now.Date + (challenge != null ? challenge.resetTime : TimeSpan.Zero);
+			currentDayStartTime = dayStart > now ? dayStart.AddDays(-1) : dayStart;
+		}
+		VolatilePositionInDailyRace = player.positionInDailyRace;
+		dailyChallengeInited = true;
+		IsLoaded = true;
 	}
 	
 	public void ClearDailyRaceInit()
 	{
+		dailyChallengeInited = false;
+		VolatilePositionInDailyRace = INVALID_POSITION;
     }
 
     #region Race_Event_Handlers
     private void OnWinRace(EventParamsInfo epi)
     {
+		OnCompleteRace(epi.value is int ? (int)epi.value : FIRST);
     }
 
     private void OnLoseRace(EventParamsInfo epi)
     {
+		OnCompleteRace(MAX_PLACES);
     }
 
     private void OnRaceStart(EventParamsInfo epi)
     {
+		InitDailyRace();
+		VolatilePositionInDailyRace = INVALID_POSITION;
     }
 
+    /// <summary>
+    /// The day's first race counts: a place on the podium completes the streak's day and holds
+    /// its reward until GiveReward; a place below it completes nothing.
+    /// </summary>
     private void OnCompleteRace(int position) 
     {
+		if (!dailyChallengeInited)
+		{
+			InitDailyRace();
+		}
+		PlayerInfo player = PlayerInfo.Instance;
+		if (player.positionInDailyRace != INVALID_POSITION)
+		{
+			return;
+		}
+		VolatilePositionInDailyRace = position;
+		positionInDailyRace = position;
+		if (position >= FIRST && position < MAX_PLACES)
+		{
+			int day = player.dailyChallengeLevel + 1;
+			completedStreakDays = day;
+			DailyChallenge challenge = GetChallenge(day);
+			if (challenge != null)
+			{
+				pendingReward = challenge.reward[position];
+			}
+			F_Event.DispatchEvent(COMPLETED_DAILY_CHALLENGE, new EventParamsInfo(day).Add(DAILY_CHALLENGE_PLACE, position));
+		}
     }
     #endregion
 
+    /// <summary>
+    /// Pays the reward the day's race won, once, and saves it.
+    /// </summary>
     public void GiveReward() 
     {
+		if (pendingReward == null)
+		{
+			return;
+		}
+		MissionManager<GeneralMissionManager>.GiveSetReward(pendingReward);
+		ClearPendingReward();
+		PersistentDataManager.Save();
 	}
 }

@@ -20,8 +20,6 @@ public class GameManager : SingletonManager<GameManager>
 	protected override void Start()
 	{
 		base.Start();
-		PersistentDataLoader persistentDataLoader = new PersistentDataLoader();
-		loaders.Add(persistentDataLoader);
 		LocalizationStringTable stringTable = new LocalizationStringTable();
 		loaders.Add(stringTable);
 		StaticVariables staticVariables = new StaticVariables();
@@ -60,8 +58,7 @@ public class GameManager : SingletonManager<GameManager>
 		loaders.Add(mapNodeGraph);
 		loaders.Add(SpecialEventsManager.Instance);
 
-		PersistentDataManager.Load();
-		persistentDataLoader.SetLoadResponse(true, true, "done");
+		loaders.Add(new PersistentDataLoader());
 		stringTable.Start();
 		staticVariables.UninterruptedLoad();
 		classAbilityData.UninterruptedLoad();

@@ -73,31 +73,132 @@ public class MigrationManager : SingletonManager<MigrationManager>, ILoadable
 			migrationEntries.Add(entry);
 		}
 		migrationEntries.Sort();
+		Migrate(PlayerInfo.Instance.version);
 		SetLoadResponse(true, true, GetType().Name + ": " + migrationEntries.Count + " migrations");
 	}
 
+	/// <summary>
+	/// Runs, in version order, the migrations newer than the save's version ("0.9.8" is 98), then
+	/// marks the save as this build's.
+	/// </summary>
 	public void Migrate (string versionStr)
 	{
+		int savedVersion = int.Parse(versionStr.Replace(".", ""));
+		foreach (MigrationEntry entry in migrationEntries)
+		{
+			if (entry.version > savedVersion)
+			{
+				PerformMigration(entry);
+			}
+		}
+		if (PlayerInfo.Instance.version != DashConstants.BUILD_VERSION)
+		{
+			PlayerInfo.Instance.version = DashConstants.BUILD_VERSION;
+			PersistentDataManager.Save();
+		}
 	}
 	
 	protected void PerformMigration (MigrationEntry entry)
 	{
+		foreach (MigrationAction action in entry.actions)
+		{
+			switch (action.action)
+			{
+				case MigrationActionType.SetPersistentVariable:
+					// An int is kept as an int; a float or a string as its text.
+					if (action.PersistentVariableType == PersistentVariableType.Int)
+					{
+						PlayerPrefs.SetInt(action.PersistentVariableString, int.Parse(action.PersistentVariableValue));
+					}
+					else
+					{
+						PlayerPrefs.SetString(action.PersistentVariableString, action.PersistentVariableValue);
+					}
+					break;
+			}
+			if (!string.IsNullOrEmpty(action.customAction))
+			{
+				CustomAction(action.customAction, action.parameter);
+			}
+		}
 	}
 	
 	protected void CustomAction (string action, string parameter)
 	{
+		switch (action)
+		{
+			case "ClearAndCompensate":
+				ClearAndCompensate(parameter);
+				break;
+			case "ClearMissionProgress":
+				ClearMissionProgress();
+				break;
+			default:
+				Debug.LogWarning("MigrationManager: no custom action " + action);
+				break;
+		}
 	}
 	
+	/// <summary>
+	/// Clears the missions' progress and makes up for it: the parameter is "coins:amount" or
+	/// "crystals:amount". The player is told once loading's windows are up.
+	/// </summary>
 	protected void ClearAndCompensate (string parameter)
 	{
+		ClearMissionProgress();
+		string[] parts = parameter.Split(':');
+		int amount = int.Parse(parts[1]);
+		if (parts[0] == MissionReward.LIFE_CRYSTALS)
+		{
+			PlayerInfo.Instance.lifeCrystalBalance += amount;
+			QueueMessage(CLEAR_COMPENSATE_CRYSTALS);
+		}
+		else
+		{
+			PlayerInfo.Instance.coinBalance += amount;
+			QueueMessage(CLEAR_COMPENSATE_COINS);
+		}
+		PersistentDataManager.Save();
 	}
 
+	/// <summary>
+	/// Forgets every mission and set the player has done or has under way.
+	/// </summary>
 	protected void ClearMissionProgress ()
 	{
+		PlayerInfo player = PlayerInfo.Instance;
+		player.completedMissions = new List<string>();
+		player.completedMissionSets = new List<string>();
+		player.completedMissionsHash = new List<string>();
+		player.inProgressMissions = new List<string>();
+		player.pendingMissions = new List<string>();
+		player.claimedGeneralRewards = new List<string>();
 	}
 	
+	/// <summary>
+	/// Shows the messages one window at a time, in the order they came.
+	/// </summary>
 	protected void QueueMessage (string message)
 	{
+		if (messageQueue == null)
+		{
+			messageQueue = new Queue<string>();
+		}
+		messageQueue.Enqueue(message);
+		if (!isSpawning)
+		{
+			ShowNextMessage();
+		}
+	}
+
+	private void ShowNextMessage ()
+	{
+		isSpawning = messageQueue.Count > 0;
+		if (isSpawning)
+		{
+			string message = messageQueue.Dequeue();
+			Utils.CreatePopUp(message, message, delegate(string[] parameters) { ShowNextMessage(); });
+		}
 	}
 }
 

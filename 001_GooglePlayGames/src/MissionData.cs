@@ -108,9 +108,46 @@ public class MissionData
 
     public MissionData(JSONNode jsonData, MissionSetData setData)
     {
+        missionSet = setData;
+        missionId = jsonData["missionId"];
+        missionIdGoogle = jsonData["missionIdGoogle"];
+        tag = jsonData["tag"];
+        slot = jsonData["slot"].AsInt;
+        titleId = jsonData["titleId"];
+        descriptionId = jsonData["descriptionId"];
+        paramStringId = jsonData["paramStringId"];
+        shortTitleId = jsonData["shortTitleId"];
+        iconId = jsonData["iconId"];
+        requiredLevelId = jsonData["requiredLevelId"];
+        requiredCharacterId = jsonData["requiredCharacterId"];
+        reward = jsonData["reward"] != null ? new MissionReward(jsonData["reward"]) : new MissionReward();
+
+        statId = jsonData["statId"];
+        statParameter = jsonData["statParameter"];
+        statValue = jsonData["statValue"] != null ? jsonData["statValue"].AsFloat : STAT_VALUE_DEFAULT;
+        difficulty = MissionDifficulty.FromValue(jsonData["difficulty"]);
+
+        isDoneInSingleRun = jsonData["isDoneInSingleRun"].AsBool;
+        isResetOnDamage = jsonData["isResetOnDamage"].AsBool;
+        progressNotificationIncrement = jsonData["progressNotificationIncrement"] != null ? jsonData["progressNotificationIncrement"].AsInt : NO_PROGRESS_NOTIFICATION;
+        isProgressShownInSummary = jsonData["isProgressShownInSummary"].AsBool;
+        doesLevelFailureDiscardProgress = jsonData["doesLevelFailureDiscardProgress"].AsBool;
+        isReachingStatValueSuccess = jsonData["isReachingStatValueSuccess"] == null || jsonData["isReachingStatValueSuccess"].AsBool;
+        timeLimit = jsonData["timeLimit"].AsFloat;
+
+        scoreAwarded = jsonData["scoreAwarded"].AsInt;
     }
 
     public MissionData(TutorialMissionData tut_data)
     {
+        missionId = tut_data.missionId;
+        descriptionId = tut_data.descriptionStringId;
+        iconId = tut_data.spriteID;
+        statId = tut_data.statId;
+        statParameter = tut_data.statParameter;
+        statValue = tut_data.statValue;
+        progressNotificationIncrement = NO_PROGRESS_NOTIFICATION;
+        isReachingStatValueSuccess = true;
+        reward = new MissionReward();
     }
 }

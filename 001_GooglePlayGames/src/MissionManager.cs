@@ -115,10 +115,58 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	protected override void Start()
 	{
 		F_Event.RegisterEventListener(StatTracker.STATCHANGED_EVENT, this, OnStatChanged);
+		F_Event.RegisterEventListener(F_Event.LEVEL_START, this, OnGameStart);
+		Init();
+		GenerateMissions();
 	}
 
+	protected override void OnDestroy()
+	{
+		base.OnDestroy();
+		F_Event.RemoveListener(this);
+	}
+
+	/// <summary>
+	/// Gives the player what the reward holds and keeps it among the granted rewards; the caller
+	/// saves.
+	/// </summary>
 	public static void GiveSetReward(MissionReward reward) 
 	{
+		if (reward == null)
+		{
+			return;
+		}
+		reward.SubstituteRewardsAlreadyOwned();
+
+		PlayerInfo player = PlayerInfo.Instance;
+		player.playerExp += reward.exp;
+		player.coinBalance += reward.coins;
+		player.lifeCrystalBalance += reward.lifeCrystals;
+		player.mysteryBoxCount += reward.mysteryBoxes;
+		player.superBoxCount += reward.superMysteryBoxes;
+		player.scoreMultiplier += (int)reward.scoreMultiplier;
+		if (reward.isCharacterUnlock)
+		{
+			player.UnlockRider(reward.unlockRider);
+		}
+		if (reward.gliderPart != MissionReward.NO_GLIDER_PART)
+		{
+			player.gliderParts++;
+		}
+		if (reward.energyFill)
+		{
+			EnergyManager.Instance.RefillEnergy();
+		}
+		else if (reward.energy > 0)
+		{
+			EnergyManager.Instance.GiveEnergy(reward.energy);
+		}
+
+		if (grantedSetRewards == null)
+		{
+			grantedSetRewards = new List<MissionReward>();
+		}
+		grantedSetRewards.Add(reward);
 	}
 	
 	private void OnStatChanged(EventParamsInfo epi)
@@ -128,6 +176,7 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	
 	private void OnGameStart(EventParamsInfo epi)
 	{
+		ResetSingleRunMissions();
 	}
 	
 	protected void SaveIfNotInGameplay()
@@ -141,16 +190,46 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	
 	public void ResetSingleRunMissions() 
 	{
+		foreach (MissionProgress mission in GetActiveMissions())
+		{
+			if (mission.missionData.isDoneInSingleRun)
+			{
+				ResetSingleRunMission(mission);
+			}
+		}
 	}
 	
+	/// <summary>
+	/// A mission done in one run starts each run again from nothing, its stat too; one already
+	/// complete stays complete.
+	/// </summary>
 	private void ResetSingleRunMission(MissionProgress mission)
 	{
+		if (mission.complete)
+		{
+			return;
+		}
+		mission.completion = 0f;
+		PersistentDataManager.SetStat(mission.missionData.statId, 0f);
 	}
 
 	public void ResetOnDamageMissions() {
+		foreach (MissionProgress mission in GetActiveMissions())
+		{
+			if (mission.missionData.isResetOnDamage)
+			{
+				ResetOnDamageMission(mission);
+			}
+		}
 	}
 	
 	private void ResetOnDamageMission(MissionProgress mission)
 	{
+		if (mission.complete)
+		{
+			return;
+		}
+		mission.completion = 0f;
+		PersistentDataManager.SetStat(mission.missionData.statId, 0f);
 	}
 }

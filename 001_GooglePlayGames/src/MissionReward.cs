@@ -135,6 +135,36 @@ public class MissionReward
 
     public MissionReward(JSONNode jsonData)
     {
+        exp = jsonData[EXP].AsInt;
+        rewardId = jsonData[REWARD_ID];
+        coins = jsonData[COINS].AsInt;
+        lifeCrystals = jsonData[LIFE_CRYSTALS].AsInt;
+        if (jsonData[UNLOCK_RIDER] != null)
+        {
+            unlockRider = jsonData[UNLOCK_RIDER];
+        }
+        if (jsonData[MAX_RIDER] != null)
+        {
+            maxRider = jsonData[MAX_RIDER];
+        }
+        if (jsonData[GLIDER_PART] != null)
+        {
+            gliderPart = jsonData[GLIDER_PART];
+        }
+        mysteryBoxes = jsonData[MYSTERY_BOXES].AsInt;
+        superMysteryBoxes = jsonData[SUPER_MYSTERY_BOXES].AsInt;
+        scoreMultiplier = jsonData[SCORE_MULTIPLIER].AsFloat;
+        energy = jsonData[ENERGY].AsInt;
+        energyFill = jsonData[ENERGY_FILL].AsBool;
+
+        // The button shows the first kind the reward gives, with its amount.
+        if (coins > 0) { rewardType = RewardTypeIdentifier.COINS; quantity = coins; }
+        else if (lifeCrystals > 0) { rewardType = RewardTypeIdentifier.LIFE_CRYSTALS; quantity = lifeCrystals; }
+        else if (mysteryBoxes > 0) { rewardType = RewardTypeIdentifier.MYSTERY_BOX; quantity = mysteryBoxes; }
+        else if (isCharacterUnlock) { rewardType = RewardTypeIdentifier.UNLOCK_CHARACTER; quantity = 1; paramString = unlockRider; }
+        else if (gliderPart != NO_GLIDER_PART) { rewardType = RewardTypeIdentifier.GLIDER_PART; quantity = 1; paramString = gliderPart; }
+        else if (energy > 0) { rewardType = RewardTypeIdentifier.ENERGY; quantity = energy; }
+        else { rewardType = RewardTypeIdentifier.EXP; quantity = exp; }
     }
 	
 	/// <summary>
@@ -142,5 +172,15 @@ public class MissionReward
 	/// </summary>
 	public void SubstituteRewardsAlreadyOwned()
 	{
+		// A rider the player already owns is given as a mystery box instead.
+		if (isCharacterUnlock && DashApplication.gameData.Riders.ContainsKey(unlockRider))
+		{
+			int index = DashApplication.gameData.Riders[unlockRider].characterId + DashApplication.gameData.Riders.Count;
+			if (PlayerInfo.Instance.ownedCharactersArray[index] == PersistentDataManager.TRUE)
+			{
+				unlockRider = NO_UNLOCK_RIDER;
+				mysteryBoxes++;
+			}
+		}
 	}
 }

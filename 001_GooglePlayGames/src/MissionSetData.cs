@@ -51,9 +51,32 @@ public class MissionSetData
 	
 	public MissionSetData()
     {
+		reward = new MissionReward[0];
+		missions = new List<MissionData>();
     }
 	
 	public MissionSetData(JSONNode jsonData)
     {
+		setId = jsonData["setId"];
+		titleId = jsonData["titleId"];
+		descriptionId = jsonData["descriptionId"];
+		endTease = jsonData["endTease"];
+		if (jsonData["barType"] != null)
+		{
+			barType = (ChallengeProgressBar.BarType)System.Enum.Parse(typeof(ChallengeProgressBar.BarType), jsonData["barType"]);
+		}
+
+		List<MissionReward> rewards = new List<MissionReward>();
+		foreach (JSONNode rewardNode in jsonData["reward"].AsArray)
+		{
+			rewards.Add(new MissionReward(rewardNode));
+		}
+		reward = rewards.ToArray();
+
+		missions = new List<MissionData>();
+		foreach (JSONNode missionNode in jsonData["missions"].AsArray)
+		{
+			missions.Add(new MissionData(missionNode, this));
+		}
     }
 }

@@ -11,8 +11,13 @@ public class PersistentDataLoader : ILoadable
 	#endregion
 	
 	#region constructors
+	/// <summary>
+	/// Loads the save, then answers.
+	/// </summary>
 	public PersistentDataLoader()
 	{
+		PersistentDataManager.Load();
+		SetLoadResponse(true, true, "done");
 	}
 	#endregion
 	

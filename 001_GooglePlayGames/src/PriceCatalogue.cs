@@ -29,6 +29,11 @@ public class PriceCatalogue : ILoadable {
     private Dictionary<string,int> levelGliderDiscounts;
 
     private static PriceCatalogue instance = null;
+
+    /// <summary>
+    /// The loaded catalogue, which the stat data gives its level discounts to.
+    /// </summary>
+    public static PriceCatalogue Instance { get { return instance; } }
     private const int BUNDLE_PRICE_ROUND = 5;
 
     /// <summary>

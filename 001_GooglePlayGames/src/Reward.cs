@@ -70,13 +70,20 @@ public class Reward
         }
 
         public Item(Item other)
-        {}
+        {
+            type = other.type;
+            value = other.value;
+            parameter = other.parameter;
+            title = other.title;
+            desc = other.desc;
+            iconId = other.iconId;
+        }
 
-        public float FloatValue { set{} }
-        public int IntValue { set{} }
+        public float FloatValue { set{ this.value = value.ToString(System.Globalization.CultureInfo.InvariantCulture); } }
+        public int IntValue { set{ this.value = value.ToString(); } }
 		
-        public float FloatParameter{ set{} }
-        public int IntParameter{ set{} }
+        public float FloatParameter{ set{ parameter = value.ToString(System.Globalization.CultureInfo.InvariantCulture); } }
+        public int IntParameter{ set{ parameter = value.ToString(); } }
     };
 
     /// <summary>
@@ -85,13 +92,39 @@ public class Reward
     public List<Item> rewardItems;
 	
     public Reward(Reward other)
-    {}
+    {
+        rewardId = other.rewardId;
+        type = other.type;
+        icon = other.icon;
+        description = other.description;
+        data = other.data;
+        CopyItemsFrom(other);
+    }
 
     public Reward()
-    {}
+    {
+        rewardItems = new List<Item>();
+    }
 	
-    public Item FirstItem{ set{} }
+    /// <summary>
+    /// Sets the reward's first item, adding it to a reward that has none.
+    /// </summary>
+    public Item FirstItem{ set{
+        if (rewardItems.Count == 0)
+            rewardItems.Add(value);
+        else
+            rewardItems[0] = value;
+    } }
 
+    /// <summary>
+    /// Takes copies of the other reward's items in place of its own.
+    /// </summary>
     public void CopyItemsFrom(Reward other)
-    {}
+    {
+        rewardItems = new List<Item>();
+        foreach (Item item in other.rewardItems)
+        {
+            rewardItems.Add(new Item(item));
+        }
+    }
 }

@@ -20,10 +20,16 @@ public class StatProgress
 	 
 	public StatProgress()
 	{
+		statValues = new Dictionary<string, double>();
 	}
 
 	// This allows us to create a new mission record from an old one.
 	public StatProgress(StatProgress original)
 	{
+		missionId = original.missionId;
+		statValues = new Dictionary<string, double>(original.statValues);
+		isRewardCollected = original.isRewardCollected;
+		isSkipped = original.isSkipped;
+		canOnlyBeCompletedOnce = original.canOnlyBeCompletedOnce;
 	}
 }

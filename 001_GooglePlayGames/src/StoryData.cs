@@ -21,13 +21,37 @@ public class StoryData
 	
     public StoryData()
     {
+        missions = new List<MissionData>();
     }
 
     public StoryData(JSONNode jsonData)
     {
+        ReadStoryDataCommonToAllMissions(jsonData);
+
+        // The story's objectives form one set, which carries the story's reward.
+        MissionSetData setData = new MissionSetData();
+        setData.setId = setId;
+        setData.titleId = titleId;
+        setData.descriptionId = descriptionId;
+        setData.reward = new MissionReward[] { reward };
+        missions = new List<MissionData>();
+        foreach (JSONNode missionNode in jsonData["missions"].AsArray)
+        {
+            missions.Add(new MissionData(missionNode, setData));
+        }
+        setData.missions = missions;
     }
 	
 	private void ReadStoryDataCommonToAllMissions(JSONNode jsonData)
 	{
+		setId = jsonData["setId"];
+		titleId = jsonData["titleId"];
+		descriptionId = jsonData["descriptionId"];
+		collectablePrefab = jsonData["collectablePrefab"];
+		collectableSpawnChance = jsonData["collectableSpawnChance"].AsFloat;
+		requiredCharacterId = jsonData["requiredCharacterId"];
+		characterPortraitId = jsonData["characterPortraitId"];
+		characterTextId = jsonData["characterTextId"];
+		reward = jsonData["reward"] != null ? new MissionReward(jsonData["reward"]) : new MissionReward();
 	}
 }

@@ -146,8 +146,26 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
         enableBoost = false;
     }
 
+    /// <summary>
+    /// Keeps a changed stage in the save and, in the tutorial's scene, brings the slowed car back
+    /// up to speed.
+    /// </summary>
     private void Update()
     {
+        if (PlayerPrefs.GetInt(PersistentDataManager.TUTORIAL_KEY, (int)TutorialStage.Default) != (int)currentStage)
+        {
+            Save();
+        }
+
+        if (levelId == null)
+        {
+            return;
+        }
+        tutorialSpeed = Mathf.Min(tutorialSpeed + Time.deltaTime / ADJUST_SPEED_MODIFIER, 1f);
+        foreach (SplineMover mover in FindObjectsOfType(typeof(SplineMover)))
+        {
+            mover.SetTutorialSpeedModifier(tutorialSpeed);
+        }
     }
 
     //Unity hooks
@@ -603,11 +621,14 @@ public partial class Tutorial : SingletonManager<Tutorial>, F_EventListener, ILo
         var strKeyData = jsonKeyAsset.text;
         JSONNode node = JSONNode.Parse(strKeyData);
         node.ToDictionary(ref tutorialStageData);
+        currentStage = (TutorialStage)PlayerPrefs.GetInt(PersistentDataManager.TUTORIAL_KEY, (int)TutorialStage.Default);
         SetLoadResponse(true, true, "Tutorial: " + tutorialStageData.Count + " stages");
     }
 
     private void Save()
     {
+        PlayerPrefs.SetInt(PersistentDataManager.TUTORIAL_KEY, (int)currentStage);
+        PlayerPrefs.Save();
     }
 
     public void SetLoadResponse(bool loadComplete, bool success = true, string message = "")

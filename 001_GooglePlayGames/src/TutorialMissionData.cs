@@ -41,5 +41,35 @@ public class TutorialMissionData
 
     public TutorialMissionData(JSONNode jsonData)
     {
+		missionId = jsonData["missionId"];
+		descriptionStringId = jsonData["descriptionStringId"];
+		statId = jsonData["statId"];
+		statValue = jsonData["statValue"].AsFloat;
+		statParameter = jsonData["statParameter"];
+		spriteCollection = jsonData["spriteCollection"];
+		spriteID = jsonData["spriteID"];
+		extraInfoStringID = jsonData["extraInfoStringID"];
+		pauseGame = jsonData["pauseGame"].AsBool;
+		resumeGame = jsonData["resumeGame"].AsBool;
+		dispatchEvent = jsonData["dispatchEvent"];
+
+		window_x_pos = jsonData["window_x_pos"].AsFloat;
+		window_y_pos = jsonData["window_y_pos"].AsFloat;
+
+		showHandPointer = jsonData["showHandPointer"].AsBool;
+		hand_X_Pos = jsonData["hand_X_Pos"].AsFloat;
+		hand_Y_Pos = jsonData["hand_Y_Pos"].AsFloat;
+		hand_Z_Pos = jsonData["hand_Z_Pos"].AsFloat;
+		if (jsonData["hand_justification"] != null)
+		{
+			hand_justification = (TutorialPointer.PointerHand)System.Enum.Parse(typeof(TutorialPointer.PointerHand), jsonData["hand_justification"]);
+		}
+		dependentMission = jsonData["dependentMission"];
+		preRequisiteMission = jsonData["preRequisiteMission"];
+		if (jsonData["hand_anchor"] != null)
+		{
+			hand_anchor = (tk2dBaseSprite.Anchor)System.Enum.Parse(typeof(tk2dBaseSprite.Anchor), jsonData["hand_anchor"]);
+		}
+		flowPrefab = jsonData["flowPrefab"];
     }
 }
