@@ -44,8 +44,28 @@ public partial class ChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 		DestroyPopWindow(true);
 	}
 
+	/// <summary>
+	/// The score bonuses the rider's perks and the player's level give and their total, the coin
+	/// bonus with the coin doubler's, and the doubler's button, which buys it while the player
+	/// has none. A level-up or a doubler granted while open updates the window.
+	/// </summary>
 	private void UpdateProfileStats()
 	{
+		PlayerInfo player = PlayerInfo.Instance;
+		int perkBonus = player.GetCharacterPerkHighestAttributeLevel();
+		int levelBonus = player.scoreMultiplier;
+		perkScoreBonus.Text = string.Format("+{0}%", perkBonus);
+		levelScoreBonus.Text = string.Format("+{0}%", levelBonus);
+		scoreTotalBonus.Text = string.Format("+{0}%", perkBonus + levelBonus);
+
+		perkCoinBonus.Text = string.Format("+{0}%", perkBonus);
+		coinTotalBonus.Text = string.Format("+{0}%", perkBonus + (player.hasCoinDoubler ? 100 : 0));
+
+		coinDoublerButtonDeco.IsOn = player.hasCoinDoubler;
+		coinDoublerButton.OnClick = player.hasCoinDoubler ? null : (System.Action<F_Button>)CoinDoublerOnClick;
+
+		EventManager.Instance.AddListener(WalletManager.EVENT_LevelUp, OnLevelUp);
+		EventManager.Instance.AddListener(PlayerInfo.COIN_DOUBLE_GRANTED, CoinDoublerGranted);
 	}
 
 	/// <summary>

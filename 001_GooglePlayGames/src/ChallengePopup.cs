@@ -12,5 +12,10 @@ public class ChallengePopup : PopUpAbstract
 	
 	protected override void SetPopUpSettings()
 	{
+		this.popUpName = "ChallengeGOPopup";
+		this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+		// ChallengeGOPopup reads the challenge set id first.
+		this.parameterObjects = new object[]{ setId, titleId };
+		this.tweenInStyle = Tweener.TweenStyle.Drop;
 	}
 }

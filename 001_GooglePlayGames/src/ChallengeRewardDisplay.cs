@@ -26,8 +26,14 @@ public class ChallengeRewardDisplay : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Slots beyond the missions have nothing to show.
+    /// </summary>
     private void Update()
     {
-        
+        for (int index = MissionStatusManager.Instance.Missions.Count; index < challenges.Count; ++index)
+        {
+            challenges[index].gameObject.SetActive(false);
+        }
     }
 }

@@ -61,8 +61,13 @@ public class CharacterLifeManager : SingletonManager<CharacterLifeManager>, ILoa
 		RunMode.Instance.User.WhenLivesRegenerated = Utils.GetCurrentTime() + lifeRefillTimeSeconds;
 	}
 
+	// The same for one character's own lives, kept in the game save's character counts; the
+	// event also names the character
 	private void UpdateLifeCount(string characterID)
 	{
+		LastKnownLifeCount = DataLibrary._Instance.gameSave.cse.characters.GetProgressCount(characterID);
+		EventManager.Instance.PostEvent(LIFE_COUNT_CHANGED, EventAction.PlayEvent, new EventParamsInfo(LastKnownLifeCount).Add(EventParamsInfo.PARAM_ID, characterID));
+		RunMode.Instance.User.WhenLivesRegenerated = Utils.GetCurrentTime() + lifeRefillTimeSeconds;
 	}
 	
 

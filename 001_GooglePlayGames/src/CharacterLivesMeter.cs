@@ -8,8 +8,16 @@ public class CharacterLivesMeter : BaseMonoBehaviour {
 	[SerializeField]
 	private List<GameObject> filledLifePips;
 
+	/// <summary>
+	/// Starts with every pip empty, then fills those of the rider played now.
+	/// </summary>
 	private void Start()
 	{
+		for(int i = 0; i < filledLifePips.Count; i++) {
+			emptyLifePips[i].SetActive(true);
+			filledLifePips[i].SetActive(false);
+		}
+		SetToLifeCountForCharacter(PlayerInfo.Instance.CurrentRiderId ?? PersistentDataManager.DEFAULT_RIDER);
 	}
 
 	public void SetToLifeCountForCharacter(string characterName)

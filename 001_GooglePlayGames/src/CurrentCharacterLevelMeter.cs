@@ -45,7 +45,22 @@ public class CurrentCharacterLevelMeter : BaseMonoBehaviour, F_EventListener {
 		_EventManager.RegisterListener(REFRESHLEVELMETER, OnRefreshLevelMeter);
 		_EventManager.RegisterListener("CharacterShown", OnCharacterShown);
 	}
-	void Update (){	}
+	/// <summary>
+	/// The filled pips twinkle together: the first time after initialTimer seconds, then quicker
+	/// (by starTimingGain) while the character has xp towards the next level, slower (by
+	/// starTimingLoss) while it has none.
+	/// </summary>
+	void Update (){
+		starTimer += Time.deltaTime;
+		if (starTimer < initialTimer)
+			return;
+		starTimer = currentXp > 0 ? starTimingGain : -starTimingLoss;
+		for (int i = 0; i < filledExpieriencePipAnimators.Count; ++i)
+		{
+			if (filledExpieriencePips[i].activeSelf)
+				filledExpieriencePipAnimators[i].Animate(0);
+		}
+	}
 	protected override void OnDestroy() {
 		base.OnDestroy();
 		

@@ -11,5 +11,9 @@ public class DailyChallengePopup : PopUpAbstract
 	
 	protected override void SetPopUpSettings()
 	{
+		this.popUpName = "DailyChallengeGOPopup";
+		this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+		this.parameterObjects = new object[0];
+		this.tweenInStyle = Tweener.TweenStyle.Drop;
 	}
 }

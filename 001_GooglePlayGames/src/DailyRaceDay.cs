@@ -32,8 +32,14 @@ public class DailyRaceDay : BaseMonoBehaviour
 	{
 	}
 	
+	/// <summary>
+	/// A day starts neither run nor ticked.
+	/// </summary>
 	private void Awake()
 	{
+		base.Awake();
+		ribbon.gameObject.SetActive(false);
+		checkSprite.gameObject.SetActive(false);
 	}
 	
 	/// <summary>
@@ -41,13 +47,26 @@ public class DailyRaceDay : BaseMonoBehaviour
 	/// </summary>
 	public void Init(int dayNumber, int reward = -1)
 	{
+		dayText.text = dayNumber.ToString();
+		rewardText.gameObject.SetActive(reward >= 0);
+		if (reward >= 0)
+		{
+			rewardText.text = reward.ToString();
+		}
 	}
 	
 	public void SetAsToday(bool day5)
 	{
+		dayText.text = Localize.text(TODAY_STRING_ID);
+		backgroundSprite.SetSprite(day5 ? TODAY_5_SPRITE_ID : TODAY_SPRITE_ID);
 	}
 	
 	public void SetAsChallengeCompleted(bool challengeWon)
 	{
+		ribbon.gameObject.SetActive(true);
+		ribbon.SetSprite(challengeWon ? WON_RIBBON : LOST_RIBBON);
+		ribbonText.SetText(challengeWon ? WON_STRING_ID : LOST_STRING_ID);
+		checkSprite.gameObject.SetActive(true);
+		checkSprite.SetSprite(challengeWon ? CHECK_MARK_SPRITE_ID : X_MARK_SPRITE_ID);
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -33,17 +34,69 @@ public class DailyRaceGOPopup : PopUpGOAbstract, F_EventListener
 	{
 	}
 	
+	/// <summary>
+	/// Shows the streak: a cell a day, today's rewards for each place and, once today's race is
+	/// run, the place it got.
+	/// </summary>
 	public override void CreatePopUpWindow(params object[] parameters)
 	{
+		DailyChallengeManager daily = DailyChallengeManager.Instance;
+		daily.InitDailyRace();
+		closeButton.OnClick = OnCloseButton;
+
+		PlayerInfo player = PlayerInfo.Instance;
+		int today = player.dailyChallengeLevel;
+		int position = player.positionInDailyRace;
+		for (int i = 0; i < days.Length; i++)
+		{
+			DailyChallenge challenge = daily.GetChallenge(i + 1);
+			days[i].Init(i + 1, challenge != null ? challenge.reward[DailyChallengeManager.FIRST].quantity : -1);
+			if (i < today)
+			{
+				days[i].SetAsChallengeCompleted(true);
+			}
+			else if (i == today)
+			{
+				days[i].SetAsToday(i == days.Length - 1);
+				if (position != DailyChallengeManager.INVALID_POSITION)
+				{
+					days[i].SetAsChallengeCompleted(position < DailyChallengeManager.MAX_PLACES);
+				}
+			}
+		}
+
+		DailyChallenge todaysChallenge = daily.GetChallenge(today + 1);
+		for (int place = 0; place < rewardText.Length && todaysChallenge != null; place++)
+		{
+			rewardText[place].text = todaysChallenge.reward[place].quantity.ToString();
+		}
+		for (int place = 0; place < checkmarks.Length; place++)
+		{
+			checkmarks[place].gameObject.SetActive(position != DailyChallengeManager.INVALID_POSITION);
+			checkmarks[place].SetSprite(place == position ? CHECK_MARK_SPRITE : X_MARK_SPRITE);
+		}
+		if (todaysChallenge != null && todaysChallenge.reward[DailyChallengeManager.FIRST].superMysteryBoxes > 0)
+		{
+			firstPlaceReward.SetSprite(MYSTERY_BOX_SPRITE);
+		}
 	}
 
+	/// <summary>
+	/// Closing pays the reward today's race won.
+	/// </summary>
 	private void OnCloseButton(F_Button button)
 	{
+		DailyChallengeManager.Instance.GiveReward();
+		Exit();
 	}
 	
 	// Use this for initialization
 	protected override void Start()
 	{
+		base.Start();
+		string promptId = PlayerInfo.Instance.positionInDailyRace != DailyChallengeManager.INVALID_POSITION ? NEXT_RACE_PROMPT : DAILY_RACE_PROMPT;
+		prompt.SetText(promptId);
+		promptDropShadow.SetText(promptId);
 	}
 	
 	/// <summary>
@@ -51,9 +104,19 @@ public class DailyRaceGOPopup : PopUpGOAbstract, F_EventListener
 	/// </summary>
 	protected void Update()
 	{
+		// The time left until the next day's race.
+		TimeSpan left = PlayerInfo.Instance.nextDailyChallengeStartDate - DateTime.Now;
+		if (left < TimeSpan.Zero)
+		{
+			left = TimeSpan.Zero;
+		}
+		timerText.Text = string.Format("{0:00}:{1:00}:{2:00}", (int)left.TotalHours, left.Minutes, left.Seconds);
 	}
 	
 	protected override void OnDestroy()
 	{
+		base.OnDestroy();
+		closeButton.OnClick = null;
+		F_Event.RemoveListener(this);
 	}
 }

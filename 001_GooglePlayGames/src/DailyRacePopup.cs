@@ -9,5 +9,9 @@ public class DailyRacePopup : PopUpAbstract
 	
 	protected override void SetPopUpSettings()
 	{
+		this.popUpName = "DailyRaceGOPopup";
+		this.screenType = BaseMonoBehaviour.ScreenType.Popup;
+		this.parameterObjects = new object[0];
+		this.tweenInStyle = Tweener.TweenStyle.Drop;
 	}
 }

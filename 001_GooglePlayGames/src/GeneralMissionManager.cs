@@ -266,7 +266,8 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 	private void CheckMissionCompletion(string specificMissionId, bool areLevelEndMissionsCompletable)
 	{
 		MissionProgress mission = activeMissions.Find(item => item.missionData.missionId == specificMissionId);
-		if (mission.complete || mission.completion < 1f)
+		// A mission closed by another's completion (a tutorial's dependent one) is no longer open.
+		if (mission == null || mission.complete || mission.completion < 1f)
 		{
 			return;
 		}

@@ -125,6 +125,10 @@ public class GenericRewardGOPopup : PopUpGOAbstract, F_EventListener
 
 	protected override void OnDestroy()
     {
+		base.OnDestroy();
+		StopAllCoroutines();
+		claimButton.OnClick = null;
+		F_Event.RemoveListener(this);
 	}
 	
 	IEnumerator BurstInIn() 

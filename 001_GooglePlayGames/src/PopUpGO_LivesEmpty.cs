@@ -6,8 +6,19 @@ public class PopUpGO_LivesEmpty : PopUpGOAbstract
 		public  TextMeshPlus   nextLifeLabel;
 		public  TextMeshPlus   nextLifeTimer;
 
+		/// <summary>
+		/// parameters[0], when given, is the message's localization key. The time to the next life
+		/// shows only while a life is still to come back.
+		/// </summary>
 		public override void CreatePopUpWindow (params object[] parameters)
 		{
+			if (parameters.Length > 0 && parameters[0] is string)
+			{
+				screenText.SetLocalizedText((string)parameters[0]);
+			}
+			bool lifeToCome = PlayerInfo.Instance.lostLives > 0;
+			nextLifeLabel.gameObject.SetActive(lifeToCome);
+			nextLifeTimer.gameObject.SetActive(lifeToCome);
 		}
 		
 		protected override void ExitPanel(string[] parameters)

@@ -30,12 +30,35 @@ public class PopUpGO_OutOfCharge : PopUpGOAbstract
     private const string REFILL_CURRENCY_ID = "energy_refill";
     private const string CHARGE_REFILLED = "ui_charge_refilled";
 		
+		/// <summary>
+		/// parameters[0], when given, is the id of the character out of charge and parameters[1]
+		/// its CharacterType; without them it is the rider played now.
+		/// </summary>
 		public override void CreatePopUpWindow (params object[] parameters)
 		{
+			characterId = parameters.Length > 0 ? (string)parameters[0] : (PlayerInfo.Instance.CurrentRiderId ?? PersistentDataManager.DEFAULT_RIDER);
+			type = parameters.Length > 1 ? (CharacterData.CharacterType)parameters[1] : CharacterData.CharacterType.Rider;
+			bool isGlider = type == CharacterData.CharacterType.Glider;
+			(isGlider ? DashApplication.gameData.Gliders : DashApplication.gameData.Riders).TryGetValue(characterId, out currentCharacterDefinition);
+			rentedIcon.Load((isGlider ? GLIDER_PATH : RIDER_PATH) + characterId, CoreDefinitions.USER);
+
+			emptyCount.Text = "0";
+			fullCount.Text = RunMode.Instance.GetCurrentRunSetting(RunModeConstants.MAX_CHARGE).ToString();
+			chargedIconAnimator.gameObject.SetActive(false);
+			notChargedIcon.SetActive(true);
+
+			cancelButton.OnClick = delegate(F_Button button) { Exit(); };
+			RegisterListeners();
+			SetupButtons();
 	    }
 		
+		/// <summary>
+		/// A watched video shows the character charged.
+		/// </summary>
 		void Update ()
 		{
+			chargedIconAnimator.gameObject.SetActive(watchedVideo);
+			notChargedIcon.SetActive(!watchedVideo);
 		}
 		
 		private void RegisterListeners()

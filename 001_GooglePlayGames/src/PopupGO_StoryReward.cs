@@ -42,6 +42,8 @@ public class PopupGO_StoryReward : PopUpGOAbstract
 
     void OnDestroy()
     {
+        claimButton.OnClick = null;
+        base.OnDestroy();
     }
 
     void OnClaimClick(F_Button button)

@@ -69,12 +69,21 @@ public partial class StoryChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListene
         }
     }
 
+    /// <summary>
+    /// Both team badges show the team's icon.
+    /// </summary>
     private void SetupTeamName(TeamDefinition team)
     {
+        teamIcon1.SetSprite(team.Icon);
+        teamIcon2.SetSprite(team.Icon);
     }
 
+    /// <summary>
+    /// With no ad to pay for the rental, the race goes on as a failed rental does.
+    /// </summary>
     private void OnAdNotReady(string characterId)
     {
+        OnRentalFailed();
     }
 
     private void OnRentCharacter(string characterId)

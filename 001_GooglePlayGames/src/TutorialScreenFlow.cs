@@ -23,6 +23,11 @@ public class ScreenFlowStep
 
     private TutorialScreenFlow flow;
 
+    /// <summary>
+    /// The offset MoveOffset has moved the named objects by, which ResetOffsets takes back.
+    /// </summary>
+    private Vector3 movedOffset;
+
     //Functions
 
     public void InitStep(TutorialScreenFlow flow)
@@ -109,12 +114,14 @@ public class ScreenFlowStep
                     GameObject obj = F_GameObjectUtil.FindInScene(objName);
                     obj.transform.localPosition += displayOffset;
                 }
+                movedOffset += displayOffset;
             }
         }
     }
 
     public void ResetOffsets()
     {
+        MoveOffset(movedOffset * -1f);
     }
 }
 

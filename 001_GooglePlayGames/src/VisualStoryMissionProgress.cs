@@ -84,8 +84,22 @@ public class VisualStoryMissionProgress : BaseMonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Moves the bar's item to the node's share done, shows the count collected, and puts a
+    /// finished node's item at the completed position.
+    /// </summary>
     private void SetProgressBar(NodeProgress nodeProgress)
     {
+        float progressAmount = nodeProgress.required > 0 ? Mathf.Clamp01((float)nodeProgress.current / nodeProgress.required) : 0f;
+        MoveItemAlongBar(progressAmount);
+        collectedCount.text = nodeProgress.current.ToString();
+
+        if (progressAmount >= 1f)
+        {
+            Vector3 curPos = progressBar.gameObject.transform.localPosition;
+            curPos.x = completedPosition;
+            progressBar.gameObject.transform.localPosition = curPos;
+        }
     }
 
     protected override void Awake()
