@@ -125,7 +125,28 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 	
 	private void Update ()
 	{
-		
+#if UNITY_IPHONE && !UNITY_EDITOR
+		// The iOS plugin keeps what arrived until it is asked for, one message at a time.
+		IntPtr memPtr;
+		int length;
+		while ((length = _GetMessage(out memPtr)) > 0)
+		{
+			byte[] data = new byte[length];
+			Marshal.Copy(memPtr, data, 0, length);
+			ReceiveMessage(new BluetoothMessage(data));
+		}
+#endif
+
+		// Messages held while the queue was stopped are handled once it runs again.
+		if (MessageQueueRunning && queuePausedMessageBuffer != null && queuePausedMessageBuffer.Count > 0)
+		{
+			foreach (BluetoothMessage held in queuePausedMessageBuffer.ToArray())
+			{
+				inc_Msg = held;
+				ProcessDataMessage(ref inc_Msg);
+			}
+			queuePausedMessageBuffer.Clear();
+		}
 	}
 	
 	public static void StartBTPeerWithPicker(string  gameSessionID, bool persistWhenFocusLost = false)
@@ -368,10 +389,47 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 	
 	public void ReceiveData(string dataString)
 	{
+		// The Android plugin hands over what arrived as text, messages split by its delimiter.
+		string[] messages = dataString.Split(new string[] { BluetoothAndroid.Delimiter }, StringSplitOptions.RemoveEmptyEntries);
+		foreach (string message in messages)
+		{
+			ReceiveMessage(new BluetoothMessage(encoding.GetBytes(message)));
+		}
+	}
+	
+	/// <summary>
+	/// A message from the peer is handled now, or held while the message queue is stopped.
+	/// </summary>
+	private void ReceiveMessage(BluetoothMessage msg)
+	{
+		if (MessageQueueRunning)
+		{
+			inc_Msg = msg;
+			ProcessDataMessage(ref inc_Msg);
+		}
+		else
+		{
+			queuePausedMessageBuffer.Add(msg);
+		}
 	}
 	
 	public void DisconnectFromPeers()
 	{
+		FathomPeer.PeerLostFocusListener -= DisconnectFromPeers;
+
+#if UNITY_IPHONE && !UNITY_EDITOR
+		_StopBT();
+#endif
+#if UNITY_ANDROID && !UNITY_EDITOR
+		BluetoothAndroid.StopBluetoothListening();
+#endif
+
+		MessageQueueRunning = false;
+		peerType = PeerType.None;
+		connectionsCount = 0;
+
+		if (PlayerDisconnectedListener != null)
+			PlayerDisconnectedListener(peerID);
 	}
 	
 	public void SendTransformState(int observerID, UnityEngine.Vector3 position, UnityEngine.Quaternion rotation, UnityEngine.Vector3 moveDir)
@@ -711,11 +769,24 @@ public class BluetoothAndroid {
 	
 
 	
+#if UNITY_ANDROID && !UNITY_EDITOR
+	private static AndroidJavaObject plugin;
+#endif
+
 	static BluetoothAndroid() {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		using (AndroidJavaClass pluginClass = new AndroidJavaClass(PluginClassName)) {
+			plugin = pluginClass.CallStatic<AndroidJavaObject>("instance");
+		}
+#endif
 	}
 	
 	
 	private static void CheckIsBluetoothEnabled() {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		if (!plugin.Call<bool>("isBluetoothEnabled"))
+			throw new BluetoothNotEnabledException();
+#endif
 	}
 	
 #endregion
@@ -724,15 +795,30 @@ public class BluetoothAndroid {
 	// reaches nobody.
 
 	public static void StartBluetoothListening(bool isServer, bool persistWhenFocusLost) {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		CheckIsBluetoothEnabled();
+		plugin.Call("startListening", isServer, persistWhenFocusLost);
+#endif
 	}
 
 	public static void StopBluetoothListening() {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		plugin.Call("stopListening");
+#endif
 	}
 
 	public static void SendBluetoothDataReliable(byte[] data) {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		CheckIsBluetoothEnabled();
+		plugin.Call("sendDataReliable", data);
+#endif
 	}
 
 	public static void SendBluetoothDataUnreliable(byte[] data) {
+#if UNITY_ANDROID && !UNITY_EDITOR
+		CheckIsBluetoothEnabled();
+		plugin.Call("sendDataUnreliable", data);
+#endif
 	}
 
 }

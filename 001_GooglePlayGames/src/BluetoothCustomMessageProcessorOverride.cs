@@ -40,6 +40,7 @@ public class BluetoothCustomMessageProcessorOverride : iCustomMessageProcessor
 
 	public void PlayerDisconnectedListener(string playerID)
 	{
-		
+		Debug.Log ("player disconnected, bluetooth: " + playerID);
+		remotePlayerReady = false;
 	}
 }

@@ -10,7 +10,7 @@ public class BluetoothMessage
 	
 	public BluetoothMessage()
 	{
-		
+		data = new byte[0];
 	}
 	
 	public BluetoothMessage(byte[] initData)
@@ -20,28 +20,40 @@ public class BluetoothMessage
 	
 	public void Write(byte toWrite)
 	{
-
+		Append(new byte[] { toWrite });
 	}
 	
 	public void Write(int toWrite)
 	{
-	
+		Append(System.BitConverter.GetBytes(toWrite));
 	}
 	public void Write(bool toWrite)
 	{
-	
-	
+		Write(toWrite ? (byte)1 : (byte)0);
 	}
 	public void Write(float toWrite)
 	{
-	
-		
-
+		FloatInt32Union union = new FloatInt32Union();
+		union.ValueAsFloat = toWrite;
+		Write(union.ValueAsInt32);
 	}
 	
 	public void Write(string toWrite)
 	{
-    
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(toWrite);
+		Write(bytes.Length);
+		Append(bytes);
+	}
+
+	/// <summary>
+	/// Adds the bytes after those already written.
+	/// </summary>
+	private void Append(byte[] bytes)
+	{
+		byte[] grown = new byte[Data.Length + bytes.Length];
+		System.Buffer.BlockCopy(Data, 0, grown, 0, Data.Length);
+		System.Buffer.BlockCopy(bytes, 0, grown, Data.Length, bytes.Length);
+		data = grown;
 	}
 
 	/// <summary>

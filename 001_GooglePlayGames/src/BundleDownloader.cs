@@ -56,7 +56,12 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 
 		public DownloadQueueSection()
 		{
+			completedURLs = new List<string>();
+			versionsForBundles = new Dictionary<string, int>();
+			simultaneousCount = MAX_SIMULTANEOUS_COUNT;
 
+			// A finished download is announced as BundleFinished, whose handler marks the entry.
+			F_Event.RegisterEventListener("BundleFinished", this);
 		}
 
 		public void SetSectionFinishedCallback(QueueSectionFinishedCallback _callback)
@@ -152,7 +157,7 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 
 		public LevelDownloadQueueSection()
 		{
-			
+			levelBundlesCurrentlyDownloading = new Dictionary<string, int>();
 		}
 		
 		public void SetLevelDoneCallback(LevelDoneCallback _levelCallback)
@@ -344,6 +349,12 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 
 	void Update()
 	{
+		// Each level bundle that arrived was added to downloadedLevels.
+		doneBundles = downloadedLevels.Count;
+		if( progressText != null )
+		{
+			progressText.text = doneBundles + "/" + totalBundles;
+		}
 	}
 
 	void ParseManifest(string manifestText)

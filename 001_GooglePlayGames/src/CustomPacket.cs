@@ -18,9 +18,24 @@ public class CustomPacket
 	public const byte NetDestroy = 4;
 	public const byte CustomMessage = 5;
 	public const byte ReceivePlayerID = 6;
+	public const byte ReceiveIPEndPoints = 7;
+	public const byte GameInvite = 8;
+	public const byte GameInviteAcceptance = 9;
+	public const byte GameInviteRejection = 10;
+	public const byte GameInviteCancellation = 11;
 
 	public static void DefinePacket (string packetName)
 	{
+		if (packetDefinitions == null) {
+			packetDefinitions = new Dictionary<string, int> ();
+			reverseDefinitions = new Dictionary<int, string> ();
+		}
+		if (packetDefinitions.ContainsKey (packetName))
+			return;
+
+		packetDefinitions.Add (packetName, PacketValueCount);
+		reverseDefinitions [PacketValueCount] = packetName;
+		PacketValueCount++;
 	}
 
 	public static void ClearPackets (){
@@ -37,11 +52,22 @@ public class CustomPacket
 	}
 
    	public void SetPacketValue (string packetName){
+		// A packet named before it was defined defines itself, so both peers know it by name.
+		DefinePacket (packetName);
+		_value = packetName;
 	}
 
 	public CustomPacket (int packetValue)
 	{
+		SetPacketValue (reverseDefinitions [packetValue]);
+	}
 
+	/// <summary>
+	/// The packet's name, which is how it travels between peers.
+	/// </summary>
+	public override string ToString ()
+	{
+		return _value;
 	}
 
 	/// <summary>

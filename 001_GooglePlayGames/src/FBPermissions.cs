@@ -115,4 +115,26 @@ public class FBPermissions
         // gets a comma before it.
         firstPerm = false;
     }
+
+    /// <summary>
+    /// The permissions whose flags are set, comma separated, as the login asks for them.
+    /// </summary>
+    public override string ToString()
+    {
+        StringBuilder sb = new StringBuilder();
+        bool firstPerm = true;
+        string[] names = { NEWS_FEED, ONLINE_PRESENCE, FRIENDS_ONLINE_PRESENCE, GAMES_ACTIVITY, FRIENDS_GAMES_ACTIVITY, PUBLISH_ACTIONS,
+                           LOCATION, FRIENDS_LOCATION, USER_PHOTOS, FRIENDS_PHOTOS, STATUS, FRIENDS_STATUS };
+        bool[] flags = { NewsFeed, OnlinePresence, FriendsOnlinePresence, GamesActivity, FriendsGamesActivity, PublishActions,
+                         Location, FriendsLocation, UserPhotos, FriendsPhotos, Status, FriendsStatus };
+        for (int i = 0; i < names.Length; i++)
+        {
+            if (flags[i])
+            {
+                AppendCommaIfNeeded(sb, ref firstPerm);
+                sb.Append(names[i]);
+            }
+        }
+        return sb.ToString();
+    }
 }

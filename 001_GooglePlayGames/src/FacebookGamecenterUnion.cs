@@ -69,6 +69,22 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     public void Register (string facebookID = null, string gamecenterID = null)
     {
+        if (facebookID != null)
+        {
+            RegisterFacebook(facebookID);
+        }
+        if (gamecenterID != null)
+        {
+            RegisterGamecenter(gamecenterID);
+        }
+        if (facebookID == null && gamecenterID == null && !RegisteredWithServer)
+        {
+            // No social account yet: the account is keyed by the device's UDID.
+            StartCoroutine(RegisterFacebook_IEnumerator(GameUrls.Instance.url_base + "register", RegistrationForm(), RegisterOnServerCallback));
+        }
+
+        // The game does not wait for the server: it carries on unregistered until the server answers.
+        SetLoadResponse(true, true, "FacebookGamecenterUnion: " + (RegisteredWithServer ? "registered" : "not registered"));
     }
     
     /// <summary>
@@ -80,6 +96,13 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     public void RegisterFacebook (string facebookID)
     {
+        WWWForm form = RegistrationForm();
+        form.AddField("facebookID", facebookID);
+        StartCoroutine(RegisterFacebook_IEnumerator(GameUrls.Instance.url_base + "register", form, delegate(string json)
+        {
+            RegisteredFacebookWithServer = true;
+            RegisterOnServerCallback(json);
+        }));
     }
 
     /// <summary>
@@ -102,6 +125,13 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     public void RegisterGamecenter (string gamecenterID)
     {
+        WWWForm form = RegistrationForm();
+        form.AddField("gamecenterID", gamecenterID);
+        StartCoroutine(RegisterFacebook_IEnumerator(GameUrls.Instance.url_base + "register", form, delegate(string json)
+        {
+            RegisteredGamecenterWithServer = true;
+            RegisterOnServerCallback(json);
+        }));
     }
 
     /// <summary>
@@ -113,6 +143,15 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     private void RegisterOnServerCallback(string json)
     {
+        RegisterResponse response = Pathfinding.Serialization.JsonFx.JsonReader.Deserialize<RegisterResponse>(json);
+        RegisteredWithServer = true;
+        RegisteredIndex = response.index;
+
+        // The server has joined new ids to this account since we last asked.
+        if ((response.updated || !GotJoinedAccountInfo) && response.account != null)
+        {
+            QueryJoinedAccounts(response.account.facebookID, response.account.gamecenterID);
+        }
     }
 
     /// <summary>
@@ -125,6 +164,17 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     public void QueryJoinedAccounts (params object[] identifiers)
     {
+        WWWForm form = RegistrationForm();
+        List<string> ids = new List<string>();
+        foreach (object identifier in identifiers)
+        {
+            if (identifier != null)
+            {
+                ids.Add(identifier is IDType ? ((IDType)identifier).id : identifier.ToString());
+            }
+        }
+        form.AddField("ids", string.Join(",", ids.ToArray()));
+        StartCoroutine(RegisterFacebook_IEnumerator(GameUrls.Instance.url_base + "joinedAccounts", form, QueryJoinedAccountsCallback));
     }
 
     /// <summary>
@@ -136,6 +186,8 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     /// </param>
     private void QueryJoinedAccountsCallback (string json)
     {
+        joinedAccounts = new List<JoinedAccountObject>(Pathfinding.Serialization.JsonFx.JsonReader.Deserialize<JoinedAccountObject[]>(json));
+        GotJoinedAccountInfo = true;
     }
 
     /// <summary>
@@ -158,6 +210,21 @@ public class FacebookGamecenterUnion : SingletonManager<FacebookGamecenterUnion>
     {
         // Yields once and ends, so a caller waiting on this coroutine resumes after one frame.
         yield return null;
+    }
+
+    /// <summary>
+    /// The form every registration request carries: the device's UDID and, once we have one, our index on the
+    /// server.
+    /// </summary>
+    private WWWForm RegistrationForm()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("udid", SystemInfo.deviceUniqueIdentifier);
+        if (RegisteredWithServer)
+        {
+            form.AddField("index", RegisteredIndex.ToString());
+        }
+        return form;
     }
 
     /// <summary>

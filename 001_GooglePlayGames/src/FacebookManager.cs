@@ -187,6 +187,9 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     private void PingSucceeded()
     {
+        pingReturned = true;
+        pingSucceeded = true;
+        GetPageLiked();
     }
 
     /// <summary>
@@ -194,6 +197,11 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     private void PingFailed()
     {
+        pingReturned = true;
+        pingSucceeded = false;
+        // Without the server we cannot know, so the page counts as not liked.
+        gotPageLikedCallback = true;
+        pageLiked = false;
     }
 
     /// <summary>
@@ -201,6 +209,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     private void GetPageLiked()
     {
+        FB.API("me/likes/" + pageID, HttpMethod.GET, PageLikedCallback);
     }
 
     /// <summary>
@@ -208,6 +217,21 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     private void InitComplete()
     {
+        Debug.Log("FacebookManager: initialized, logged in: " + FB.IsLoggedIn);
+        HandleEvent(InitSuccess);
+        F_Event.DispatchEvent(CONNECTED_TO_FB_EVENT);
+
+        if (FB.IsLoggedIn)
+        {
+            loginCompleted = true;
+            loginOriginForRunMode = LoginOriginType.FACEBOOK;
+            GetFacebookInfo();
+            SetLoadResponse(true, true, "FacebookManager: logged in");
+        }
+        else
+        {
+            SetLoadResponse(true, true, "FacebookManager: not logged in");
+        }
     }
     
     /// <summary>
@@ -219,6 +243,34 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void LoginCompleteCallback(FBResult response)
     {
+        isLoggingIn = false;
+
+        if (response.Error == null && FB.IsLoggedIn)
+        {
+            bool firstTime = PlayerPrefs.GetString("WasLoggedInBefore", "0") != "1";
+            loginCompleted = true;
+            WasLoggedInBefore = true;
+            loginOriginForRunMode = LoginOriginType.FACEBOOK;
+            FacebookController.Instance.LoggedIn = true;
+            FacebookController.Instance.FBSessionValid();
+
+            HandleEvent(LoginSuccess);
+            F_Event.DispatchEvent(LOGIN_COMPLETE);
+            if (firstTime)
+            {
+                F_Event.DispatchEvent(FIRST_TIME_LOGGED_IN);
+            }
+            EventManager.Send(EventId.ON_FACEBOOK_CONNECTION_COMPLETED);
+            GetFacebookInfo();
+        }
+        else
+        {
+            // The player stays a guest: no Facebook user, and the login popup goes away.
+            Debug.Log("FacebookManager: login failed: " + response.Error);
+            loginCompleted = false;
+            F_Event.DispatchEvent(POPUP_DISMISS);
+            EventManager.Send(EventId.ON_FACEBOOK_CONNECTION_FAILED);
+        }
     }
     
     /// <summary>
@@ -230,6 +282,29 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void MeLoadedCallback(FBResult response)
     {
+        if (response.Error != null || response.Text == null)
+        {
+            Debug.LogWarning("FacebookManager: could not load the user: " + response.Error);
+            return;
+        }
+
+        Dictionary<string, object> me = Facebook.MiniJSON.Json.Deserialize(response.Text) as Dictionary<string, object>;
+        _user = new FBFriend(me["name"] as string, me["id"] as string);
+        SocialInfoManager.GetInstance().FacebookInfo.FacebookID = _user.id;
+
+        HandleEvent(GetInfoSuccess);
+        F_Event.DispatchEvent(USER_LOADED);
+
+        LoadProfilePicture();
+        GetFriends();
+        // Asking Facebook for our page doubles as the ping to the server.
+        FB.API(pageID, HttpMethod.GET, delegate(FBResult pingResponse)
+        {
+            if (pingResponse.Error == null)
+                PingSucceeded();
+            else
+                PingFailed();
+        });
     }
 
     /// <summary>
@@ -241,6 +316,30 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void FriendsLoadedCallback(FBResult response)
     {
+        if (response.Error != null || response.Text == null)
+        {
+            Debug.LogWarning("FacebookManager: could not load the friends: " + response.Error);
+            return;
+        }
+
+        Dictionary<string, object> result = Facebook.MiniJSON.Json.Deserialize(response.Text) as Dictionary<string, object>;
+        friends = new List<FBFriend>();
+        friendsWithInstall = new List<FBFriend>();
+        foreach (object entry in (List<object>)result["data"])
+        {
+            Dictionary<string, object> friendData = (Dictionary<string, object>)entry;
+            bool installed = friendData.ContainsKey("installed") && true.Equals(friendData["installed"]);
+            FBFriend friend = new FBFriend(friendData["name"] as string, friendData["id"] as string, installed);
+            friends.Add(friend);
+            if (installed)
+            {
+                friendsWithInstall.Add(friend);
+            }
+        }
+        gotFriends = true;
+        gotInstalledFriends = true;
+
+        HandleEvent(LoadFriendsSuccess);
     }
 
     /// <summary>
@@ -252,6 +351,20 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void ScoresLoadedCallback(FBResult response)
     {
+        if (response.Error != null || response.Text == null)
+        {
+            Debug.LogWarning("FacebookManager: could not load the scores: " + response.Error);
+            return;
+        }
+
+        DeserializedFBScoreContainer scores = Pathfinding.Serialization.JsonFx.JsonReader.Deserialize<DeserializedFBScoreContainer>(response.Text);
+        foreach (FBScore score in scores.data)
+        {
+            if (_user != null && score.user != null && score.user.id == _user.id)
+            {
+                _user.score = score.score;
+            }
+        }
     }
     
     /// <summary>
@@ -263,6 +376,14 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void SentScoreCallback(FBResult response)
     {
+        if (response.Error != null)
+        {
+            Debug.LogWarning("FacebookManager: the score was not sent: " + response.Error);
+        }
+        else
+        {
+            Debug.Log("FacebookManager: score sent: " + response.Text);
+        }
     }
     
     /// <summary>
@@ -274,6 +395,10 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void ProfilePicLoadedCallback(FBResult response)
     {
+        if (response.Error == null && response.Texture != null && _user != null)
+        {
+            _user.image = response.Texture;
+        }
     }
     
     /// <summary>
@@ -285,6 +410,10 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void GotDeepLinkCallback(FBResult response)
     {
+        if (response.Error == null && !string.IsNullOrEmpty(response.Text))
+        {
+            Debug.Log("FacebookManager: deep link " + response.Text);
+        }
     }
     
     /// <summary>
@@ -296,6 +425,14 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void GeneralFacebookCallback(FBResult response)
     {
+        if (response.Error != null)
+        {
+            Debug.LogWarning("FacebookManager: request failed: " + response.Error);
+        }
+        else
+        {
+            Debug.Log("FacebookManager: request answered: " + response.Text);
+        }
     }
     
     /// <summary>
@@ -307,6 +444,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void PostedToFacebookCallback(FBResult response)      
     {
+        F_Event.DispatchEvent(response.Error == null ? POST_COMPLETE : POST_FAILED);
     }
 
     /// <summary>
@@ -318,6 +456,14 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void PageLikedCallback(FBResult response)
     {
+        gotPageLikedCallback = true;
+        pageLiked = false;
+        if (response.Error == null && response.Text != null)
+        {
+            Dictionary<string, object> result = Facebook.MiniJSON.Json.Deserialize(response.Text) as Dictionary<string, object>;
+            List<object> likes = result != null && result.ContainsKey("data") ? result["data"] as List<object> : null;
+            pageLiked = likes != null && likes.Count > 0;
+        }
     }
 
     /* SOCIAL API Calls */
@@ -326,7 +472,16 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     public void Init()
     {
+        if (fbInitCalled)
+        {
+            return;
+        }
+        fbInitCalled = true;
 
+        FB.Init(InitComplete, delegate(bool isGameShown)
+        {
+            F_Event.DispatchEvent(isGameShown ? FB_REGAIN_FOCUS : FB_LOSE_FOCUS);
+        });
     }
 
     /// <summary>
@@ -335,7 +490,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     public void GetFacebookInfo()
     {
-       
+        FB.API("me?fields=id,name", HttpMethod.GET, MeLoadedCallback);
     }
 
     /// <summary>
@@ -343,6 +498,13 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     public void Login()
     {
+        if (isLoggingIn || loginCompleted)
+        {
+            return;
+        }
+        isLoggingIn = true;
+
+        FB.Login(permissions != null ? permissions.ToString() : "", LoginCompleteCallback);
     }
 
     /// <summary>
@@ -354,6 +516,25 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void Logout(bool fireEvent = true)
     {
+        FB.Logout();
+        _user = null;
+        friends = null;
+        friendsWithInstall = null;
+        gotFriends = false;
+        gotInstalledFriends = false;
+        gotPageLikedCallback = false;
+        pageLiked = false;
+        isLoggingIn = false;
+        loginCompleted = false;
+        WasLoggedInBefore = false;
+        loginOriginForRunMode = LoginOriginType.NONE;
+        SocialInfoManager.GetInstance().FacebookInfo.FacebookID = "";
+        FacebookController.Instance.FBReset();
+
+        if (fireEvent)
+        {
+            F_Event.DispatchEvent(LOGGED_OUT);
+        }
     }
 
     /// <summary>
@@ -361,6 +542,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </summary>
     public void GetFriends(Facebook.FacebookDelegate callback = null)
     {
+        FB.API("me/friends?fields=id,name,installed", HttpMethod.GET, new FacebookDelegate(FriendsLoadedCallback) + callback);
     }
 
     /// <summary>
@@ -372,6 +554,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void GetScores(string id = "me", Facebook.FacebookDelegate callback = null)
     {
+        FB.API(id + "/scores", HttpMethod.GET, new FacebookDelegate(ScoresLoadedCallback) + callback);
     }
 
     /// <summary>
@@ -383,6 +566,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void SendScore(int score, Facebook.FacebookDelegate callback = null)
     {
+        FB.API("me/scores?score=" + score, HttpMethod.POST, new FacebookDelegate(SentScoreCallback) + callback);
     }
 
     /// <summary>
@@ -394,6 +578,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void LoadProfilePicture(string id = "me", Facebook.FacebookDelegate callback = null)
     {
+        FB.API(id + "/picture?width=128&height=128", HttpMethod.GET, new FacebookDelegate(ProfilePicLoadedCallback) + callback);
     }
 
     /// <summary>
@@ -405,6 +590,10 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// <param name="messageText"></param>
     public void SendScreenShot(Texture2D screenShot, string messageText)
     {
+        WWWForm form = new WWWForm();
+        form.AddField("image", Convert.ToBase64String(screenShot.EncodeToPNG()));
+        form.AddField("message", messageText);
+        FB.API("me/photos", HttpMethod.POST, PostedToFacebookCallback, form);
     }
 
     /// <summary>
@@ -448,6 +637,14 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
         string mediaURL = "",
         Facebook.FacebookDelegate callback = null)
     {
+        FB.Feed(
+            link: link,
+            linkName: linkName,
+            linkCaption: caption,
+            linkDescription: bodyText,
+            picture: pictureURL,
+            mediaSource: mediaURL,
+            callback: new FacebookDelegate(PostedToFacebookCallback) + callback);
     }
 
     /// <summary>
@@ -496,6 +693,15 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
         string mediaURL = "",
         FacebookDelegate callback = null)
     {
+        FB.Feed(
+            toId: friendID,
+            link: link,
+            linkName: linkName,
+            linkCaption: caption,
+            linkDescription: bodyText,
+            picture: pictureURL,
+            mediaSource: mediaURL,
+            callback: new FacebookDelegate(PostedToFacebookCallback) + callback);
     }
 
     /// <summary>
@@ -507,6 +713,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void SendFriendAppRequest(string requestMessage)
     {
+        FB.AppRequest(requestMessage, callback: GeneralFacebookCallback);
     }
 
     /// <summary>
@@ -518,6 +725,7 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     public void GetDeepLink(FacebookDelegate callback = null)
     {
+        FB.GetDeepLink(new FacebookDelegate(GotDeepLinkCallback) + callback);
     }
     
     /// <summary>
@@ -529,5 +737,9 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     /// </param>
     private void HandleEvent(EventHandler e)
     {
+        if (e != null)
+        {
+            e(this, EventArgs.Empty);
+        }
     }
 }

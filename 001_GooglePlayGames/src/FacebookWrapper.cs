@@ -6,5 +6,6 @@ using UnityEngine;
 public class FacebookWrapper {
     // Post score to your wall
     public static void PostScore() {
+        FacebookManager.Instance.PostFeedToSelf(bodyText: StateManager.Instance.GetShareScoreText());
     }
 }

@@ -41,6 +41,19 @@ public class GCFriend : SocialFriend
     /// </summary>
     override public void LoadScore()
     {
+#if UNITY_IPHONE && !(UNITY_3_5 || UNITY_4_0 || UNITY_4_1 || UNITY_4_2 || UNITY_4_3)
+        // The default leaderboard, filtered to this friend: their entry is the only one.
+        ILeaderboard board = Social.CreateLeaderboard();
+        board.SetUserFilter(new string[] { id });
+        board.LoadScores(delegate(bool success)
+        {
+            if (success && board.scores.Length > 0)
+            {
+                score = (int)board.scores[0].value;
+                scoreFormat = board.scores[0].formattedValue;
+            }
+        });
+#endif
     }
 
     /// <summary>
@@ -48,5 +61,14 @@ public class GCFriend : SocialFriend
     /// </summary>
     override public void LoadProfilePicture()
     {
+#if UNITY_IPHONE && !(UNITY_3_5 || UNITY_4_0 || UNITY_4_1 || UNITY_4_2 || UNITY_4_3)
+        Social.LoadUsers(new string[] { id }, delegate(IUserProfile[] profiles)
+        {
+            if (profiles.Length > 0 && profiles[0].image != null)
+            {
+                image = profiles[0].image;
+            }
+        });
+#endif
     }
 }

@@ -44,8 +44,10 @@ public class GameManager : SingletonManager<GameManager>
 		loaders.Add(facebookManager);
 		FacebookGamecenterUnion gamecenterUnion = FacebookGamecenterUnion.Instance;
 		loaders.Add(gamecenterUnion);
+#if UNITY_ANDROID
 		F_AmazonGameCircleManager gameCircle = F_AmazonGameCircleManager.Instance;
 		loaders.Add(gameCircle);
+#endif
 		AdColonyManager adColony = AdColonyManager.Instance;
 		loaders.Add(adColony);
 		SkynestConfig skynestConfig = SkynestConfig.Instance;
@@ -70,11 +72,12 @@ public class GameManager : SingletonManager<GameManager>
 		priceCatalogue.Start();
 		shopPurchasableManager.Start();
 		mysteryBoxManager.Start();
-		facebookManager.SetLoadResponse(true, true, "FacebookManager: not logged in");
-		gamecenterUnion.SetLoadResponse(true, true, "FacebookGamecenterUnion: not registered");
-		gameCircle.SetLoadResponse(true, true, "F_AmazonGameCircleManager: no GameCircle off Android");
+		facebookManager.Init();
+		gamecenterUnion.Register();
+#if UNITY_ANDROID
+		gameCircle.init();
+#endif
 		adColony.StartCoroutine("ReportLoadComplete");
-		skynestConfig.SetLoadResponse(true, true, "SkynestConfig: done");
 		tutorial.Load();
 		carouselItemsInfo.Start();
 		mapNodeGraph.Start();

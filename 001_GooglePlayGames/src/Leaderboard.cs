@@ -608,7 +608,7 @@ public class UserRankingCallback : App42CallBack {
     /// </summary>
     public void OnException(Exception e)
     {
-
+        Debug.Log("UserRankingCallback Exception: " + e.Message);
     }
 }
 
@@ -862,9 +862,13 @@ public class RandomNameGenerator {
     private List<string> nameSuffixes;
     
     public RandomNameGenerator(){
+        PopulateLists();
     }
     
     private void PopulateLists(){
+        firstNameSyllables = new List<string> { "Ka", "Ro", "Zi", "Mel", "Tor", "An" };
+        lastNameSyllables = new List<string> { "win", "dar", "gle", "sky", "ven", "ro" };
+        nameSuffixes = new List<string> { "", "er", "son", "ly" };
     }
 }
 

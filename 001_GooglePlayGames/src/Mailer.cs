@@ -18,5 +18,13 @@ public class Mailer : SingletonManager<Mailer>
 	
 	public void SendMail (string message)
 	{
+		if (!MailLogs)
+			return;
+
+#if UNITY_IPHONE && !UNITY_EDITOR
+		_SendMessage (Address, "Logs", message);
+#else
+		Debug.Log ("Mailer: no mail off the device; to " + Address + ": " + message);
+#endif
 	}
 }

@@ -14,29 +14,38 @@ public class MultiPeerConfig
     
 	public MultiPeerConfig()
     {
+		serviceType = DEFAULT_SERVICE_TYPE;
+		minPeerCount = DEFAULT_MIN_PEER_COUNT;
+		maxPeerCount = DEFAULT_MAX_PEER_COUNT;
     }
     
 	public void SetIdentifier(string _identifier)
     {
+		identifier = _identifier;
     }
     
 	public void SetServiceType(string _serviceType)
     {
+		serviceType = _serviceType;
     }
     
 	public void SetMinimumPeerCount(int _minPeerCount)
     {
+		minPeerCount = _minPeerCount;
     }
     
 	public void SetMaximumPeerCount(int _maxPeerCount)
     {
+		maxPeerCount = _maxPeerCount;
     }
     
 	public void SetPlayerConnectedCallback(iOSMultiPeer.PlayerStatusChangeDelegate callback)
     {
+		playerConnectedCallback = callback;
     }
     
 	public void SetPlayerDisconnectedCallback(iOSMultiPeer.PlayerStatusChangeDelegate callback)
     {
+		playerDisconnectedCallback = callback;
     }
 }

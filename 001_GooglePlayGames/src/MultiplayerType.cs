@@ -1,6 +1,8 @@
 /// <summary>
-/// The kind of multiplayer match NetManager starts.
+/// The kind of multiplayer match NetManager starts: over the local Wi-Fi or over Bluetooth.
 /// </summary>
 public enum MultiplayerType
 {
+	WiFi,
+	Bluetooth
 }

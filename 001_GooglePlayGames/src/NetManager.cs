@@ -18,17 +18,50 @@ public class NetManager : SingletonManager<NetManager>, F_EventListener
 	public SplineMover splineMover;
 	
 	private void Start()
-	{}
+	{
+		// RemoteGlider and RemoteCharacter handle the events of their own names.
+		F_EventManager.AddListener(this);
+	}
 	
 	private void RemoteGlider(EventParamsInfo epi)
-	{}
+	{
+		GotRemoteGlider = true;
+		StartIfGotAllRemotePlayerInfo();
+	}
 	
 	private void RemoteCharacter(EventParamsInfo epi)
-	{}
+	{
+		GotRemoteCharacter = true;
+		StartIfGotAllRemotePlayerInfo();
+	}
 	
 	private void StartIfGotAllRemotePlayerInfo()
-	{}
+	{
+		if (!GotRemoteCharacter || !GotRemoteGlider || remotePlayerInfoLoadedCallback == null)
+			return;
+
+		PanelFunctionDelegate callback = remotePlayerInfoLoadedCallback;
+		remotePlayerInfoLoadedCallback = null;
+		callback(PanelFunctions.ShowRemotePlayer, new string[0]);
+	}
 	
 	public void StartNetworking(MultiplayerType mpType, PanelFunctionDelegate _remotePlayerInfoLoadedCallback)
-	{}
+	{
+		remotePlayerInfoLoadedCallback = _remotePlayerInfoLoadedCallback;
+		GotRemoteCharacter = false;
+		GotRemoteGlider = false;
+
+		if (mpType == MultiplayerType.Bluetooth)
+		{
+			Bluetooth.StartBTPeerWithPicker(DashConstants.BUILD_VERSION);
+		}
+		else
+		{
+			// The first peer to look finds none and hosts; the next one finds it and joins.
+			FathomPeer.Discoverable = true;
+			FathomPeer.StartPeer(PeerType.Client, DashConstants.BUILD_VERSION, true);
+			FathomPeer.PeerDiscoveryTimeoutListener = delegate { FathomPeer.SwitchRole(PeerType.Server); };
+			FathomPeer.instance.DiscoverLocalWifiPeers(5f);
+		}
+	}
 }

@@ -87,6 +87,11 @@ public class SkynestActorMailbox
     /// </summary>
     private static bool s_hasInitializedCallbacks = false;
 
+    /// <summary>
+    /// Native callbacks name only the actor's proxy handle, so each mailbox is found again through it.
+    /// </summary>
+    private static System.Collections.Generic.Dictionary<int, SkynestActorMailbox> s_mailboxes = new System.Collections.Generic.Dictionary<int, SkynestActorMailbox>();
+
     #region Constructors
 
     // Make sure they don't try to construct us
@@ -96,10 +101,28 @@ public class SkynestActorMailbox
 
     public SkynestActorMailbox(SkynestActorProxy actor)
     {
+        CreateMailbox(actor, SynchPolicy.AutomaticSynchPolicy, CachingPolicy.PersistentCachePolicy);
     }
 
     public SkynestActorMailbox(SkynestActorProxy actor, SynchPolicy syncPolicy, CachingPolicy cachingPolicy)
     {
+        CreateMailbox(actor, syncPolicy, cachingPolicy);
+    }
+
+    private void CreateMailbox(SkynestActorProxy actor, SynchPolicy syncPolicy, CachingPolicy cachingPolicy)
+    {
+        if (!s_hasInitializedCallbacks)
+        {
+            _skynest_messaging_set_mailbox_callbacks(OnMailFetched, OnMailSent, OnError);
+            s_hasInitializedCallbacks = true;
+        }
+
+        m_state = MailboxState.OutOfSyncState;
+        m_syncPolicy = syncPolicy;
+        m_descriptor.SkynestActorProxyHandle = actor.NativeHandle;
+        m_descriptor.SkynestActorMailboxHandle = GCHandle.ToIntPtr(GCHandle.Alloc(this));
+        m_descriptor.UnmanagedMailboxHandle = _skynest_messaging_create_mailbox(actor.NativeHandle, syncPolicy, cachingPolicy);
+        s_mailboxes[actor.NativeHandle.ToInt32()] = this;
     }
 
     #endregion
@@ -108,12 +131,30 @@ public class SkynestActorMailbox
     
     public MailboxState State {
         set {
-        }
+            if (m_state == value)
+            {
+                return;
+            }
+            m_state = value;
+            if (StateChanged != null)
+            {
+                StateChanged(this, m_state);
+            }
+    }
     }
     
     public SynchPolicy SynchronizationPolicy {
         set {
-        }
+            m_syncPolicy = value;
+            if (m_syncPolicy == SynchPolicy.AutomaticSynchPolicy)
+            {
+                _skynest_messaging_mailbox_startMonitoring(m_descriptor.SkynestActorProxyHandle);
+            }
+            else
+            {
+                _skynest_messaging_mailbox_stopMonitoring(m_descriptor.SkynestActorProxyHandle);
+            }
+    }
     }
 	
 	#endregion
@@ -122,6 +163,8 @@ public class SkynestActorMailbox
 
     public void Sync()
     {
+        State = MailboxState.SynchronizingState;
+        _skynest_messaging_mailbox_sync(m_descriptor.SkynestActorProxyHandle);
     }
 	#endregion
 	
@@ -134,16 +177,39 @@ public class SkynestActorMailbox
     [MonoPInvokeCallback (typeof(UnmanagedMailFetchedHandler))]
     public static void OnMailFetched(int skynestActorProxyHandle)
     {
+        SkynestActorMailbox mailbox;
+        if (s_mailboxes.TryGetValue(skynestActorProxyHandle, out mailbox))
+        {
+            mailbox.State = MailboxState.SynchronizedState;
+            if (mailbox.MailFetched != null)
+            {
+                mailbox.MailFetched(mailbox);
+            }
+        }
     }
 
     [MonoPInvokeCallback (typeof(UnmanagedMailSentHandler))]
     public static void OnMailSent(int skynestActorProxyHandle, long transactionId)
     {
+        SkynestActorMailbox mailbox;
+        if (s_mailboxes.TryGetValue(skynestActorProxyHandle, out mailbox) && mailbox.MailSent != null)
+        {
+            mailbox.MailSent(mailbox, transactionId);
+        }
     }
 
     [MonoPInvokeCallback (typeof(UnmanagedMailboxErrorHandler))]
     public static void OnError(int skynestActorProxyHandle, long transactionId, int theError)
     {
+        SkynestActorMailbox mailbox;
+        if (s_mailboxes.TryGetValue(skynestActorProxyHandle, out mailbox))
+        {
+            mailbox.State = MailboxState.OutOfSyncState;
+            if (mailbox.Error != null)
+            {
+                mailbox.Error(mailbox, transactionId, (MailboxError)theError);
+            }
+        }
     }
 
     #endregion

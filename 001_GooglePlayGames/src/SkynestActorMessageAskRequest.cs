@@ -42,6 +42,7 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
     public SkynestActorMessageAskRequest(SkynestActorProxy actor, SkynestActorProxy.Message message)
         : base(actor)
     {
+        m_message = message;
     }
 
     #endregion
@@ -51,12 +52,14 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
     
     public SkynestActorProxy.Message Message {
         set {
-        }
+            m_message = value;
+    }
     }
     
     public SkynestActorProxy.Message ResponseMessage {
         set {
-        }
+            m_responseMessage = value;
+    }
     }
 	
 	#endregion
@@ -65,6 +68,15 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
 
     protected override void _StartRequest()
     {
+        if (!m_hasInitializedCallbacks)
+        {
+            _skynest_messaging_set_ask_callbacks(OnMessageAskedAndReceived, OnMessageAskedAndSent, OnMessageAskError);
+            m_hasInitializedCallbacks = true;
+        }
+
+        // The handle keeps this request alive until native code answers; the answer frees it.
+        System.IntPtr thisRequest = GCHandle.ToIntPtr(GCHandle.Alloc(this));
+        _skynest_messaging_ask_message(m_actor.NativeHandle, thisRequest, JsonWriter.Serialize(m_message));
     }
 
     #endregion
@@ -78,11 +90,22 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
     [MonoPInvokeCallback(typeof(UnmanagedRequestHandler))]
     public static void OnMessageAskedAndReceived(int skynestActorProxyHandle, int requestHandle, string recipientsResponseMessage)
     {
+        GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(requestHandle));
+        SkynestActorMessageAskRequest request = (SkynestActorMessageAskRequest)handle.Target;
+        handle.Free();
+
+        request.ResponseMessage = JsonReader.Deserialize<SkynestActorProxy.Message>(recipientsResponseMessage);
     }
 
     [MonoPInvokeCallback(typeof(UnmanagedRequestHandler))]
     public static void OnMessageAskedAndSent(int skynestActorProxyHandle, int requestHandle, string idOfSentMessage)
     {
+        // The handle stays: a reply may still follow the sent message.
+        SkynestActorMessageAskRequest request = (SkynestActorMessageAskRequest)GCHandle.FromIntPtr(new System.IntPtr(requestHandle)).Target;
+        if (request.MessageSent != null)
+        {
+            request.MessageSent(request);
+        }
     }
 
     /// <summary>
@@ -91,6 +114,8 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
     [MonoPInvokeCallback(typeof(UnmanagedRequestErrorHandler))]
     public static void OnMessageAskError(int skynestActorProxyHandle, int requestHandle, int theError)
     {
+        GCHandle.FromIntPtr(new System.IntPtr(requestHandle)).Free();
+        UnityEngine.Debug.LogWarning("SkynestActorMessageAskRequest: ask failed with error " + theError);
     }
 
     #endregion

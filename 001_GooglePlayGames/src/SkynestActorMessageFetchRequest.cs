@@ -66,17 +66,20 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
     
     public FetchDirection Direction {
         set {
-        }
+            m_fetchDirection = value;
+    }
     }
     
     public string Cursor {
         set {
-        }
+            m_cursor = value;
+    }
     }
     
     public uint Amount {
         set {
-        }
+            m_amount = value;
+    }
     }
     
     /// <summary>
@@ -85,7 +88,8 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
     private static uint s_defaultAmount = 0;
     public static uint DefaultAmount {
         set {
-        }
+            s_defaultAmount = value;
+    }
     }
 	
 	#endregion
@@ -94,6 +98,15 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
 
     override protected void _StartRequest()
     {
+        if (!m_hasInitializedCallbacks)
+        {
+            _skynest_messaging_set_fetch_callbacks(OnMessageFetched, OnMessageFetchError);
+            m_hasInitializedCallbacks = true;
+        }
+
+        // The handle keeps this request alive until native code answers; the answer frees it.
+        System.IntPtr thisRequest = GCHandle.ToIntPtr(GCHandle.Alloc(this));
+        _skynest_messaging_fetch_message(m_actor.NativeHandle, thisRequest, m_cursor, m_fetchDirection, m_amount != 0 ? m_amount : s_defaultAmount);
     }
 
     #endregion
@@ -106,11 +119,17 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
     [MonoPInvokeCallback(typeof(UnmanagedRequestHandler))]
     public static void OnMessageFetched(int skynestActorProxyHandle, int requestHandle, string fetchedMessagesAsJson)
     {
+        GCHandle.FromIntPtr(new System.IntPtr(requestHandle)).Free();
+
+        SkynestActorProxy.Message[] messages = JsonReader.Deserialize<SkynestActorProxy.Message[]>(fetchedMessagesAsJson);
+        UnityEngine.Debug.Log("SkynestActorMessageFetchRequest: fetched " + messages.Length + " messages");
     }
 
     [MonoPInvokeCallback(typeof(UnmanagedRequestErrorHandler))]
     public static void OnMessageFetchError(int skynestActorProxyHandle, int requestHandle, int theError)
     {
+        GCHandle.FromIntPtr(new System.IntPtr(requestHandle)).Free();
+        UnityEngine.Debug.LogWarning("SkynestActorMessageFetchRequest: fetch failed with error " + theError);
     }
 
     #endregion

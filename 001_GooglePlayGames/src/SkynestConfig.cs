@@ -87,6 +87,7 @@ public class SkynestConfig : SingletonManager<SkynestConfig>, ILoadable
 		}
 		
 		SetAds();
+		SetLoadResponse(true, true, loggedin ? "SkynestConfig: no login required" : "SkynestConfig: not logged in");
 	}
 	
 	public void SetVideoAdCallbacks(Action successCallback, Action failureCallback)

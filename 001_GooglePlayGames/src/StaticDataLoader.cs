@@ -43,9 +43,9 @@ public partial class StaticDataLoader : ILoadable
     private int skynestLoadsInProgress = 0;
 
     /// <summary>
-    /// The setter discards its value, so assignments compile but store nothing.
+    /// Write-only: the version of the static data last downloaded, kept in PlayerPrefs.
     /// </summary>
-    private string lastVersionDownload { set { } }
+    private string lastVersionDownload { set { PlayerPrefs.SetString("lastVersionDownload", value); } }
 
     public StaticDataLoader()
     {
@@ -67,6 +67,8 @@ public partial class StaticDataLoader : ILoadable
 
     private void PingSuccess()
     {
+        // The server answers: fetch the versioned static data through Skynest's asset service.
+        SkynestAssets.LoadText(ASSET_STORE_PREFIX, new string[] { "static_data" }, OnSkynestLoadSuccess, OnSkynestLoadError, OnSkynestLoadProgress);
     }
 
     private void PingFailure()

@@ -12,6 +12,15 @@ namespace Fathom.Network
 		// The other end, which the remote peer's received messages name as their sender.
 		internal NetConnection RemoteConnection { get; private set; }
 
+		// Connected once both ends are linked; Disconnected once either end closes the link.
+		public NetConnectionStatus Status { get; private set; }
+
+		// The other end's address.
+		public IPEndPoint RemoteEndPoint
+		{
+			get { return RemoteConnection == null ? null : RemoteConnection.LocalEndpoint; }
+		}
+
 		internal NetConnection(IPEndPoint localEndpoint)
 		{
 			LocalEndpoint = localEndpoint;
@@ -21,6 +30,18 @@ namespace Fathom.Network
 		{
 			RemotePeer = remotePeer;
 			RemoteConnection = remoteConnection;
+			Status = NetConnectionStatus.Connected;
+		}
+
+		// Closes the link at both ends; each peer is told through a StatusChanged message.
+		public void Disconnect(string byeMessage)
+		{
+			if (Status != NetConnectionStatus.Connected)
+				return;
+			Status = NetConnectionStatus.Disconnected;
+			RemoteConnection.Status = NetConnectionStatus.Disconnected;
+			RemoteConnection.RemotePeer.Unlink(this, byeMessage);
+			RemotePeer.Unlink(RemoteConnection, byeMessage);
 		}
 	}
 }

@@ -7,3 +7,29 @@ namespace Fathom.Network
 		ReliableOrdered,
 	}
 }
+
+namespace Fathom.Network
+{
+	// The kinds of message a peer reads; every kind reaches the peer here.
+	public enum NetIncomingMessageType
+	{
+		StatusChanged,
+		UnconnectedData,
+		Data,
+		DiscoveryRequest,
+		DiscoveryResponse,
+	}
+
+	public enum NetConnectionStatus
+	{
+		None,
+		Connected,
+		Disconnected,
+	}
+
+	public enum NetPeerStatus
+	{
+		NotRunning,
+		Running,
+	}
+}

@@ -11,10 +11,44 @@ namespace Fathom.Network
 		// The receiving peer's end of the link the message came over.
 		public NetConnection SenderConnection { get; private set; }
 
+		public NetIncomingMessageType MessageType { get; private set; } = NetIncomingMessageType.Data;
+
+		// Where the message came from: the sending peer's address.
+		public IPEndPoint SenderEndPoint { get; private set; }
+
 		internal NetIncomingMessage(byte[] data, NetConnection senderConnection)
 		{
 			reader = new BinaryReader(new MemoryStream(data));
 			SenderConnection = senderConnection;
+			if (senderConnection != null)
+				SenderEndPoint = senderConnection.RemoteEndPoint;
+		}
+
+		internal NetIncomingMessage(NetIncomingMessageType type, byte[] data, NetConnection senderConnection, IPEndPoint senderEndPoint)
+			: this(data, senderConnection)
+		{
+			MessageType = type;
+			SenderEndPoint = senderEndPoint;
+		}
+
+		public int ReadInt32()
+		{
+			return reader.ReadInt32();
+		}
+
+		public float ReadFloat()
+		{
+			return reader.ReadSingle();
+		}
+
+		public bool ReadBoolean()
+		{
+			return reader.ReadBoolean();
+		}
+
+		public string ReadString()
+		{
+			return reader.ReadString();
 		}
 
 		public byte ReadByte()

@@ -19,6 +19,26 @@ namespace Fathom.Network
 			writer.Write(value);
 		}
 
+		public void Write(int value)
+		{
+			writer.Write(value);
+		}
+
+		public void Write(float value)
+		{
+			writer.Write(value);
+		}
+
+		public void Write(bool value)
+		{
+			writer.Write(value);
+		}
+
+		public void Write(string value)
+		{
+			writer.Write(value);
+		}
+
 		public void Write(IPEndPoint endPoint)
 		{
 			byte[] address = endPoint.Address.GetAddressBytes();

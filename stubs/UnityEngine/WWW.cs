@@ -62,8 +62,15 @@ namespace UnityEngine
 
 	}
 
+	// The fields a form is sent with; nothing is sent here.
 	public class WWWForm
 	{
+		private readonly System.Collections.Generic.Dictionary<string, string> fields = new System.Collections.Generic.Dictionary<string, string>();
+
+		public void AddField(string fieldName, string value)
+		{
+			fields[fieldName] = value;
+		}
 	}
 
 	public class AsyncOperation : YieldInstruction

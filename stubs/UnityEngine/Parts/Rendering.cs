@@ -124,6 +124,15 @@ namespace UnityEngine
 			this.height = height;
 		}
 
+		// Nothing is drawn, so there are no screen pixels to read and none to upload.
+		public void ReadPixels(Rect source, int destX, int destY)
+		{
+		}
+
+		public void Apply()
+		{
+		}
+
 		// A valid PNG of the texture's size; its pixels are all transparent black, as nothing is drawn.
 		public byte[] EncodeToPNG()
 		{
@@ -173,6 +182,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
+		RGB24 = 3,
 		ARGB32 = 5
 	}
 

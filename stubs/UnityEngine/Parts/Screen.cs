@@ -27,6 +27,17 @@ namespace UnityEngine
 		{
 			get { return 60; }
 		}
+
+		public static string deviceName
+		{
+			get { return "Desktop"; }
+		}
+
+		// A fixed id for this machine's stand-in device.
+		public static string deviceUniqueIdentifier
+		{
+			get { return "00000000000000000000000000000000"; }
+		}
 	}
 
 	public static class Handheld
