@@ -28,4 +28,22 @@ public class SdkTests : StandInTest
 		Assert.Equal(4200, entry.score);
 		Assert.Equal(1, entry.ranking);
 	}
+
+	[Fact]
+	public void FacebookLoginIsRefusedAndTheGameCarriesOnAsAGuest()
+	{
+		new GameObject("GameManager").AddComponent<GameManager>();
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "FacebookManager: not logged in" && a.loadSuccess);
+		bool refused = false;
+		EventManager.GetInstance().AddListener(EventId.ON_FACEBOOK_CONNECTION_FAILED, delegate(EventParamsInfo epi) { refused = true; });
+
+		// Asking to log in for a feature opens the Facebook login, which the stand-in refuses.
+		Session.singleton.ShowLoginDialogWithFeature(Session.Feature.GLIDERPARTS);
+
+		Assert.True(refused);
+		Assert.Null(FacebookManager.Instance.User);
+		Assert.Equal(LoginOriginType.NONE, FacebookManager.loginOriginForRunMode);
+		Assert.True(FacebookLoginCheck.Icon());
+	}
 }
