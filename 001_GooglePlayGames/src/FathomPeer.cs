@@ -264,6 +264,9 @@ public class FathomPeer : MonoBehaviour, iPeer
 		config.EnableMessageType(NetIncomingMessageType.DiscoveryRequest);
 		config.EnableMessageType(NetIncomingMessageType.DiscoveryResponse);
 		config.EnableMessageType(NetIncomingMessageType.UnconnectedData);
+		//A peer this component already runs gives way to the new one.
+		if (instance.localPeer != null)
+			instance.localPeer.Shutdown("restarting");
 		peer = new NetPeer(config);
 		peer.Start();
 
