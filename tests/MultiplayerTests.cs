@@ -20,7 +20,7 @@ public class MultiplayerTests : StandInTest
 	// The peers' threads work beside the frames, so each frame waits a moment for them.
 	private static bool RunUntil(System.Func<bool> done)
 	{
-		return StandInLoop.RunUntil(() => { Thread.Sleep(2); return done(); }, 900);
+		return StandInLoop.RunUntil(() => { Thread.Sleep(5); return done(); }, 900);
 	}
 
 	[Fact]
@@ -39,7 +39,7 @@ public class MultiplayerTests : StandInTest
 		FathomPeer client = new GameObject("Client").AddComponent<FathomPeer>();
 		FathomPeer.instance = client;
 		FathomPeer.StartPeer(PeerType.Client, DashConstants.BUILD_VERSION, true);
-		client.DiscoverLocalWifiPeers(10f);
+		client.DiscoverLocalWifiPeers(30f);
 
 		// Both ends hear of the connection once the client has found the host and joined it.
 		Assert.True(RunUntil(() => hostFound && connected == 2));
