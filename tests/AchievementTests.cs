@@ -5,7 +5,7 @@ public class AchievementTests : StandInTest
 	[Fact]
 	public void ABossDefeatedEarnsAnAchievementWhoseClaimPaysOnce()
 	{
-		MissionTests.StartGame();
+		StartGame();
 		int crystals = PlayerInfo.Instance.lifeCrystalBalance;
 		string claimable = null;
 		System.Action<EventParamsInfo> onClaimable = epi => claimable = (string)epi.value;

@@ -6,7 +6,7 @@ public class DailyChallengeTests : StandInTest
 	[Fact]
 	public void AWonDayMovesTheStreakOnAndAMissedDayStartsItAgain()
 	{
-		MissionTests.StartGame();
+		StartGame();
 		DailyChallengeManager daily = DailyChallengeManager.Instance;
 		PlayerInfo player = PlayerInfo.Instance;
 		int coins = player.coinBalance;

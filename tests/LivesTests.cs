@@ -7,8 +7,7 @@ public class LivesTests : StandInTest
 	[Fact]
 	public void AConsumedLifeComesBackAfterTheRefillTime()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 		int count = -1;
 		Action<EventParamsInfo> onCount = epi => count = (int)epi.value;
 		EventManager.Instance.AddListener(CharacterLifeManager.LIFE_COUNT_CHANGED, onCount);

@@ -4,19 +4,6 @@ using Xunit;
 
 public class MissionTests : StandInTest
 {
-	/// <summary>
-	/// A player's start on this test's empty save: PersistentDataManager loads once a process, so
-	/// its isLoaded flag is cleared first (by reflection, as SaveTests does), then GameManager
-	/// starts every loader and, a frame later, the mission managers open their missions.
-	/// </summary>
-	internal static void StartGame()
-	{
-		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
-		StandInLoop.RunFrame();
-	}
-
 	[Fact]
 	public void CoinsCollectedInARaceCompleteAMissionThatPaysItsRewardOnce()
 	{
@@ -41,7 +28,7 @@ public class MissionTests : StandInTest
 
 		// The payment is saved: the set opened again from the save starts the mission complete,
 		// and it pays nothing more.
-		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		ForgetSave();
 		PersistentDataManager.Load();
 		GeneralMissionManager.Instance.ClearActiveMissionSets();
 		GeneralMissionManager.Instance.GenerateMissions();

@@ -6,8 +6,7 @@ public class NotificationTests : StandInTest
 	[Fact]
 	public void AQueuedProgressNotificationGivesWayToTheMissionsCompletionWhichShowsOnce()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 		GameObject manager = (GameObject)Object.Instantiate(Resources.Load("NotificationManager"));
 		TextMeshPlus challengeTitle = manager.transform.Find("challengeTitle").GetComponent<TextMeshPlus>();
 		int shown = 0;

@@ -7,7 +7,7 @@ public class PopupTests : StandInTest
 	public void GuiManagerOpensAPopUpAndClosesIt()
 	{
 		// Windows open once the game has loaded its save.
-		PersistentDataManager.Load();
+		StartGame();
 		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(PopUpGO_RateUs), false, false);
 		StandInLoop.RunFrame();
 
@@ -26,7 +26,7 @@ public class PopupTests : StandInTest
 	[Fact]
 	public void APopUpByTypeAndAScreenByNameOpenFromTheirPrefabs()
 	{
-		PersistentDataManager.Load();
+		StartGame();
 		PopUpGOAbstract info = PopUpService.Instance.Create(PopupType.INFO);
 		StandInLoop.RunFrame();
 		Assert.IsType<PopUp_Information>(info);

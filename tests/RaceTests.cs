@@ -20,8 +20,7 @@ public class RaceTests : StandInTest
 			node.transform.parent = spline.transform;
 			node.transform.position = new Vector3(0f, 0f, 100f * i);
 		}
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 
 		GameManager.Instance.StartRace();
 		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();

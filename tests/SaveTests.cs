@@ -18,12 +18,11 @@ public class SaveTests : StandInTest
 	}
 
 	/// <summary>
-	/// The load a start makes. PersistentDataManager loads only once a process and has no call
-	/// that clears its isLoaded flag, so the flag is cleared here by reflection.
+	/// The load a start makes.
 	/// </summary>
 	private static void Load()
 	{
-		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		ForgetSave();
 		PersistentDataManager.Load();
 	}
 }

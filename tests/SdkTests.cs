@@ -32,8 +32,7 @@ public class SdkTests : StandInTest
 	[Fact]
 	public void FacebookLoginIsRefusedAndTheGameCarriesOnAsAGuest()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "FacebookManager: not logged in" && a.loadSuccess);
 		bool refused = false;
 		EventManager.GetInstance().AddListener(EventId.ON_FACEBOOK_CONNECTION_FAILED, delegate(EventParamsInfo epi) { refused = true; });

@@ -106,13 +106,12 @@ public class ShopTests : StandInTest
 	}
 
 	/// <summary>
-	/// A start's load of the save in this test's folder. PersistentDataManager loads once a process,
-	/// so its isLoaded flag is cleared by reflection, as SaveTests does.
+	/// A start's load of the save in this test's folder.
 	/// </summary>
 	private static void Reload()
 	{
 		PersistentDataManager.Clear();
-		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		ForgetSave();
 		PersistentDataManager.Load();
 	}
 }

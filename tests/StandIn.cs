@@ -8,7 +8,8 @@ using Xunit;
 
 /// <summary>
 /// Gives each test a fresh scene and a temporary folder for persistent data. The string table refuses
-/// a second instance in one process, so a start made by an earlier test (a loader's answer creates
+/// a second instance in one process, and PersistentDataManager loads once a process with no call that
+/// clears its isLoaded flag, so a start made by an earlier test (a loader's answer creates
 /// GameManager, which starts every loader) is forgotten too.
 /// </summary>
 public abstract class StandInTest : IDisposable
@@ -20,6 +21,27 @@ public abstract class StandInTest : IDisposable
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
 		StandInLoop.Reset();
 		typeof(LocalizationStringTable).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		ForgetSave();
+	}
+
+	/// <summary>
+	/// Lets the next PersistentDataManager.Load read the save in this test's folder again, as a new
+	/// start would.
+	/// </summary>
+	protected static void ForgetSave()
+	{
+		typeof(PersistentDataManager).GetField("isLoaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+	}
+
+	/// <summary>
+	/// The program's start: GameManager starts every loader and, a frame after loading, the managers
+	/// it created have started.
+	/// </summary>
+	protected static void StartGame()
+	{
+		new GameObject("GameManager").AddComponent<GameManager>();
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StandInLoop.RunFrame();
 	}
 
 	public void Dispose()

@@ -7,7 +7,7 @@ public class StateManagerTests : StandInTest
 	public void GoingBackToABufferedScreenMakesItCurrentAgain()
 	{
 		// Screens open once the game has loaded its save.
-		PersistentDataManager.Load();
+		StartGame();
 		// The boot scene's state manager; the title screen is preloaded under its holder, and
 		// neither screen shows the UI constants.
 		SPD_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<SPD_StateManager>();

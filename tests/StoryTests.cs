@@ -5,7 +5,7 @@ public class StoryTests : StandInTest
 	[Fact]
 	public void DuckingObstaclesCompletesTheStoryObjectiveThatAsksForIt()
 	{
-		MissionTests.StartGame();
+		StartGame();
 		MissionManager<StoryMissionManager>.MissionProgress ducks = StoryMissionManager.Instance.GetActiveMissions().Find(m => m.missionData.missionId == "story_1_1_ducks");
 		MissionManager<StoryMissionManager>.MissionProgress boss = StoryMissionManager.Instance.GetActiveMissions().Find(m => m.missionData.missionId == "story_1_1_boss");
 

@@ -6,8 +6,7 @@ public class TitleScreenTests : StandInTest
 	[Fact]
 	public void TheTitleScreensSettingsShopAndPlayButtonsOpenWhatTheirHandlersName()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
 		states.UIConstantsExceptions = new[] { (GameObject)Resources.Load("TitleScreen"), (GameObject)Resources.Load("WorldDrumScreen") };
 		states.SwitchScreen("TitleScreen");

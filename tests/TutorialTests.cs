@@ -29,7 +29,7 @@ public class TutorialTests : StandInTest
 	[Fact]
 	public void ATutorialMissionDoneOpensTheNextStage()
 	{
-		MissionTests.StartGame();
+		StartGame();
 		GeneralMissionManager missions = GeneralMissionManager.Instance;
 		missions.ActivateTutorialMissions();
 		Assert.Equal(new[] { "tut_jump" }, missions.GetActiveMissions().ConvertAll(m => m.missionData.missionId));

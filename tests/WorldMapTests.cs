@@ -18,8 +18,7 @@ public class WorldMapTests : StandInTest
 	[Fact]
 	public void AMapNodeShowsLockedOrOpenAndOpensItsTrackWhoseDashStartsTheRaceThatCompletesIt()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
+		StartGame();
 		MapNodeTemplate first = SpawnNode(DefinitionManager.Instance.GetNode(1, 0));
 		MapNodeTemplate second = SpawnNode(DefinitionManager.Instance.GetNode(1, 1));
 		F_Button firstStory = first.transform.Find("storyButton").GetComponent<F_Button>();

@@ -62,6 +62,7 @@ public class PauseScreen2 : F_Panel, F_EventListener
         musicButton.SetClickDelegate(MusicToggle);
         SetupAudioButtons();
         ResetPause();
+        PauseManager.Instance.PauseGame = true;
     }
 
     /// <summary>

@@ -89,7 +89,7 @@ namespace UnityEngine
 			return done();
 		}
 
-		// Destroys every object, for a fresh start in the same process (tests).
+		// Destroys every object and sets time back, for a fresh start in the same process (tests).
 		public static void Reset()
 		{
 			foreach (GameObject go in GameObject.all.ToArray())
@@ -97,6 +97,7 @@ namespace UnityEngine
 					go.DestroyNow();
 			pendingDestroy.Clear();
 			Time.time = 0f;
+			Time.timeScale = 1f;
 			Time.frameCount = 0;
 		}
 	}
