@@ -52,6 +52,34 @@ public class MultiplayerTests : StandInTest
 		Assert.Equal(new object[] { 3, "Kara", 1.5f }, handler.parameters);
 	}
 
+	private class EndPointPeer : FathomPeer
+	{
+		public System.Collections.Generic.List<System.Net.IPEndPoint> EndPoints { get { return IPEndPoints; } }
+	}
+
+	[Fact]
+	public void AClientJoiningLaterHearsOfThePeerThatJoinedBeforeIt()
+	{
+		System.Collections.Concurrent.ConcurrentBag<System.Net.IPEndPoint> joined = new System.Collections.Concurrent.ConcurrentBag<System.Net.IPEndPoint>();
+		FathomPeer.PlayerConnectedListener = delegate(NetConnection connection) { joined.Add(connection.RemoteEndPoint); };
+		FathomPeer.instance = new GameObject("Host").AddComponent<FathomPeer>();
+		FathomPeer.Discoverable = true;
+		FathomPeer.StartPeer(PeerType.Server, DashConstants.BUILD_VERSION, true, 2);
+		FathomPeer first = new GameObject("First").AddComponent<FathomPeer>();
+		FathomPeer.instance = first;
+		FathomPeer.StartPeer(PeerType.Client, DashConstants.BUILD_VERSION, true);
+		first.DiscoverLocalWifiPeers(30f);
+		Assert.True(RunUntil(() => joined.Count == 2));
+		System.Net.IPEndPoint firstAddress = System.Linq.Enumerable.First(joined, e => e.Port != 9999);
+
+		// The host tells the newcomer where the peers already with it are.
+		EndPointPeer second = new GameObject("Second").AddComponent<EndPointPeer>();
+		FathomPeer.instance = second;
+		FathomPeer.StartPeer(PeerType.Client, DashConstants.BUILD_VERSION, true);
+		second.DiscoverLocalWifiPeers(30f);
+		Assert.True(RunUntil(() => second.EndPoints.Contains(firstAddress)));
+	}
+
 	[Fact]
 	public void ABluetoothMessageWrittenReadsBackTheSameValues()
 	{

@@ -130,6 +130,7 @@ public class DailyChallengeManager : SingletonManager<DailyChallengeManager>, F_
 		if( DashGameManager.instance && DashGameManager.instance.IsPlaying == false )
 		{
 			PersistentDataManager.Save();
+			isSaveNeeded = false;
 		}
 	}
 	

@@ -637,6 +637,7 @@ public class FathomPeer : MonoBehaviour, iPeer
 			{
 				continue;
 			}
+			IPEndPoints.Add(newRecipient);
 		}
 	}
 	private void ProcessGameState(ref NetIncomingMessage inc_Msg)

@@ -88,6 +88,7 @@ public class GameManager : SingletonManager<GameManager>
 		_ = BundleDownloader.Instance;
 		_ = PromoSystem.Instance;
 		_ = PurchaseFailureHandlers.Instance;
+		Instantiate(Resources.Load("NotificationManager"));
 	}
 
 	/// <summary>

@@ -225,6 +225,10 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 			if (mission.missionData.statId == statId && (mission.missionData.statParameter == null || mission.missionData.statParameter == statParameter))
 			{
 				mission.completion = Mathf.Min(statValue / mission.missionData.statValue, 1f);
+				if (mission.completion < 1f)
+				{
+					F_Event.DispatchEvent(GENERAL_MISSION_PROGRESS, mission.missionData.missionId);
+				}
 				CheckMissionCompletion(mission.missionData.missionId, false);
 			}
 		}
