@@ -33,12 +33,8 @@ public class BillingTests : StandInTest
 		new ShopPurchasableManager().Start();
 		int coinsBefore = ChestRewardValues.instance.rewardableCoins;
 
-		// The coin pack's row, made as the shop screen makes it.
-		ShopPurchasable row = ((GameObject)Object.Instantiate(Resources.Load("Shop/ShopPurchasable"))).GetComponent<ShopPurchasable>();
-		row.Item = GameConfigurationManager.dictionaryShopItems[ShopMenuScreen.SECTION_COINS];
-		row.InitializeClasses();
+		PurchaseButton button = CoinPackButton();
 		StandInLoop.RunFrames(1);
-		PurchaseButton button = row.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
 
 		// A store success for a purchase the row never asked for grants nothing.
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
@@ -53,5 +49,38 @@ public class BillingTests : StandInTest
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
 		Assert.Equal(coinsBefore + 500, ChestRewardValues.instance.rewardableCoins);
+	}
+
+	[Fact]
+	public void AStoreFailureReachesOnlyTheButtonWhosePurchaseItIs()
+	{
+		PersistentDataManager.Load();
+		new PriceCatalogue().Start();
+		new ShopPurchasableManager().Start();
+		new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		PurchaseButton asked = CoinPackButton();
+		CoinPackButton();
+		StandInLoop.RunFrames(1);
+
+		// One row asks the store for the pack; the store reports it failed, twice.
+		asked.Purchase();
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_FAILURE, EventAction.FireAndForget, "spdash.coins.500");
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_FAILURE, EventAction.FireAndForget, "spdash.coins.500");
+		StandInLoop.RunFrames(2);
+
+		// The player is told once, by the button that asked.
+		PopUpGO_SimpleOk told = Assert.Single(Object.FindObjectsOfType<PopUpGO_SimpleOk>());
+		Assert.Equal(TextMeshPlus.StaticLookupTerm("l_book_of_rak_store_failure"), told.screenText.text);
+	}
+
+	/// <summary>
+	/// The coin pack's row, made as the shop screen makes it, and its purchase button.
+	/// </summary>
+	private static PurchaseButton CoinPackButton()
+	{
+		ShopPurchasable row = ((GameObject)Object.Instantiate(Resources.Load("Shop/ShopPurchasable"))).GetComponent<ShopPurchasable>();
+		row.Item = GameConfigurationManager.dictionaryShopItems[ShopMenuScreen.SECTION_COINS];
+		row.InitializeClasses();
+		return row.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
 	}
 }

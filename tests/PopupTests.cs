@@ -48,4 +48,33 @@ public class PopupTests : StandInTest
 		Assert.True(title.gameObject.activeInHierarchy && title.PanelLoaded);
 		Assert.Equal("ScreenChanged", changed);
 	}
+
+	[Fact]
+	public void APanelManagerPopupOpensItsWindowAndTheManagerOrTheWindowsAnswerClosesIt()
+	{
+		StartGame();
+		F_PanelManager panels = new GameObject("PanelManager").AddComponent<F_PanelManager>();
+
+		// A descriptor opens the window its settings name, through GuiManager.
+		panels.OpenPopup(new DealsPopup("track"));
+		DealsGOPopup deals = Object.FindObjectOfType<DealsGOPopup>();
+		Assert.Same(deals, panels.ActivePopup);
+		Assert.Equal(1, GuiManager.Instance.PopUpBeingShownCount);
+
+		// A window class opens over it from its prefab; closing closes the newest window.
+		PopUpGO_SimpleOk ok = panels.OpenPopup<PopUpGO_SimpleOk>();
+		ok.SetPopupData("l_116", "l_117", "l_115");
+		Assert.Same(ok, panels.ActivePopup);
+		panels.ClosePopup();
+		StandInLoop.RunFrame();
+		Assert.True(ok == null);
+		Assert.Same(deals, panels.ActivePopup);
+
+		// The window's own answer closes it too.
+		deals.transform.Find("noButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrame();
+		Assert.True(deals == null);
+		Assert.Null(panels.ActivePopup);
+		Assert.Equal(0, GuiManager.Instance.PopUpBeingShownCount);
+	}
 }

@@ -25,4 +25,23 @@ public class PromoTests : StandInTest
 		Assert.Equal(500, coins.amount);
 		Assert.Equal(1, GuiManager.Instance.PopUpBeingShownCount);
 	}
+
+	[Fact]
+	public void TheShopAndTheMapShowTheirOwnPromos()
+	{
+		StartGame();
+		PriceCatalogue.CurrencyEntry coins = PriceCatalogue.GetCurrencyEntry("spdash.coins.500");
+
+		// The opened shop shows the coin sale.
+		GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		Assert.Equal(750, coins.amount);
+
+		// The world map ends it, and offers the story that the sale's flag opens.
+		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
+		states.UIConstantsExceptions = new[] { (GameObject)Resources.Load("WorldDrumScreen") };
+		states.SwitchScreen("WorldDrumScreen");
+		StandInLoop.RunFrames(2);
+		Assert.Equal(500, coins.amount);
+		Assert.NotNull(Object.FindObjectOfType<CharacterStoryLockedScreen>());
+	}
 }

@@ -88,10 +88,8 @@ public class ShopTests : StandInTest
 	[Fact]
 	public void ACoinBundleTheWalletCannotCoverIsRefusedAndGrantsNothing()
 	{
-		PersistentDataManager.Load();
-		new PriceCatalogue().Start();
-		new ShopPurchasableManager().Start();
-		new CarouselItemsInfo().Start();
+		// The shop it opens shows the promos, which the start loads.
+		StartGame();
 		int chestCoins = ChestRewardValues.instance.rewardableCoins;
 
 		// The pack of boxes costs 500 coins; 100 don't cover it, and the shop opens at its coins.

@@ -19,6 +19,9 @@ public class TitleScreenTests : StandInTest
 		title.transform.Find("shopButton").GetComponent<F_Button>().Click();
 		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
 		Assert.True(title.transform.Find("shopSelectedState").gameObject.activeSelf);
+		// Leaving the shop for its coins hands the shop button back.
+		Object.FindObjectOfType<ShopMenuScreen>().GoToCurrencySection(new EventParamsInfo(ShopMenuScreen.CurrencySection.Coins));
+		Assert.False(title.transform.Find("shopSelectedState").gameObject.activeSelf);
 
 		// Play leaves the title screen for the world drum.
 		title.transform.Find("playButton").GetComponent<F_Button>().Click();

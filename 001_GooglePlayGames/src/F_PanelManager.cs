@@ -6,7 +6,7 @@ using UnityEngine;
 
 /// <summary>
 /// The menus' panel manager: goes to panels through F_StateManager (a panel name is the name of
-/// its screen prefab), and keeps the open popups on a stack whose top is ActivePopup.
+/// its screen prefab), and keeps the windows of the popups it opened, newest last, as ActivePopup.
 /// </summary>
 public class F_PanelManager : BaseMonoBehaviour
 {
@@ -16,7 +16,7 @@ public class F_PanelManager : BaseMonoBehaviour
 
 	public tk2dCamera panelCam;
 
-	private readonly Stack<PopUpAbstract> popups = new Stack<PopUpAbstract>();
+	private readonly List<PopUpAbstract> popups = new List<PopUpAbstract>();
 
 	public F_PanelResizer Resizer { get; } = new F_PanelResizer();
 
@@ -30,7 +30,7 @@ public class F_PanelManager : BaseMonoBehaviour
 
 	public PopUpAbstract ActivePopup
 	{
-		get { return popups.Count > 0 ? popups.Peek() : null; }
+		get { return popups.Count > 0 ? popups[popups.Count - 1] : null; }
 	}
 
 	protected override void Awake()
@@ -54,14 +54,23 @@ public class F_PanelManager : BaseMonoBehaviour
 		F_StateManager.self.SwitchScreen(panelName);
 	}
 
+	/// <summary>
+	/// A descriptor opens the window it names through GuiManager; a window made beforehand opens as
+	/// it is. Either way the window's exit closes it.
+	/// </summary>
 	public void OpenPopup(PopUpAbstract popup)
 	{
-		popups.Push(popup);
+		PopUpGOAbstract window = popup as PopUpGOAbstract ?? popup.OpenPopUpWindow();
+		window._exitCallback = delegate { ClosePopup(window); };
+		popups.Add(window);
 	}
 
+	/// <summary>
+	/// A window class is made from its prefab, a descriptor with new.
+	/// </summary>
 	public T OpenPopup<T>() where T : PopUpAbstract, new()
 	{
-		T popup = new T();
+		T popup = typeof(PopUpGOAbstract).IsAssignableFrom(typeof(T)) ? ComponentSpawner.Create<T>() : new T();
 		OpenPopup(popup);
 		return popup;
 	}
@@ -86,7 +95,13 @@ public class F_PanelManager : BaseMonoBehaviour
 	public void ClosePopup()
 	{
 		if (popups.Count > 0)
-			popups.Pop();
+			ClosePopup((PopUpGOAbstract)ActivePopup);
+	}
+
+	private void ClosePopup(PopUpGOAbstract window)
+	{
+		popups.Remove(window);
+		GuiManager.Instance.Close(window);
 	}
 
 	public void ParametrizedFunction(string[] parameters, Action<string[]> function)

@@ -88,6 +88,8 @@ public class GameManager : SingletonManager<GameManager>
 		_ = BundleDownloader.Instance;
 		_ = PromoSystem.Instance;
 		_ = PurchaseFailureHandlers.Instance;
+		_ = SingletonManager<LeaderboardManager>.Instance;
+		_ = SingletonManager<RewardManager>.Instance;
 	}
 
 	/// <summary>

@@ -31,6 +31,16 @@ public abstract class PopUpAbstract : BaseMonoBehaviour
 	}
 
 	/// <summary>
+	/// Opens, through GuiManager, the window that SetPopUpSettings names, with its parameters.
+	/// </summary>
+	internal PopUpGOAbstract OpenPopUpWindow()
+	{
+		SetPopUpSettings();
+		popUp = GuiManager.InitializeAndOpenPopUp(System.Type.GetType(popUpName), false, false, parameterObjects);
+		return popUp;
+	}
+
+	/// <summary>
 	/// Shows the displayer's popup alongside this one.
 	/// </summary>
 	public void AddToStateContext(CustomPopupDisplayer displayer)

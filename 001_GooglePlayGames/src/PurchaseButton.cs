@@ -262,6 +262,8 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 		unavailableButton.OnClick += OnUnavailableClick;
 
 		EventManager.Instance.AddListener(PaymentManager.PURCHASE_SUCCESS, OnPurchaseSuccess);
+		EventManager.Instance.AddListener(PaymentManager.PURCHASE_FAILURE, OnPurchaseFailure);
+		EventManager.Instance.AddListener(PaymentManager.PURCHASE_CANCELLED, OnPurchaseCancelled);
 	}
 
 	protected override void OnDestroy()
@@ -269,6 +271,8 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 		base.OnDestroy();
 		EventManager.Instance.RemoveListener(PurchasableItemsManager.CURRENCY_CHANGE, OnCurrencyChange);
 		EventManager.Instance.RemoveListener(PaymentManager.PURCHASE_SUCCESS, OnPurchaseSuccess);
+		EventManager.Instance.RemoveListener(PaymentManager.PURCHASE_FAILURE, OnPurchaseFailure);
+		EventManager.Instance.RemoveListener(PaymentManager.PURCHASE_CANCELLED, OnPurchaseCancelled);
 	}
 
 	#endregion
@@ -470,27 +474,41 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	}
 
 	/// <summary>
-	/// The store's success answers only the purchase this button has in progress, the product id
-	/// being the event's value; once answered it is no longer in progress.
+	/// The store's success, failure or cancel answers only the purchase this button has in
+	/// progress, the product id being the event's value; once answered it is no longer in progress.
 	/// </summary>
-	private void OnPurchaseSuccess(EventParamsInfo epi)
+	private bool AnswersPurchaseInProgress(EventParamsInfo epi)
 	{
 		if (string.IsNullOrEmpty(purchaseInProgressId) || purchaseInProgressId != epi.value as string)
 		{
-			return;
+			return false;
 		}
 		purchaseInProgressId = null;
-		PurchaseSuccess();
+		return true;
+	}
+
+	private void OnPurchaseSuccess(EventParamsInfo epi)
+	{
+		if (AnswersPurchaseInProgress(epi))
+		{
+			PurchaseSuccess();
+		}
 	}
 
 	private void OnPurchaseFailure(EventParamsInfo epi)
 	{
-		PurchaseFailure(PurchaseFailureReason.NO_CONNECTION_TO_STORE);
+		if (AnswersPurchaseInProgress(epi))
+		{
+			PurchaseFailure(PurchaseFailureReason.NO_CONNECTION_TO_STORE);
+		}
 	}
 
 	private void OnPurchaseCancelled(EventParamsInfo epi)
 	{
-		PurchaseFailure(PurchaseFailureReason.PURCHASE_CANCELLED);
+		if (AnswersPurchaseInProgress(epi))
+		{
+			PurchaseFailure(PurchaseFailureReason.PURCHASE_CANCELLED);
+		}
 	}
 
 	private void OnReconnect(EventParamsInfo epi)

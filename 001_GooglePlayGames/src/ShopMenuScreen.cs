@@ -194,14 +194,19 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
     {
         base.OnDestroy();
         IsOpen = false;
+        EventManager.Instance.RemoveHandler(this);
     }
 
     /// <summary>
     /// Population runs as a coroutine so the layout passes can wait between steps. The parameters
-    /// are not read.
+    /// are not read. A row that opens or closes lays the shop out again; the promos see the shop.
     /// </summary>
     public override void CreatePopUpWindow(params object[] parameters)
     {
+        EventManager.Instance.AddListener(ShopPurchasable.EXPAND_ITEM_CHANGED, OnExpandItemChange);
+        EventManager.Instance.PostEvent(SHOP_SCREEN_ACTIVATE);
+        EventManager.Send(EventId.ShopEntered);
+        PromoSystem.Instance.EvaluateForPlacement("shop");
         StartCoroutine(PopulateItems());
     }    
 
@@ -821,6 +826,8 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
         base.ExitPanel(parameters);
         IsOpen = false;
         EventManager.Instance.RemoveHandler(this);
+        EventManager.Instance.PostEvent(EXIT_SHOP);
+        EventManager.Send(EventId.ShopExited);
         AnalyticsManager.Instance.SendScreenView(ScreenViewEventArgs.ScreenType.Clicked_Shop_To_Lobby);
         hasExited = false;
     }

@@ -128,6 +128,7 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 			FacebookLoginCheckManager.Instance.DockCheck(ScreenID.WORLD_DRUM, "OnDockLoad");
 
 		CheckDisplayVideosButton();
+		PromoSystem.Instance.EvaluateForPlacement("map");
 	}
 
 	private void Update()
