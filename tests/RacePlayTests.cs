@@ -83,6 +83,30 @@ public class RacePlayTests : StandInTest
 	}
 
 	[Fact]
+	public void ABoostingRacerSmashesABreakableObstacleAndOnceTheBoostEndsIsHitByOne()
+	{
+		Spline spline = Track();
+		TrackGlidewing player = Racer(DashConstants.PLAYER, spline, 0f);
+		GameObject carried = new GameObject("boost");
+		carried.transform.parent = player.transform;
+		BoostWeapon boost = carried.AddComponent<BoostWeapon>();
+		Obstacle[] breakables = new Obstacle[2];
+		for (int i = 0; i < 2; i++)
+		{
+			breakables[i] = new GameObject("Breakable" + i).AddComponent<Obstacle>();
+			breakables[i].Breakable = true;
+		}
+		StandInLoop.RunFrame();
+		Collider body = player.GetComponent<Collider>();
+
+		boost.ActivateWeapon(1f);
+		Assert.Equal(1, Count(Obstacle.BREAKER_OBSTACLE_SMASH_EVENT, () => breakables[0].SendMessage("OnTriggerEnter", body)));
+
+		boost.TurnOffPowerUp();
+		Assert.Equal(1, Count(DashConstants.GLIDER_TAKE_DAMAGE, () => breakables[1].SendMessage("OnTriggerEnter", body)));
+	}
+
+	[Fact]
 	public void AMissileFiredAtARacerReachesItAndSlowsIt()
 	{
 		PersistentDataManager.Load();

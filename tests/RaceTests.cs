@@ -34,5 +34,9 @@ public class RaceTests : StandInTest
 		StandInLoop.RunFrames(90);
 		Assert.Equal(startZ + TrackGlidewing.FATHOM_SCALE * 90 * StandInLoop.Step, rider.transform.position.z, 2);
 		Assert.Equal(1, rider.currentNode.nodeIndex);
+
+		// Each distanceThreshold the rider has covered scores.
+		ScoreManager score = ScoreManager.Instance;
+		Assert.Equal((int)(rider.transform.position.z / score.distanceThreshold) * score.pointsForEveryDistanceThreshold, RunInfo.score);
 	}
 }

@@ -66,6 +66,29 @@ public class TrackTests : StandInTest
 	}
 
 	[Fact]
+	public void ATilesSoundSourcePlaysOnceTheTileIsPlacedAndEndsWhenTheTileGoes()
+	{
+		// The tile's waterfall sound, as its prefab holds it.
+		GameObject prefab = (GameObject)Resources.Load("RandomAudioDispatcher");
+		RandomAudioDispatcher sounds = prefab.GetComponent<RandomAudioDispatcher>();
+		sounds.soundsToPlay.Add(DashConstants.Sound.Waterfall);
+		sounds.soundWeights.Add(1f);
+		List<string> sent = new List<string>();
+		Action<EventParamsInfo> record = epi => sent.Add(epi.eventType + " " + epi.GetString("fileName"));
+		F_Event.RegisterEventListener(SPD_AudioLogic.ENVIRONMENTAL_AUDIO, record);
+		F_Event.RegisterEventListener(SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO, record);
+
+		GameObject tile = new GameObject("Tile");
+		Object.Instantiate(prefab, tile.transform);
+		StandInLoop.RunFrames(2);
+		tile.SetActive(false);
+		F_Event.RemoveEventListener(SPD_AudioLogic.ENVIRONMENTAL_AUDIO, record);
+		F_Event.RemoveEventListener(SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO, record);
+
+		Assert.Equal(new[] { SPD_AudioLogic.ENVIRONMENTAL_AUDIO + " Waterfall", SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO + " Waterfall" }, sent);
+	}
+
+	[Fact]
 	public void TheFollowCameraTakesTheTightenStateWhenThePlayerEntersADiveArea()
 	{
 		// The camera rig's states, as its prefab holds them.

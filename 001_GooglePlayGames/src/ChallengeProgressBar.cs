@@ -198,7 +198,7 @@ public class ChallengeProgressBar : BaseMonoBehaviour, F_EventListener
 	/// </summary>
 	private void HandleAnimationPause(EventParamsInfo epi)
 	{
-		bool paused = epi.value is bool && (bool)epi.value;
+		bool paused = epi is ContinueScreenTParamInfo && ((ContinueScreenTParamInfo)epi).Value;
 		enabled = !paused;
 		if (currentlyAnimatingEntry != null && currentlyAnimatingEntry.glow != null)
 			currentlyAnimatingEntry.glow.enabled = !paused;

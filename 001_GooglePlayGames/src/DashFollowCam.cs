@@ -88,6 +88,7 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 	void OnEnable()
 	{
 		camLogic.OnEnable();
+		F_EventManager.AddListener(CONTINUE_SCREEN_TOGGLE, HandleContinueScreenToggle);
 	}
 	
 	void OnDisable()
@@ -99,6 +100,7 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 		}
 		
 		camLogic.OnDestroy();
+		F_EventManager.RemoveListener(CONTINUE_SCREEN_TOGGLE, HandleContinueScreenToggle);
 	}
 
 	public void PlayAnimation(string animName, bool forcePlay = false)

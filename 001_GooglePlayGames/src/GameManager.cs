@@ -88,6 +88,13 @@ public class GameManager : SingletonManager<GameManager>
 		_ = BundleDownloader.Instance;
 		_ = PromoSystem.Instance;
 		_ = PurchaseFailureHandlers.Instance;
+		F_Event.RegisterEventListener(EventId.RaceStart.ToString(), RaceStartEvent);
+	}
+
+	protected override void OnDestroy()
+	{
+		F_Event.RemoveEventListener(EventId.RaceStart.ToString(), RaceStartEvent);
+		base.OnDestroy();
 	}
 
 	/// <summary>
@@ -176,6 +183,14 @@ public class GameManager : SingletonManager<GameManager>
 			mPlayer = racer.AddComponent<TrackGlidewing>();
 		}
 		StartCoroutine(StartWhenOnTrack(mPlayer.GetComponent<SplineMover>()));
+	}
+
+	/// <summary>
+	/// A race asked for by the menus (a special event's start) starts here.
+	/// </summary>
+	private void RaceStartEvent(EventParamsInfo epi)
+	{
+		StartRace();
 	}
 
 	private System.Collections.IEnumerator StartWhenOnTrack(SplineMover mover)

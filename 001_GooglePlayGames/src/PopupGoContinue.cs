@@ -30,6 +30,7 @@ public class PopupGoContinue : PopUpGOAbstract
 		quitArea.SetClickDelegate(AccelerateTimeout);
 		purchaseButton.purchaseMade += OnPurchaseMade;
 		purchaseButton.PurchaseFailedHandler += OnPurchaseFailure;
+		F_EventManager.SendEvent(DashFollowCam.CONTINUE_SCREEN_TOGGLE, new ContinueScreenTParamInfo { Value = true });
 	}
 	
 	protected void Update()
@@ -72,6 +73,7 @@ public class PopupGoContinue : PopUpGOAbstract
 
     protected override void ExitPanel(string[] parameters)
     {
+        F_EventManager.SendEvent(DashFollowCam.CONTINUE_SCREEN_TOGGLE, new ContinueScreenTParamInfo { Value = false });
         if (_exitCallback != null)
 		{
 			_exitCallback(parameters);
@@ -91,6 +93,7 @@ public class PopupGoContinue : PopUpGOAbstract
 	
 	private void ExitYes()
 	{
+		F_EventManager.SendEvent("PlayerContinuedPlaying");
 		YesButtonCallback();
     }
 

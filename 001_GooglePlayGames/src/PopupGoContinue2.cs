@@ -204,6 +204,7 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
         
 		Data.MissionProgress.ResetVelociBotCount();
         deathTime = Time.realtimeSinceStartup;
+        F_EventManager.SendEvent(DashFollowCam.CONTINUE_SCREEN_TOGGLE, new ContinueScreenTParamInfo { Value = true });
     }
     
     private void OnPurchaseButton(F_Button button)
@@ -354,10 +355,12 @@ public partial class PopupGoContinue2 : PopUpGOAbstract
         evtMgr.RemoveListener(EventId.ShopEntered, ShopEntered);
         evtMgr.RemoveListener(EventId.ShopExited, ShopExited);
         evtMgr.RemoveListener(EventId.BeginTutorialStep, UnpauseForTutorial);
+        F_EventManager.SendEvent(DashFollowCam.CONTINUE_SCREEN_TOGGLE, new ContinueScreenTParamInfo { Value = false });
 
         if(s == CONTINUE_POPUP)
         {
             DismissGreyOverlay();
+            F_EventManager.SendEvent("PlayerContinuedPlaying");
 
             if(!isPoppingUp)
             {

@@ -34,5 +34,9 @@ public class SplineObserver : ForeverObserver {
         }
         SplineGroup.StartingGroup = sg;
         startingGroup = sg;
+        if (sg != null)
+        {
+            sg.isStartingGroup = true;
+        }
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// moves (jumping, ducking...), its lap, the car leading the race and the distance it has covered,
 /// and plays its rider's animations.
 /// </summary>
-public class TrackGlidewing : SimpleGlidewing
+public class TrackGlidewing : SimpleGlidewing, F_EventListener
 {
 	/// <summary>
 	/// A glider's base speed, in world units per second.
@@ -46,6 +46,13 @@ public class TrackGlidewing : SimpleGlidewing
 		racerContainer = transform;
 		splineMover = GetComponent<SplineMover>();
 		rider = GetComponentInChildren<Animator>();
+		// The racer's own moves, sent by it, set and clear its flags.
+		ListenFor(GameManager.JUMP_START, epi => jumping |= epi.sender == gameObject);
+		ListenFor(GameManager.JUMP_END, epi => jumping &= epi.sender != gameObject);
+		ListenFor(GameManager.DUCK_START, epi => ducking |= epi.sender == gameObject);
+		ListenFor(GameManager.DUCK_END, epi => ducking &= epi.sender != gameObject);
+		ListenFor(GameManager.ACTIVATE_BOOST, epi => boosting |= epi.sender == gameObject);
+		ListenFor(GameManager.DEACTIVATE_BOOST, epi => boosting &= epi.sender != gameObject);
 	}
 
 	protected override void Start()
@@ -57,8 +64,12 @@ public class TrackGlidewing : SimpleGlidewing
 	protected override void Update()
 	{
 		base.Update();
-		Distance += (transform.position - lastPosition).magnitude;
+		float delta = (transform.position - lastPosition).magnitude;
+		Distance += delta;
 		lastPosition = transform.position;
+		// The distance the player rides counts for its run: the score, the stats, the challenge bar.
+		if (splineMover != null && splineMover.moving && CompareTag(DashConstants.PLAYER))
+			F_EventManager.SendEvent(ScoreManager.DISTANCE_TRAVELED, new EventParamsInfo(delta) { sender = gameObject });
 	}
 
 	/// <summary>

@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class RaceFlowTests : StandInTest
+{
+	// A tile's spline group with one straight spline, its group unmarked, as the tile holds it.
+	private static SplineGroup Tile()
+	{
+		SplineGroup group = new GameObject("Tile").AddComponent<SplineGroup>();
+		Spline spline = new GameObject("Spline").AddComponent<Spline>();
+		spline.transform.parent = group.transform;
+		group.splines = new List<Spline> { spline };
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject node = new GameObject("Node" + i, typeof(Node));
+			node.transform.parent = spline.transform;
+			node.transform.position = new Vector3(0f, 0f, 100f * i);
+		}
+		return group;
+	}
+
+	[Fact]
+	public void TheSpawnedTilesSplineGroupBecomesTheStartingOneAndTheRaceStartsOnIt()
+	{
+		SplineGroup first = Tile();
+		SplineGroup second = Tile();
+		SplineObserver observer = new GameObject("Spawner").AddComponent<SplineObserver>();
+		observer.TileInstantiated(first.gameObject, first.gameObject, first.transform);
+		Assert.True(first.isStartingGroup);
+		observer.TileInstantiated(second.gameObject, second.gameObject, second.transform);
+		Assert.False(first.isStartingGroup);
+		StartGame();
+
+		GameManager.Instance.StartRace();
+
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Assert.Same(second.splines[0], rider.currentSpline);
+	}
+
+	[Fact]
+	public void StartingASpecialEventStartsTheRace()
+	{
+		Tile().isStartingGroup = true;
+		StartGame();
+
+		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
+		Assert.True(StandInLoop.RunUntil(() => GameState.Instance.CurrentEventState == GameState.IN_PROGRESS, 10));
+		Assert.True(GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving);
+	}
+
+	[Fact]
+	public void ContinuingFromTheContinueScreenClearsWhatThePlayerCrashedIntoAndTheCameraWidensBack()
+	{
+		// The camera rig's base state, as its prefab holds it.
+		GameObject prefab = (GameObject)Resources.Load("DashFollowCam");
+		prefab.GetComponent<DashFollowCam>().baseState = new DashCamState("Normal", CamStateFlag.AI, 1f, 1f, 10f, 4f, 0f, 0f, 0f, 0f, 60f, 1f);
+		GameDataMinigame.Instance.m_GameStarted = true;
+		DashFollowCam cam = ((GameObject)Object.Instantiate(prefab)).GetComponent<DashFollowCam>();
+		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
+		GameObject wreck = new GameObject("Wreck", typeof(DeactivateOnPlayerDie));
+		// The player holds a save.
+		PlayerPrefs.SetInt(GameSettings.SAVE_COUNTER, 1);
+		StandInLoop.RunFrame();
+
+		GuiManager.OpenPopUp(typeof(PopupGoContinue2), false);
+		Assert.Equal(DashFollowCam.CONTINUE_SCREEN_FOV, cam.camera.fieldOfView);
+		Object.FindObjectOfType<PopupGoContinue2>().transform.Find("saveMeButton").GetComponent<F_Button>().Click();
+
+		Assert.False(wreck.activeSelf);
+		Assert.Equal(60f, cam.camera.fieldOfView);
+		cam.gameObject.SetActive(false);
+	}
+}
