@@ -91,6 +91,13 @@ public class GameManager : SingletonManager<GameManager>
 		_ = SingletonManager<LeaderboardManager>.Instance;
 		_ = SingletonManager<RewardManager>.Instance;
 		Instantiate(Resources.Load("NotificationManager"));
+		F_Event.RegisterEventListener(EventId.RaceStart.ToString(), RaceStartEvent);
+	}
+
+	protected override void OnDestroy()
+	{
+		F_Event.RemoveEventListener(EventId.RaceStart.ToString(), RaceStartEvent);
+		base.OnDestroy();
 	}
 
 	/// <summary>
@@ -179,6 +186,14 @@ public class GameManager : SingletonManager<GameManager>
 			mPlayer = racer.AddComponent<TrackGlidewing>();
 		}
 		StartCoroutine(StartWhenOnTrack(mPlayer.GetComponent<SplineMover>()));
+	}
+
+	/// <summary>
+	/// A race asked for by the menus (a special event's start) starts here.
+	/// </summary>
+	private void RaceStartEvent(EventParamsInfo epi)
+	{
+		StartRace();
 	}
 
 	private System.Collections.IEnumerator StartWhenOnTrack(SplineMover mover)
