@@ -103,6 +103,23 @@ public class ShopTests : StandInTest
 		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
 	}
 
+	[Fact]
+	public void TappingARidersPerkInThePerkListOpensThePerksWindowOnThatRider()
+	{
+		StartGame();
+		new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		VisualPerkPopulator list = ((GameObject)Object.Instantiate(Resources.Load("VisualPerkPopulator"))).GetComponent<VisualPerkPopulator>();
+		CharacterPerkDefinition billy = PerkInterface.GetAllPerksProcessed().Find(perk => perk.character.name == "Billy");
+
+		list.ContainerTapped(billy, null);
+
+		PerksGOPopup window = Object.FindObjectOfType<PerksGOPopup>();
+		Assert.Equal("Every coin counts double", window.transform.Find("perkDescription").GetComponent<TextMeshPlus>().text);
+		F_PanelManager.Instance.ClosePopup();
+		StandInLoop.RunFrame();
+		Assert.Null(Object.FindObjectOfType<PerksGOPopup>());
+	}
+
 	/// <summary>
 	/// A start's load of the save in this test's folder.
 	/// </summary>

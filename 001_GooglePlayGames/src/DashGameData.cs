@@ -19,8 +19,12 @@ public class DashGameData
 	public DashGameData()
 	{
 		JSONNode data = JSON.Parse(Resources.Load<TextAsset>(GAME_DATA_ASSETNAME).text);
-		data["gliders"].ToDictionary(ref Gliders);
-		data["riders"].ToDictionary(ref Riders);
+		Dictionary<string, GliderDefinition> gliders = null;
+		Dictionary<string, RiderDefinition> riders = null;
+		data["gliders"].ToDictionary(ref gliders);
+		data["riders"].ToDictionary(ref riders);
+		Gliders = gliders.ToDictionary(pair => pair.Key, pair => (CharacterDefinition)pair.Value);
+		Riders = riders.ToDictionary(pair => pair.Key, pair => (CharacterDefinition)pair.Value);
 		ownedAbilities = data["ownedAbilities"].AsArray.linqList.Select(ability => ability.Value).ToArray();
 		foreach (KeyValuePair<string, JSONNode> track in data["tracks"].AsObject)
 		{
