@@ -216,7 +216,7 @@ public class AssetBundleLoader : SingletonManager<AssetBundleLoader>
             binaryLoadingThread.Start();
             binaryLoadingThread.Join();
             if (gotBinaryData)
-                this.bundle = new AssetBundle();
+                this.bundle = AssetBundle.CreateFromMemoryImmediate(binaryData);
             isDone = true;
         }
 

@@ -197,12 +197,10 @@ public class DashCameraLogic : F_EventListener
 	
 	private void SuperJumpCanceledEvent(EventParamsInfo epi)
 	{
-		// A cancelled super jump ends as a landing does: the jump offset and NIS camera go.
+		// A cancelled super jump ends as a mega jump's landing does, and the jump offset goes.
 		cam.isJumping = false;
 		cam.SetJumpOffset(0.0f);
-		cam.HardSetRampOffset(0);
-		cam.NIS_Cam.gameObject.SetActive(false);
-		cam.SetEase(true);
+		MegaJumpLandEvent(epi);
 	}
 	
 	// Called when player ducks.

@@ -15,4 +15,9 @@ public class DeactivateOnPlayerDie : BaseMonoBehaviour, F_EventListener {
 		// What the player died on is out of the way when the run goes on.
 		gameObject.SetActive(false);
 	}
+
+	protected override void OnDestroy() {
+		F_Event.RemoveListener(this);
+		base.OnDestroy();
+	}
 }    

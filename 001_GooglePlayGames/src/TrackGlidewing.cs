@@ -61,6 +61,15 @@ public class TrackGlidewing : SimpleGlidewing, F_EventListener
 		lastPosition = transform.position;
 	}
 
+	/// <summary>
+	/// The racer's flags stop listening with it.
+	/// </summary>
+	protected override void OnDestroy()
+	{
+		F_Event.RemoveListener(this);
+		base.OnDestroy();
+	}
+
 	protected override void Update()
 	{
 		base.Update();

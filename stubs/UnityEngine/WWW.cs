@@ -81,6 +81,11 @@ namespace UnityEngine
 	// An asset bundle holds no assets here: every load answers with nothing.
 	public class AssetBundle : Object
 	{
+		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+		{
+			return new AssetBundle();
+		}
+
 		public Object[] LoadAll(Type type)
 		{
 			return new Object[0];
