@@ -1,4 +1,3 @@
-using System.Reflection;
 using Xunit;
 
 public class SaveTests : StandInTest

@@ -47,7 +47,7 @@ public partial class ChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 	/// <summary>
 	/// The score bonuses the rider's perks and the player's level give and their total, the coin
 	/// bonus with the coin doubler's, and the doubler's button, which buys it while the player
-	/// has none. A level-up or a doubler granted while open updates the window.
+	/// has none. A doubler granted while open ticks the button; a level-up closes the window.
 	/// </summary>
 	private void UpdateProfileStats()
 	{

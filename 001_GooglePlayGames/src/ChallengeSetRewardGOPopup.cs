@@ -82,7 +82,6 @@ public class ChallengeSetRewardGOPopup : PopUpGOAbstract, F_EventListener
 		F_Event.RegisterEventListener(FacebookManager.LOGIN_COMPLETE, this, FBLoginComplete);
 		F_Event.RegisterEventListener(FacebookManager.POST_COMPLETE, this, PostSucceeded);
 		F_Event.RegisterEventListener(FacebookManager.POST_FAILED, this, PostFailed);
-		F_Event.RegisterEventListener("TwitterPostSucceeded", this);
 	}
 
 	/// <summary>

@@ -224,8 +224,11 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 		{
 			if (mission.missionData.statId == statId && (mission.missionData.statParameter == null || mission.missionData.statParameter == statParameter))
 			{
+				float reached = mission.completion * mission.missionData.statValue;
 				mission.completion = Mathf.Min(statValue / mission.missionData.statValue, 1f);
-				if (mission.completion < 1f)
+				// The progress is told each time the stat passes a step of the mission's increment.
+				int increment = mission.missionData.progressNotificationIncrement;
+				if (mission.completion < 1f && increment > 0 && (int)(statValue / increment) > (int)(reached / increment))
 				{
 					F_Event.DispatchEvent(GENERAL_MISSION_PROGRESS, mission.missionData.missionId);
 				}

@@ -175,19 +175,6 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 		F_Event.RegisterEventListener(SummaryScreen.GAMESUMMARY_SCREEN_ACTIVE, this, ScreenActivated);
 		F_Event.RegisterEventListener(ShopMenuScreen.SHOP_SCREEN_ACTIVATE, this, ScreenActivated);
 		F_Event.RegisterEventListener(TitleScreen.TITLESCREEN_INACTIVE, this, ScreenDismissed);
-
-		// Events that no constant names are sent under the handler's own name.
-		F_Event.RegisterEventListener("OnPvpRaceFinished", this);
-		F_Event.RegisterEventListener("OnPlatformTravelMeter", this);
-		F_Event.RegisterEventListener("OnPlayerUsedBoostPad", this);
-		F_Event.RegisterEventListener("OnWindCrystalUsed", this);
-		F_Event.RegisterEventListener("OnMagnetUsed", this);
-		F_Event.RegisterEventListener("OnPointDoublerUsed", this);
-		F_Event.RegisterEventListener("OnMysteryBoxCollectedInGame", this);
-		F_Event.RegisterEventListener("OnParticipatedInEvent", this);
-		F_Event.RegisterEventListener("OnEventChallengeSetComplete", this);
-		F_Event.RegisterEventListener("DoublerActiveEventHandler", this, OnScoreDoublerActive);
-		F_Event.RegisterEventListener("DoublerDeActiveEventHandler", this, OnScoreDoublerDeactive);
 	}
 	
 	/// <summary>
@@ -299,12 +286,7 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 		generalMissionSets = new List<MissionSetData>();
 		foreach(JSONNode n in root["generalMissions"])
 		{
-			MissionSetData missionSet = new MissionSetData(n);
-			generalMissionSets.Add(missionSet);
-			foreach(MissionData mission in missionSet.missions)
-			{
-				generalMissionLookup[mission.missionId] = mission;
-			}
+			generalMissionSets.Add(new MissionSetData(n));
 		}
 	}
 	
@@ -318,10 +300,13 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 		// stands for.
 		foreach(KeyValuePair<string, JSONNode> n in settings["zoneMissions"].AsObject)
 		{
-			MissionData mission;
-			if (generalMissionLookup.TryGetValue(n.Value, out mission))
+			foreach(MissionSetData missionSet in generalMissionSets)
 			{
-				generalMissionLookup[n.Key] = mission;
+				MissionData mission = missionSet.missions.Find(item => item.missionId == n.Value);
+				if (mission != null)
+				{
+					generalMissionLookup[n.Key] = mission;
+				}
 			}
 		}
 	}
@@ -447,7 +432,6 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 	private void OnGameStart(EventParamsInfo epi)
 	{
 		IncrementStatIfPlayer(epi.sender, "game_started", 1f, null);
-		ResetSingleRunMissions();
 	}
 	
 	/// <summary>

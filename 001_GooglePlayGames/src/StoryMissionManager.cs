@@ -29,8 +29,6 @@ public class StoryMissionManager : MissionManager<StoryMissionManager>
 	
 	public StoryMissionManager()
 	{
-		// As in AchievementManager, Init runs before any Start method on this object.
-		this.Init();
 	}
 	
 	public override void GenerateMissions() 
