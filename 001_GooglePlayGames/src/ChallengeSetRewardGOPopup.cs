@@ -73,11 +73,7 @@ public class ChallengeSetRewardGOPopup : PopUpGOAbstract, F_EventListener
 		levelupText.gameObject.SetActive(false);
 
 		// The advance button, in its container, leaves the window and so collects the rewards.
-		F_Button advanceButton = advanceButtonContainer.GetComponentInChildren<F_Button>();
-		if (advanceButton != null)
-		{
-			advanceButton.OnClick = delegate(F_Button button) { ClosePopUpWindow(); };
-		}
+		advanceButtonContainer.GetComponentInChildren<F_Button>().OnClick = delegate(F_Button button) { ClosePopUpWindow(); };
 		facebookButton.OnClick = delegate(F_Button button) { FacebookManager.Instance.Login(); };
 		F_Event.RegisterEventListener(FacebookManager.LOGIN_COMPLETE, this, FBLoginComplete);
 		F_Event.RegisterEventListener(FacebookManager.POST_COMPLETE, this, PostSucceeded);

@@ -126,8 +126,8 @@ public class VisualStoryMission : BaseMonoBehaviour, F_EventListener
 
     private void InitializeTargetIcons(MissionSetData missionSet, List<MissionManager<GeneralMissionManager>.MissionProgress> missions)
     {
-        // still not in story info: each target shows its objective's own icon, and targets with
-        // no objective are hidden.
+        // still not in story info
+        // Each target shows its objective's own icon, and targets with no objective are hidden.
         for (int i = 0; i < targetIcons.Length; i++)
         {
             bool shown = i < missions.Count && missions[i].missionData.iconId != null;
