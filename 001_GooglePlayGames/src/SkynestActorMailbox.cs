@@ -140,7 +140,7 @@ public class SkynestActorMailbox
             {
                 StateChanged(this, m_state);
             }
-    }
+        }
     }
     
     public SynchPolicy SynchronizationPolicy {
@@ -154,7 +154,7 @@ public class SkynestActorMailbox
             {
                 _skynest_messaging_mailbox_stopMonitoring(m_descriptor.SkynestActorProxyHandle);
             }
-    }
+        }
     }
 	
 	#endregion

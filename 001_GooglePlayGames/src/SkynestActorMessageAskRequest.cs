@@ -53,13 +53,13 @@ public class SkynestActorMessageAskRequest : SkynestActorRequest
     public SkynestActorProxy.Message Message {
         set {
             m_message = value;
-    }
+        }
     }
     
     public SkynestActorProxy.Message ResponseMessage {
         set {
             m_responseMessage = value;
-    }
+        }
     }
 	
 	#endregion

@@ -67,19 +67,19 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
     public FetchDirection Direction {
         set {
             m_fetchDirection = value;
-    }
+        }
     }
     
     public string Cursor {
         set {
             m_cursor = value;
-    }
+        }
     }
     
     public uint Amount {
         set {
             m_amount = value;
-    }
+        }
     }
     
     /// <summary>
@@ -89,7 +89,7 @@ public class SkynestActorMessageFetchRequest : SkynestActorRequest
     public static uint DefaultAmount {
         set {
             s_defaultAmount = value;
-    }
+        }
     }
 	
 	#endregion
