@@ -251,11 +251,9 @@ public class FathomPeer : MonoBehaviour, iPeer
 		if (observers == null)
 			observers = new Dictionary<int, NetObserver>();
 
-		//The peer of the scene, or one of our own when the scene has none.
+		//The peer of the scene.
 		if (instance == null)
 			instance = FindObjectOfType(typeof(FathomPeer)) as FathomPeer;
-		if (instance == null)
-			instance = new GameObject("FathomPeer").AddComponent<FathomPeer>();
 
 		//Hosts listen on the known port; a client takes any free one.
 		NetPeerConfiguration config = new NetPeerConfiguration(gameVersion);

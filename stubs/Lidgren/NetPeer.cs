@@ -24,11 +24,6 @@ namespace Fathom.Network
 
 		public NetPeerStatus Status { get; private set; }
 
-		public NetPeerConfiguration Configuration
-		{
-			get { return configuration; }
-		}
-
 		// A copy of the open connections.
 		public List<NetConnection> Connections
 		{
