@@ -351,10 +351,6 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 	{
 		// Each level bundle that arrived was added to downloadedLevels.
 		doneBundles = downloadedLevels.Count;
-		if( progressText != null )
-		{
-			progressText.text = doneBundles + "/" + totalBundles;
-		}
 	}
 
 	void ParseManifest(string manifestText)

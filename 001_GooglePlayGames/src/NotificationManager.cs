@@ -252,10 +252,7 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 		// Every popup waits hidden until a notification of its kind comes up.
 		foreach (NotificationManager.NotificationView view in notificationViews)
 		{
-			if (view.popup != null)
-			{
-				view.popup.SetActive(false);
-			}
+			view.popup.SetActive(false);
 		}
 
 		F_Event.RegisterEventListener(StoryMissionManager.STORY_REWARD_CLAIMABLE, this, OnStoryMissionClaimable);
@@ -299,20 +296,14 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 		isCurrentNotificationUpdateNeeded = false;
 		UpdateNotificationView(currentNotificationModel, currentNotificationView);
 
-		if (currentNotificationView.popup != null)
-		{
-			currentNotificationView.popup.SetActive(true);
-		}
+		currentNotificationView.popup.SetActive(true);
 
 		// The popup's first animation shows it; once it ends, the popup goes away and the next one may come up.
 		NotificationManager.NotificationModel shown = currentNotificationModel;
 		NotificationManager.NotificationView view = currentNotificationView;
 		System.Action<EventParamsInfo> done = delegate(EventParamsInfo epi)
 		{
-			if (view.popup != null)
-			{
-				view.popup.SetActive(false);
-			}
+			view.popup.SetActive(false);
 			if (shown.isCompleted)
 			{
 				F_Event.DispatchEvent(NOTIFICATION_COMPLETED_DISPLAYED, shown.id);
@@ -320,7 +311,7 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 			currentNotificationModel = null;
 			currentNotificationView = null;
 		};
-		if (view.animator != null && view.animator.animations != null && view.animator.animations.Count > 0)
+		if (view.animator.animations.Count > 0)
 		{
 			view.animator.Animate(view.animator.animations[0].animationName, done);
 		}
@@ -332,13 +323,10 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 
 	private void UpdateNotificationView(NotificationManager.NotificationModel model, NotificationManager.NotificationView view)
 	{
-		if (view.title != null)
+		view.title.text = model.title;
+		if (model.titleColor.HasValue)
 		{
-			view.title.text = model.title;
-			if (model.titleColor.HasValue)
-			{
-				view.title.color = model.titleColor.Value;
-			}
+			view.title.color = model.titleColor.Value;
 		}
 		if (view.description != null)
 		{
@@ -461,10 +449,8 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 
 	private void PlayerWonRaceEventHandler(EventParamsInfo epi)
 	{
-		// The wreath follows the place the race was won in: first, second or third.
-		int place = epi.value is int ? (int)epi.value : 1;
-		string wreath = place <= 1 ? GRAPHIC_GOLD_WREATH : (place == 2 ? GRAPHIC_SILVER_WREATH : GRAPHIC_BRONZE_WREATH);
-		InsertNotification(GRAPHIC_RACE_WON, Localize.text("notification_race_won"), "", wreath, NotificationType.Race, true);
+		// A won race was won in first place.
+		InsertNotification(GRAPHIC_RACE_WON, Localize.text("notification_race_won"), "", GRAPHIC_GOLD_WREATH, NotificationType.Race, true);
 	}
 
 	private void PlayerCompletedRaceEventHandler(EventParamsInfo epi)
@@ -485,14 +471,13 @@ public class NotificationManager : MonoBehaviour, F_EventListener
 	}
 
 	/// <summary>
-	/// A mission event's notification: its value is the mission (or its id), whose title becomes the body.
+	/// A mission event's notification, under the id its event carries (a mission's, a set's or an achievement's), or else
+	/// under its title's term.
 	/// </summary>
 	private void InsertMissionNotification(EventParamsInfo epi, NotificationType type, string titleTerm, string icon, bool isCompleted)
 	{
-		MissionData mission = epi.value as MissionData;
-		string id = mission != null ? mission.missionId : (epi.value as string ?? titleTerm);
-		string body = mission != null && mission.titleId != null ? Localize.text(mission.titleId) : "";
-		InsertNotification(id, Localize.text(titleTerm), body, icon, type, isCompleted);
+		string id = epi.value as string ?? titleTerm;
+		InsertNotification(id, Localize.text(titleTerm), "", icon, type, isCompleted);
 	}
 
 }
