@@ -637,14 +637,8 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
         string mediaURL = "",
         Facebook.FacebookDelegate callback = null)
     {
-        FB.Feed(
-            link: link,
-            linkName: linkName,
-            linkCaption: caption,
-            linkDescription: bodyText,
-            picture: pictureURL,
-            mediaSource: mediaURL,
-            callback: new FacebookDelegate(PostedToFacebookCallback) + callback);
+        // No friend named: the post goes to the player's own feed.
+        PostFeedToFriend("", link, linkName, caption, bodyText, pictureURL, mediaURL, callback);
     }
 
     /// <summary>
