@@ -6,9 +6,6 @@ public class AttackerAbilityIndicator : AbilityIndicator
     /// Declared new, so calls through AbilityIndicator or BaseMonoBehaviour still run the base
     /// Start, which hides targetButton.
     /// </summary>
-    /// <summary>
-    /// Follows the attacker ability: how full it is, whether it is ready, and a continue.
-    /// </summary>
     protected new virtual void Start()
     {
         base.Start();

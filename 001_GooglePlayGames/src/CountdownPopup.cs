@@ -7,7 +7,6 @@ public class CountdownPopup : PopUpAbstract
 {
 	public CountdownPopup()
 	{
-		SetPopUpSettings();
 	}
 	
 	/// <summary>

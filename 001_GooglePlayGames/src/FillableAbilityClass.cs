@@ -27,7 +27,7 @@ public class FillableAbilityClass : ClassAbility, F_EventListener
 		F_EventManager.AddListener(AUTO_FILL_ACTIVE_ABILITIES, AutoFillAbility);
 		F_EventManager.AddListener(GameManager.RACE_START, Reset);
 		F_EventManager.AddListener(GameOverPanel.PLAYER_DIED, PlayerDied);
-		F_EventManager.AddListener(PLAYER_CONTINUED, PlayerContinued);
+		F_EventManager.AddListener("PlayerContinuedPlaying", PlayerContinued);
 	}
 
 	protected override void OnDestroy()
@@ -35,11 +35,6 @@ public class FillableAbilityClass : ClassAbility, F_EventListener
 		F_EventManager.RemoveListener(this);
 		base.OnDestroy();
 	}
-
-	/// <summary>
-	/// The event of a racer going on after a crash, as the track's listeners name it.
-	/// </summary>
-	private const string PLAYER_CONTINUED = "PlayerContinuedPlaying";
 	
 	/// <summary>
 	/// Fills the ability up to its maximum; once full, it is ready.

@@ -28,8 +28,8 @@ public class FriendScoreToBeatManager : SingletonManager<FriendScoreToBeatManage
 	private float transitionTime;
 	
 	/// <summary>
-	/// The friends' scores to beat come with the signed-in user; without one, the local user has
-	/// none to beat.
+	/// The local user is the signed-in player, or the default one. Nothing hands this manager
+	/// friends' scores, so it starts with none to beat.
 	/// </summary>
 	protected override void Start()
 	{

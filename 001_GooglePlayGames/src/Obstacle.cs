@@ -100,8 +100,7 @@ public class Obstacle : ThrowableObstacle
 
 		// A racer is hit within half the obstacle's width of its middle, and grazes it within the
 		// whole width.
-		killCollider = GetComponent<BoxCollider>();
-		damageRadius = (killCollider != null ? killCollider.transform : transform).localScale.x * 0.5f;
+		damageRadius = transform.localScale.x * 0.5f;
 		grazeRadius = damageRadius * 2.0f;
 
 		pieces = breakableContainer != null ? breakableContainer.GetComponentsInChildren<Transform>(true) : new Transform[0];

@@ -23,7 +23,7 @@ public class SimpleGlidewing : NetMonoBehaviour
 	
 	protected virtual void Update () 
     {
-        if (locomote && control != null && glider != null && rigidbody != null)
+        if (locomote)
             updateControl();
 	}
     /// <summary>
@@ -66,7 +66,7 @@ public class SimpleGlidewing : NetMonoBehaviour
     /// </summary>
     protected virtual  void physicsUpdate()
     {
-        if (alwaysForward && control != null && rigidbody != null)
+        if (alwaysForward)
             rigidbody.AddForce(transform.forward * (control.speed * Time.deltaTime), ForceMode.VelocityChange);
     }
 
