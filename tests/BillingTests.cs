@@ -4,7 +4,7 @@ using Xunit;
 public class BillingTests : StandInTest
 {
 	[Fact]
-	public void BuyingAStoreBundleThroughTheBundlePopupEndsUnpaid()
+	public void AStoreBundleBoughtThroughTheBundlePopupIsGrantedOnlyForItsOwnProductPaid()
 	{
 		PersistentDataManager.Load();
 		new PriceCatalogue().Start();
@@ -24,6 +24,13 @@ public class BillingTests : StandInTest
 		Assert.Equal("spdash.bundles.starter", SettingsManager.Instance.savedProps.IAPPurchaseType.productId);
 		Assert.False(paid);
 		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
+
+		// This test plays the store reporting another product paid: the bundle is not granted for
+		// it; its own product's success grants it.
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
+		Assert.Equal(coinsBefore, ChestRewardValues.instance.rewardableCoins);
+		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.bundles.starter");
+		Assert.Equal(coinsBefore + 1000, ChestRewardValues.instance.rewardableCoins);
 	}
 	[Fact]
 	public void AStorePackIsGrantedOnceAndOnlyWhenTheStoreReportsItPaid()

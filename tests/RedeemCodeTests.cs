@@ -18,7 +18,8 @@ public class RedeemCodeTests : StandInTest
 		Assert.Equal(TextMeshPlus.StaticLookupTerm(CodeRedemptionGOPopup.LOC_ERROR), refusal.screenText.text);
 		Assert.Equal(2, GuiManager.Instance.PopUpBeingShownCount);
 
-		// Eight characters make a code of the right length: it is looked up, not refused for its length.
+		// Eight characters make a code of the right length: it is not refused for its length, and with
+		// no code in the catalogue to match it, the player is told it could not be rewarded.
 		popup.RedemptionCode = "ABCD1234";
 		popup.transform.Find("setFocusButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(1);

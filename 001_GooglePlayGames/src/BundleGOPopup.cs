@@ -413,6 +413,12 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
     private void OnIAPPurchaseSucceeded(EventParamsInfo epi)
     {
+        // Only the store's success for this bundle's own product, the event's value, grants it.
+        if (epi.value as string != bundle.Price.iapId)
+        {
+            return;
+        }
+
         // Telling the manager that we made the purchase of the entire bundle
         if (this.bundle.isLevel == true)
         {

@@ -57,15 +57,14 @@ namespace UnityEngine
 	}
 
 	// No touch screen on a desktop: the keyboard shows nothing, and its input ends at once with the
-	// text it was opened with (which a caller may set, as on a device).
+	// text it was opened with.
 	public class TouchScreenKeyboard
 	{
-		public string text { get; set; }
-		public bool active { get; set; }
+		public string text { get; private set; }
 
 		public bool done
 		{
-			get { return !active; }
+			get { return true; }
 		}
 
 		public static TouchScreenKeyboard Open(string text)
