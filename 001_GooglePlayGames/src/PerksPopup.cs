@@ -18,7 +18,7 @@ public class PerksPopup : PopUpAbstract
     /// </summary>
     protected override void SetPopUpSettings()
     {
-        popUpName = "PerksGOPopup";
+        popUpName = typeof(PerksGOPopup).Name;
         screenType = ScreenType.Popup;
         parameterObjects = new object[] { characterId, initialPerk };
     }
