@@ -32,20 +32,20 @@ public class PopupTests : StandInTest
 		Assert.IsType<PopUp_Information>(info);
 		Assert.True(info.gameObject.activeInHierarchy);
 
-		// The boot scene's state manager, its parts as the scene holds them; the title screen
+		// The boot scene's state manager, its parts as the scene holds them; the ability screen
 		// shows no UI constants.
 		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
 		F_StateManager states = boot.GetComponent<F_StateManager>();
 		Assert.NotNull(states.uiCamera);
-		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("TitleScreen") };
+		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("FE_EquipAbilityScreen") };
 		string changed = null;
 		F_Event.RegisterEventListener("ScreenChanged", delegate(EventParamsInfo epi) { changed = "ScreenChanged"; });
 
-		states.SwitchScreen("TitleScreen");
+		states.SwitchScreen("FE_EquipAbilityScreen");
 		StandInLoop.RunFrames(2);
 
-		TitleScreen title = Assert.IsType<TitleScreen>(states.StateList["TitleScreen"]);
-		Assert.True(title.gameObject.activeInHierarchy && title.PanelLoaded);
+		FE_EquipAbilityScreen screen = Assert.IsType<FE_EquipAbilityScreen>(states.StateList["FE_EquipAbilityScreen"]);
+		Assert.True(screen.gameObject.activeInHierarchy && screen.PanelLoaded);
 		Assert.Equal("ScreenChanged", changed);
 	}
 

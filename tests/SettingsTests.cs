@@ -8,7 +8,12 @@ public class SettingsTests : StandInTest
 	{
 		PersistentDataManager.Load();
 		bool muted = Main.IsSFXMute;
-		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(SettingsGOPopup), false, false);
+		// The window's prefab, with the adapter under each button that the prefab holds and a
+		// placeholder lacks, built as GuiManager builds it.
+		SettingsGOPopup popup = Object.Instantiate(Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup"));
+		foreach (F_Button button in popup.GetComponentsInChildren<F_Button>(true))
+			button.gameObject.AddComponent<F_ButtonAdapter>();
+		popup.CreatePopUpWindow();
 		ToggleDecorator toggle = popup.transform.Find("soundEffectsButtonDecorator").GetComponent<ToggleDecorator>();
 		Assert.Equal(!muted, toggle.IsOn);
 

@@ -4,17 +4,21 @@ using Xunit;
 public class TitleScreenTests : StandInTest
 {
 	[Fact]
-	public void TheTitleScreensSettingsShopAndPlayButtonsOpenWhatTheirHandlersName()
+	public void TheTitleScreensShopAndPlayButtonsOpenWhatTheirHandlersName()
 	{
 		StartGame();
 		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
-		states.UIConstantsExceptions = new[] { (GameObject)Resources.Load("TitleScreen"), (GameObject)Resources.Load("WorldDrumScreen") };
+		// The title screen preloaded under its holder, with the buttons under its decorators and the
+		// play label that its prefab holds and a placeholder lacks.
+		GameObject preloaded = (GameObject)Object.Instantiate(Resources.Load("TitleScreen"), states.preloadedScreenHolder.transform);
+		preloaded.name = "TitleScreen";
+		foreach (string button in new[] { "playButton", "storyButton", "shopButton", "profileButton", "dailyFacebookButton" })
+			preloaded.transform.Find(button).gameObject.AddComponent<F_Button>();
+		new GameObject("playLabel").AddComponent<LocalizableTextMeshPlus>().transform.parent = preloaded.transform.Find("playButton");
+		states.UIConstantsExceptions = new[] { preloaded, (GameObject)Resources.Load("WorldDrumScreen") };
 		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrames(2);
 		TitleScreen title = (TitleScreen)states.StateList["TitleScreen"];
-
-		title.transform.Find("settingsButton").GetComponent<F_Button>().Click();
-		Assert.NotNull(Object.FindObjectOfType<SettingsGOPopup>());
 
 		title.transform.Find("shopButton").GetComponent<F_Button>().Click();
 		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());

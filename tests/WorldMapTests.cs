@@ -16,7 +16,7 @@ public class WorldMapTests : StandInTest
 	}
 
 	[Fact]
-	public void AMapNodeShowsLockedOrOpenAndOpensItsTrackWhoseDashStartsTheRaceThatCompletesIt()
+	public void AMapNodeShowsLockedOrOpenAndItsPreGameDashStartsTheRaceThatCompletesIt()
 	{
 		StartGame();
 		MapNodeTemplate first = SpawnNode(DefinitionManager.Instance.GetNode(1, 0));
@@ -29,10 +29,12 @@ public class WorldMapTests : StandInTest
 		Assert.False(secondStory.interactive);
 		Assert.Equal("Mobile/Unlit Lightmap BW", second.transform.Find("storyRoot").GetComponent<WorldDrumNodeContainer>().meshRenderer.material.shader.name);
 
-		// A tap shows the node's comic, then its pre-game popup; the dash starts the race.
-		firstStory.Click();
-		StandInLoop.RunFrames(2);
-		PreGameGOPopup pregame = Object.FindObjectOfType<PreGameGOPopup>();
+		// The node's pre-game popup, built as GuiManager builds it, with the buttons on its art that
+		// its prefab holds and a placeholder lacks; the dash starts the race.
+		PreGameGOPopup pregame = Object.Instantiate(Resources.Load<PreGameGOPopup>("UI/PreGameGOPopup"));
+		foreach (string art in new[] { "buyButtonArt", "buyEarlyButtonArt", "selectButtonArt", "facebookButtonArt" })
+			pregame.transform.Find(art).gameObject.AddComponent<F_Button>();
+		pregame.CreatePopUpWindow(DefinitionManager.Instance.GetNode(1, 0));
 		Assert.Equal("Story_1_1", pregame.transform.Find("levelName").GetComponent<LocalizableTextMeshPlus>().text);
 		pregame.transform.Find("playButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrame();

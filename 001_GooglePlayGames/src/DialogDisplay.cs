@@ -43,18 +43,6 @@ public class DialogDisplay : MonoBehaviour, F_EventListener
 		}		
 
 		/// <summary>
-		/// A slot given no entry shows its dialogs on one made from the DialogEntry prefab, under
-		/// the display.
-		/// </summary>
-		public void Setup(Transform display)
-		{
-			if (entry == null)
-			{
-				entry = ((GameObject)Object.Instantiate(Resources.Load(ENTRY_PREFAB), display)).GetComponent<DialogEntry>();
-			}
-		}
-
-		/// <summary>
 		/// Hides the entry; the dialog it showed, if still queued, shows again on the next update.
 		/// </summary>
 		public void Hide()
@@ -117,30 +105,11 @@ public class DialogDisplay : MonoBehaviour, F_EventListener
 			}
 		}
 	}
-
-	private const string ENTRY_PREFAB = "DialogEntry";
 	
 	[SerializeField] private DialogDisplaySlot[] dialogSlots;
 
-	/// <summary>
-	/// One slot a DialogSlot value, indexed by it as DialogManager's slots are.
-	/// </summary>
 	private void Awake()
 	{
-		int slotCount = System.Enum.GetValues(typeof(DialogSlot)).Length;
-		if (dialogSlots.Length < slotCount)
-		{
-			int given = dialogSlots.Length;
-			System.Array.Resize(ref dialogSlots, slotCount);
-			for (int i = given; i < slotCount; i++)
-			{
-				dialogSlots[i] = new DialogDisplaySlot();
-			}
-		}
-		foreach (DialogDisplaySlot slot in dialogSlots)
-		{
-			slot.Setup(transform);
-		}
 		EventManager.AddEventListener(DialogManager.DIALOG_START, DialogStart);
 		EventManager.AddEventListener(DialogManager.DIALOG_END, DialogEnd);
 	}

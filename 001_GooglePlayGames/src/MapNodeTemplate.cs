@@ -194,7 +194,7 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
             progressionRoot.transform.rotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(toNext.y, toNext.x) * Mathf.Rad2Deg + progressionAngleOffset);
         }
         // The gate's art turns while it unlocks.
-        if (unlockingGate && gateRoot.activeSelf && !firstGateUnlockFlowComplete && gateArtObject != null)
+        if (unlockingGate && gateRoot.activeSelf && !firstGateUnlockFlowComplete)
         {
             gateArtObject.transform.Rotate(0f, 0f, UNLOCK_ROTATE_SPEED * 360f * Time.deltaTime);
         }
@@ -228,10 +228,8 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
         bool open = MapNodeGraph.IsNodeOpen(nodeDefinition);
         bool shownOpen = open && MapNodeGraph.IsNodeAcknowledged(nodeDefinition);
         gateInner.SetActive(!shownOpen);
-        if (gateArtObject != null)
-            gateArtObject.SetActive(true);
-        if (gateUnlockFxObject != null)
-            gateUnlockFxObject.SetActive(shownOpen);
+        gateArtObject.SetActive(true);
+        gateUnlockFxObject.SetActive(shownOpen);
         firstGateUnlockFlowComplete = shownOpen;
         context = LevelInit.LevelContext.Singleplayer;
     }
@@ -336,7 +334,7 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
 
     private void OnChallenge(F_Button button)
     {
-        if (!button.interactive || !MapNodeGraph.IsNodeOpen(nodeDefinition))
+        if (!MapNodeGraph.IsNodeOpen(nodeDefinition))
             return;
         AudioScript.Instance.PlaySFX(FishingSFX.CLICK_BUTTON);
         StartGame();
@@ -446,8 +444,7 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
             "oncomplete", new System.Action(delegate()
             {
                 gateInner.SetActive(false);
-                if (gateUnlockFxObject != null)
-                    gateUnlockFxObject.SetActive(true);
+                gateUnlockFxObject.SetActive(true);
                 unlockingGate = false;
                 firstGateUnlockFlowComplete = true;
                 MapNodeGraph.Instance.AcknowledgeMapNodeAvailability(nodeDefinition);

@@ -1,7 +1,6 @@
 using FacebookAccess;
 using System.Collections.Generic;
 using UnityEngine;
-using M8;
 /// <summary>
 /// Derives from a yes/no popup and also implements F_EventListener for node-status and Facebook
 /// reward events.
@@ -83,10 +82,10 @@ public class PreGameGOPopup : PopUpGO_SimpleYesNo, F_EventListener
         playButton.OnClick = OnDash;
         shopButton.gameObject.SetActive(!hideMenuButtons);
         shopButton.OnClick = delegate(F_Button button) { GuiManager.OpenPopUp(typeof(ShopMenuScreen), false); };
-        buyButtonArt.GetOrAddComponent<F_Button>().OnClick = OnBuy;
-        buyEarlyButtonArt.GetOrAddComponent<F_Button>().OnClick = OnBuyEarly;
-        selectButtonArt.GetOrAddComponent<F_Button>().OnClick = OnSelect;
-        facebookButtonArt.GetOrAddComponent<F_Button>().OnClick = OnFacebookButtonClick;
+        buyButtonArt.GetComponent<F_Button>().OnClick = OnBuy;
+        buyEarlyButtonArt.GetComponent<F_Button>().OnClick = OnBuyEarly;
+        selectButtonArt.GetComponent<F_Button>().OnClick = OnSelect;
+        facebookButtonArt.GetComponent<F_Button>().OnClick = OnFacebookButtonClick;
 
         SetupChallengeIcon();
         SetupChallengeRewards();
@@ -254,16 +253,16 @@ public class PreGameGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 
     private void OnBuy(F_Button button)
     {
-        // A rider is sold as the store's character bundle of its id.
+        // A rider is sold at the catalogue's price for it.
         RiderDefinition rider = RecommendedRider();
-        PurchaseCostume(rider, CharacterData.CharacterType.Rider, PriceCatalogue.GetBundlePrice(rider.ID), false);
+        PurchaseCostume(rider, CharacterData.CharacterType.Rider, PriceCatalogue.GetRiderPrice(rider.ID), false);
     }
 
     private void OnBuyEarly(F_Button button)
     {
         // Bought before its level, the rider comes with its other costumes.
         RiderDefinition rider = RecommendedRider();
-        PurchaseCostume(rider, CharacterData.CharacterType.Rider, PriceCatalogue.GetBundlePrice(rider.ID), true);
+        PurchaseCostume(rider, CharacterData.CharacterType.Rider, PriceCatalogue.GetRiderPrice(rider.ID), true);
     }
 
     /// <summary>
@@ -284,8 +283,13 @@ public class PreGameGOPopup : PopUpGO_SimpleYesNo, F_EventListener
     /// </summary>
     private void PurchaseCostume(CharacterDefinition charDef, CharacterData.CharacterType charType, Cost cost, bool shouldGrantCostumes_B_C)
     {
-        // Each currency of the price is spent in turn; a balance too low sends the player to the
-        // shop.
+        // A store price is paid in the shop, not from the wallet. Each currency of a wallet price
+        // is spent in turn; a balance too low sends the player to the shop too.
+        if (!string.IsNullOrEmpty(cost.iapId))
+        {
+            GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+            return;
+        }
         foreach (Cost item in cost.ConverToTransactionItems())
         {
             if (!WalletManager.Instance.PurchaseItem(item))

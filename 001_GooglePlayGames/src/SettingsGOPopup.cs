@@ -150,7 +150,7 @@ public class SettingsGOPopup : PopUpGOAbstract, F_EventListener
     private void AddButtonClickListener(F_Button button, Action<F_Button> listener)
     {
         // this is still a little FRAGILE
-        F_ButtonAdapter adapter = button.GetComponentInChildren<F_ButtonAdapter>() ?? button.gameObject.AddComponent<F_ButtonAdapter>();
+        F_ButtonAdapter adapter = button.GetComponentInChildren<F_ButtonAdapter>();
         adapter.OnClick(listener);
     }
 

@@ -22,11 +22,7 @@ public class SpecialEventLeaderBoardWidget : VerticalListWidget {
         }
         titleText.SetTerm(eventData.eventNameKey);
         rankTitleText.SetTerm(eventData.leaderboardSetID);
-        if (LeaderboardManager.self != null) {
-            LeaderboardManager.self.GetUserRanking(eventData.leaderboardSetID, UserDetails.GetUserName(), OnRankFromServerSuccess, OnRankFromServerFailed);
-        } else {
-            OnRankFromServerFailed();
-        }
+        LeaderboardManager.self.GetUserRanking(eventData.leaderboardSetID, UserDetails.GetUserName(), OnRankFromServerSuccess, OnRankFromServerFailed);
     }
     /// <summary>
     /// The parameter hides the string field of the same name. Inside this method the field is

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Com.TalbeVel.Utils;
-using M8;
 
 public class TitleScreen : F_Panel, F_EventListener
 {
@@ -101,9 +100,7 @@ public class TitleScreen : F_Panel, F_EventListener
 
 		// The download screen may have gone before this screen was made.
 		loadingCircle.SetActive(!hasDownloadFinished);
-		LocalizableTextMeshPlus playLabel = playButton.GetComponentInChildren<LocalizableTextMeshPlus>();
-		if(playLabel != null)
-			playLabel.SetTerm(hasDownloadFinished ? PLAY_LOC_KEY : LOADING_LOC_KEY);
+		playButton.GetComponentInChildren<LocalizableTextMeshPlus>().SetTerm(hasDownloadFinished ? PLAY_LOC_KEY : LOADING_LOC_KEY);
 
 		teamButton.SetState(BaseDecorator.DecoratorStateNames.STANDARD);
 		teamSelectedState.SetActive(false);
@@ -154,11 +151,11 @@ public class TitleScreen : F_Panel, F_EventListener
 		achievementButton.OnClick = AchievementsClicked;
 		dailyVideoButton.OnClick = OnDailyVideoClick;
 		// The state decorators sit on their buttons' objects.
-		playButton.gameObject.GetOrAddComponent<F_Button>().OnClick = PlayClicked;
-		storyButton.gameObject.GetOrAddComponent<F_Button>().OnClick = StoryClicked;
-		shopButton.gameObject.GetOrAddComponent<F_Button>().OnClick = ShopClicked;
-		profileButton.gameObject.GetOrAddComponent<F_Button>().OnClick = ProfileClicked;
-		dailyFacebookButton.GetOrAddComponent<F_Button>().OnClick = OnDailyButtonClick;
+		playButton.GetComponent<F_Button>().OnClick = PlayClicked;
+		storyButton.GetComponent<F_Button>().OnClick = StoryClicked;
+		shopButton.GetComponent<F_Button>().OnClick = ShopClicked;
+		profileButton.GetComponent<F_Button>().OnClick = ProfileClicked;
+		dailyFacebookButton.GetComponent<F_Button>().OnClick = OnDailyButtonClick;
 
 		// Registered under this screen, so OnDestroy removes them all at once.
 		EventManager.Instance.RemoveHandler(this);
@@ -381,9 +378,7 @@ public class TitleScreen : F_Panel, F_EventListener
 	private void DeactivatedDownloadScreen( EventParamsInfo epi ) {
 		hasDownloadFinished = true;
 		loadingCircle.SetActive(false);
-		LocalizableTextMeshPlus playLabel = playButton.GetComponentInChildren<LocalizableTextMeshPlus>();
-		if(playLabel != null)
-			playLabel.SetTerm(PLAY_LOC_KEY);
+		playButton.GetComponentInChildren<LocalizableTextMeshPlus>().SetTerm(PLAY_LOC_KEY);
 	}
 	
 	private void SetDailyVideoCountdown() {
