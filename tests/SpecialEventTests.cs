@@ -7,12 +7,10 @@ public class SpecialEventTests : StandInTest
 	[Fact]
 	public void SpecialEventsManagerLoadsTheShippedEventsAtTheStart()
 	{
+		StartGame();
 		SpecialEventsManager manager = SpecialEventsManager.Instance;
 
-		StandInLoop.RunFrames(1);
-
-		GameManager game = UnityEngine.Object.FindObjectOfType<GameManager>();
-		Assert.Contains(game.LoadAnswers, a => a.message == "SpecialEventsManager: special_events" && a.loadComplete && a.loadSuccess);
+		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "SpecialEventsManager: special_events" && a.loadComplete && a.loadSuccess);
 		Assert.True(SpecialEventsData.Instance.IsEventActive("endless_dash"));
 		Assert.False(SpecialEventsData.Instance.IsEventActive("spring_dash"));
 		Assert.Equal("endless_dash", manager.SelectedEventID);
@@ -21,9 +19,8 @@ public class SpecialEventTests : StandInTest
 	[Fact]
 	public void TheRunningEventShowsItsTimeLeft()
 	{
-		SpecialEventsManager manager = SpecialEventsManager.Instance;
-		StandInLoop.RunFrame();
-		SpecialEventData running = SpecialEventsData.Instance.GetEventData(manager.SelectedEventID);
+		StartGame();
+		SpecialEventData running = SpecialEventsData.Instance.GetEventData(SpecialEventsManager.Instance.SelectedEventID);
 
 		// The events popup sets its info widget up with the event; the widget is internal.
 		GameObject widget = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("SpecialEventsInfoWidget"));
@@ -38,9 +35,7 @@ public class SpecialEventTests : StandInTest
 	[Fact]
 	public void ARankRewardIsGrantedOnceClaimed()
 	{
-		PersistentDataManager.Load();
-		_ = SpecialEventsManager.Instance;
-		StandInLoop.RunFrame();
+		StartGame();
 		int coins = DashApplication.GetCoins();
 
 		// First place in endless_dash is the gold tier: 1000 coins.

@@ -200,13 +200,13 @@ public partial class SpecialEventsData
 
 	/// <summary>
 	/// Answers with the events active at the server's time; callers waiting together are answered
-	/// in turn. With no server, the device's clock stands for the server's.
+	/// in turn.
 	/// </summary>
 	public void GetActiveEvents(Action<SpecialEventData[]> success_callback, Action failure_callback)
 	{
 		currentEventSuccessCallbacks.Enqueue(success_callback);
 		currentEventFailureCallbacks.Enqueue(failure_callback);
-		GotServerTime(DateTime.UtcNow);
+		SingletonManager<LeaderboardManager>.Instance.GetServerTime(GotServerTime, FailedToGetServerTime);
 	}
 	
 	public void GotServerTime(DateTime server_time)

@@ -29,14 +29,7 @@ internal class SpecialEventsInfoWidget : VerticalListWidget {
         this.eventEndDate = eventEndDate;
         gotDateFromServer = false;
         widgetTimeLeftForEvent.SetTerm(EVENT_ENABLED);
-        RequestServerTime();
-    }
-
-    /// <summary>
-    /// With no server, the device's clock stands for the server's.
-    /// </summary>
-    private void RequestServerTime() {
-        ServerTimeSuccess(DateTime.UtcNow);
+        SingletonManager<LeaderboardManager>.Instance.GetServerTime(ServerTimeSuccess, ServerTimeFail);
     }
     /// <summary>
     /// Unity runs this on the physics timestep, so it can fire zero or several times in one
@@ -70,7 +63,7 @@ internal class SpecialEventsInfoWidget : VerticalListWidget {
     /// </summary>
     private void OnPause(bool pause) {
         if (!pause) {
-            RequestServerTime();
+            SingletonManager<LeaderboardManager>.Instance.GetServerTime(ServerTimeSuccess, ServerTimeFail);
         }
     }
     /// <summary>
