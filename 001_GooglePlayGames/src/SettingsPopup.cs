@@ -7,8 +7,11 @@ using UnityEngine;
 public class SettingsPopup : PopUpAbstract {
     
     /// <summary>
-    /// Adds no widgets; this popup defines no settings of its own.
+    /// Names its window; it adds no widgets or parameters of its own.
     /// </summary>
     protected override void SetPopUpSettings() {
+        popUpName = typeof(SettingsGOPopup).Name;
+        screenType = BaseMonoBehaviour.ScreenType.Popup;
+        tweenInStyle = Tweener.TweenStyle.Drop;
     }
 }
