@@ -9,11 +9,10 @@ public class SettingsTests : StandInTest
 		PersistentDataManager.Load();
 		bool muted = Main.IsSFXMute;
 		// The window's prefab, with the adapter under each button that the prefab holds and a
-		// placeholder lacks, built as GuiManager builds it.
-		SettingsGOPopup popup = Object.Instantiate(Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup"));
-		foreach (F_Button button in popup.GetComponentsInChildren<F_Button>(true))
+		// placeholder lacks, opened by GuiManager.
+		foreach (F_Button button in Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup").GetComponentsInChildren<F_Button>(true))
 			button.gameObject.AddComponent<F_ButtonAdapter>();
-		popup.CreatePopUpWindow();
+		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(SettingsGOPopup), false, false);
 		ToggleDecorator toggle = popup.transform.Find("soundEffectsButtonDecorator").GetComponent<ToggleDecorator>();
 		Assert.Equal(!muted, toggle.IsOn);
 

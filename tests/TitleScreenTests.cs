@@ -4,21 +4,27 @@ using Xunit;
 public class TitleScreenTests : StandInTest
 {
 	[Fact]
-	public void TheTitleScreensShopAndPlayButtonsOpenWhatTheirHandlersName()
+	public void TheTitleScreensSettingsShopAndPlayButtonsOpenWhatTheirHandlersName()
 	{
 		StartGame();
-		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
-		// The title screen preloaded under its holder, with the buttons under its decorators and the
-		// play label that its prefab holds and a placeholder lacks.
-		GameObject preloaded = (GameObject)Object.Instantiate(Resources.Load("TitleScreen"), states.preloadedScreenHolder.transform);
-		preloaded.name = "TitleScreen";
+		// The prefabs with the parts that they hold and a placeholder lacks: the buttons on the
+		// title screen's decorators and its play label, and the adapters under the settings
+		// window's buttons.
+		GameObject titlePrefab = (GameObject)Resources.Load("TitleScreen");
 		foreach (string button in new[] { "playButton", "storyButton", "shopButton", "profileButton", "dailyFacebookButton" })
-			preloaded.transform.Find(button).gameObject.AddComponent<F_Button>();
-		new GameObject("playLabel").AddComponent<LocalizableTextMeshPlus>().transform.parent = preloaded.transform.Find("playButton");
-		states.UIConstantsExceptions = new[] { preloaded, (GameObject)Resources.Load("WorldDrumScreen") };
+			titlePrefab.transform.Find(button).gameObject.AddComponent<F_Button>();
+		new GameObject("playLabel").AddComponent<LocalizableTextMeshPlus>().transform.parent = titlePrefab.transform.Find("playButton");
+		foreach (F_Button button in Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup").GetComponentsInChildren<F_Button>(true))
+			button.gameObject.AddComponent<F_ButtonAdapter>();
+		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
+		states.UIConstantsExceptions = new[] { titlePrefab, (GameObject)Resources.Load("WorldDrumScreen") };
 		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrames(2);
 		TitleScreen title = (TitleScreen)states.StateList["TitleScreen"];
+
+		title.transform.Find("settingsButton").GetComponent<F_Button>().Click();
+		Assert.NotNull(Object.FindObjectOfType<SettingsGOPopup>());
+		GuiManager.CloseAllPopups();
 
 		title.transform.Find("shopButton").GetComponent<F_Button>().Click();
 		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());

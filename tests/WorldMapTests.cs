@@ -29,12 +29,14 @@ public class WorldMapTests : StandInTest
 		Assert.False(secondStory.interactive);
 		Assert.Equal("Mobile/Unlit Lightmap BW", second.transform.Find("storyRoot").GetComponent<WorldDrumNodeContainer>().meshRenderer.material.shader.name);
 
-		// The node's pre-game popup, built as GuiManager builds it, with the buttons on its art that
-		// its prefab holds and a placeholder lacks; the dash starts the race.
-		PreGameGOPopup pregame = Object.Instantiate(Resources.Load<PreGameGOPopup>("UI/PreGameGOPopup"));
+		// A tap on the open node opens its pre-game popup (its prefab with the buttons on its art
+		// that it holds and a placeholder lacks); the dash starts the race.
+		PreGameGOPopup prefab = Resources.Load<PreGameGOPopup>("UI/PreGameGOPopup");
 		foreach (string art in new[] { "buyButtonArt", "buyEarlyButtonArt", "selectButtonArt", "facebookButtonArt" })
-			pregame.transform.Find(art).gameObject.AddComponent<F_Button>();
-		pregame.CreatePopUpWindow(DefinitionManager.Instance.GetNode(1, 0));
+			prefab.transform.Find(art).gameObject.AddComponent<F_Button>();
+		firstStory.Click();
+		StandInLoop.RunFrames(2);
+		PreGameGOPopup pregame = Object.FindObjectOfType<PreGameGOPopup>();
 		Assert.Equal("Story_1_1", pregame.transform.Find("levelName").GetComponent<LocalizableTextMeshPlus>().text);
 		pregame.transform.Find("playButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrame();

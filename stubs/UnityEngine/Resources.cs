@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Resources and TextAsset: text assets are read from the Resources folder
 // copied beside the program; a missing asset that the caller needs as an object is a placeholder.
-// A placeholder prefab carries the component asked for, or, loaded as a GameObject, the project's
-// MonoBehaviour named like its file; each reference that a component on it serializes (public or
+// A placeholder prefab is made once a path and carries the project's MonoBehaviour named like its
+// file, and any component asked for; each reference that a component on it serializes (public or
 // [SerializeField], of type GameObject, Transform or a component) is a blank child object carrying
 // that component, its own parts filled the same way three levels deep; null arrays and lists are
 // empty, other values keep their defaults. Any other type is a blank object of that type.
@@ -37,6 +37,14 @@ namespace UnityEngine
 	public static class Resources
 	{
 		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+		// A prefab loaded again is the same asset, as in Unity, until a fresh start forgets them.
+		private static readonly System.Collections.Generic.Dictionary<string, GameObject> prefabs = new System.Collections.Generic.Dictionary<string, GameObject>();
+
+		internal static void ForgetPrefabs()
+		{
+			prefabs.Clear();
+		}
 
 		private static TextAsset LoadText(string path)
 		{
@@ -111,13 +119,24 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
 			{
-				string name = Path.GetFileName(path);
-				GameObject prefab = GameObject.CreateAsset(name);
-				Type carried = type == typeof(GameObject) ? NamedBehaviour(name) : type;
-				Component component = carried == null ? null : prefab.GetComponent(carried) ?? prefab.AddComponent(carried);
-				if (component != null)
+				if (!prefabs.TryGetValue(path, out GameObject prefab))
+				{
+					string name = Path.GetFileName(path);
+					prefab = GameObject.CreateAsset(name);
+					prefabs[path] = prefab;
+					Type named = NamedBehaviour(name);
+					if (named != null)
+						FillParts(prefab.AddComponent(named), 3);
+				}
+				if (type == typeof(GameObject))
+					return prefab;
+				Component component = prefab.GetComponent(type);
+				if (component == null)
+				{
+					component = prefab.AddComponent(type);
 					FillParts(component, 3);
-				return type == typeof(GameObject) ? prefab : component;
+				}
+				return component;
 			}
 			Object blank = type.GetConstructor(Type.EmptyTypes) == null ? null : (Object)Activator.CreateInstance(type);
 			if (blank != null)

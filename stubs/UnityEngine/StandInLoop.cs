@@ -89,13 +89,15 @@ namespace UnityEngine
 			return done();
 		}
 
-		// Destroys every object and sets time back, for a fresh start in the same process (tests).
+		// Destroys every object, forgets the prefabs and sets time back, for a fresh start in the same
+		// process (tests).
 		public static void Reset()
 		{
 			foreach (GameObject go in GameObject.all.ToArray())
 				if (go.transform.parent == null)
 					go.DestroyNow();
 			pendingDestroy.Clear();
+			Resources.ForgetPrefabs();
 			Time.time = 0f;
 			Time.timeScale = 1f;
 			Time.frameCount = 0;
