@@ -4,7 +4,8 @@
 // file, and any component asked for; each reference that a component on it serializes (public or
 // [SerializeField], of type GameObject, Transform or a component) is a blank child object carrying
 // that component, its own parts filled the same way three levels deep; null arrays and lists are
-// empty, other values keep their defaults. Any other type is a blank object of that type.
+// empty, other values keep their defaults. Any other type is a blank object of that type. A prefab
+// that ships as a file (Name.prefab) is built from it instead (PrefabFile.cs).
 using System;
 using System.Collections;
 using System.IO;
@@ -51,24 +52,26 @@ namespace UnityEngine
 			string directory = Path.GetDirectoryName(Path.Combine(root, path));
 			if (!Directory.Exists(directory))
 				return null;
-			string file = Directory.GetFiles(directory, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault();
+			string file = Directory.GetFiles(directory, Path.GetFileName(path) + ".*").Where(f => !f.EndsWith(PrefabFile.Extension)).OrderBy(f => f).FirstOrDefault();
 			return file == null ? null : new TextAsset(Path.GetFileName(path), File.ReadAllBytes(file));
 		}
 
 		public static Object Load(string path)
 		{
-			return (Object)LoadText(path) ?? Placeholder(path, typeof(GameObject));
+			return Load(path, typeof(Object));
 		}
 
 		public static Object Load(string path, Type type)
 		{
+			if (type.IsAssignableFrom(typeof(GameObject)) && File.Exists(Path.Combine(root, path + PrefabFile.Extension)))
+				return Placeholder(path, typeof(GameObject));
 			if (type.IsAssignableFrom(typeof(TextAsset)))
 			{
 				TextAsset text = LoadText(path);
 				if (text != null || type == typeof(TextAsset))
 					return text;
 			}
-			return Placeholder(path, type);
+			return Placeholder(path, type == typeof(Object) ? typeof(GameObject) : type);
 		}
 
 		// The project's MonoBehaviour class of that name, if there is one.
@@ -84,7 +87,7 @@ namespace UnityEngine
 		}
 
 		// Gives each serialized reference of the component a blank child object, as a prefab holds it.
-		private static void FillParts(Component component, int depth)
+		internal static void FillParts(Component component, int depth)
 		{
 			for (Type t = component.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 			{
@@ -122,11 +125,20 @@ namespace UnityEngine
 				if (!prefabs.TryGetValue(path, out GameObject prefab))
 				{
 					string name = Path.GetFileName(path);
-					prefab = GameObject.CreateAsset(name);
-					prefabs[path] = prefab;
-					Type named = NamedBehaviour(name);
-					if (named != null)
-						FillParts(prefab.AddComponent(named), 3);
+					string file = Path.Combine(root, path + PrefabFile.Extension);
+					if (File.Exists(file))
+					{
+						prefab = PrefabFile.Build(file, name);
+						prefabs[path] = prefab;
+					}
+					else
+					{
+						prefab = GameObject.CreateAsset(name);
+						prefabs[path] = prefab;
+						Type named = NamedBehaviour(name);
+						if (named != null)
+							FillParts(prefab.AddComponent(named), 3);
+					}
 				}
 				if (type == typeof(GameObject))
 					return prefab;

@@ -1,6 +1,8 @@
 // The stand-in's own frame loop, not part of Unity's API: the host calls it to run frames. Each
-// frame advances Time by a fixed step, calls Start, FixedUpdate, Update, Invoke timers, coroutines
-// and LateUpdate on the live behaviours, then end-of-frame coroutines and pending Destroy calls.
+// frame advances Time by a fixed step, takes the next queued press (StandInInput), calls Start,
+// FixedUpdate, Update, Invoke timers, coroutines, LateUpdate and OnGUI on the live behaviours, then
+// end-of-frame coroutines and pending Destroy calls. Pause and Quit send Unity's application
+// messages, as Unity does when the program is paused or stops.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +41,7 @@ namespace UnityEngine
 			Time.deltaTime = Step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += Step;
+			StandInInput.NextFrame();
 
 			foreach (Behaviour b in LiveBehaviours())
 			{
@@ -57,6 +60,7 @@ namespace UnityEngine
 					c.Resume(false);
 			}
 			Each("LateUpdate");
+			Each("OnGUI");
 			foreach (MonoBehaviour m in LiveBehaviours().OfType<MonoBehaviour>())
 				foreach (Coroutine c in m.coroutines.ToArray())
 					c.Resume(true);
@@ -69,6 +73,22 @@ namespace UnityEngine
 					entry.Value.DestroyNow();
 				}
 			}
+		}
+
+		// The program is paused (true) or comes back (false): OnApplicationPause on the live behaviours.
+		public static void Pause(bool paused)
+		{
+			foreach (Behaviour b in LiveBehaviours())
+				if (b is MonoBehaviour && !b.destroyed)
+					Messages.Invoke(b, "OnApplicationPause", paused, true);
+		}
+
+		// The program stops: OnApplicationQuit on the live behaviours.
+		public static void Quit()
+		{
+			foreach (Behaviour b in LiveBehaviours())
+				if (!b.destroyed)
+					Messages.Call(b, "OnApplicationQuit");
 		}
 
 		public static void RunFrames(int count)
@@ -97,6 +117,7 @@ namespace UnityEngine
 				if (go.transform.parent == null)
 					go.DestroyNow();
 			pendingDestroy.Clear();
+			StandInInput.Clear();
 			Resources.ForgetPrefabs();
 			Time.time = 0f;
 			Time.timeScale = 1f;

@@ -1,11 +1,12 @@
-// Stand-in for Unity's immediate-mode GUI and GUILayout: nothing is shown or clicked; fields return the values given.
+// Stand-in for Unity's immediate-mode GUI and GUILayout: nothing is shown; a button answers true
+// when a press of its label was queued (StandInInput.GuiButton); fields return the values given.
 namespace UnityEngine
 {
 	public static class GUI
 	{
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			return StandInInput.GuiPressed(text);
 		}
 	}
 
@@ -33,7 +34,7 @@ namespace UnityEngine
 
 		public static bool Button(string text, params GUILayoutOption[] options)
 		{
-			return false;
+			return StandInInput.GuiPressed(text);
 		}
 
 		public static string TextField(string text, params GUILayoutOption[] options)
