@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The first object of the game. It creates the loaders, collects their answers through
-/// LoadReady, and marks the game loaded once every loader has answered.
+/// LoadReady, marks the game loaded once every loader has answered, and then opens the menu.
 /// </summary>
 public class GameManager : SingletonManager<GameManager>
 {
@@ -114,7 +114,18 @@ public class GameManager : SingletonManager<GameManager>
 		{
 			manager.IsLoaded = true;
 			Debug.Log("GameManager: loading finished, " + manager.answers.Count + " loaders answered");
+			manager.OpenMenu();
 		}
+	}
+
+	/// <summary>
+	/// The menu scene's objects (the state manager, the panel manager and the GUI camera) are made
+	/// from their prefab, and the title screen opens.
+	/// </summary>
+	private void OpenMenu()
+	{
+		Instantiate(Resources.Load("Scenes/Menu"));
+		F_StateManager.self.SwitchScreen("TitleScreen");
 	}
 
 	// The race: its event names, the player's racer, the difficulty, and the start after loading.
