@@ -127,8 +127,12 @@ namespace UnityEngine
 
 		// The component is bound to its GameObject before its constructor runs, so a constructor
 		// may use gameObject as in Unity; Awake and OnEnable follow at once if the object is active.
+		// The components it requires ([RequireComponent]) that the object lacks are added first.
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (!required.m_Type0.IsAbstract && GetComponent(required.m_Type0) == null)
+					AddComponent(required.m_Type0);
 			var component = (Component)RuntimeHelpers.GetUninitializedObject(type);
 			component.owner = this;
 			components.Add(component);

@@ -24,9 +24,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		// The stand-in adds no required component.
+		public readonly Type m_Type0;
+
+		// GameObject.AddComponent adds the required component first where the object lacks it.
 		public RequireComponent(Type requiredComponent)
 		{
+			m_Type0 = requiredComponent;
 		}
 	}
 
