@@ -1,5 +1,6 @@
 using System;
 using GooglePlayGames.BasicApi;
+using UnityEngine.SocialPlatforms;
 
 namespace GooglePlayGames {
     /// <summary>
@@ -9,6 +10,7 @@ namespace GooglePlayGames {
     public class PlayGamesPlatform {
         private static PlayGamesPlatform sInstance = null;
         private IPlayGamesClient mClient = PlayGamesClientFactory.GetPlatformPlayGamesClient();
+        private PlayGamesLocalUser mLocalUser = null;
 
         public static PlayGamesPlatform Instance {
             get {
@@ -17,6 +19,25 @@ namespace GooglePlayGames {
                 }
                 return sInstance;
             }
+        }
+
+        /// <summary>
+        /// The player on this device, made once; signing in through it goes to this platform.
+        /// </summary>
+        public ILocalUser localUser {
+            get {
+                if (mLocalUser == null) {
+                    mLocalUser = new PlayGamesLocalUser(this);
+                }
+                return mLocalUser;
+            }
+        }
+
+        /// <summary>
+        /// A new achievement to give an id and a percentage, then report.
+        /// </summary>
+        public IAchievement CreateAchievement() {
+            return new PlayGamesAchievement();
         }
 
         public void Authenticate(Action<bool> callback) {
