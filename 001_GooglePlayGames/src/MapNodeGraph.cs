@@ -83,6 +83,10 @@ public class MapNodeGraph : F_EventListener, ILoadable
             node.prequisiteStoryComplete = levelNode["prequisiteStoryComplete"];
             node.ChallengeSet = new ChallengeSet();
             node.ChallengeSet.Id = levelNode["challengeSet"];
+            foreach (JSONNode mission in levelNode["missions"].AsArray)
+                node.ChallengeSet.Missions.Add(new Mission { Name = mission });
+            if (!string.IsNullOrEmpty(levelNode["team"]))
+                node.GetRoute().Team = TeamDefinition.GetTeam(levelNode["team"]);
             mapNodeData[node.name] = node;
         }
         foreach (JSONNode sectorNode in root[SECTOR_KEY].AsArray)

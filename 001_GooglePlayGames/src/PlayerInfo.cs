@@ -469,9 +469,12 @@ public class PlayerInfo
 		get { return selectedCharacter.ToString(); }
 	}
 
+	/// <summary>
+	/// A rider's slot in ownedCharactersArray comes after the gliders', as UnlockRider sets it.
+	/// </summary>
 	public bool HasRider(string characterId)
 	{
-		return ownedCharactersArray[int.Parse(characterId)] == PersistentDataManager.TRUE;
+		return ownedCharactersArray[int.Parse(characterId) + DashApplication.gameData.Riders.Count] == PersistentDataManager.TRUE;
 	}
 
 	public void SetTeam(TeamDefinition team)

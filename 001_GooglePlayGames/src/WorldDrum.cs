@@ -107,7 +107,7 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 	
 	/// <summary>
 	/// Only in the editor, every light whose lightmapping mode is not Realtime is switched off.
-	/// Builds keep all their lights.
+	/// Builds keep all their lights. The drum then fills its sectors for its screen.
 	/// </summary>
 	protected override void Start()
 	{
@@ -123,6 +123,7 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 				l.enabled = false;
 			}
 		}
+		FillSectors();
 	}
 
 	/// <summary>
@@ -475,12 +476,13 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 	}
 
 	/// <summary>
+	/// The sectors are sorted once the drum has turned three sectors on from where it was filled.
 	/// Replacement sectors are built at most once every 5 s. The delay flag is raised before the
 	/// coroutine starts, so the following frames skip this block.
 	/// </summary>
 	private void Update()
 	{
-		if(!replacingAndSorting && accumulatedRotation >= SECTOR_DEGREE_AMOUNT * (quartersPassed - 3))
+		if(!replacingAndSorting && accumulatedRotation >= SECTOR_DEGREE_AMOUNT * (quartersPassed + 3))
 		{
 			replacingAndSorting = true;
 			SortSectors(lastRotationType);
