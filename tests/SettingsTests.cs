@@ -3,16 +3,19 @@ using Xunit;
 
 public class SettingsTests : StandInTest
 {
+	private static SettingsGOPopup OpenSettings()
+	{
+		StartGame();
+		StandInLoop.RunFrames(2);
+		F_StateManager.self.StateList["TitleScreen"].transform.Find("settingsButton").GetComponent<F_Button>().Click();
+		return Object.FindObjectOfType<SettingsGOPopup>();
+	}
+
 	[Fact]
 	public void TheSoundEffectsToggleChangesTheSettingAndSavesIt()
 	{
-		PersistentDataManager.Load();
+		SettingsGOPopup popup = OpenSettings();
 		bool muted = Main.IsSFXMute;
-		// The window's prefab, with the adapter under each button that the prefab holds and a
-		// placeholder lacks, opened by GuiManager.
-		foreach (F_Button button in Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup").GetComponentsInChildren<F_Button>(true))
-			button.gameObject.AddComponent<F_ButtonAdapter>();
-		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(SettingsGOPopup), false, false);
 		ToggleDecorator toggle = popup.transform.Find("soundEffectsButtonDecorator").GetComponent<ToggleDecorator>();
 		Assert.Equal(!muted, toggle.IsOn);
 
@@ -23,5 +26,18 @@ public class SettingsTests : StandInTest
 		// Read back from the store, the settings hold the change.
 		PersistentDataManager.LoadSettings();
 		Assert.Equal(!muted, Main.IsSFXMute);
+	}
+
+	[Fact]
+	public void ResetTutorialShowsEveryTutorialAgainAndRedeemOpensTheCodeWindow()
+	{
+		SettingsGOPopup popup = OpenSettings();
+		TutorialManager.PersistedTutorials.displayedRaceTutorial = true;
+
+		popup.transform.Find("resetTutorialButton").GetComponent<F_Button>().Click();
+		Assert.False(PlayerPrefsX.GetBool("displayedRaceTutorial"));
+
+		popup.transform.Find("redeemCodeButton").GetComponent<F_Button>().Click();
+		Assert.NotNull(Object.FindObjectOfType<CodeRedemptionGOPopup>());
 	}
 }

@@ -6,29 +6,34 @@ public class StateManagerTests : StandInTest
 	[Fact]
 	public void GoingBackToABufferedScreenMakesItCurrentAgain()
 	{
-		// Screens open once the game has loaded its save.
 		StartGame();
-		// The boot scene's state manager; the ability screen is preloaded under its holder, and
-		// neither screen shows the UI constants.
-		SPD_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<SPD_StateManager>();
-		GameObject screen = (GameObject)Object.Instantiate(Resources.Load("FE_EquipAbilityScreen"), states.preloadedScreenHolder.transform);
-		screen.name = "FE_EquipAbilityScreen";
-		screen.SetActive(false);
-		states.UIConstantsExceptions = new[] { screen, (GameObject)Resources.Load("PauseScreen2") };
+		StandInLoop.RunFrames(2);
+		F_StateManager states = F_StateManager.self;
+		F_Panel title = states.StateList["TitleScreen"];
 
-		states.SwitchScreen("FE_EquipAbilityScreen");
+		states.SwitchScreen("WorldDrumScreen", bufferCurrentScreen: true);
 		StandInLoop.RunFrame();
-		states.SwitchScreen("PauseScreen2", bufferCurrentScreen: true);
-		StandInLoop.RunFrame();
-		F_Panel pause = states.StateList["PauseScreen2"];
-		Assert.True(pause.gameObject.activeSelf);
-		Assert.False(screen.activeSelf);
+		F_Panel drum = states.StateList["WorldDrumScreen"];
+		Assert.False(title.gameObject.activeSelf);
 
-		states.SwitchScreen("FE_EquipAbilityScreen");
+		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrame();
-		F_Panel a = screen.GetComponent<F_Panel>();
-		Assert.True(screen.activeSelf && a.PanelLoaded);
-		Assert.True(pause == null);
-		Assert.Same(a, Assert.Single(states.StateList).Value);
+		Assert.True(title.gameObject.activeSelf && title.PanelLoaded);
+		Assert.True(drum == null);
+		Assert.Same(title, Assert.Single(states.StateList).Value);
+	}
+
+	[Fact]
+	public void TheSummarysHomeButtonGoesBackToTheTitleScreen()
+	{
+		StartGame();
+		StandInLoop.RunFrames(2);
+		F_StateManager.self.SwitchScreen("SummaryScreen");
+		StandInLoop.RunFrame();
+
+		F_StateManager.self.StateList["SummaryScreen"].transform.Find("homeButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrame();
+
+		Assert.IsType<TitleScreen>(Assert.Single(F_StateManager.self.StateList).Value);
 	}
 }

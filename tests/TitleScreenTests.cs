@@ -3,40 +3,75 @@ using Xunit;
 
 public class TitleScreenTests : StandInTest
 {
-	[Fact]
-	public void TheTitleScreensSettingsShopAndPlayButtonsOpenWhatTheirHandlersName()
+	private static TitleScreen OpenTitle()
 	{
 		StartGame();
-		// The prefabs with the parts that they hold and a placeholder lacks: the buttons on the
-		// title screen's decorators and its play label, and the adapters under the settings
-		// window's buttons.
-		GameObject titlePrefab = (GameObject)Resources.Load("TitleScreen");
-		foreach (string button in new[] { "playButton", "storyButton", "shopButton", "profileButton", "dailyFacebookButton" })
-			titlePrefab.transform.Find(button).gameObject.AddComponent<F_Button>();
-		new GameObject("playLabel").AddComponent<LocalizableTextMeshPlus>().transform.parent = titlePrefab.transform.Find("playButton");
-		foreach (F_Button button in Resources.Load<SettingsGOPopup>("UI/SettingsGOPopup").GetComponentsInChildren<F_Button>(true))
-			button.gameObject.AddComponent<F_ButtonAdapter>();
-		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
-		states.UIConstantsExceptions = new[] { titlePrefab, (GameObject)Resources.Load("WorldDrumScreen") };
-		states.SwitchScreen("TitleScreen");
 		StandInLoop.RunFrames(2);
-		TitleScreen title = (TitleScreen)states.StateList["TitleScreen"];
+		return (TitleScreen)F_StateManager.self.StateList["TitleScreen"];
+	}
 
-		title.transform.Find("settingsButton").GetComponent<F_Button>().Click();
+	private static void Tap(Component screen, string button)
+	{
+		screen.transform.Find(button).GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(2);
+	}
+
+	[Fact]
+	public void TheStartOpensTheTitleScreenAndPlayLeavesItForTheWorldMap()
+	{
+		TitleScreen title = OpenTitle();
+
+		Tap(title, "playButton");
+		Assert.IsType<WorldDrumScreen>(Assert.Single(F_StateManager.self.StateList).Value);
+		Assert.True(title == null);
+	}
+
+	[Fact]
+	public void TheTitleScreensButtonsOpenTheirPopups()
+	{
+		TitleScreen title = OpenTitle();
+
+		Tap(title, "settingsButton");
 		Assert.NotNull(Object.FindObjectOfType<SettingsGOPopup>());
-		GuiManager.CloseAllPopups();
+		Tap(title, "infoButton");
+		Assert.NotNull(Object.FindObjectOfType<PopUp_Information>());
+		Tap(title, "achievementButton");
+		Assert.NotNull(Object.FindObjectOfType<AchievementsGOPopup>());
+		// toons.tv needs the network, which is not there.
+		Tap(title, "toonsTvButton");
+		Assert.NotNull(Object.FindObjectOfType<NetworkErrorPopUp>());
+	}
 
-		title.transform.Find("shopButton").GetComponent<F_Button>().Click();
+	[Fact]
+	public void TheShopAndProfileButtonsShowTheirSelectedStateUntilLeft()
+	{
+		TitleScreen title = OpenTitle();
+
+		Tap(title, "shopButton");
 		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
 		Assert.True(title.transform.Find("shopSelectedState").gameObject.activeSelf);
-		// Leaving the shop for its coins hands the shop button back.
-		Object.FindObjectOfType<ShopMenuScreen>().GoToCurrencySection(new EventParamsInfo(ShopMenuScreen.CurrencySection.Coins));
+		EventManager.Instance.PostEvent(ShopMenuScreen.EXIT_SHOP);
 		Assert.False(title.transform.Find("shopSelectedState").gameObject.activeSelf);
 
-		// Play leaves the title screen for the world drum.
-		title.transform.Find("playButton").GetComponent<F_Button>().Click();
-		StandInLoop.RunFrames(2);
-		Assert.IsType<WorldDrumScreen>(Assert.Single(states.StateList).Value);
-		Assert.True(title == null);
+		// The profile dock opens on a tap and closes on the next.
+		Tap(title, "profileButton");
+		Assert.True(title.transform.Find("profileDockAnimator").gameObject.activeSelf);
+		Tap(title, "profileButton");
+		Assert.False(title.transform.Find("profileDockAnimator").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheDailyFacebookAndVideoButtonsAreRefusedWithoutSignInOrAnAd()
+	{
+		TitleScreen title = OpenTitle();
+		int crystals = DashApplication.GetLifeCrystals();
+
+		Tap(title, "dailyFacebookButton");
+		Assert.Null(FacebookManager.Instance.User);
+		// No ad is ready, so the video button is off and shows the time to the next video.
+		Tap(title, "dailyVideoButton");
+		Assert.False(AdManager.PendingReward);
+		Assert.True(title.transform.Find("dailyButtonTimer").gameObject.activeSelf);
+		Assert.Equal(crystals, DashApplication.GetLifeCrystals());
 	}
 }

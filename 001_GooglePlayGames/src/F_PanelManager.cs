@@ -44,9 +44,12 @@ public class F_PanelManager : BaseMonoBehaviour
 		return ActivePanel != null && ActivePanel.name == panel.ToString();
 	}
 
+	/// <summary>
+	/// The main menu is the state manager's main state.
+	/// </summary>
 	public void GoToPanel(DashEnums.PanelName panel)
 	{
-		OpenPanel(panel.ToString());
+		OpenPanel(panel == DashEnums.PanelName.MainMenu ? F_StateManager.self.mainStateName : panel.ToString());
 	}
 
 	public void OpenPanel(string panelName)

@@ -1,0 +1,76 @@
+using UnityEngine;
+using Xunit;
+
+public class PreGameTests : StandInTest
+{
+	// The pre-game popup of the map's first node, opened by its tap on the drum.
+	private static PreGameGOPopup OpenFirstNode()
+	{
+		StartGame();
+		StandInLoop.RunFrames(2);
+		F_StateManager.self.StateList["TitleScreen"].transform.Find("playButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(3);
+		GameObject.Find("Node_Story_1_1").transform.Find("storyButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(2);
+		return Object.FindObjectOfType<PreGameGOPopup>();
+	}
+
+	private static bool Shown(PreGameGOPopup popup, string part)
+	{
+		return popup.transform.Find(part).gameObject.activeSelf;
+	}
+
+	[Fact]
+	public void ThePopupShowsTheTeamsRiderTheChallengesRewardsAndIcon()
+	{
+		PreGameGOPopup popup = OpenFirstNode();
+
+		Assert.True(Shown(popup, "recommendedContainer"));
+		Assert.Equal("Ryakk", popup.transform.Find("recommendedName").GetComponent<LocalizableTextMeshPlus>().text);
+		// Two missions in the node's challenge set: two of the three reward slots show.
+		Assert.True(Shown(popup, "challengeReward1") && Shown(popup, "challengeReward2"));
+		Assert.False(Shown(popup, "challengeReward3"));
+		Assert.True(Shown(popup, "buyButtonArt"));
+		Assert.NotNull(popup.transform.Find("challengeIcon").GetComponent<tk2dSpriteFromTexture>());
+	}
+
+	[Fact]
+	public void BuyingTheRiderIsRefusedWithoutTheCoinsThenSpendsThemAndTheRiderIsSelected()
+	{
+		PreGameGOPopup popup = OpenFirstNode();
+		F_Button buy = popup.transform.Find("buyButtonArt").GetComponent<F_Button>();
+		DashApplication.SetCoins(2000);
+
+		// The rider costs 2500 coins: the player is sent to the shop, and keeps the coins.
+		buy.Click();
+		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
+		Assert.Equal(2000, DashApplication.GetCoins());
+		Assert.False(PlayerInfo.Instance.HasRider("1"));
+
+		DashApplication.SetCoins(3000);
+		buy.Click();
+		Assert.Equal(500, DashApplication.GetCoins());
+		Assert.True(PlayerInfo.Instance.HasRider("1"));
+		Assert.True(Shown(popup, "selectButtonArt"));
+
+		popup.transform.Find("selectButtonArt").GetComponent<F_Button>().Click();
+		Assert.Equal("Ryakk", PlayerInfo.Instance.CurrentRiderId);
+		Assert.True(Shown(popup, "selectedButtonArt"));
+	}
+
+	[Fact]
+	public void PlayStartsTheRaceOfTheNodeAndItsCompletionOpensTheNextNode()
+	{
+		PreGameGOPopup popup = OpenFirstNode();
+
+		popup.transform.Find("playButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrame();
+		Assert.True(popup == null);
+		Assert.NotNull(GameManager.Instance.mPlayer);
+		Assert.Equal("Story_1_1", PersistentDataManager.settings.lastPlayedNode);
+
+		F_Event.DispatchEvent(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, new EventParamsInfo());
+		Assert.Contains("Story_1_1", PlayerInfo.Instance.completedMapNodes);
+		Assert.True(GameObject.Find("Node_Story_1_2").transform.Find("storyButton").GetComponent<F_Button>().interactive);
+	}
+}
