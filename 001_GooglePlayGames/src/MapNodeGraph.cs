@@ -64,8 +64,9 @@ public class MapNodeGraph : F_EventListener, ILoadable
     }
 
     /// <summary>
-    /// The levels list defines the nodes by name; each sector lists its nodes' names in order.
-    /// Appending keeps what an earlier asset defined.
+    /// The levels list defines the nodes by name, with their challenge set's missions and the team
+    /// their route is raced for; each sector lists its nodes' names in order. Appending keeps what
+    /// an earlier asset defined.
     /// </summary>
     private void ParseMapData(string assetText, bool append)
     {
