@@ -1,27 +1,44 @@
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 public class SaveTests : StandInTest
 {
 	[Fact]
-	public void SavedProgressReadsBackAfterANewStart()
+	public void ProgressSurvivesARestart()
 	{
-		Load();
-		PlayerInfo.Instance.coinBalance = 250;
-		PersistentDataManager.Save();
+		StartGame();
+		// Four coins of the shipped mission's ten, a life lost, energy spent and the daily race won.
+		for (int i = 0; i < 4; i++)
+			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		CharacterLifeManager.Instance.ConsumeLife();
+		EnergyManager.Instance.GiveEnergy(-1);
+		EventManager.Instance.PostEvent(GameManager.RACE_START);
+		EventManager.Instance.PostEvent(HighScore_FinishLine.FINISH_LINE_EVENT);
+		int energy = EnergyManager.Instance.CurrentEnergy;
+		Assert.Equal(1, PlayerInfo.Instance.completedDailyRaces);
 
-		PersistentDataManager.Clear();
-		Load();
+		// The program stops as Unity stops it, and starts again on the same data.
+		StandInLoop.Pause(true);
+		StandInLoop.Quit();
+		ForgetSave();
+		StandInLoop.Reset();
+		typeof(LocalizationStringTable).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		StartGame();
 
-		Assert.Equal(250, PlayerInfo.Instance.coinBalance);
-		Assert.Equal(PersistentDataManager.TRUE, PlayerInfo.Instance.ownedAbilities[ClassAbilityData.BOOST]);
+		Assert.Equal(4f, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
+		F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		Assert.Equal(0.5f, GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10").completion);
+		Assert.Equal(1, PlayerInfo.Instance.lostLives);
+		Assert.Equal(energy, EnergyManager.Instance.CurrentEnergy);
+		Assert.Equal(1, PlayerInfo.Instance.completedDailyRaces);
 	}
 
-	/// <summary>
-	/// The load a start makes.
-	/// </summary>
-	private static void Load()
+	[Fact]
+	public void AnOlderSaveWithoutAnAbilityLoadsAndGrantsIt()
 	{
-		ForgetSave();
-		PersistentDataManager.Load();
+		PlayerPrefs.SetString("player", "{\"ownedAbilities\":{}}");
+		StartGame();
+		Assert.Equal(PersistentDataManager.TRUE, PlayerInfo.Instance.ownedAbilities[ClassAbilityData.BOOST]);
 	}
 }

@@ -1,10 +1,10 @@
 /// <summary>
-/// A named statistic of the player's, set or added to during play.
+/// A named statistic of the player's, set or added to during play, and saved with the player.
 /// </summary>
 public class AnalyticsStats
 {
-	public readonly string name;
-	public float value;
+	public string name { get; }
+	public float value { get; set; }
 
 	public AnalyticsStats(string name)
 	{

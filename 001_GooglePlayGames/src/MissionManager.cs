@@ -172,6 +172,16 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 	private void OnStatChanged(EventParamsInfo epi)
 	{
 		UpdateMissionProgressForStat(epi.GetString(EventParamsInfo.PARAM_STAT), (string)epi.parameters[1], (float)epi.value);
+		isSaveNeeded = true;
+	}
+
+	private void Update()
+	{
+		// As DailyChallengeManager does: a save flagged during a run waits for the run to end.
+		if (isSaveNeeded)
+		{
+			SaveIfNotInGameplay();
+		}
 	}
 	
 	private void OnGameStart(EventParamsInfo epi)
@@ -185,6 +195,7 @@ public abstract class MissionManager<T> : SingletonManager<T>, F_EventListener w
 		if( DashGameManager.instance && DashGameManager.instance.IsPlaying == false )
 		{
 			PersistentDataManager.Save();
+			isSaveNeeded = false;
 		}
 	}
 	

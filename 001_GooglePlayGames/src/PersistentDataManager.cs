@@ -130,6 +130,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 	
 	public const string EVENT_PARTICIPATION			= "eventParticipation"; 
 	public const string EVENTS_CLAIMED				= "eventsClaimed"; 
+	public const string STATS						= "stats";
 
 	#endregion
 		
@@ -457,6 +458,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 		DeserializeEntry(ref _playerInfo.characterTiers,				CHARACTER_TIERS);
 		DeserializeEntry(ref _playerInfo.eventParticipation,				EVENT_PARTICIPATION);
 		DeserializeEntry(ref _playerInfo.eventsClaimed,					EVENTS_CLAIMED);
+		DeserializeEntry(ref _playerInfo.stats,							STATS);
 
     }
     // End Player Info

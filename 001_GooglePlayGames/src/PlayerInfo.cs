@@ -33,7 +33,7 @@ public class PlayerInfo
 	/// The upgrade level of each character, indexed by character id.
 	/// </summary>
 	public int[]						currentCharactersArray;
-	public Dictionary<string, int>		ownedAbilities = new Dictionary<string, int>();
+	public OwnedAbilities				ownedAbilities = new OwnedAbilities();
 	public int							riderParts;
 	public int							gliderParts;
 	public string						currentLevel;
@@ -106,7 +106,7 @@ public class PlayerInfo
 	/// </summary>
 	public Dictionary<string, TrackUnlockData> trackUnlockData = new Dictionary<string, TrackUnlockData>();
 	/// <summary>
-	/// Not saved: filled by PersistentDataManager.RegisterStat.
+	/// Filled by PersistentDataManager.RegisterStat.
 	/// </summary>
 	public Dictionary<string, AnalyticsStats> stats = new Dictionary<string, AnalyticsStats>();
 	public PlayerStats PlayerStats { get { return new PlayerStats(stats); } }
@@ -561,7 +561,8 @@ public class PlayerInfo
 			{ PersistentDataManager.CLAIMED_GENERAL_REWARDS, claimedGeneralRewards },
 			{ PersistentDataManager.CHARACTER_TIERS, characterTiers },
 			{ PersistentDataManager.EVENT_PARTICIPATION, eventParticipation },
-			{ PersistentDataManager.EVENTS_CLAIMED, eventsClaimed }
+			{ PersistentDataManager.EVENTS_CLAIMED, eventsClaimed },
+			{ PersistentDataManager.STATS, stats }
 		};
 	}
 }
