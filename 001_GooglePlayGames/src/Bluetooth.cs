@@ -285,8 +285,18 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 	
 	public static void SendCustomPacket(CustomPacket type, bool buffered, NetDeliveryMethod sendMethod, params object[] parameters)
 	{
+		SendMessage(CustomPacketMessage(type, buffered, parameters), BTSendType.Reliable);
+	}
+	
+	/// <summary>
+	/// A custom packet as it travels, written as FathomPeer writes one: the custom message kind,
+	/// its name, then whether it is buffered, this peer's id and the parameters.
+	/// </summary>
+	public static BluetoothMessage CustomPacketMessage(CustomPacket type, bool buffered, object[] parameters)
+	{
 		BluetoothMessage msg = new BluetoothMessage();
-		msg.Write (Convert.ToByte(type));
+		msg.Write (CustomPacket.CustomMessage);
+		msg.Write (type.ToString());
 		msg.Write(buffered);
 		msg.Write(peerID);
 		msg.Write (Convert.ToByte(parameters.Length));
@@ -319,7 +329,7 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 			
 		}
 		
-		SendMessage(msg, BTSendType.Reliable);	
+		return msg;
 	}	
 	
 	public static void SendMessage(BluetoothMessage msg, BTSendType sendType)
@@ -604,10 +614,12 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 		SendBTData (msg.Data, BTSendType.Reliable);
 	}
 	
-	private void ProcessNetCall(ref BluetoothMessage inc_Msg)
+	/// <summary>
+	/// Parameters as SendNetCall and SendCustomPacket write them: a count, then each one's type
+	/// letter and value.
+	/// </summary>
+	public static object[] ReadParameters(ref BluetoothMessage inc_Msg)
 	{
-		int netID = inc_Msg.ReadInt();
-		string method = inc_Msg.ReadString();
 		byte numParams = inc_Msg.ReadByte();
 		object[] parameterList = new object[numParams];
 		
@@ -660,6 +672,14 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 				}
 			}
 		}
+		return parameterList;
+	}
+	
+	private void ProcessNetCall(ref BluetoothMessage inc_Msg)
+	{
+		int netID = inc_Msg.ReadInt();
+		string method = inc_Msg.ReadString();
+		object[] parameterList = ReadParameters(ref inc_Msg);
 		Type sampleClass = null;
 		sampleClass = typeof(NetObserver);
 		

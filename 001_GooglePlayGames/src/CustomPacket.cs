@@ -71,10 +71,13 @@ public class CustomPacket
 	}
 
 	/// <summary>
-	/// Hands this packet, by its name, to the Bluetooth peer's custom message processor.
+	/// Hands this packet, by its name, to the Bluetooth peer's custom message processor with the
+	/// parameters that follow whether it was buffered and the sender's peer id.
 	/// </summary>
 	public void ProcessCustomMessage (ref BluetoothMessage inc_Msg)
 	{
-		Bluetooth.customMessageProcessor.ProcessCustomMessage (_value);
+		inc_Msg.ReadBool ();
+		inc_Msg.ReadString ();
+		Bluetooth.customMessageProcessor.ProcessCustomMessage (_value, Bluetooth.ReadParameters (ref inc_Msg));
 	}
 }

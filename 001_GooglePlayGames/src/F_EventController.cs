@@ -1,14 +1,14 @@
 /// <summary>
-/// Instance front of F_Event for listeners called by name (see F_Event.RegisterEventListener(string,
-/// F_EventListener)).
+/// Instance front of F_Event: a listener script's handler for an event, removed with the script's
+/// other registrations.
 /// </summary>
 public class F_EventController
 {
 	public static readonly F_EventController instance = new F_EventController();
 
-	public void AddEventListener(string eventName, F_EventListener listener)
+	public void AddEventListener(string eventName, F_EventListener listener, System.Action<EventParamsInfo> handler)
 	{
-		F_Event.RegisterEventListener(eventName, listener);
+		F_Event.RegisterEventListener(eventName, listener, handler);
 	}
 
 	public void RemoveListener(F_EventListener listener)

@@ -708,6 +708,7 @@ public partial class SPD_AudioLogic : AudioLogic {
 		eventManager.AddListener(ObstacleBounce.OBSTACLE_BOUNCE, HandleObstacleBounce);
 		eventManager.AddListener(BossDamage.BOSS_DAMAGE, HandleBossDamage);
 		eventManager.AddListener(ACHIEVEMENT_COMPLETED, HandleCompletedAchievement);
+		eventManager.AddListener(MissionManager<GeneralMissionManager>.Event.MISSION_COMPLETE, HandleCompletedChallenge);
 		eventManager.AddListener(global::UnlockedMapNode.UNLOCKED_MAP_NODE, UnlockedMapNode);
 
 

@@ -207,7 +207,7 @@ public partial class SummaryScreen : F_Panel, F_EventListener
 	private void RegisterEvents()
 	{
 		// Paired with RemoveListener in OnDestroy; this event drives CoinDoublerGranted.
-		F_EventController.instance.AddEventListener( PlayerInfo.COIN_DOUBLE_GRANTED, this );
+		F_EventController.instance.AddEventListener( PlayerInfo.COIN_DOUBLE_GRANTED, this, CoinDoublerGranted );
 	}
 	
 	private void AddButtonListeners()

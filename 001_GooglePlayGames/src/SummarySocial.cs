@@ -143,8 +143,8 @@ public partial class SummarySocial : MonoBehaviour, F_EventListener
 	private void RegisterEvents()
 	{
 		// Both listeners are removed in OnDestroy.
-		F_EventController.instance.AddEventListener( LevelController.APP_RATING_PROMPT, this );
-		F_EventController.instance.AddEventListener( FacebookController.LOGGED_IN, this );
+		F_EventController.instance.AddEventListener( LevelController.APP_RATING_PROMPT, this, HandleRateUsPrompt );
+		F_EventController.instance.AddEventListener( FacebookController.LOGGED_IN, this, HandleOnLoggedIntoFacebook );
 	}
 	
 	private void AddButtonListeners()
