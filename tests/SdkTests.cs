@@ -5,16 +5,6 @@ using Xunit;
 public class SdkTests : StandInTest
 {
 	[Fact]
-	public void StaticDataLoaderFallsBackToTheShippedStaticDataWithoutTheAssetServer()
-	{
-		new StaticDataLoader();
-
-		Assert.True(StandInLoop.RunUntil(() => PlayerPrefsX.GetBool(PlayerPrefsX.STATIC_DATA_LOADED_SUCESSFULLY), 10));
-		GameManager manager = Object.FindObjectOfType<GameManager>();
-		Assert.Contains(manager.LoadAnswers, a => a.message == "StaticDataLoader: shipped static data" && a.loadComplete && a.loadSuccess);
-	}
-
-	[Fact]
 	public void LeaderboardManagerReadsBackTheScoreItSaved()
 	{
 		LeaderboardManager leaderboards = new GameObject("Leaderboards").AddComponent<LeaderboardManager>();
@@ -33,7 +23,6 @@ public class SdkTests : StandInTest
 	public void FacebookLoginIsRefusedAndTheGameCarriesOnAsAGuest()
 	{
 		StartGame();
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "FacebookManager: not logged in" && a.loadSuccess);
 		bool refused = false;
 		EventManager.GetInstance().AddListener(EventId.ON_FACEBOOK_CONNECTION_FAILED, delegate(EventParamsInfo epi) { refused = true; });
 

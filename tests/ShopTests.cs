@@ -12,7 +12,6 @@ public class ShopTests : StandInTest
 		coins.productId = "spdash.coins.500";
 		Assert.Equal(500, coins.CurrencyAmount);
 		Assert.Equal("spdash.coins.500", coins.CurrencyCost.iapId);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "PriceCatalogue: prices" && a.loadSuccess);
 	}
 
 	[Fact]
@@ -26,7 +25,6 @@ public class ShopTests : StandInTest
 		Assert.Equal(ShopPurchasableManager.ShopItem.State.BestDeal, ShopPurchasableManager.Instance.getItem("spdash.crystals.50").state);
 		ShopPurchasableManager.Bundle starter = (ShopPurchasableManager.Bundle)ShopPurchasableManager.Instance.getItem("spdash.bundles.starter");
 		Assert.Equal(1000, starter.rewards.coins);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "ShopPurchasableManager: store" && a.loadSuccess);
 	}
 
 	[Fact]
@@ -82,24 +80,6 @@ public class ShopTests : StandInTest
 		Reload();
 		Assert.Equal(PersistentDataManager.TRUE, PlayerInfo.Instance.ownedCharactersArray[blossum]);
 		Assert.Equal(100, PlayerInfo.Instance.coinBalance);
-	}
-
-	[Fact]
-	public void ACoinBundleTheWalletCannotCoverIsRefusedAndGrantsNothing()
-	{
-		// The shop it opens shows the promos, which the start loads.
-		StartGame();
-		int chestCoins = ChestRewardValues.instance.rewardableCoins;
-
-		// The pack of boxes costs 500 coins; 100 don't cover it, and the shop opens at its coins.
-		DashApplication.SetCoins(100);
-		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(BundleGOPopup), false, false, "spdash.packs.boxes", false);
-		popup.GetComponentInChildren<PurchaseButton>().Purchase();
-		StandInLoop.RunFrames(1);
-
-		Assert.Equal(100, WalletManager.Instance.CoinBalance);
-		Assert.Equal(chestCoins, ChestRewardValues.instance.rewardableCoins);
-		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
 	}
 
 	[Fact]

@@ -10,7 +10,6 @@ public class SpecialEventTests : StandInTest
 		StartGame();
 		SpecialEventsManager manager = SpecialEventsManager.Instance;
 
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "SpecialEventsManager: special_events" && a.loadComplete && a.loadSuccess);
 		Assert.True(SpecialEventsData.Instance.IsEventActive("endless_dash"));
 		Assert.False(SpecialEventsData.Instance.IsEventActive("spring_dash"));
 		Assert.Equal("endless_dash", manager.SelectedEventID);

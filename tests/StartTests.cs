@@ -1,18 +1,23 @@
-using System.Linq;
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class StartTests : StandInTest
 {
 	[Fact]
-	public void GameManagerCollectsEveryLoaderAnswer()
+	public void EveryLoaderAnswersFromTheShippedDataAtTheStart()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try { StartGame(); }
+		finally { Console.SetOut(console); }
 
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "PersistentDataLoader: done" && a.loadSuccess);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "LocalizationStringTable: en" && a.loadSuccess);
-		Assert.All(GameManager.Instance.LoadAnswers, a => Assert.True(a.loadComplete));
+		foreach (string answer in new[] { "PersistentDataLoader: done", "LocalizationStringTable: en", "PriceCatalogue: prices", "ShopPurchasableManager: store", "MapNodeGraph: 2 sectors, 8 nodes", "FacebookManager: not logged in", "SpecialEventsManager: special_events", "StaticDataLoader: shipped static data" })
+			Assert.Contains("GameManager: loaded " + answer + Environment.NewLine, log.ToString());
+		Assert.DoesNotContain("GameManager: failed", log.ToString());
+		Assert.True(PlayerPrefsX.GetBool(PlayerPrefsX.STATIC_DATA_LOADED_SUCESSFULLY));
 	}
 
 	[Fact]
@@ -20,11 +25,11 @@ public class StartTests : StandInTest
 	{
 		StartGame();
 
-		// A special event's score reaches its leaderboard, and the event's widget reads a rank, not "-".
+		// A special event's score reaches its leaderboard, and the event's widget reads its rank.
 		SpecialEventData running = SpecialEventsData.Instance.GetEventData(SpecialEventsManager.Instance.SelectedEventID);
 		EventController.instance.UploadEvent(running.leaderboardSetID, 4200, false);
-		SpecialEventLeaderBoardWidget widget = ((GameObject)Object.Instantiate(Resources.Load("SpecialEventLeaderBoardWidget"))).GetComponent<SpecialEventLeaderBoardWidget>();
+		SpecialEventLeaderBoardWidget widget = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("SpecialEventLeaderBoardWidget"))).GetComponent<SpecialEventLeaderBoardWidget>();
 		widget.SetupWidget();
-		Assert.NotEqual("-", widget.transform.Find("rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("1", widget.transform.Find("rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
 	}
 }

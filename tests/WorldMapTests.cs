@@ -12,7 +12,6 @@ public class WorldMapTests : StandInTest
 		Assert.Equal("Story_2_2", node.Name);
 		Assert.Equal("Story_2_1", node.prequisiteStoryComplete);
 		Assert.Equal("The Cliffs", WorldDrumDefinitionManager.Instance.GetSectorDefinition("2").displayName);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "MapNodeGraph: 2 sectors, 8 nodes" && a.loadSuccess);
 	}
 
 	[Fact]

@@ -111,6 +111,11 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 						WWW assetBundle = WWWUtility.LoadFromCacheOrDownload(url, entry.version);
 
 						yield return assetBundle;
+
+						if( string.IsNullOrEmpty(assetBundle.error) )
+							F_Event.DispatchEvent("BundleFinished", new BundleDownloadCompletionParamInfo { url = url });
+						else
+							ErrorReceived(url, assetBundle.error);
 						
 						yield return new WaitForSeconds(.5f);
 
@@ -127,6 +132,18 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 
 				yield return null;
 			}
+		}
+
+		/// <summary>
+		/// Runs the section's downloads one after another, then tells the queue it is done.
+		/// </summary>
+		public IEnumerator Download()
+		{
+			if( downloadQueue != null )
+				yield return DownloadWWW(downloadQueue.ConvertAll(entry => entry.directory + entry.assetName));
+
+			if( callback != null )
+				callback();
 		}
 
 		private void BundleFinished(EventParamsInfo epi)
@@ -444,12 +461,12 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 	}
 
 	/// <summary>
-	/// Meant to fetch the queued bundles. The queue's sections keep their downloads to themselves
-	/// and offer no way to start them, so nothing is fetched here.
+	/// Fetches the queued bundles, a section at a time.
 	/// </summary>
 	private IEnumerator GetAllNecessaryBundles()
 	{
-		yield break;
+		foreach( DownloadQueueSection section in downloadQueue )
+			yield return section.Download();
 	}
 
 	/// <summary>

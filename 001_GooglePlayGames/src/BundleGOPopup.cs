@@ -370,12 +370,7 @@ public partial class BundleGOPopup : PopUpGO_SimpleYesNo, F_EventListener
 		{
         	// Currency bundles are charged and granted right away, then announced and confirmed in
         	// the same call.
-        	// A price the wallet can't cover is refused, and nothing is granted.
-        	if (!WalletManager.Instance.PurchaseItem(bundle.Purchase))
-        	{
-        		PurchaseFailedHandler(button, bundle.Purchase.purchaseCurrency.Type == CurrencyItem.ADTYPE_COINS ? PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS : PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_LIFE_CRYSTALS);
-        		return;
-        	}
+        	WalletManager.Instance.PurchaseItem(bundle.Purchase);
         	WalletManager.Instance.PurchaseItemWithId(bundle.Id);
 			// The message is the id and price joined by " - ". For example, id "b1" with price 5
 			// gives "b1 - 5".

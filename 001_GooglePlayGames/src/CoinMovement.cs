@@ -11,11 +11,7 @@ public class CoinMovement : MonoBehaviour
 	
 	void Start ()
    	{
-		// A coin with no axis chosen spins about its upright one.
-		if(!isRotateX && !isRotateY && !isRotateZ)
-		{
-			isRotateY = true;
-		}
+		
 	}
 	
 	/// <summary>

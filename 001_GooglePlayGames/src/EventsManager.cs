@@ -1,9 +1,10 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The live events: the board of events running now, and the player's actions (an inventory
-/// change, a character bought...) that count towards them. No live event is running in this build,
-/// so the board is empty and an action counts towards nothing.
+/// The live events: the board of events running now, which FathomDataManager.RefreshEventData
+/// fills when the events popup opens, and the player's actions (an inventory change, a character
+/// bought...) that the shop reports. A board event holds no goal that an action adds to, so an
+/// action counts towards nothing.
 /// </summary>
 public class EventsManager
 {

@@ -51,11 +51,11 @@ public class F_EventManager
 	}
 
 	/// <summary>
-	/// F_Event makes an event on its first registration, so every named event exists.
+	/// An event exists in F_Event's table from its first registration until its last handler goes.
 	/// </summary>
 	public static bool DoesEventExist(string eventName)
 	{
-		return !string.IsNullOrEmpty(eventName);
+		return F_Event.ListenerCount(eventName) > 0;
 	}
 
 	public static void SendEvent(string eventName)

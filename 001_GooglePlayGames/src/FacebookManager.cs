@@ -219,10 +219,10 @@ public class FacebookManager : SingletonManager<FacebookManager>, ILoadable
     {
         Debug.Log("FacebookManager: initialized, logged in: " + FB.IsLoggedIn);
         HandleEvent(InitSuccess);
-        F_Event.DispatchEvent(CONNECTED_TO_FB_EVENT);
 
         if (FB.IsLoggedIn)
         {
+            F_Event.DispatchEvent(CONNECTED_TO_FB_EVENT);
             loginCompleted = true;
             loginOriginForRunMode = LoginOriginType.FACEBOOK;
             GetFacebookInfo();

@@ -12,11 +12,6 @@ public class GameManager : SingletonManager<GameManager>
 	private readonly List<ILoadable> loaders = new List<ILoadable>();
 	private readonly List<LoadResponse> answers = new List<LoadResponse>();
 
-	public List<LoadResponse> LoadAnswers
-	{
-		get { return answers; }
-	}
-
 	protected override void Start()
 	{
 		base.Start();

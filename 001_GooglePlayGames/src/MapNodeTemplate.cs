@@ -326,10 +326,7 @@ public class MapNodeTemplate : BaseMonoBehaviour, F_EventListener
 
     private void InitAi()
     {
-        // A boss races hard; every other node at the middle difficulty.
-        GameManager.Instance.difficultySettings = context == LevelInit.LevelContext.Boss
-            ? GameManager.possibleDifficultySettings.hard
-            : GameManager.possibleDifficultySettings.medium;
+        // The node's data gives no difficulty, so the racers keep GameManager's.
     }
 
     private void OnChallenge(F_Button button)

@@ -112,7 +112,7 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	public ItemDefinition itemDefinition = new ItemDefinition();
 
 	/// <summary>
-	/// Set by the continue popup to hear of a completed purchase; the button never calls it.
+	/// Set by the continue popup to hear of a completed purchase, after OnSuccess.
 	/// </summary>
 	public System.Action<F_Button> OnPurchaseCompleted = null;
 
@@ -124,14 +124,16 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 	}
 
 	/// <summary>
-	/// The button has no countdown of its own, so pausing and resuming change nothing.
+	/// Pauses and resumes the countdown of the popup the button is offered on.
 	/// </summary>
 	public void PauseTimer()
 	{
+		LeanTween.pause(GetComponentInParent<PopUpGOAbstract>().gameObject);
 	}
 
 	public void ResumeTimer()
 	{
+		LeanTween.resume(GetComponentInParent<PopUpGOAbstract>().gameObject);
 	}
 
 	/// <summary>
@@ -423,6 +425,10 @@ public class PurchaseButton : BaseMonoBehaviour, F_EventListener
 			if (OnSuccess != null)
 			{
 				OnSuccess(this);
+			}
+			if (OnPurchaseCompleted != null)
+			{
+				OnPurchaseCompleted(button);
 			}
 		}
 		else

@@ -497,11 +497,7 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 	
 	private void OnStumble(EventParamsInfo epi)
 	{
-		// A graze within a second of the last one is the same stumble.
-		if (Time.time - timeAtLastStumble >= 1f || timeAtLastStumble == 0f)
-		{
-			IncrementStatIfPlayer(epi.sender, "stumbles", 1f, null);
-		}
+		IncrementStatIfPlayer(epi.sender, "stumbles", 1f, null);
 		UpdateStumbleTimer();
 	}
 	

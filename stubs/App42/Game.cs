@@ -59,7 +59,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 				int place = board.FindIndex(s => s.userName == userName);
 				if (place < 0)
 					throw new App42NotFoundException("No score of user '" + userName + "' on leaderboard '" + leaderboard + "'");
-				return new Game(gameName, new List<Rank> { new Rank(board[place], place + 1) });
+				// The user's own rank counts from 0 (the game adds 1).
+				return new Game(gameName, new List<Rank> { new Rank(board[place], place) });
 			});
 		}
 

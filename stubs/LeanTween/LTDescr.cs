@@ -4,7 +4,8 @@ using UnityEngine;
 
 public class LTDescr
 {
-	private readonly GameObject target;
+	internal readonly GameObject target;
+	internal bool paused;
 	private readonly float from;
 	private readonly float to;
 	private readonly float time;
@@ -41,6 +42,8 @@ public class LTDescr
 	{
 		if (target == null)
 			return true;
+		if (paused)
+			return false;
 		passed += useEstimatedTime ? StandInLoop.Step : Time.deltaTime;
 		float t = time > 0f ? Mathf.Clamp01(passed / time) : 1f;
 		if (onUpdate != null)

@@ -18,6 +18,25 @@ public static class LeanTween
 		return Add(new LTDescr(gameObject, from, to, time, callOnUpdate));
 	}
 
+	// Stops and restarts the tweens of the object where they are.
+	public static void pause(GameObject gameObject)
+	{
+		SetPaused(gameObject, true);
+	}
+
+	public static void resume(GameObject gameObject)
+	{
+		SetPaused(gameObject, false);
+	}
+
+	private static void SetPaused(GameObject gameObject, bool paused)
+	{
+		if (Driver.instance != null)
+			foreach (LTDescr tween in Driver.instance.tweens)
+				if (tween.target == gameObject)
+					tween.paused = paused;
+	}
+
 	private static LTDescr Add(LTDescr tween)
 	{
 		if (Driver.instance == null)
