@@ -17,7 +17,9 @@ public class EventTests : StandInTest
 	{
 		F_Event.Shutdown();
 		Listener first = new Listener(), second = new Listener();
+		Assert.False(F_EventManager.DoesEventExist("ping"));
 		EventManager.Instance.RegisterEventListener("ping", first.OnPing);
+		Assert.True(F_EventManager.DoesEventExist("ping"));
 		F_Event.RegisterEventListener("ping", second, second.OnPing);
 
 		EventManager.Instance.PostEvent("ping");
