@@ -54,6 +54,7 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 	{
 		// These four listeners are removed in OnDestroy, so add or drop them in pairs.
 		RegisterEventListeners();
+		startingHealth = hitsToDeath;
 		dead = false;
 	}
 
@@ -156,17 +157,16 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 		// OBSTACLE_HIT reaches every listener, so only hits sent by this boss count.
 		if( epi.sender == gameObject )
 		{
+			DoHit();
+
 			if (!dead)
 			{
-				EventManager.Instance.PostEvent(BOSS_TOOK_DAMAGE, EventAction.FireAndForget);
+				EventManager.Instance.PostEvent(BOSS_TOOK_DAMAGE, EventAction.FireAndForget, new HealthParamInfo { healthLeft = startingHealth });
 			}
 			else
 			{
 				EventManager.Instance.PostEvent(BOSS_DEAD, EventAction.FireAndForget);
 			}
-
-			DoHit();
-
 		}
 	}
 
@@ -180,8 +180,11 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 
 	void DoHit()
 	{
-		// Each hit moves the follow target 0.3 units further ahead of the player.
+		// Each hit moves the follow target 0.3 units further ahead of the player, and takes one
+		// from its health (startingHealth counts down from hitsToDeath); at none it is dead.
 		currentTargetDistance += .3f;
+		startingHealth--;
+		dead = startingHealth <= 0;
 	}
 
 	void NoNodeCallback()

@@ -46,6 +46,7 @@ internal class RacingSectionEnd : BaseMonoBehaviour {
 	private void WonRacePresentation() {
 		RaceManager.Instance.localPlayerPosition = 0;
 		EventManager.Instance.PostEvent(GoalTape.PLAYER_WON_RACE);
+		EventManager.Instance.PostEvent(RacingGameManager.END_RACE);
 		EventManager.Instance.PostEvent(GameManager.RACE_END);
 	}
 	
@@ -56,6 +57,7 @@ internal class RacingSectionEnd : BaseMonoBehaviour {
 		// Positions count from 0 for the winner.
 		RaceManager.Instance.localPlayerPosition = position - 1;
 		EventManager.Instance.PostEvent(GameManager.PLAYER_LOSE_RACE, EventAction.FireAndForget, position);
+		EventManager.Instance.PostEvent(RacingGameManager.END_RACE);
 		EventManager.Instance.PostEvent(GameManager.RACE_END);
 	}
 }

@@ -291,6 +291,8 @@ public partial class SummaryScreen : F_Panel, F_EventListener
 		if( F_EventController.instance != null )
 			F_EventController.instance.RemoveListener( this );
 		
+		// Leaving the summary, the race's scene goes.
+		F_EventManager.SendEvent( DashGameInit.DESTROY_SCENE );
 		base.OnDestroy();
 	}
 	

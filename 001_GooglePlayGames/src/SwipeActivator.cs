@@ -52,7 +52,7 @@ public class SwipeActivator : MonoBehaviour {
                     StartTouch(touch.position);
                     break;
                 case TouchPhase.Ended:
-                    ReleaseTouch();
+                    ReleaseTouch(touch.position);
                     break;
             }
         }
@@ -63,7 +63,7 @@ public class SwipeActivator : MonoBehaviour {
         if (Input.GetMouseButtonDown(0))
             StartTouch(Input.mousePosition);
         else if (Input.GetMouseButtonUp(0))
-            ReleaseTouch();
+            ReleaseTouch(Input.mousePosition);
     }
 
     private void StartTouch(Vector3 touchPosition)
@@ -80,8 +80,9 @@ public class SwipeActivator : MonoBehaviour {
         }
     }
 
-    private void ReleaseTouch()
+    private void ReleaseTouch(Vector3 touchPosition)
     {
+        HandleSwipes(touchPosition);
         touched = false;
         SS.INPUT_TOUCH(null);
         gotStartPosition = false;

@@ -106,4 +106,32 @@ public class TrackGlidewing : SimpleGlidewing, F_EventListener
 	{
 		splineMover.ComeToStop();
 	}
+
+	/// <summary>
+	/// How long a jump or a duck lasts, in seconds.
+	/// </summary>
+	public float moveTime = 0.5f;
+
+	/// <summary>
+	/// A swipe up: the racer jumps, and lands moveTime later.
+	/// </summary>
+	public void Jump()
+	{
+		StartCoroutine(Move(GameManager.JUMP_START, GameManager.JUMP_END));
+	}
+
+	/// <summary>
+	/// A swipe down: the racer ducks, and comes up moveTime later.
+	/// </summary>
+	public void Duck()
+	{
+		StartCoroutine(Move(GameManager.DUCK_START, GameManager.DUCK_END));
+	}
+
+	private System.Collections.IEnumerator Move(string start, string end)
+	{
+		F_EventManager.SendEvent(start, new EventParamsInfo { sender = gameObject });
+		yield return new WaitForSeconds(moveTime);
+		F_EventManager.SendEvent(end, new EventParamsInfo { sender = gameObject });
+	}
 }
