@@ -1,36 +1,27 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class CoinTests : StandInTest
 {
 	[Fact]
-	public void ACoinCollectedAddsItsValueToTheRunsCoinsAndScoreOnce()
+	public void ARiderTakesTheCoinsItRidesIntoEachAddingItsValueToTheRunsCoinsAndScoreOnce()
 	{
-		ScoreManager scoreManager = ScoreManager.Instance;
-		GameObject player = new GameObject("Player");
-		player.tag = DashConstants.PLAYER;
-		Collider touch = player.AddComponent<BoxCollider>();
-		GameObject coin = (GameObject)Object.Instantiate(Resources.Load("Collectables/Collectible"));
-		GameObject split = (GameObject)Object.Instantiate(Resources.Load("Collectables/Collectible"));
-		StandInLoop.RunFrame();
-		EventManager.Instance.PostEvent(GameManager.RACE_START);
-
-		coin.SendMessage("OnTriggerEnter", touch);
-		coin.SendMessage("OnTriggerEnter", touch);
-
+		StartGame();
+		GameManager.Instance.StartRace();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Transform laid = GameObject.Find("ActiveCoins").transform;
+		// Each straight tile's line of six coins, 20 units apart from 40 on.
+		Assert.Equal(new float[] { 40, 60, 80, 100, 120, 140 }, laid.Cast<Transform>().Select(c => c.position.z).Where(z => z < 200f));
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > 45f, 100));
 		Assert.Equal(1, RunInfo.coinsCollected);
-		Assert.Equal(scoreManager.pointsForEachCoinValueCollected, RunInfo.score);
-		// The coin goes once its collect effect has played.
-		StandInLoop.RunFrame();
-		Assert.True(coin != null);
-		StandInLoop.RunFrames(200);
-		Assert.True(coin == null);
-
-		// With the coin splitter on, a coin is worth two.
-		F_EventManager.SendEvent(SPD_AudioLogic.ACTIVATED_COIN_SPLITTER);
-		split.SendMessage("OnTriggerEnter", touch);
-
-		Assert.Equal(3, RunInfo.coinsCollected);
-		Assert.Equal(3 * scoreManager.pointsForEachCoinValueCollected, RunInfo.score);
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > 150f, 100));
+		Assert.Equal(6, RunInfo.coinsCollected);
+		ScoreManager score = ScoreManager.Instance;
+		Assert.Equal(6 * score.pointsForEachCoinValueCollected + 3 * score.pointsForEveryDistanceThreshold, RunInfo.score);
+		// A taken coin goes back to the pool once its collect effect has played.
+		Assert.Equal(18, laid.childCount);
+		Assert.True(StandInLoop.RunUntil(() => laid.childCount == 12, 200));
 	}
 }

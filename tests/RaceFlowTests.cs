@@ -4,45 +4,9 @@ using Xunit;
 
 public class RaceFlowTests : StandInTest
 {
-	// A tile's spline group with one straight spline, its group unmarked, as the tile holds it.
-	private static SplineGroup Tile()
-	{
-		SplineGroup group = new GameObject("Tile").AddComponent<SplineGroup>();
-		Spline spline = new GameObject("Spline").AddComponent<Spline>();
-		spline.transform.parent = group.transform;
-		group.splines = new List<Spline> { spline };
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject node = new GameObject("Node" + i, typeof(Node));
-			node.transform.parent = spline.transform;
-			node.transform.position = new Vector3(0f, 0f, 100f * i);
-		}
-		return group;
-	}
-
-	[Fact]
-	public void TheSpawnedTilesSplineGroupBecomesTheStartingOneAndTheRaceStartsOnIt()
-	{
-		SplineGroup first = Tile();
-		SplineGroup second = Tile();
-		SplineObserver observer = new GameObject("Spawner").AddComponent<SplineObserver>();
-		observer.TileInstantiated(first.gameObject, first.gameObject, first.transform);
-		Assert.True(first.isStartingGroup);
-		observer.TileInstantiated(second.gameObject, second.gameObject, second.transform);
-		Assert.False(first.isStartingGroup);
-		StartGame();
-
-		GameManager.Instance.StartRace();
-
-		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
-		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
-		Assert.Same(second.splines[0], rider.currentSpline);
-	}
-
 	[Fact]
 	public void StartingASpecialEventStartsTheRace()
 	{
-		Tile().isStartingGroup = true;
 		StartGame();
 
 		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));

@@ -5,7 +5,7 @@ using FathomSchema;
 using System.Xml.Linq;
 using UnityEngine;
 
-public class ForeverSpawner : ForeverObserver
+public class ForeverSpawner : ForeverObserver, F_EventListener
 {
 	public bool debug = false;
 	public bool loop = false;
@@ -127,6 +127,23 @@ public class ForeverSpawner : ForeverObserver
 		SetSeed( seed );
 		if ( spawnScript != null ) {
 			loadScript( spawnScript );
+		}
+		F_Event.RegisterEventListener( SplineMover.NEWTILE, this, NewTile );
+	}
+	
+	protected override void OnDestroy ()
+	{
+		F_Event.RemoveListener( this );
+		base.OnDestroy();
+	}
+	
+	/// <summary>
+	/// Each tile the player comes onto has the next tile placed ahead, while the zones last.
+	/// </summary>
+	private void NewTile ( EventParamsInfo epi )
+	{
+		if ( !child && curZone != null && epi.sender.CompareTag( DashConstants.PLAYER ) ) {
+			SpawnTile();
 		}
 	}
 	

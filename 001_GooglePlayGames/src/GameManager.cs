@@ -20,6 +20,8 @@ public class GameManager : SingletonManager<GameManager>
 	protected override void Start()
 	{
 		base.Start();
+		// The level's obstacles find the difficulty on the object tagged GameController.
+		gameObject.tag = "GameController";
 		LocalizationStringTable stringTable = new LocalizationStringTable();
 		loaders.Add(stringTable);
 		StaticVariables staticVariables = new StaticVariables();
@@ -176,13 +178,15 @@ public class GameManager : SingletonManager<GameManager>
 	public TrackGlidewing mPlayer;
 
 	/// <summary>
-	/// Starts a race once loading is done. The scene's parts are switched on in DashGameInit's
-	/// order and the level start is announced; the player's racer (made here when the scene has
-	/// none) is put on the track's starting spline group, and once it is on, the run is in progress,
-	/// RACE_START is sent and the track scrolls at the glider's base speed.
+	/// Starts a race once loading is done. The race scene's objects are made from their prefab
+	/// (they go on DashGameInit.DESTROY_SCENE, the player's racer with them), its parts are switched
+	/// on in DashGameInit's order and the level start is announced; the player's racer (made here
+	/// when the scene has none) is put on the track's starting spline group, and once it is on, the
+	/// run is in progress, RACE_START is sent and the track scrolls at the glider's base speed.
 	/// </summary>
 	public void StartRace()
 	{
+		GameObject scene = (GameObject)Instantiate(Resources.Load("Scenes/Race"));
 		EventManager.Instance.PostEvent(DashGameInit.INIT_UTIL);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_DASH_CAM);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_GAME_CAMERA);
@@ -193,6 +197,10 @@ public class GameManager : SingletonManager<GameManager>
 		{
 			GameObject racer = new GameObject("Player");
 			racer.tag = DashConstants.PLAYER;
+			racer.transform.parent = scene.transform;
+			// The body that the track's triggers meet.
+			racer.AddComponent<BoxCollider>();
+			racer.AddComponent<Rigidbody>();
 			racer.AddComponent<SplineMover>();
 			mPlayer = racer.AddComponent<TrackGlidewing>();
 		}

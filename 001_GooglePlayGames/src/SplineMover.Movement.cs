@@ -4,7 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The mover's run along its spline: each frame, while moving, it goes actualMoveSpeed × deltaTime
 /// further along the nodes of currentSpline, from currentNode toward the next one. At the last node
-/// it stops and calls the no-node callback. The scroll and dead-end events start and stop it.
+/// it goes on to the spline of the next spline group, telling of the new tile (NEWTILE); where no
+/// group follows, it stops and calls the no-node callback. The scroll and dead-end events start and
+/// stop it.
 /// </summary>
 public partial class SplineMover
 {
@@ -65,6 +67,15 @@ public partial class SplineMover
 		while (step > 0f)
 		{
 			int next = currentNode.nodeIndex + 1;
+			SplineGroup group = currentSpline.splineGroup;
+			if (next >= currentSpline.nodes.Count && group != null && group.nextGroup != null)
+			{
+				// On to the next tile's spline in the same place of its group.
+				currentSpline = group.nextGroup.splines[Mathf.Min(group.splines.IndexOf(currentSpline), group.nextGroup.splines.Count - 1)];
+				currentNode = currentSpline.nodes[0];
+				F_EventManager.SendEvent(NEWTILE, new EventParamsInfo(group.nextGroup) { sender = gameObject });
+				continue;
+			}
 			if (next >= currentSpline.nodes.Count)
 			{
 				// The spline has run out of nodes: rest on the last one.

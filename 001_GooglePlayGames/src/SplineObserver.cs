@@ -2,23 +2,27 @@ using UnityEngine;
 
 public class SplineObserver : ForeverObserver {
     public SplineGroup startingGroup;
+    private SplineGroup lastGroup;
 
     public SplineObserver(){ }
 
     /// <summary>
-    /// Uses the SplineGroup on go itself, else the first one found below it. If neither exists,
-    /// null becomes the starting group.
+    /// The tile's spline group: the one on go itself, else the first one found below it.
+    /// The first tile placed holds the starting group; each later tile's group follows the group
+    /// of the tile placed before it.
     /// </summary>
     public override void TileInstantiated(GameObject tile, GameObject go, Transform attach)
     {
-        if (go.GetComponent<SplineGroup>() != null)
+        SplineGroup sg = go.GetComponent<SplineGroup>() ?? go.GetComponentInChildren(typeof(SplineGroup)) as SplineGroup;
+        if (startingGroup == null)
         {
-            SetStartingGroup(go.GetComponent<SplineGroup>());
+            SetStartingGroup(sg);
         }
-        else
+        else if (sg != null && lastGroup != null)
         {
-            SetStartingGroup(go.GetComponentInChildren(typeof(SplineGroup)) as SplineGroup);
+            sg.SetNextGrouping(lastGroup);
         }
+        lastGroup = sg;
     }
 
     /// <summary>

@@ -34,6 +34,7 @@ public class TrackGlidewing : SimpleGlidewing, F_EventListener
 	protected SplineMover splineMover;
 
 	private Vector3 lastPosition;
+	private bool wasMoving;
 
 	/// <summary>
 	/// How far the racer has travelled since it started.
@@ -74,10 +75,15 @@ public class TrackGlidewing : SimpleGlidewing, F_EventListener
 	{
 		base.Update();
 		float delta = (transform.position - lastPosition).magnitude;
-		Distance += delta;
 		lastPosition = transform.position;
-		// The distance the player rides counts for its run: the score, the stats, the challenge bar.
-		if (splineMover != null && splineMover.moving && CompareTag(DashConstants.PLAYER))
+		// Only the way ridden along the track counts, not the move onto it before the ride goes on
+		// again: for the player, for its run too (the score, the stats, the challenge bar).
+		bool ridden = wasMoving && splineMover != null && splineMover.moving;
+		wasMoving = splineMover != null && splineMover.moving;
+		if (!ridden)
+			return;
+		Distance += delta;
+		if (CompareTag(DashConstants.PLAYER))
 			F_EventManager.SendEvent(ScoreManager.DISTANCE_TRAVELED, new EventParamsInfo(delta) { sender = gameObject });
 	}
 

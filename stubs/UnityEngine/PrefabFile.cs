@@ -9,10 +9,12 @@
 // Quaternion, Color or Rect, a JSON array for an array or list, a JSON object for a serializable
 // class, or a reference: "/" is the prefab's root and "/A/B" an object of the prefab by its path
 // (the field's component on it, added if missing), "@Path" another asset loaded from Resources.
+// A reference given as null stays null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.Json;
@@ -34,7 +36,7 @@ namespace UnityEngine
 				foreach (var entry in pending)
 					SetFields(entry.Key, entry.Value, root);
 				foreach (var entry in pending)
-					Resources.FillParts(entry.Key, 3);
+					Resources.FillParts(entry.Key, 3, entry.Value.EnumerateObject().Select(p => p.Name).ToList());
 				return root;
 			}
 		}

@@ -86,15 +86,16 @@ namespace UnityEngine
 			return !field.IsStatic && !field.IsInitOnly && !field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), false));
 		}
 
-		// Gives each serialized reference of the component a blank child object, as a prefab holds it.
-		internal static void FillParts(Component component, int depth)
+		// Gives each serialized reference of the component a blank child object, as a prefab holds it;
+		// the fields a prefab file gives (given) keep what it gives, null too.
+		internal static void FillParts(Component component, int depth, System.Collections.Generic.ICollection<string> given = null)
 		{
 			for (Type t = component.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					Type type = field.FieldType;
-					if (!IsSerialized(field) || field.GetValue(component) != null)
+					if (!IsSerialized(field) || field.GetValue(component) != null || given != null && given.Contains(field.Name))
 						continue;
 					if (type.IsArray)
 						field.SetValue(component, Array.CreateInstance(type.GetElementType(), 0));

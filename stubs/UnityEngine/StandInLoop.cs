@@ -1,7 +1,7 @@
 // The stand-in's own frame loop, not part of Unity's API: the host calls it to run frames. Each
 // frame advances Time by a fixed step, takes the next queued press (StandInInput), calls Start,
-// FixedUpdate, Update, Invoke timers, coroutines, LateUpdate and OnGUI on the live behaviours, then
-// end-of-frame coroutines and pending Destroy calls. Pause and Quit send Unity's application
+// FixedUpdate, the physics step's trigger messages, Update, Invoke timers, coroutines, LateUpdate
+// and OnGUI on the live behaviours, then end-of-frame coroutines and pending Destroy calls. Pause and Quit send Unity's application
 // messages, as Unity does when the program is paused or stops.
 using System;
 using System.Collections.Generic;
@@ -52,6 +52,7 @@ namespace UnityEngine
 				}
 			}
 			Each("FixedUpdate");
+			Physics.SendTriggers();
 			Each("Update");
 			foreach (MonoBehaviour m in LiveBehaviours().OfType<MonoBehaviour>())
 			{
@@ -117,6 +118,7 @@ namespace UnityEngine
 				if (go.transform.parent == null)
 					go.DestroyNow();
 			pendingDestroy.Clear();
+			Physics.Reset();
 			StandInInput.Clear();
 			Resources.ForgetPrefabs();
 			Time.time = 0f;
