@@ -134,6 +134,7 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 	{
 		splineMover.enabled = true;
 		splineMover.speed = GameManager.Instance.mPlayer.GetPlayerSpeed().z;
+		currentTargetDistance = targetDistanceInFrontOfPlayer;
 		speedUp = true;
 		accelerating = true;
 

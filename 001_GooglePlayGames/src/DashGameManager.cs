@@ -64,21 +64,23 @@ public class DashGameManager : BaseMonoBehaviour, F_EventListener
 	{
 		GameEvents.Instance.UpdateGameState(GameState.IN_PROGRESS, GameState.CRASHED);
 		continued = false;
-		ThenOnExit(GuiManager.InitializeAndOpenPopUp(typeof(PopupGoContinue2), false, false), GiveUp);
-	}
-
-	private void GiveUp()
-	{
-		if (continued)
-			return;
-		GameEvents.Instance.DoneCrashing();
-		GameEvents.Instance.OnEndRun();
+		ThenOnExit(GuiManager.InitializeAndOpenPopUp(typeof(PopupGoContinue2), false, false), ContinueClosed);
 	}
 
 	private void PlayerContinued(EventParamsInfo epi)
 	{
 		continued = true;
-		ThenOnExit(new CountdownPopup().OpenPopUpWindow(), Resume);
+	}
+
+	private void ContinueClosed()
+	{
+		if (continued)
+		{
+			ThenOnExit(new CountdownPopup().OpenPopUpWindow(), Resume);
+			return;
+		}
+		GameEvents.Instance.DoneCrashing();
+		GameEvents.Instance.OnEndRun();
 	}
 
 	private void Resume()

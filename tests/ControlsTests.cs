@@ -1,0 +1,23 @@
+using UnityEngine;
+using Xunit;
+
+public class ControlsTests : StandInTest
+{
+	[Fact]
+	public void ASwipeUpJumpsOverTheObstacleAhead()
+	{
+		StartGame();
+		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
+		Transform rider = GameManager.Instance.mPlayer.transform;
+		Obstacle obstacle = null;
+		Assert.True(StandInLoop.RunUntil(() => (obstacle = Object.FindObjectOfType<Obstacle>()) != null && obstacle.transform.position.z - rider.position.z < 16f, 600));
+
+		StandInInput.MouseDown(0, new Vector3(500f, 100f, 0f));
+		StandInInput.MouseUp(0, new Vector3(500f, 400f, 0f));
+		Assert.True(StandInLoop.RunUntil(() => rider.position.z > obstacle.transform.position.z + 4f, 60));
+
+		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("obstacles_jumped"));
+		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("obstacles_hit"));
+	}
+}

@@ -1,0 +1,117 @@
+using UnityEngine;
+using Xunit;
+
+public class RaceEndTests : StandInTest
+{
+	private SplineMover rider;
+
+	private void StartRace()
+	{
+		StartGame();
+		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
+		rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+	}
+
+	private static void Click(Component window, string button)
+	{
+		window.transform.Find(button).GetComponent<F_Button>().Click();
+	}
+
+	private PopupGoContinue2 Crash()
+	{
+		PopupGoContinue2 popup = null;
+		Assert.True(StandInLoop.RunUntil(() => (popup = Object.FindObjectOfType<PopupGoContinue2>()) != null, 900));
+		return popup;
+	}
+
+	[Fact]
+	public void AKillObstacleOffersAContinueAndContinuingResumesTheRaceAfterTheCountdown()
+	{
+		StartRace();
+		PopupGoContinue2 popup = Crash();
+		StandInLoop.RunFrames(10);
+		Assert.False(rider.moving);
+		Assert.Equal(GameState.CRASHED, GameState.Instance.CurrentEventState);
+
+		Click(popup, "watchAdButton");
+		StandInLoop.RunFrames(2);
+		Assert.NotNull(Object.FindObjectOfType<CountdownGOPopup>());
+		Assert.False(rider.moving);
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 150));
+
+		Assert.Null(Object.FindObjectOfType<CountdownGOPopup>());
+		Assert.Equal(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
+		Assert.True(DashGameManager.instance.IsPlaying);
+	}
+
+	[Fact]
+	public void TheFinishShowsTheSummaryAndTheRunsCoinsAreInTheWallet()
+	{
+		StartRace();
+		Click(Crash(), "watchAdButton");
+		GameObject finish = null;
+		Assert.True(StandInLoop.RunUntil(() => (finish = GameObject.Find("RacingSectionEnd")) != null && finish.transform.position.z - rider.transform.position.z < 20f, 900));
+		int wallet = PlayerInfo.Instance.coinBalance;
+		Assert.True(StandInLoop.RunUntil(() => F_StateManager.self.StateList.ContainsKey("Panel_Gameplay_Summary_Upgrades"), 900));
+		StandInLoop.RunFrames(90);
+
+		SummaryScreen summary = (SummaryScreen)F_StateManager.self.StateList["Panel_Gameplay_Summary_Upgrades"];
+		Assert.True(RunInfo.coinsCollected > 0);
+		Assert.Equal(RunInfo.coinsCollected.ToString(), summary.transform.Find("coinQuantityCollectedText").GetComponent<TextMeshPlus>().text);
+		// The first run's score is the best yet, which pays its award (statdata.json) beside the coins.
+		Assert.Equal(wallet + RunInfo.coinsCollected + 25, PlayerInfo.Instance.coinBalance);
+		Assert.False(DashGameManager.instance.IsPlaying);
+		Assert.NotEqual(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
+		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("races_finished"));
+
+		// Leaving the summary, the race scene goes.
+		Click(summary, "homeButton");
+		StandInLoop.RunFrames(3);
+		Assert.Null(Object.FindObjectOfType<DashGameInit>());
+	}
+
+	[Fact]
+	public void GivingUpAtTheContinueEndsTheRace()
+	{
+		StartRace();
+		Click(Crash(), "quitArea");
+		StandInLoop.RunFrames(3);
+
+		Assert.False(DashGameManager.instance.IsPlaying);
+		Assert.True(F_StateManager.self.StateList.ContainsKey("Panel_Gameplay_Summary_Upgrades"));
+		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("races_finished"));
+	}
+
+	[Fact]
+	public void LeavingTheAppPausesTheRaceAndResumingGoesOnAfterTheCountdown()
+	{
+		StartRace();
+		StandInLoop.Pause(true);
+		StandInLoop.Pause(false);
+		Assert.True(StandInLoop.RunUntil(() => F_StateManager.self.StateList.ContainsKey("Panel_Pause_Upgrades"), 5));
+		float z = rider.transform.position.z;
+		StandInLoop.RunFrames(30);
+		Assert.Equal(z, rider.transform.position.z);
+
+		Click(F_StateManager.self.StateList["Panel_Pause_Upgrades"], "resumeButton");
+		StandInLoop.RunFrames(100);
+		Assert.Equal(z, rider.transform.position.z);
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > z, 40));
+		Assert.True(F_StateManager.self.StateList.ContainsKey("Panel_Race"));
+	}
+
+	[Fact]
+	public void TheBossDiesAfterItsHits()
+	{
+		StartRace();
+		Transform wall1 = null, wall2 = null;
+		Assert.True(StandInLoop.RunUntil(() => (wall1 = GameObject.Find("Wall1")?.transform) != null, 60));
+		wall2 = GameObject.Find("Wall2").transform;
+
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall1.position.z + 5f, 600));
+		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z + 5f, 600));
+		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+	}
+}
