@@ -64,8 +64,9 @@ public class MapNodeGraph : F_EventListener, ILoadable
     }
 
     /// <summary>
-    /// The levels list defines the nodes by name; each sector lists its nodes' names in order.
-    /// Appending keeps what an earlier asset defined.
+    /// The levels list defines the nodes by name, with their challenge set's missions and the team
+    /// their route is raced for; each sector lists its nodes' names in order. Appending keeps what
+    /// an earlier asset defined.
     /// </summary>
     private void ParseMapData(string assetText, bool append)
     {
@@ -83,6 +84,10 @@ public class MapNodeGraph : F_EventListener, ILoadable
             node.prequisiteStoryComplete = levelNode["prequisiteStoryComplete"];
             node.ChallengeSet = new ChallengeSet();
             node.ChallengeSet.Id = levelNode["challengeSet"];
+            foreach (JSONNode mission in levelNode["missions"].AsArray)
+                node.ChallengeSet.Missions.Add(new Mission { Name = mission });
+            if (!string.IsNullOrEmpty(levelNode["team"]))
+                node.GetRoute().Team = TeamDefinition.GetTeam(levelNode["team"]);
             mapNodeData[node.name] = node;
         }
         foreach (JSONNode sectorNode in root[SECTOR_KEY].AsArray)
