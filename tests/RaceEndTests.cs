@@ -105,8 +105,9 @@ public class RaceEndTests : StandInTest
 	public void TheBossDiesAfterItsHits()
 	{
 		StartRace();
+		Click(Crash(), "watchAdButton");
 		Transform wall1 = null, wall2 = null;
-		Assert.True(StandInLoop.RunUntil(() => (wall1 = GameObject.Find("Wall1")?.transform) != null, 60));
+		Assert.True(StandInLoop.RunUntil(() => (wall1 = GameObject.Find("Wall1")?.transform) != null, 300));
 		wall2 = GameObject.Find("Wall2").transform;
 
 		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall1.position.z + 5f, 600));

@@ -15,9 +15,9 @@ public class SpawnerTests : StandInTest
 		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
 		Assert.Equal("straight@0 straight@200 ramp@400 straight@600", window());
 
-		// The spawn script's tiles, end to end, as far as its last, the finish.
+		// The spawn script's tiles, end to end, the boss's after the kill obstacle's.
 		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > 420f, 300));
-		Assert.Equal("ramp@400 straight@600 kill@800 finish@1000", window());
+		Assert.Equal("ramp@400 straight@600 kill@800 boss@1000", window());
 		Assert.Equal("ramp", rider.currentSpline.splineGroup.name);
 	}
 }

@@ -132,6 +132,8 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 	
 	void StartBossEvent(EventParamsInfo epi)
 	{
+		// The boss rides from its start until BossEndTrigger stops it.
+		enabled = true;
 		splineMover.enabled = true;
 		splineMover.speed = GameManager.Instance.mPlayer.GetPlayerSpeed().z;
 		currentTargetDistance = targetDistanceInFrontOfPlayer;
