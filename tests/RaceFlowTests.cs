@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +12,26 @@ public class RaceFlowTests : StandInTest
 		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
 		Assert.True(StandInLoop.RunUntil(() => GameState.Instance.CurrentEventState == GameState.IN_PROGRESS, 10));
 		Assert.True(GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving);
+	}
+
+	[Fact]
+	public void LeavingTheRaceTakesItsSceneAndRacerAwayAndTheNextRaceStartsAfreshOnItsOwnTiles()
+	{
+		StartGame();
+		GameManager.Instance.StartRace();
+		StandInLoop.RunFrames(200);
+		TrackGlidewing first = GameManager.Instance.mPlayer;
+
+		EventManager.Instance.PostEvent(DashGameInit.DESTROY_SCENE);
+		StandInLoop.RunFrame();
+		Assert.Null(Object.FindObjectOfType<DashGameInit>());
+		Assert.True(first == null);
+
+		GameManager.Instance.StartRace();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Assert.Equal(new[] { 0f, 200f, 400f, 600f }, Object.FindObjectOfType<ForeverSpawner>().worldParent.Cast<Transform>().Select(t => t.position.z));
+		Assert.Equal(0f, rider.currentSpline.splineGroup.transform.position.z);
 	}
 
 	[Fact]

@@ -186,6 +186,7 @@ public class GameManager : SingletonManager<GameManager>
 	/// </summary>
 	public void StartRace()
 	{
+		GameDataMinigame.Instance.m_GameStarted = true;
 		GameObject scene = (GameObject)Instantiate(Resources.Load("Scenes/Race"));
 		EventManager.Instance.PostEvent(DashGameInit.INIT_UTIL);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_DASH_CAM);

@@ -300,7 +300,10 @@ namespace UnityEngine
 					b.onEnableCalled = false;
 				}
 				if (cc is MonoBehaviour m)
+				{
 					m.ResetRuntimeState();
+					FreshUnserialized(m);
+				}
 				copy.components.Add(cc);
 				map[c] = cc;
 			}
@@ -323,6 +326,23 @@ namespace UnityEngine
 					copy.ActivationChanged(true);
 			}
 			return copy;
+		}
+
+		// A collection the script holds in a field that Unity doesn't serialize is the copy's own,
+		// as its constructor makes it for a new instance, not the original's.
+		private static void FreshUnserialized(MonoBehaviour copy)
+		{
+			object fresh = null;
+			for (Type t = copy.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if (Resources.IsSerialized(field) || !(field.GetValue(copy) is System.Collections.ICollection))
+						continue;
+					fresh = fresh ?? Activator.CreateInstance(copy.GetType(), true);
+					field.SetValue(copy, field.GetValue(fresh));
+				}
+			}
 		}
 
 		// A serialized array or list is the copy's own, its objects pointing into the copy.

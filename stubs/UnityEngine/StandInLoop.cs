@@ -1,8 +1,8 @@
 // The stand-in's own frame loop, not part of Unity's API: the host calls it to run frames. Each
 // frame advances Time by a fixed step, takes the next queued press (StandInInput), calls Start,
 // FixedUpdate, the physics step's trigger messages, Update, Invoke timers, coroutines, LateUpdate
-// and OnGUI on the live behaviours, then end-of-frame coroutines and pending Destroy calls. Pause and Quit send Unity's application
-// messages, as Unity does when the program is paused or stops.
+// and OnGUI on the live behaviours, then end-of-frame coroutines and pending Destroy calls. Pause
+// and Quit send Unity's application messages, as Unity does when the program is paused or stops.
 using System;
 using System.Collections.Generic;
 using System.Linq;
