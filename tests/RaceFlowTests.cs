@@ -1,53 +1,37 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class RaceFlowTests : StandInTest
 {
-	// A tile's spline group with one straight spline, its group unmarked, as the tile holds it.
-	private static SplineGroup Tile()
-	{
-		SplineGroup group = new GameObject("Tile").AddComponent<SplineGroup>();
-		Spline spline = new GameObject("Spline").AddComponent<Spline>();
-		spline.transform.parent = group.transform;
-		group.splines = new List<Spline> { spline };
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject node = new GameObject("Node" + i, typeof(Node));
-			node.transform.parent = spline.transform;
-			node.transform.position = new Vector3(0f, 0f, 100f * i);
-		}
-		return group;
-	}
-
-	[Fact]
-	public void TheSpawnedTilesSplineGroupBecomesTheStartingOneAndTheRaceStartsOnIt()
-	{
-		SplineGroup first = Tile();
-		SplineGroup second = Tile();
-		SplineObserver observer = new GameObject("Spawner").AddComponent<SplineObserver>();
-		observer.TileInstantiated(first.gameObject, first.gameObject, first.transform);
-		Assert.True(first.isStartingGroup);
-		observer.TileInstantiated(second.gameObject, second.gameObject, second.transform);
-		Assert.False(first.isStartingGroup);
-		StartGame();
-
-		GameManager.Instance.StartRace();
-
-		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
-		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
-		Assert.Same(second.splines[0], rider.currentSpline);
-	}
-
 	[Fact]
 	public void StartingASpecialEventStartsTheRace()
 	{
-		Tile().isStartingGroup = true;
 		StartGame();
 
 		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
 		Assert.True(StandInLoop.RunUntil(() => GameState.Instance.CurrentEventState == GameState.IN_PROGRESS, 10));
 		Assert.True(GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving);
+	}
+
+	[Fact]
+	public void LeavingTheRaceTakesItsSceneAndRacerAwayAndTheNextRaceStartsAfreshOnItsOwnTiles()
+	{
+		StartGame();
+		GameManager.Instance.StartRace();
+		StandInLoop.RunFrames(200);
+		TrackGlidewing first = GameManager.Instance.mPlayer;
+
+		EventManager.Instance.PostEvent(DashGameInit.DESTROY_SCENE);
+		StandInLoop.RunFrame();
+		Assert.Null(Object.FindObjectOfType<DashGameInit>());
+		Assert.True(first == null);
+
+		GameManager.Instance.StartRace();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Assert.Equal(new[] { 0f, 200f, 400f, 600f }, Object.FindObjectOfType<ForeverSpawner>().worldParent.Cast<Transform>().Select(t => t.position.z));
+		Assert.Equal(0f, rider.currentSpline.splineGroup.transform.position.z);
 	}
 
 	[Fact]
