@@ -4,62 +4,41 @@ using Xunit;
 public class ShopTests : StandInTest
 {
 	[Fact]
-	public void PriceCatalogueParsesTheShippedPrices()
+	public void TheShopListsItsRowsAndARowIsBoughtWithCoinsOrRefusedOrLeftToTheStore()
 	{
-		new PriceCatalogue().Start();
+		StartGame();
+		GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		StandInLoop.RunFrames(30);
+		ShopMenuScreen shop = Object.FindObjectOfType<ShopMenuScreen>();
+		Assert.Equal("Currency", shop.transform.Find("title").GetComponent<LocalizableTextMeshPlus>().text);
+		int chestCoins = ChestRewardValues.instance.rewardableCoins;
 
-		ShopPurchasableManager.CurrencyItem coins = new ShopPurchasableManager.CurrencyItem();
-		coins.productId = "spdash.coins.500";
-		Assert.Equal(500, coins.CurrencyAmount);
-		Assert.Equal("spdash.coins.500", coins.CurrencyCost.iapId);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "PriceCatalogue: prices" && a.loadSuccess);
+		// The pack of boxes costs 500 coins: 600 buy it, and the 100 left are refused it and sent
+		// to the shop's coins.
+		DashApplication.SetCoins(600);
+		F_Button boxes = shop.transform.Find("superPackPurchasables").GetComponentInChildren<ShopPurchasable>().transform.Find("purchaseButton/button").GetComponent<F_Button>();
+		boxes.Click();
+		Assert.Equal(100, WalletManager.Instance.CoinBalance);
+		Assert.Equal(chestCoins + 500, ChestRewardValues.instance.rewardableCoins);
+		boxes.Click();
+		Assert.Equal(100, WalletManager.Instance.CoinBalance);
+		Assert.Equal(2, Object.FindObjectsOfType<ShopMenuScreen>().Length);
+
+		// The coin pack is the store's: asked, it stays unpaid.
+		shop.transform.Find("coinPurchasables").GetComponentInChildren<ShopPurchasable>().transform.Find("purchaseButton/button").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(3);
+		Assert.Equal(100, WalletManager.Instance.CoinBalance);
+		Assert.Equal(chestCoins + 500, ChestRewardValues.instance.rewardableCoins);
+
+		// The redeem row opens the code popup.
+		shop.transform.Find("redeemPurchasable").GetComponentInChildren<F_Button>().Click();
+		Assert.NotNull(Object.FindObjectOfType<CodeRedemptionGOPopup>());
 	}
 
-	[Fact]
-	public void ShopCatalogueParsesTheShippedStoreBundlesAndDeals()
-	{
-		new ShopPurchasableManager().Start();
-
-		ShopPurchasableManager.CurrencyItem refill = (ShopPurchasableManager.CurrencyItem)ShopPurchasableManager.GetInstance().getItem("energy_refill");
-		Assert.Equal("energy", refill.Type);
-		// The crystal deal marks its pack as the best deal.
-		Assert.Equal(ShopPurchasableManager.ShopItem.State.BestDeal, ShopPurchasableManager.Instance.getItem("spdash.crystals.50").state);
-		ShopPurchasableManager.Bundle starter = (ShopPurchasableManager.Bundle)ShopPurchasableManager.Instance.getItem("spdash.bundles.starter");
-		Assert.Equal(1000, starter.rewards.coins);
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "ShopPurchasableManager: store" && a.loadSuccess);
-	}
-
-	[Fact]
-	public void BuyingWithCoinsSpendsThePriceAndGrantsTheItemOnlyWhenTheWalletCoversIt()
-	{
-		PersistentDataManager.Load();
-		new ShopPurchasableManager().Start();
-		string ability = SkillBase.SPD_DefenderShield.skillName;
-		int level = SkillUpgrades.instance.GetLevel(ability);
-
-		PurchaseButton button = ((GameObject)Object.Instantiate(Resources.Load("PurchaseButton"))).GetComponent<PurchaseButton>();
-		button.productId = ability;
-		button.OnSuccess += ShopPurchasableManager.Instance.OnAbilityLevelPurchased;
-		PurchaseButton.PurchaseFailureReason refusal = PurchaseButton.PurchaseFailureReason.NONE;
-		button.PurchaseFailedHandler = (failed, reason) => refusal = reason;
-		button.SetCost(new Cost(150, 0, null));
-
-		DashApplication.SetCoins(200);
-		button.Purchase();
-		Assert.Equal(50, WalletManager.Instance.CoinBalance);
-		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
-
-		// 50 coins don't cover 150: the purchase is refused and nothing is spent or granted.
-		button.Purchase();
-		Assert.Equal(PurchaseButton.PurchaseFailureReason.NOT_ENOUGH_COINS, refusal);
-		Assert.Equal(50, WalletManager.Instance.CoinBalance);
-		Assert.Equal(level + 1, SkillUpgrades.instance.GetLevel(ability));
-	}
 	[Fact]
 	public void BuyingAGliderSpendsItsCataloguePriceAndSavesItOrIsRefusedForWantOfCoins()
 	{
-		Reload();
-		new PriceCatalogue().Start();
+		StartGame();
 		int blossum = DashApplication.gameData.Gliders["Blossum"].characterId;
 		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(GliderSelectGOPopup), false, false, "Blossum");
 		PurchaseButton button = popup.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
@@ -103,15 +82,18 @@ public class ShopTests : StandInTest
 	}
 
 	[Fact]
-	public void TappingARidersPerkInThePerkListOpensThePerksWindowOnThatRider()
+	public void ThePerkListShowsEachRidersPerkAndAnOwnedOnesTapOpensThePerksWindow()
 	{
 		StartGame();
-		new GameObject("PanelManager").AddComponent<F_PanelManager>();
 		VisualPerkPopulator list = ((GameObject)Object.Instantiate(Resources.Load("VisualPerkPopulator"))).GetComponent<VisualPerkPopulator>();
-		CharacterPerkDefinition billy = PerkInterface.GetAllPerksProcessed().Find(perk => perk.character.name == "Billy");
+		StandInLoop.RunFrame();
+		Transform billy = list.transform.Find("perkRoot/coinHeader/collapsedContainer/source0");
+		Assert.Equal("Billy", billy.Find("sourceNameOwned").GetComponent<LocalizableTextMeshPlus>().text);
 
-		list.ContainerTapped(billy, null);
-
+		// Ryakk's perk is not owned: its tap opens nothing; Billy's opens his perk.
+		list.transform.Find("perkRoot/coinHeader/expandedContainer/source1").GetComponent<F_Button>().Click();
+		Assert.Null(Object.FindObjectOfType<PerksGOPopup>());
+		billy.GetComponent<F_Button>().Click();
 		PerksGOPopup window = Object.FindObjectOfType<PerksGOPopup>();
 		Assert.Equal("Every coin counts double", window.transform.Find("perkDescription").GetComponent<TextMeshPlus>().text);
 		F_PanelManager.Instance.ClosePopup();

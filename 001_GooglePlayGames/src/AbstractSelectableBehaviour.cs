@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Base of the parts of a menu that can be selected.
 /// </summary>
-public abstract class AbstractSelectableBehaviour : MonoBehaviour
+public class AbstractSelectableBehaviour : MonoBehaviour
 {
 	public bool Selected;
 }

@@ -26,6 +26,7 @@ public class PerkSourceContainer : MonoBehaviour
     public void InitContainer(CharacterPerkDefinition sourcePerk)
     {
         stateDecorator = GetComponent<ButtonStateDecorator>();
+        GetComponent<F_Button>().OnClick += OnClickPerkSource;
         this.sourcePerk = sourcePerk;
 
 		// Only the first source is used, so sources must not be empty.
