@@ -6,11 +6,7 @@ public class BillingTests : StandInTest
 	[Fact]
 	public void AStoreBundleBoughtThroughTheBundlePopupIsGrantedOnlyForItsOwnProductPaid()
 	{
-		PersistentDataManager.Load();
-		new PriceCatalogue().Start();
-		new ShopPurchasableManager().Start();
-		new CarouselItemsInfo().Start();
-		new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		StartGame();
 		int coinsBefore = ChestRewardValues.instance.rewardableCoins;
 		bool paid = false;
 		F_Event.RegisterEventListener(PaymentManager.PURCHASE_SUCCESS, delegate(EventParamsInfo epi) { paid = true; });
@@ -35,13 +31,10 @@ public class BillingTests : StandInTest
 	[Fact]
 	public void AStorePackIsGrantedOnceAndOnlyWhenTheStoreReportsItPaid()
 	{
-		PersistentDataManager.Load();
-		new PriceCatalogue().Start();
-		new ShopPurchasableManager().Start();
+		StartGame();
 		int coinsBefore = ChestRewardValues.instance.rewardableCoins;
 
 		PurchaseButton button = CoinPackButton();
-		StandInLoop.RunFrames(1);
 
 		// A store success for a purchase the row never asked for grants nothing.
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_SUCCESS, EventAction.FireAndForget, "spdash.coins.500");
@@ -61,15 +54,11 @@ public class BillingTests : StandInTest
 	[Fact]
 	public void AStoreFailureReachesOnlyTheButtonWhosePurchaseItIs()
 	{
-		PersistentDataManager.Load();
-		new PriceCatalogue().Start();
-		new ShopPurchasableManager().Start();
-		new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		StartGame();
 		PurchaseButton asked = CoinPackButton();
 		CoinPackButton();
-		StandInLoop.RunFrames(1);
 
-		// One row asks the store for the pack; the store reports it failed, twice.
+		// One shop's row asks the store for the pack; the store reports it failed, twice.
 		asked.Purchase();
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_FAILURE, EventAction.FireAndForget, "spdash.coins.500");
 		EventManager.Instance.PostEvent(PaymentManager.PURCHASE_FAILURE, EventAction.FireAndForget, "spdash.coins.500");
@@ -81,13 +70,13 @@ public class BillingTests : StandInTest
 	}
 
 	/// <summary>
-	/// The coin pack's row, made as the shop screen makes it, and its purchase button.
+	/// The coin pack's row of a shop opened as the title screen opens it, and its purchase button.
 	/// </summary>
 	private static PurchaseButton CoinPackButton()
 	{
-		ShopPurchasable row = ((GameObject)Object.Instantiate(Resources.Load("Shop/ShopPurchasable"))).GetComponent<ShopPurchasable>();
-		row.Item = GameConfigurationManager.dictionaryShopItems[ShopMenuScreen.SECTION_COINS];
-		row.InitializeClasses();
-		return row.transform.Find("purchaseButton").GetComponent<PurchaseButton>();
+		GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		StandInLoop.RunFrames(30);
+		ShopMenuScreen[] shops = Object.FindObjectsOfType<ShopMenuScreen>();
+		return shops[shops.Length - 1].transform.Find("coinPurchasables").GetComponentInChildren<PurchaseButton>();
 	}
 }

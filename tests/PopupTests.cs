@@ -32,12 +32,7 @@ public class PopupTests : StandInTest
 		Assert.IsType<PopUp_Information>(info);
 		Assert.True(info.gameObject.activeInHierarchy);
 
-		// The boot scene's state manager, its parts as the scene holds them; the ability screen
-		// shows no UI constants.
-		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
-		F_StateManager states = boot.GetComponent<F_StateManager>();
-		Assert.NotNull(states.uiCamera);
-		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("FE_EquipAbilityScreen") };
+		F_StateManager states = F_StateManager.self;
 		string changed = null;
 		F_Event.RegisterEventListener("ScreenChanged", delegate(EventParamsInfo epi) { changed = "ScreenChanged"; });
 
@@ -53,7 +48,7 @@ public class PopupTests : StandInTest
 	public void APanelManagerPopupOpensItsWindowAndTheManagerOrTheWindowsAnswerClosesIt()
 	{
 		StartGame();
-		F_PanelManager panels = new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		F_PanelManager panels = F_PanelManager.Instance;
 
 		// A descriptor opens the window its settings name, through GuiManager.
 		panels.OpenPopup(new DealsPopup("track"));

@@ -6,10 +6,8 @@ public class PromoTests : StandInTest
 	[Fact]
 	public void APromoIsChosenOnlyWhileEveryOneOfItsFiltersPasses()
 	{
-		PersistentDataManager.Load();
-		new PriceCatalogue().Start();
+		StartGame();
 		PromoSystem promos = PromoSystem.Instance;
-		StandInLoop.RunFrames(1);
 		PriceCatalogue.CurrencyEntry coins = PriceCatalogue.GetCurrencyEntry("spdash.coins.500");
 
 		// The shipped coin sale (x1.5) shows in the shop only; the story promo waits on the map for
@@ -37,9 +35,7 @@ public class PromoTests : StandInTest
 		Assert.Equal(750, coins.amount);
 
 		// The world map ends it, and offers the story that the sale's flag opens.
-		F_StateManager states = ((GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"))).GetComponent<F_StateManager>();
-		states.UIConstantsExceptions = new[] { (GameObject)Resources.Load("WorldDrumScreen") };
-		states.SwitchScreen("WorldDrumScreen");
+		F_StateManager.self.SwitchScreen("WorldDrumScreen");
 		StandInLoop.RunFrames(2);
 		Assert.Equal(500, coins.amount);
 		Assert.NotNull(Object.FindObjectOfType<CharacterStoryLockedScreen>());

@@ -6,6 +6,7 @@ public class RedeemCodeTests : StandInTest
 	[Fact]
 	public void ACodeOfTheWrongLengthIsRefusedAndThePopupStaysForAnotherTry()
 	{
+		StartGame();
 		// The shop's redeem row opens the popup; the code is typed and the keyboard closed.
 		RedeemCodePurchasable row = (RedeemCodePurchasable)Object.Instantiate(Resources.Load<RedeemCodePurchasable>("Shop/RedeemCode"));
 		row.transform.Find("redeemCodeButton").GetComponent<F_Button>().Click();

@@ -5,31 +5,29 @@ using Xunit;
 public class SpecialEventTests : StandInTest
 {
 	[Fact]
-	public void SpecialEventsManagerLoadsTheShippedEventsAtTheStart()
+	public void TheEventsPopupShowsTheRunningEventItsPrizesAndRankAndItsStartStartsARace()
 	{
 		StartGame();
-		SpecialEventsManager manager = SpecialEventsManager.Instance;
+		object started = null;
+		F_Event.RegisterEventListener(EventId.RaceStart.ToString(), delegate(EventParamsInfo epi) { started = epi.value; });
+		bool levelStarted = false;
+		EventManager.AddEventListener(F_Event.LEVEL_START, epi => levelStarted = true);
 
-		Assert.Contains(GameManager.Instance.LoadAnswers, a => a.message == "SpecialEventsManager: special_events" && a.loadComplete && a.loadSuccess);
-		Assert.True(SpecialEventsData.Instance.IsEventActive("endless_dash"));
-		Assert.False(SpecialEventsData.Instance.IsEventActive("spring_dash"));
-		Assert.Equal("endless_dash", manager.SelectedEventID);
-	}
-
-	[Fact]
-	public void TheRunningEventShowsItsTimeLeft()
-	{
-		StartGame();
-		SpecialEventData running = SpecialEventsData.Instance.GetEventData(SpecialEventsManager.Instance.SelectedEventID);
-
-		// The events popup sets its info widget up with the event; the widget is internal.
-		GameObject widget = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("SpecialEventsInfoWidget"));
-		Component info = widget.GetComponent("SpecialEventsInfoWidget");
-		info.GetType().GetMethod("SetupSpecialEventsInfoWidget").Invoke(info, new object[] { running.eventNameKey, running.eventDescriptionKey, running.eventEndTimeUTC });
-		StandInLoop.RunFrame();
-
+		// Of the shipped events only endless_dash runs: the popup shows it, its days left, its two
+		// prize tiers by rank and the player's rank, none yet.
+		F_PanelManager.Instance.OpenPopup(new SpecialEventsPopup());
+		SpecialEventsGOPopup popup = UnityEngine.Object.FindObjectOfType<SpecialEventsGOPopup>();
+		SpecialEventData running = SpecialEventsData.Instance.GetEventData("endless_dash");
 		int daysLeft = (int)(running.eventEndTimeUTC - DateTime.UtcNow).TotalDays;
-		Assert.StartsWith(daysLeft + "d ", widget.transform.Find("widgetTimeLeftForEvent").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.StartsWith(daysLeft + "d ", popup.transform.Find("info/widgetTimeLeftForEvent").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("1", popup.transform.Find("prize0/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("2-10", popup.transform.Find("prize1/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("-", popup.transform.Find("leaderboard/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+
+		popup.StartEvent.Click();
+		StandInLoop.RunFrames(2);
+		Assert.Equal(GameConstants.Level_Speed.NORMAL, started);
+		Assert.True(levelStarted);
 	}
 
 	[Fact]

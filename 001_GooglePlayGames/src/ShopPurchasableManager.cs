@@ -561,8 +561,8 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
     }
 
     /// <summary>
-    /// The catalogue by shop section: a currency under its type, a boost under "boosts" and a
-    /// bundle under its store section. A section holds one item, the last one listed.
+    /// The catalogue by shop section: a currency under its type and a bundle under its store
+    /// section, the two kinds a shop row sells. A section holds one item, the last one listed.
     /// </summary>
     public Dictionary<string, ShopItem> GetItemsBySection()
     {
@@ -570,10 +570,6 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         foreach (CurrencyItem item in currencyItems)
         {
             sections[item.itemType] = item;
-        }
-        foreach (BoostItem item in boostItems)
-        {
-            sections[ShopMenuScreen.SECTION_BOOSTS] = item;
         }
         foreach (Bundle item in bundles)
         {
