@@ -331,12 +331,28 @@ namespace UnityEngine
 			var copy = list is Array array ? (System.Collections.IList)array.Clone() : (System.Collections.IList)Activator.CreateInstance(list.GetType());
 			for (int i = 0; i < list.Count; i++)
 			{
-				object item = list[i] is Object o && map.TryGetValue(o, out Object mapped) ? mapped : list[i];
+				object item = CopyValue(list[i], map);
 				if (copy.IsFixedSize)
 					copy[i] = item;
 				else
 					copy.Add(item);
 			}
+			return copy;
+		}
+
+		// An object of the copy stands for its original; a serializable class held by value is the
+		// copy's own, its references pointing into the copy, as Unity copies it.
+		private static object CopyValue(object value, Dictionary<Object, Object> map)
+		{
+			if (value is Object o)
+				return map.TryGetValue(o, out Object mapped) ? mapped : o;
+			Type t = value?.GetType();
+			if (t == null || !t.IsClass || t.Assembly == typeof(object).Assembly || !t.IsDefined(typeof(SerializableAttribute), false))
+				return value;
+			object copy = typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(value, null);
+			foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				if (Resources.IsSerialized(field))
+					field.SetValue(copy, CopyValue(field.GetValue(copy), map));
 			return copy;
 		}
 
@@ -351,6 +367,8 @@ namespace UnityEngine
 						field.SetValue(c, mapped);
 					else if (value is System.Collections.IList list && Resources.IsSerialized(field))
 						field.SetValue(c, CopyList(list, map));
+					else if (Resources.IsSerialized(field))
+						field.SetValue(c, CopyValue(value, map));
 				}
 			}
 		}
