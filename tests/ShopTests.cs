@@ -7,7 +7,7 @@ public class ShopTests : StandInTest
 	public void TheShopListsItsRowsAndARowIsBoughtWithCoinsOrRefusedOrLeftToTheStore()
 	{
 		StartGame();
-		GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		F_StateManager.self.StateList["TitleScreen"].transform.Find("shopButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(30);
 		ShopMenuScreen shop = Object.FindObjectOfType<ShopMenuScreen>();
 		Assert.Equal("Currency", shop.transform.Find("title").GetComponent<LocalizableTextMeshPlus>().text);

@@ -14,7 +14,7 @@ public class SpecialEventTests : StandInTest
 		EventManager.AddEventListener(F_Event.LEVEL_START, epi => levelStarted = true);
 
 		// Of the shipped events only endless_dash runs: the popup shows it, its days left, its two
-		// prize tiers by rank and the player's rank, none yet.
+		// prize tiers by rank and its leaderboard.
 		F_PanelManager.Instance.OpenPopup(new SpecialEventsPopup());
 		SpecialEventsGOPopup popup = UnityEngine.Object.FindObjectOfType<SpecialEventsGOPopup>();
 		SpecialEventData running = SpecialEventsData.Instance.GetEventData("endless_dash");
@@ -22,7 +22,7 @@ public class SpecialEventTests : StandInTest
 		Assert.StartsWith(daysLeft + "d ", popup.transform.Find("info/widgetTimeLeftForEvent").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("1", popup.transform.Find("prize0/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("2-10", popup.transform.Find("prize1/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
-		Assert.Equal("-", popup.transform.Find("leaderboard/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal(running.leaderboardSetID, popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
 
 		popup.StartEvent.Click();
 		StandInLoop.RunFrames(2);
