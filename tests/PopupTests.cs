@@ -31,6 +31,8 @@ public class PopupTests : StandInTest
 		StandInLoop.RunFrame();
 		Assert.IsType<PopUp_Information>(info);
 		Assert.True(info.gameObject.activeInHierarchy);
+		// Asked with no parameters, the out-of-charge window opens on the rider played.
+		Assert.IsType<PopUpGO_OutOfCharge>(PopUpService.Instance.Create(PopupType.GUIRechargeEnergyBundlesScreen));
 
 		F_StateManager states = F_StateManager.self;
 		string changed = null;

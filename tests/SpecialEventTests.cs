@@ -24,6 +24,10 @@ public class SpecialEventTests : StandInTest
 		Assert.Equal("2-10", popup.transform.Find("prize1/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal(running.leaderboardSetID, popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
 
+		// Its leaderboard button opens the leaderboards, waiting for their answer.
+		popup.transform.Find("leaderboard/LeaderboardsPopupButton").GetComponent<F_Button>().Click();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopUpGO_Leaderboards>());
+
 		popup.StartEvent.Click();
 		StandInLoop.RunFrames(2);
 		Assert.Equal(GameConstants.Level_Speed.NORMAL, started);

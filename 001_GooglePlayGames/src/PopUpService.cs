@@ -25,7 +25,7 @@ public class PopUpService : SingletonManager<PopUpService>
 	/// </summary>
 	public PopUpGOAbstract Create(PopupType popupType, EventParamsInfo parameters = null)
 	{
-		PopUpGOAbstract popup = GuiManager.AddPopUp(popupType, parameters);
+		PopUpGOAbstract popup = parameters == null ? GuiManager.AddPopUp(popupType) : GuiManager.AddPopUp(popupType, parameters);
 		opened.Add(new KeyValuePair<PopupType, PopUpGOAbstract>(popupType, popup));
 		return popup;
 	}

@@ -19,6 +19,8 @@ public class StoryChallengePopup : PopUpAbstract {
     /// list leaves only the title.
     /// </summary>
     protected override void SetPopUpSettings() {
+        popUpName = typeof(StoryChallengeGOPopup).Name;
+        parameterObjects = new object[] { nodeDefinition, nodeDefinition.ChallengeSet };
         //-------------------------------------
         // Title
         //-------------------------------------
