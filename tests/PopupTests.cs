@@ -31,13 +31,10 @@ public class PopupTests : StandInTest
 		StandInLoop.RunFrame();
 		Assert.IsType<PopUp_Information>(info);
 		Assert.True(info.gameObject.activeInHierarchy);
+		// Asked with no parameters, the out-of-charge window opens on the rider played.
+		Assert.IsType<PopUpGO_OutOfCharge>(PopUpService.Instance.Create(PopupType.GUIRechargeEnergyBundlesScreen));
 
-		// The boot scene's state manager, its parts as the scene holds them; the ability screen
-		// shows no UI constants.
-		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
-		F_StateManager states = boot.GetComponent<F_StateManager>();
-		Assert.NotNull(states.uiCamera);
-		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("FE_EquipAbilityScreen") };
+		F_StateManager states = F_StateManager.self;
 		string changed = null;
 		F_Event.RegisterEventListener("ScreenChanged", delegate(EventParamsInfo epi) { changed = "ScreenChanged"; });
 
@@ -53,7 +50,7 @@ public class PopupTests : StandInTest
 	public void APanelManagerPopupOpensItsWindowAndTheManagerOrTheWindowsAnswerClosesIt()
 	{
 		StartGame();
-		F_PanelManager panels = new GameObject("PanelManager").AddComponent<F_PanelManager>();
+		F_PanelManager panels = F_PanelManager.Instance;
 
 		// A descriptor opens the window its settings name, through GuiManager.
 		panels.OpenPopup(new DealsPopup("track"));
