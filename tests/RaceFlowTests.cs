@@ -37,12 +37,9 @@ public class RaceFlowTests : StandInTest
 	[Fact]
 	public void ContinuingFromTheContinueScreenClearsWhatThePlayerCrashedIntoAndTheCameraWidensBack()
 	{
-		// The camera rig's base state, as its prefab holds it.
-		GameObject prefab = (GameObject)Resources.Load("DashFollowCam");
-		prefab.GetComponent<DashFollowCam>().baseState = new DashCamState("Normal", CamStateFlag.AI, 1f, 1f, 10f, 4f, 0f, 0f, 0f, 0f, 60f, 1f);
-		GameDataMinigame.Instance.m_GameStarted = true;
-		DashFollowCam cam = ((GameObject)Object.Instantiate(prefab)).GetComponent<DashFollowCam>();
-		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
+		StartGame();
+		GameManager.Instance.StartRace();
+		DashFollowCam cam = Object.FindObjectOfType<DashFollowCam>();
 		GameObject wreck = new GameObject("Wreck", typeof(DeactivateOnPlayerDie));
 		// The player holds a save.
 		PlayerPrefs.SetInt(GameSettings.SAVE_COUNTER, 1);
@@ -54,6 +51,5 @@ public class RaceFlowTests : StandInTest
 
 		Assert.False(wreck.activeSelf);
 		Assert.Equal(60f, cam.camera.fieldOfView);
-		cam.gameObject.SetActive(false);
 	}
 }

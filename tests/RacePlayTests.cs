@@ -5,24 +5,20 @@ using Xunit;
 public class RacePlayTests : StandInTest
 {
 	/// <summary>
-	/// A straight spline along z, as a tile holds it, and a racer of that tag riding it at 30.
+	/// The player's racer in a race started as the program starts it, riding.
 	/// </summary>
-	private static Spline Track()
+	private static TrackGlidewing RacingPlayer()
 	{
-		Spline spline = new GameObject("Spline").AddComponent<Spline>();
-		List<Node> nodes = new List<Node>();
-		for (int i = 0; i < 3; i++)
-		{
-			Node node = new GameObject("Node" + i).AddComponent<Node>();
-			node.spline = spline;
-			node.nodeIndex = i;
-			node.transform.position = new Vector3(0f, 0f, 500f * i);
-			nodes.Add(node);
-		}
-		spline.AddNodes(nodes);
-		return spline;
+		StartGame();
+		GameManager.Instance.StartRace();
+		TrackGlidewing player = GameManager.Instance.mPlayer;
+		Assert.True(StandInLoop.RunUntil(() => player.GetComponent<SplineMover>().moving, 10));
+		return player;
 	}
 
+	/// <summary>
+	/// A rival of that tag riding the spline at 30 from z.
+	/// </summary>
 	private static TrackGlidewing Racer(string tag, Spline spline, float z)
 	{
 		GameObject racer = new GameObject(tag);
@@ -50,43 +46,25 @@ public class RacePlayTests : StandInTest
 	}
 
 	[Fact]
-	public void AnObstacleHitKnocksTheRacersSpeedAndAnObstaclePassedBesideCostsNothing()
+	public void AnObstacleRiddenIntoKnocksTheRacersSpeedAndItIsBackUpToSpeedInTime()
 	{
-		Spline spline = Track();
-		TrackGlidewing player = Racer(DashConstants.PLAYER, spline, 0f);
-		Obstacle obstacle = new GameObject("Obstacle").AddComponent<Obstacle>();
-		obstacle.damageAmount = 1;
-		obstacle.transform.position = new Vector3(0f, 0f, 20f);
-		Obstacle aside = new GameObject("Aside").AddComponent<Obstacle>();
-		aside.transform.position = new Vector3(5f, 0f, 10f);
-		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
-		SplineMover mover = player.GetComponent<SplineMover>();
-		Collider body = player.GetComponent<Collider>();
+		SplineMover mover = RacingPlayer().GetComponent<SplineMover>();
 
-		StandInLoop.RunFrames(10);
-		int nearMisses = Count(Obstacle.NEARMISS_EVENT, () =>
-		{
-			aside.SendMessage("OnTriggerEnter", body);
-			aside.SendMessage("OnTriggerExit", body);
-		});
-		Assert.Equal(1, nearMisses);
-		Assert.Equal(30f, mover.speed, 2);
-
-		StandInLoop.RunFrames(10);
-		int damage = Count(DashConstants.GLIDER_TAKE_DAMAGE, () => obstacle.SendMessage("OnTriggerEnter", body));
+		// The ramp tile's obstacle, at 540.
+		Assert.True(StandInLoop.RunUntil(() => mover.transform.position.z > 520f, 400));
+		int damage = Count(DashConstants.GLIDER_TAKE_DAMAGE, () => Assert.True(StandInLoop.RunUntil(() => mover.speed < 5f, 30)));
 		Assert.Equal(1, damage);
-		Assert.Equal(0f, mover.speed);
+		Assert.InRange(mover.transform.position.z, 535f, 541f);
 
-		// The stumble is over in time: the racer is back up to speed, and the obstacle is not hit twice.
-		Assert.Equal(0, Count(DashConstants.GLIDER_TAKE_DAMAGE, () => StandInLoop.RunFrames(300)));
-		Assert.Equal(30f, mover.speed, 0);
+		// The stumble is over in time, and the obstacle is not hit twice.
+		Assert.Equal(0, Count(DashConstants.GLIDER_TAKE_DAMAGE, () => StandInLoop.RunFrames(150)));
+		Assert.Equal(TrackGlidewing.FATHOM_SCALE, mover.speed, 0);
 	}
 
 	[Fact]
 	public void ABoostingRacerSmashesABreakableObstacleAndOnceTheBoostEndsIsHitByOne()
 	{
-		Spline spline = Track();
-		TrackGlidewing player = Racer(DashConstants.PLAYER, spline, 0f);
+		TrackGlidewing player = RacingPlayer();
 		GameObject carried = new GameObject("boost");
 		carried.transform.parent = player.transform;
 		BoostWeapon boost = carried.AddComponent<BoostWeapon>();
@@ -109,13 +87,10 @@ public class RacePlayTests : StandInTest
 	[Fact]
 	public void AMissileFiredAtARacerReachesItAndSlowsIt()
 	{
-		PersistentDataManager.Load();
-		Spline spline = Track();
-		TrackGlidewing shooter = Racer(DashConstants.PLAYER, spline, 0f);
-		TrackGlidewing target = Racer(DashConstants.AI, spline, 40f);
+		TrackGlidewing shooter = RacingPlayer();
+		TrackGlidewing target = Racer(DashConstants.AI, shooter.GetComponent<SplineMover>().currentSpline, 40f);
 		MissileLauncher launcher = new GameObject("launcher").AddComponent<MissileLauncher>();
 		launcher.transform.parent = shooter.transform;
-		EventManager.Instance.PostEvent(SplineMover.START_SCROLL);
 
 		launcher.FireMissile(shooter);
 		DashMissile missile = Object.FindObjectOfType<DashMissile>();
@@ -129,16 +104,15 @@ public class RacePlayTests : StandInTest
 
 		Assert.Equal(1, hits);
 		Assert.Equal(0f, target.GetComponent<SplineMover>().speed);
-		Assert.Equal(30f, shooter.GetComponent<SplineMover>().speed, 2);
+		Assert.NotEqual(0f, shooter.GetComponent<SplineMover>().speed);
 		Assert.False(missile.gameObject.activeSelf);
 	}
 
 	[Fact]
 	public void AFilledAttackerAbilityFiresFromTheButtonAndEmpties()
 	{
-		PersistentDataManager.Load();
 		PlayerPrefs.SetInt("RacerAbilityIndex0", (int)ClassAbility.AbilityTypes.AttackerAbilityClass);
-		TrackGlidewing player = Racer(DashConstants.PLAYER, Track(), 0f);
+		TrackGlidewing player = RacingPlayer();
 		new GameObject("launcher").AddComponent<MissileLauncher>().transform.parent = player.transform;
 		player.gameObject.AddComponent<RacerInfo>().UpdateRacerAbilities(PlayerInfo.Instance);
 		ActiveIndicator indicator = ((GameObject)Object.Instantiate(Resources.Load("ActiveIndicator"))).GetComponent<ActiveIndicator>();

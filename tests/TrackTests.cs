@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -68,47 +69,37 @@ public class TrackTests : StandInTest
 	[Fact]
 	public void ATilesSoundSourcePlaysOnceTheTileIsPlacedAndEndsWhenTheTileGoes()
 	{
-		// The tile's waterfall sound, as its prefab holds it.
-		GameObject prefab = (GameObject)Resources.Load("RandomAudioDispatcher");
-		RandomAudioDispatcher sounds = prefab.GetComponent<RandomAudioDispatcher>();
-		sounds.soundsToPlay.Add(DashConstants.Sound.Waterfall);
-		sounds.soundWeights.Add(1f);
 		List<string> sent = new List<string>();
 		Action<EventParamsInfo> record = epi => sent.Add(epi.eventType + " " + epi.GetString("fileName"));
 		F_Event.RegisterEventListener(SPD_AudioLogic.ENVIRONMENTAL_AUDIO, record);
 		F_Event.RegisterEventListener(SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO, record);
+		StartGame();
+		GameManager.Instance.StartRace();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
 
-		GameObject tile = new GameObject("Tile");
-		Object.Instantiate(prefab, tile.transform);
-		StandInLoop.RunFrames(2);
-		tile.SetActive(false);
+		// The waterfalls of the three straight tiles placed at the start; the first goes once the
+		// rider is on the next tile.
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		Assert.Equal(3, sent.Count(s => s == SPD_AudioLogic.ENVIRONMENTAL_AUDIO + " Waterfall"));
+		sent.Clear();
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > 200f, 200));
 		F_Event.RemoveEventListener(SPD_AudioLogic.ENVIRONMENTAL_AUDIO, record);
 		F_Event.RemoveEventListener(SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO, record);
-
-		Assert.Equal(new[] { SPD_AudioLogic.ENVIRONMENTAL_AUDIO + " Waterfall", SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO + " Waterfall" }, sent);
+		Assert.Equal(new[] { SPD_AudioLogic.END_ENVIRONMENTAL_AUDIO + " Waterfall" }, sent);
 	}
 
 	[Fact]
 	public void TheFollowCameraTakesTheTightenStateWhenThePlayerEntersADiveArea()
 	{
-		// The camera rig's states, as its prefab holds them.
-		GameObject prefab = (GameObject)Resources.Load("DashFollowCam");
-		DashFollowCam rig = prefab.GetComponent<DashFollowCam>();
-		rig.baseState = new DashCamState("Normal", CamStateFlag.AI, 1f, 1f, 10f, 4f, 0f, 0f, 0f, 0f, 60f, 1f);
-		rig.states = new[] { rig.baseState, new DashCamState("Tighten", CamStateFlag.Boss, 2f, 2f, 6f, 3f, 0f, 0f, 0f, 0f, 50f, 1f) };
-		GameDataMinigame.Instance.m_GameStarted = true;
-		DashFollowCam cam = ((GameObject)Object.Instantiate(prefab)).GetComponent<DashFollowCam>();
+		StartGame();
+		GameManager.Instance.StartRace();
+		DashFollowCam cam = Object.FindObjectOfType<DashFollowCam>();
 		FieldInfo active = typeof(DashFollowCam).GetField("activeStates", BindingFlags.Instance | BindingFlags.NonPublic);
 		Func<string[]> states = () => ((List<StateTransition>)active.GetValue(cam)).ConvertAll(s => s.goalState.Name).ToArray();
-
-		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
 		Assert.Equal(new[] { "Normal" }, states());
 
 		EventManager.Instance.PostEvent(GameManager.PLAYER_ENTER_TIGHTEN_CAM_REGION);
 		StandInLoop.RunFrame();
 		Assert.Equal(new[] { "Tighten", "Normal" }, states());
-
-		// Switched off in a started game, the camera stops listening.
-		cam.gameObject.SetActive(false);
 	}
 }

@@ -143,13 +143,24 @@ namespace UnityEngine
 			return AddComponent(FindType(className));
 		}
 
+		// A type of a loaded assembly or, once those are searched, of one they reference (a library
+		// not yet loaded, as a UI toolkit's before its first use).
 		internal static Type FindType(string className)
 		{
-			foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+			for (int pass = 0; pass < 2; pass++)
 			{
-				Type type = assembly.GetType(className) ?? assembly.GetType("UnityEngine." + className);
-				if (type != null)
-					return type;
+				var loaded = AppDomain.CurrentDomain.GetAssemblies();
+				foreach (var assembly in loaded)
+				{
+					Type type = assembly.GetType(className) ?? assembly.GetType("UnityEngine." + className);
+					if (type != null)
+						return type;
+				}
+				foreach (var reference in loaded.SelectMany(a => a.GetReferencedAssemblies()).Select(n => n.FullName).Distinct().Except(loaded.Select(a => a.FullName)).ToList())
+				{
+					try { System.Reflection.Assembly.Load(reference); }
+					catch (System.IO.IOException) { }
+				}
 			}
 			return null;
 		}
