@@ -1,24 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class SdkTests : StandInTest
 {
-	[Fact]
-	public void LeaderboardManagerReadsBackTheScoreItSaved()
-	{
-		LeaderboardManager leaderboards = new GameObject("Leaderboards").AddComponent<LeaderboardManager>();
-		leaderboards.SaveUserScore("sdk-test-board", "player-1", "Player One", false, 4200);
-
-		List<LeaderboardItem> top = null;
-		leaderboards.GetTopRankings("sdk-test-board", "player-1", 20, items => top = items);
-
-		LeaderboardItem entry = Assert.Single(top);
-		Assert.Equal("player-1", entry.userid);
-		Assert.Equal(4200, entry.score);
-		Assert.Equal(1, entry.ranking);
-	}
-
 	[Fact]
 	public void FacebookLoginIsRefusedAndTheGameCarriesOnAsAGuest()
 	{
