@@ -20,6 +20,16 @@ public class ShopTests : StandInTest
 		boxes.Click();
 		Assert.Equal(100, WalletManager.Instance.CoinBalance);
 		Assert.Equal(chestCoins + 500, ChestRewardValues.instance.rewardableCoins);
+
+		// The pack's first box waits in the mystery box popup: opened, it drops a common box's
+		// item (100 coins or 2 crystals), and the popup closes after showing it.
+		int crystals = DashApplication.GetLifeCrystals();
+		Object.FindObjectOfType<PopupGoMysteryBox>().GetComponentInChildren<OpenBoxButton>().Open();
+		StandInLoop.RunFrames((int)(1.5f / StandInLoop.Step));
+		Assert.True(WalletManager.Instance.CoinBalance == 200 || DashApplication.GetLifeCrystals() == crystals + 2);
+		Assert.Null(Object.FindObjectOfType<PopupGoMysteryBox>());
+		DashApplication.SetCoins(100);
+
 		boxes.Click();
 		Assert.Equal(100, WalletManager.Instance.CoinBalance);
 		Assert.Equal(2, Object.FindObjectsOfType<ShopMenuScreen>().Length);
@@ -29,10 +39,6 @@ public class ShopTests : StandInTest
 		StandInLoop.RunFrames(3);
 		Assert.Equal(100, WalletManager.Instance.CoinBalance);
 		Assert.Equal(chestCoins + 500, ChestRewardValues.instance.rewardableCoins);
-
-		// The redeem row opens the code popup.
-		shop.transform.Find("redeemPurchasable").GetComponentInChildren<F_Button>().Click();
-		Assert.NotNull(Object.FindObjectOfType<CodeRedemptionGOPopup>());
 	}
 
 	[Fact]

@@ -106,11 +106,14 @@ public partial class PopupGoMysteryBox : PopUpGOAbstract
 
     /// <summary>
     /// The currency picks the box art: GEMS shows the normal box, CASH the super box, and any other
-    /// currency shows neither.
+    /// currency shows neither. parameters[1] is the item the box holds.
     /// </summary>
     public override void CreatePopUpWindow(params object[] parameters)
     {
         isActive = true;
+        currency = (StoreConstants.Currency)parameters[0];
+        item = (MysteryBoxManager.MysteryBoxItem)parameters[1];
+        openButton.OnClick = OnBoxOpened;
         normalBoxRoot.SetActive(currency==StoreConstants.Currency.GEMS);
         superBoxRoot.SetActive(currency==StoreConstants.Currency.CASH);
     }

@@ -680,15 +680,15 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
         AddAbilityUse(SkillBase.SPD_AttackerSpike.skillName, reward.attackerUses);
         AddAbilityUse(SkillBase.SPD_Magnet.skillName, reward.luckUses);
 
-        // Grant mystery boxes
+        // Grant mystery boxes: the first opens in the mystery box popup
         if (reward.mysteryBoxes > 0)
         {
-            SingletonManager<MysteryBoxManager>.instance.GetMysteryBox(MysteryBoxManager.MysteryBoxType.Common);
+            GuiManager.OpenPopUp(typeof(PopupGoMysteryBox), false, StoreConstants.Currency.GEMS, SingletonManager<MysteryBoxManager>.instance.GetMysteryBox(MysteryBoxManager.MysteryBoxType.Common));
             ChestRewardValues.instance.leftoverMissionBoxes = reward.mysteryBoxes - 1;
         }
         else if (reward.superBoxes > 0)
         {
-            SingletonManager<MysteryBoxManager>.instance.GetMysteryBox(MysteryBoxManager.MysteryBoxType.Super);
+            GuiManager.OpenPopUp(typeof(PopupGoMysteryBox), false, StoreConstants.Currency.CASH, SingletonManager<MysteryBoxManager>.instance.GetMysteryBox(MysteryBoxManager.MysteryBoxType.Super));
             ChestRewardValues.instance.leftoverMissionBoxes = reward.superBoxes - 1;
         }
 
