@@ -35,4 +35,27 @@ public class MissionTests : StandInTest
 		Assert.True(GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10").complete);
 		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
 	}
+
+	[Fact]
+	public void TheSetsLastMissionDoneOpensTheSetsRewardWindowWhoseAdvancePaysIt()
+	{
+		StartGame();
+		for (int i = 0; i < 10; i++)
+			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		for (int i = 0; i < 5; i++)
+			F_Event.DispatchEvent(ThrowableObstacle.JUMPED_OBSTACLE, new EventParamsInfo());
+		for (int i = 0; i < 3; i++)
+			F_Event.DispatchEvent(Obstacle.NEARMISS_EVENT, new EventParamsInfo());
+		StandInLoop.RunFrame();
+
+		// The shipped first set pays 250 coins and a mystery box once its window is left.
+		ChallengeSetRewardGOPopup window = Object.FindObjectOfType<ChallengeSetRewardGOPopup>();
+		Assert.Equal("+250", window.transform.Find("coinRewardText").GetComponent<TextMeshPlus>().text);
+		int coins = PlayerInfo.Instance.coinBalance;
+		StandInLoop.RunFrames(3);
+		window.transform.Find("advanceButtonContainer").GetComponentInChildren<F_Button>().Click();
+		StandInLoop.RunFrame();
+		Assert.Equal(coins + 250, PlayerInfo.Instance.coinBalance);
+		Assert.Contains("set_1", PlayerInfo.Instance.completedMissionSets);
+	}
 }

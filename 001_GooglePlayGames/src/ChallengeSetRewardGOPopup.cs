@@ -73,7 +73,7 @@ public class ChallengeSetRewardGOPopup : PopUpGOAbstract, F_EventListener
 		levelupText.gameObject.SetActive(false);
 
 		// The advance button, in its container, leaves the window and so collects the rewards.
-		advanceButtonContainer.GetComponentInChildren<F_Button>().OnClick = delegate(F_Button button) { ClosePopUpWindow(); };
+		advanceButtonContainer.GetComponentInChildren<F_Button>(true).OnClick = delegate(F_Button button) { ClosePopUpWindow(); };
 		facebookButton.OnClick = delegate(F_Button button) { FacebookManager.Instance.Login(); };
 		F_Event.RegisterEventListener(FacebookManager.LOGIN_COMPLETE, this, FBLoginComplete);
 		F_Event.RegisterEventListener(FacebookManager.POST_COMPLETE, this, PostSucceeded);

@@ -67,9 +67,9 @@ namespace UnityEngine
 			return owner.components.OfType<T>().ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
+		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
-			return owner.GetComponentInChildren<T>();
+			return owner.GetComponentInChildren<T>(includeInactive);
 		}
 
 		public T[] GetComponentsInChildren<T>()
