@@ -7,10 +7,7 @@ public class CoinTests : StandInTest
 	[Fact]
 	public void ARiderTakesTheCoinsItRidesIntoEachAddingItsValueToTheRunsCoinsAndScoreOnce()
 	{
-		StartGame();
-		GameManager.Instance.StartRace();
-		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
-		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		SplineMover rider = RaceFromThePreGamePopup();
 		Transform laid = GameObject.Find("ActiveCoins").transform;
 		// Each straight tile's line of six coins, 20 units apart from 40 on.
 		Assert.Equal(new float[] { 40, 60, 80, 100, 120, 140 }, laid.Cast<Transform>().Select(c => c.position.z).Where(z => z < 200f));

@@ -6,10 +6,7 @@ public class ControlsTests : StandInTest
 	[Fact]
 	public void ASwipeUpJumpsOverTheObstacleAhead()
 	{
-		StartGame();
-		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
-		Transform rider = GameManager.Instance.mPlayer.transform;
+		Transform rider = RaceFromThePreGamePopup().transform;
 		Obstacle obstacle = null;
 		Assert.True(StandInLoop.RunUntil(() => (obstacle = Object.FindObjectOfType<Obstacle>()) != null && obstacle.transform.position.z - rider.position.z < 16f, 600));
 

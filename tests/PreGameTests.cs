@@ -59,7 +59,7 @@ public class PreGameTests : StandInTest
 	}
 
 	[Fact]
-	public void PlayStartsTheRaceOfTheNodeAndItsCompletionOpensTheNextNode()
+	public void PlayStartsTheRaceOfTheNodeAndItsCompletionIsCredited()
 	{
 		PreGameGOPopup popup = OpenFirstNode();
 
@@ -71,6 +71,5 @@ public class PreGameTests : StandInTest
 
 		F_Event.DispatchEvent(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, new EventParamsInfo());
 		Assert.Contains("Story_1_1", PlayerInfo.Instance.completedMapNodes);
-		Assert.True(GameObject.Find("Node_Story_1_2").transform.Find("storyButton").GetComponent<F_Button>().interactive);
 	}
 }

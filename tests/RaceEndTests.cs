@@ -7,10 +7,7 @@ public class RaceEndTests : StandInTest
 
 	private void StartRace()
 	{
-		StartGame();
-		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
-		rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		rider = RaceFromThePreGamePopup();
 	}
 
 	private static void Click(Component window, string button)
@@ -29,7 +26,9 @@ public class RaceEndTests : StandInTest
 	public void AKillObstacleOffersAContinueAndContinuingResumesTheRaceAfterTheCountdown()
 	{
 		StartRace();
+		Camera cam = Object.FindObjectOfType<DashFollowCam>().camera;
 		PopupGoContinue2 popup = Crash();
+		Assert.Equal(DashFollowCam.CONTINUE_SCREEN_FOV, cam.fieldOfView);
 		StandInLoop.RunFrames(10);
 		Assert.False(rider.moving);
 		Assert.Equal(GameState.CRASHED, GameState.Instance.CurrentEventState);
@@ -43,6 +42,7 @@ public class RaceEndTests : StandInTest
 		Assert.Null(Object.FindObjectOfType<CountdownGOPopup>());
 		Assert.Equal(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
 		Assert.True(DashGameManager.instance.IsPlaying);
+		Assert.Equal(60f, cam.fieldOfView);
 	}
 
 	[Fact]
@@ -54,16 +54,19 @@ public class RaceEndTests : StandInTest
 		Assert.True(StandInLoop.RunUntil(() => (finish = GameObject.Find("RacingSectionEnd")) != null && finish.transform.position.z - rider.transform.position.z < 20f, 900));
 		int wallet = PlayerInfo.Instance.coinBalance;
 		Assert.True(StandInLoop.RunUntil(() => F_StateManager.self.StateList.ContainsKey("Panel_Gameplay_Summary_Upgrades"), 900));
+		int score = RunInfo.score;
 		StandInLoop.RunFrames(90);
 
 		SummaryScreen summary = (SummaryScreen)F_StateManager.self.StateList["Panel_Gameplay_Summary_Upgrades"];
 		Assert.True(RunInfo.coinsCollected > 0);
 		Assert.Equal(RunInfo.coinsCollected.ToString(), summary.transform.Find("coinQuantityCollectedText").GetComponent<TextMeshPlus>().text);
+		Assert.Equal(score.ToString("N0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = "," }), summary.transform.Find("score").GetComponent<TextMeshPlus>().text);
 		// The first run's score is the best yet, which pays its award (statdata.json) beside the coins.
 		Assert.Equal(wallet + RunInfo.coinsCollected + 25, PlayerInfo.Instance.coinBalance);
 		Assert.False(DashGameManager.instance.IsPlaying);
 		Assert.NotEqual(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
 		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("races_finished"));
+		Assert.Equal(0, RaceManager.Instance.localPlayerPosition);
 
 		// Leaving the summary, the race scene goes.
 		Click(summary, "homeButton");
@@ -72,7 +75,7 @@ public class RaceEndTests : StandInTest
 	}
 
 	[Fact]
-	public void GivingUpAtTheContinueEndsTheRace()
+	public void GivingUpAtTheContinueEndsTheRaceAndTheSummarysReplayStartsItAfresh()
 	{
 		StartRace();
 		Click(Crash(), "quitArea");
@@ -81,6 +84,14 @@ public class RaceEndTests : StandInTest
 		Assert.False(DashGameManager.instance.IsPlaying);
 		Assert.True(F_StateManager.self.StateList.ContainsKey("Panel_Gameplay_Summary_Upgrades"));
 		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("races_finished"));
+
+		// The replay takes the last race's scene and racer away and rides the track again from its start.
+		Click(F_StateManager.self.StateList["Panel_Gameplay_Summary_Upgrades"], "replayButton");
+		Assert.True(StandInLoop.RunUntil(() => rider == null && GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
+		Assert.Single(Object.FindObjectsOfType<DashGameInit>());
+		Assert.Equal(0f, GameManager.Instance.mPlayer.GetComponent<SplineMover>().currentSpline.splineGroup.transform.position.z);
+		Assert.Equal(new[] { "Panel_Race" }, F_StateManager.self.StateList.Keys);
+		Assert.True(DashGameManager.instance.IsPlaying);
 	}
 
 	[Fact]

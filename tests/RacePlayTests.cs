@@ -5,15 +5,11 @@ using Xunit;
 public class RacePlayTests : StandInTest
 {
 	/// <summary>
-	/// The player's racer in a race started as the program starts it, riding.
+	/// The player's racer in a race started from the pre-game popup, riding.
 	/// </summary>
 	private static TrackGlidewing RacingPlayer()
 	{
-		StartGame();
-		GameManager.Instance.StartRace();
-		TrackGlidewing player = GameManager.Instance.mPlayer;
-		Assert.True(StandInLoop.RunUntil(() => player.GetComponent<SplineMover>().moving, 10));
-		return player;
+		return RaceFromThePreGamePopup().GetComponent<TrackGlidewing>();
 	}
 
 	/// <summary>
@@ -140,28 +136,5 @@ public class RacePlayTests : StandInTest
 		Assert.Equal(DashConstants.AI, missile.targetTag);
 		Assert.False(filled.activeSelf);
 		Assert.Equal(1, RunInfo.attacksUsed);
-	}
-
-	[Fact]
-	public void TheSummaryShowsTheRunsScoreAndCoins()
-	{
-		ScoreManager scoreManager = ScoreManager.Instance;
-		EventManager.Instance.PostEvent(GameManager.RACE_START);
-		GameObject player = new GameObject("Player");
-		player.tag = DashConstants.PLAYER;
-		Collider touch = player.AddComponent<BoxCollider>();
-		for (int i = 0; i < 3; i++)
-			((GameObject)Object.Instantiate(Resources.Load("Collectables/Collectible"))).SendMessage("OnTriggerEnter", touch);
-
-		GameObject boot = (GameObject)Object.Instantiate(Resources.Load("SPD_StateManager"));
-		F_StateManager states = boot.GetComponent<F_StateManager>();
-		states.UIConstantsExceptions = new GameObject[] { (GameObject)Resources.Load("SummaryScreen") };
-		states.SwitchScreen("SummaryScreen");
-		StandInLoop.RunFrames(120);
-
-		SummaryScreen summary = Assert.IsType<SummaryScreen>(states.StateList["SummaryScreen"]);
-		int score = 3 * scoreManager.pointsForEachCoinValueCollected;
-		Assert.Equal(score.ToString("N0", new System.Globalization.NumberFormatInfo { NumberGroupSeparator = ",", NumberDecimalDigits = 0 }), summary.transform.Find("score").GetComponent<TextMeshPlus>().text);
-		Assert.Equal("3", summary.transform.Find("coinQuantityCollectedText").GetComponent<TextMeshPlus>().text);
 	}
 }

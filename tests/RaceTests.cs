@@ -4,15 +4,13 @@ using Xunit;
 public class RaceTests : StandInTest
 {
 	[Fact]
-	public void TheRaceStartPutsThePlayerOnTheFirstTileAndItGlidesOnScoringItsDistance()
+	public void ThePreGamePlayPutsThePlayerOnTheFirstTileOfTheRaceScreenAndItGlidesOnScoringItsDistance()
 	{
-		StartGame();
-
-		GameManager.Instance.StartRace();
-		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
-		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		SplineMover rider = RaceFromThePreGamePopup();
 		Assert.Equal(Vector3.zero, rider.currentSpline.splineGroup.transform.position);
 		Assert.Equal(GameState.IN_PROGRESS, GameState.Instance.CurrentEventState);
+		// The race screen has replaced the world map.
+		Assert.Equal(new[] { "Panel_Race" }, F_StateManager.self.StateList.Keys);
 
 		// At the glider's base speed, 60 units a second, once up to it.
 		rider.ForceTargetSpeed();

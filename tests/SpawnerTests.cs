@@ -7,12 +7,9 @@ public class SpawnerTests : StandInTest
 	[Fact]
 	public void TheRacesTilesKeepComingAheadOfTheRiderAsItRidesOnToEachNextOne()
 	{
-		StartGame();
-		GameManager.Instance.StartRace();
-		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		SplineMover rider = RaceFromThePreGamePopup();
 		Transform world = Object.FindObjectOfType<ForeverSpawner>().worldParent;
 		System.Func<string> window = () => string.Join(" ", world.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name + "@" + t.position.z));
-		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
 		Assert.Equal("straight@0 straight@200 ramp@400 straight@600", window());
 
 		// The spawn script's tiles, end to end, the boss's after the kill obstacle's.

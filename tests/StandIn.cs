@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -42,6 +43,24 @@ public abstract class StandInTest : IDisposable
 		new GameObject("GameManager").AddComponent<GameManager>();
 		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
 		StandInLoop.RunFrame();
+	}
+
+	/// <summary>
+	/// The race as a player reaches it: the program's start, the title screen's play, the world map's
+	/// open node and the pre-game popup's play; the player's rider once it rides.
+	/// </summary>
+	protected static SplineMover RaceFromThePreGamePopup()
+	{
+		StartGame();
+		StandInLoop.RunFrames(2);
+		F_StateManager.self.StateList["TitleScreen"].transform.Find("playButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(3);
+		GameObject.Find("Node_Story_1_1").transform.Find("storyButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(2);
+		Object.FindObjectOfType<PreGameGOPopup>().transform.Find("playButton").GetComponent<F_Button>().Click();
+		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
+		return rider;
 	}
 
 	public void Dispose()

@@ -70,6 +70,16 @@ public abstract partial class AbstractCoinSpawner : BaseMonoBehaviour, F_EventLi
 	}
 	
 	/// <summary>
+	/// A spawner placed again on the track (its tile taken from the pool) lays its coins again, once
+	/// its tile is in its new place.
+	/// </summary>
+	private void OnEnable() {
+		if (coinList != null) {
+			Invoke("DelayableOnGameStateReady", 0f);
+		}
+	}
+
+	/// <summary>
 	/// Unity also calls OnDisable on an enabled spawner when it is destroyed, before OnDestroy.
 	/// </summary>
 	private void OnDisable() {

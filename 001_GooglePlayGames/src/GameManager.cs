@@ -175,7 +175,8 @@ public class GameManager : SingletonManager<GameManager>
 	/// <summary>
 	/// Starts a race once loading is done. The race scene's objects are made from their prefab
 	/// (they go on DashGameInit.DESTROY_SCENE, the player's racer with them), its parts are switched
-	/// on in DashGameInit's order and the level start is announced; the player's racer (made here
+	/// on in DashGameInit's order, the level start is announced and the race screen (the scene
+	/// manager's raceState) replaces the menus; the player's racer (made here
 	/// when the scene has none) is put on the track's starting spline group, and once it is on, the
 	/// run is in progress, RACE_START is sent and the track scrolls at the glider's base speed.
 	/// </summary>
@@ -188,6 +189,7 @@ public class GameManager : SingletonManager<GameManager>
 		EventManager.Instance.PostEvent(DashGameInit.INIT_GAME_CAMERA);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_GAMEMANAGER);
 		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
+		F_StateManager.self.SwitchScreen(StateController.instance.RaceState);
 
 		if (mPlayer == null)
 		{

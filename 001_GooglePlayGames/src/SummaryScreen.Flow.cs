@@ -49,11 +49,13 @@ public partial class SummaryScreen
 	}
 
 	/// <summary>
-	/// A frame after the music stops, the race starts again with the same track, rider and glider.
+	/// A frame after the music stops, the race starts again with the same track, rider and glider:
+	/// the summary closes, the last race's scene going with it, and a frame later the new one starts.
 	/// </summary>
 	private IEnumerator CoHandleReplayButtonOnClick()
 	{
 		yield return null;
+		GameManager.Instance.Invoke("StartRace", 0f);
 		F_StateManager.self.SwitchScreen(StateController.instance.RaceState);
 	}
 
