@@ -16,5 +16,9 @@ public class ControlsTests : StandInTest
 
 		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("obstacles_jumped"));
 		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("obstacles_hit"));
+		// Landed, the follow camera keeps its base state.
+		DashFollowCam cam = Object.FindObjectOfType<DashFollowCam>();
+		Assert.True(StandInLoop.RunUntil(() => !cam.isJumping, 60));
+		Assert.NotEmpty((System.Collections.IList)typeof(DashFollowCam).GetField("activeStates", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cam));
 	}
 }

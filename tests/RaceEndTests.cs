@@ -125,5 +125,9 @@ public class RaceEndTests : StandInTest
 		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
 		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z + 5f, 600));
 		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+		// The beaten boss leaves by its exit and rests at its end.
+		SplineMover boss = GameObject.Find("world_boss").transform.Find("boss").GetComponent<SplineMover>();
+		Assert.True(StandInLoop.RunUntil(() => !boss.moving, 300));
+		Assert.Equal("Exit", boss.currentSpline.name);
 	}
 }
