@@ -6,10 +6,7 @@ public class ControlsTests : StandInTest
 	[Fact]
 	public void ASwipeUpJumpsOverTheObstacleAhead()
 	{
-		StartGame();
-		TetraGameTournament.Instance.StartEvent(SpecialEventsData.Instance.GetEventData("endless_dash"));
-		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameManager.Instance.mPlayer.GetComponent<SplineMover>().moving, 10));
-		Transform rider = GameManager.Instance.mPlayer.transform;
+		Transform rider = RaceFromThePreGamePopup().transform;
 		Obstacle obstacle = null;
 		Assert.True(StandInLoop.RunUntil(() => (obstacle = Object.FindObjectOfType<Obstacle>()) != null && obstacle.transform.position.z - rider.position.z < 16f, 600));
 
@@ -19,5 +16,9 @@ public class ControlsTests : StandInTest
 
 		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("obstacles_jumped"));
 		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("obstacles_hit"));
+		// Landed, the follow camera keeps its base state.
+		DashFollowCam cam = Object.FindObjectOfType<DashFollowCam>();
+		Assert.True(StandInLoop.RunUntil(() => !cam.isJumping, 60));
+		Assert.NotEmpty((System.Collections.IList)typeof(DashFollowCam).GetField("activeStates", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(cam));
 	}
 }
