@@ -3,18 +3,6 @@ using Xunit;
 
 public class PreGameTests : StandInTest
 {
-	// The pre-game popup of the map's first node, opened by its tap on the drum.
-	private static PreGameGOPopup OpenFirstNode()
-	{
-		StartGame();
-		StandInLoop.RunFrames(2);
-		F_StateManager.self.StateList["TitleScreen"].transform.Find("playButton").GetComponent<F_Button>().Click();
-		StandInLoop.RunFrames(3);
-		GameObject.Find("Node_Story_1_1").transform.Find("storyButton").GetComponent<F_Button>().Click();
-		StandInLoop.RunFrames(2);
-		return Object.FindObjectOfType<PreGameGOPopup>();
-	}
-
 	private static bool Shown(PreGameGOPopup popup, string part)
 	{
 		return popup.transform.Find(part).gameObject.activeSelf;

@@ -46,10 +46,10 @@ public abstract class StandInTest : IDisposable
 	}
 
 	/// <summary>
-	/// The race as a player reaches it: the program's start, the title screen's play, the world map's
-	/// open node and the pre-game popup's play; the player's rider once it rides.
+	/// The pre-game popup as a player reaches it: the program's start, the title screen's play and
+	/// the tap on the world map's first, open node.
 	/// </summary>
-	protected static SplineMover RaceFromThePreGamePopup()
+	protected static PreGameGOPopup OpenFirstNode()
 	{
 		StartGame();
 		StandInLoop.RunFrames(2);
@@ -57,7 +57,15 @@ public abstract class StandInTest : IDisposable
 		StandInLoop.RunFrames(3);
 		GameObject.Find("Node_Story_1_1").transform.Find("storyButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(2);
-		Object.FindObjectOfType<PreGameGOPopup>().transform.Find("playButton").GetComponent<F_Button>().Click();
+		return Object.FindObjectOfType<PreGameGOPopup>();
+	}
+
+	/// <summary>
+	/// The race as a player reaches it: the pre-game popup's play; the player's rider once it rides.
+	/// </summary>
+	protected static SplineMover RaceFromThePreGamePopup()
+	{
+		OpenFirstNode().transform.Find("playButton").GetComponent<F_Button>().Click();
 		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
 		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
 		return rider;
