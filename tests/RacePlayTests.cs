@@ -60,9 +60,10 @@ public class RacePlayTests : StandInTest
 	[Fact]
 	public void ABoostingRacerSmashesABreakableObstacleAndOnceTheBoostEndsIsHitByOne()
 	{
-		TrackGlidewing player = RacingPlayer();
+		// No shipped racer carries a boost (nothing in the game turns one on), so a rival does.
+		TrackGlidewing racer = Racer(DashConstants.AI, RacingPlayer().GetComponent<SplineMover>().currentSpline, 40f);
 		GameObject carried = new GameObject("boost");
-		carried.transform.parent = player.transform;
+		carried.transform.parent = racer.transform;
 		BoostWeapon boost = carried.AddComponent<BoostWeapon>();
 		Obstacle[] breakables = new Obstacle[2];
 		for (int i = 0; i < 2; i++)
@@ -71,7 +72,7 @@ public class RacePlayTests : StandInTest
 			breakables[i].Breakable = true;
 		}
 		StandInLoop.RunFrame();
-		Collider body = player.GetComponent<Collider>();
+		Collider body = racer.GetComponent<Collider>();
 
 		boost.ActivateWeapon(1f);
 		Assert.Equal(1, Count(Obstacle.BREAKER_OBSTACLE_SMASH_EVENT, () => breakables[0].SendMessage("OnTriggerEnter", body)));
@@ -85,10 +86,8 @@ public class RacePlayTests : StandInTest
 	{
 		TrackGlidewing shooter = RacingPlayer();
 		TrackGlidewing target = Racer(DashConstants.AI, shooter.GetComponent<SplineMover>().currentSpline, 40f);
-		MissileLauncher launcher = new GameObject("launcher").AddComponent<MissileLauncher>();
-		launcher.transform.parent = shooter.transform;
 
-		launcher.FireMissile(shooter);
+		shooter.GetComponentInChildren<MissileLauncher>().FireMissile(shooter);
 		DashMissile missile = Object.FindObjectOfType<DashMissile>();
 		missile.definition.relativeSpeed = 2f;
 		missile.definition.explodeOnCollision = true;
@@ -105,16 +104,13 @@ public class RacePlayTests : StandInTest
 	}
 
 	[Fact]
-	public void AFilledAttackerAbilityFiresFromTheButtonAndEmpties()
+	public void AFilledAttackerAbilityFiresFromTheRaceScreensButtonAndEmpties()
 	{
 		PlayerPrefs.SetInt("RacerAbilityIndex0", (int)ClassAbility.AbilityTypes.AttackerAbilityClass);
 		TrackGlidewing player = RacingPlayer();
-		new GameObject("launcher").AddComponent<MissileLauncher>().transform.parent = player.transform;
-		player.gameObject.AddComponent<RacerInfo>().UpdateRacerAbilities(PlayerInfo.Instance);
-		ActiveIndicator indicator = ((GameObject)Object.Instantiate(Resources.Load("ActiveIndicator"))).GetComponent<ActiveIndicator>();
-		GameObject filled = indicator.transform.Find("filledEffect").gameObject;
-		F_Button button = indicator.transform.Find("button").GetComponent<F_Button>();
-		StandInLoop.RunFrame();
+		Transform indicator = F_StateManager.self.StateList["Panel_Race"].transform.Find("ActiveIndicator");
+		GameObject filled = indicator.Find("filledEffect").gameObject;
+		F_Button button = indicator.Find("button").GetComponent<F_Button>();
 
 		button.Click();
 		StandInLoop.RunFrame();

@@ -176,9 +176,9 @@ public class GameManager : SingletonManager<GameManager>
 	/// Starts a race once loading is done. The race scene's objects are made from their prefab
 	/// (they go on DashGameInit.DESTROY_SCENE, the player's racer with them), its parts are switched
 	/// on in DashGameInit's order, the level start is announced and the race screen (the scene
-	/// manager's raceState) replaces the menus; the player's racer (made here
-	/// when the scene has none) is put on the track's starting spline group, and once it is on, the
-	/// run is in progress, RACE_START is sent and the track scrolls at the glider's base speed.
+	/// manager's raceState) replaces the menus; the scene's racer takes the player's info and the
+	/// abilities picked for the race, and is put on the track's starting spline group; once it is
+	/// on, the run is in progress, RACE_START is sent and the track scrolls at the glider's base speed.
 	/// </summary>
 	public void StartRace()
 	{
@@ -191,17 +191,9 @@ public class GameManager : SingletonManager<GameManager>
 		EventManager.Instance.PostEvent(F_Event.LEVEL_START);
 		F_StateManager.self.SwitchScreen(StateController.instance.RaceState);
 
-		if (mPlayer == null)
-		{
-			GameObject racer = new GameObject("Player");
-			racer.tag = DashConstants.PLAYER;
-			racer.transform.parent = scene.transform;
-			// The body that the track's triggers meet.
-			racer.AddComponent<BoxCollider>();
-			racer.AddComponent<Rigidbody>();
-			racer.AddComponent<SplineMover>();
-			mPlayer = racer.AddComponent<TrackGlidewing>();
-		}
+		mPlayer = scene.GetComponentInChildren<TrackGlidewing>();
+		mPlayer.playerInfo = PlayerInfo.Instance;
+		mPlayer.GetComponent<RacerInfo>().UpdateRacerAbilities(mPlayer.playerInfo);
 		StartCoroutine(StartWhenOnTrack(mPlayer.GetComponent<SplineMover>()));
 	}
 
