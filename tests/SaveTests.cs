@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,13 +17,7 @@ public class SaveTests : StandInTest
 		int energy = EnergyManager.Instance.CurrentEnergy;
 		Assert.Equal(1, PlayerInfo.Instance.completedDailyRaces);
 
-		// The program stops as Unity stops it, and starts again on the same data.
-		StandInLoop.Pause(true);
-		StandInLoop.Quit();
-		ForgetSave();
-		StandInLoop.Reset();
-		typeof(LocalizationStringTable).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		StartGame();
+		Restart();
 
 		Assert.Equal(4f, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
 		F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);

@@ -20,9 +20,25 @@ public abstract class StandInTest : IDisposable
 	protected StandInTest()
 	{
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+		FreshProcess();
+	}
+
+	private static void FreshProcess()
+	{
 		StandInLoop.Reset();
 		typeof(LocalizationStringTable).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		ForgetSave();
+	}
+
+	/// <summary>
+	/// The program stops as Unity stops it, and starts again on the same data.
+	/// </summary>
+	protected static void Restart()
+	{
+		StandInLoop.Pause(true);
+		StandInLoop.Quit();
+		FreshProcess();
+		StartGame();
 	}
 
 	/// <summary>

@@ -116,8 +116,8 @@ public class GameManager : SingletonManager<GameManager>
 	}
 
 	/// <summary>
-	/// The menu scene's objects (the state manager, the panel manager and the GUI camera) are made
-	/// from their prefab, and the title screen opens.
+	/// The menu scene's objects (the GUI camera, the state manager, the panel manager, the dialog
+	/// display and the Wi-Fi peer) are made from their prefab, and the title screen opens.
 	/// </summary>
 	private void OpenMenu()
 	{

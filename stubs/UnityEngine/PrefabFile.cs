@@ -1,8 +1,7 @@
 // Stand-in for Unity's prefab assets: a prefab that ships as a file (`Name.prefab` under the
 // Resources folder, JSON) is built from it; what the file doesn't give is filled as a placeholder
 // is. The file is an object:
-//   { "name": "...", "tag": "...", "layer": 0, "active": true,
-//     "position": [x, y, z], "rotation": [x, y, z] (euler), "scale": [x, y, z],
+//   { "name": "...", "tag": "...", "active": true, "position": [x, y, z], "scale": [x, y, z],
 //     "components": { "TypeName": { "field": value, ... }, ... },
 //     "children": [ object, ... ] }
 // A value is a number, text, true/false, an enum's name, an array of numbers for a Vector2/3/4,
@@ -46,14 +45,10 @@ namespace UnityEngine
 			GameObject go = GameObject.CreateAsset(element.TryGetProperty("name", out JsonElement n) ? n.GetString() : name);
 			if (element.TryGetProperty("tag", out JsonElement tag))
 				go.tag = tag.GetString();
-			if (element.TryGetProperty("layer", out JsonElement layer))
-				go.layer = layer.GetInt32();
 			if (element.TryGetProperty("active", out JsonElement active))
 				go.SetActive(active.GetBoolean());
 			if (element.TryGetProperty("position", out JsonElement position))
 				go.transform.localPosition = (Vector3)Convert(position, typeof(Vector3), null);
-			if (element.TryGetProperty("rotation", out JsonElement rotation))
-				go.transform.localEulerAngles = (Vector3)Convert(rotation, typeof(Vector3), null);
 			if (element.TryGetProperty("scale", out JsonElement scale))
 				go.transform.localScale = (Vector3)Convert(scale, typeof(Vector3), null);
 			if (element.TryGetProperty("components", out JsonElement components))

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Input: it answers from the presses queued through StandInInput
-// (the stand-in's own API, beside StandInLoop); with none queued, nothing is pressed.
+// (the stand-in's own API, beside StandInLoop); with none queued, nothing is pressed. No axis
+// button (GetButton) is ever held.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -34,7 +35,7 @@ namespace UnityEngine
 
 		public static bool GetButton(string buttonName)
 		{
-			return StandInInput.buttonsHeld.Contains(buttonName);
+			return false;
 		}
 
 		public static bool GetMouseButton(int button)
@@ -59,7 +60,6 @@ namespace UnityEngine
 	{
 		private static readonly Queue<System.Action> queued = new Queue<System.Action>();
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		internal static readonly HashSet<string> buttonsHeld = new HashSet<string>();
 		internal static readonly HashSet<int> mouseHeld = new HashSet<int>();
 		internal static readonly HashSet<int> mouseDown = new HashSet<int>();
 		internal static readonly HashSet<int> mouseUp = new HashSet<int>();
@@ -70,11 +70,6 @@ namespace UnityEngine
 		public static void Key(KeyCode key)
 		{
 			queued.Enqueue(() => keysDown.Add(key));
-		}
-
-		public static void Button(string buttonName, bool held)
-		{
-			queued.Enqueue(() => { if (held) buttonsHeld.Add(buttonName); else buttonsHeld.Remove(buttonName); });
 		}
 
 		public static void MouseDown(int button, Vector3 position)
@@ -105,7 +100,6 @@ namespace UnityEngine
 		{
 			queued.Clear();
 			keysDown.Clear();
-			buttonsHeld.Clear();
 			mouseHeld.Clear();
 			mouseDown.Clear();
 			mouseUp.Clear();
