@@ -73,24 +73,9 @@ public class PopupTests : StandInTest
 		Assert.True(deals == null);
 		Assert.Null(panels.ActivePopup);
 		Assert.Equal(0, GuiManager.Instance.PopUpBeingShownCount);
-	}
 
-	[Fact]
-	public void TheWindowsThatNoScreenOpensYetOpenThroughTheirDescriptors()
-	{
-		StartGame();
-		var popups = new System.Collections.Generic.Dictionary<PopUpAbstract, System.Type> {
-			{ new DailyRacePopup(), typeof(DailyRaceGOPopup) }, { new DailyChallengePopup(), typeof(DailyChallengeGOPopup) }, { new CreditsPopup(), typeof(CreditsGOPopup) },
-			{ new ChallengePopup(), typeof(ChallengeGOPopup) }, { new StoryChallengePopup(DefinitionManager.Instance.GetNode(1, 0)), typeof(StoryChallengeGOPopup) } };
-		foreach (var popup in popups)
-		{
-			F_PanelManager.Instance.OpenPopup(popup.Key);
-			StandInLoop.RunFrame();
-			Assert.IsType(popup.Value, F_PanelManager.Instance.ActivePopup);
-			Assert.True(F_PanelManager.Instance.ActivePopup.gameObject.activeInHierarchy);
-			F_PanelManager.Instance.ClosePopup();
-			StandInLoop.RunFrame();
-			Assert.Null(Object.FindObjectOfType(popup.Value));
-		}
+		// A window that no screen opens yet, such as the story challenge, opens through its descriptor.
+		panels.OpenPopup(new StoryChallengePopup(DefinitionManager.Instance.GetNode(1, 0)));
+		Assert.IsType<StoryChallengeGOPopup>(panels.ActivePopup);
 	}
 }

@@ -48,9 +48,10 @@ public class TitleScreenTests : StandInTest
 		TitleScreen title = OpenTitle();
 
 		Tap(title, "shopButton");
-		Assert.NotNull(Object.FindObjectOfType<ShopMenuScreen>());
+		ShopMenuScreen shop = Object.FindObjectOfType<ShopMenuScreen>();
 		Assert.True(title.transform.Find("shopSelectedState").gameObject.activeSelf);
-		EventManager.Instance.PostEvent(ShopMenuScreen.EXIT_SHOP);
+		Tap(shop, DashConstants.CLOSE_BUTTON);
+		Assert.True(shop == null);
 		Assert.False(title.transform.Find("shopSelectedState").gameObject.activeSelf);
 
 		// The profile dock opens on a tap and closes on the next.

@@ -135,6 +135,16 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 			SetupEnergy();
 	}
 
+	/// <summary>
+	/// Sizes the background for the UI camera and shows the wallet as it stands.
+	/// </summary>
+	protected override void Start() {
+		base.Start();
+		FindCamera();
+		OnCoinsChanged(null);
+		OnLifeCrystalsChanged(null);
+	}
+
 	private void FindCamera() {
 		if (tk2dCamera.Inst == null)
 			Debug.Log("tk2dCamera.Inst is null - unceremoniously failing");

@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The game settings menu. Its panel belongs to the scene, and this build has none, so the menu
-/// closes as soon as it is shown: onClosed runs at once.
+/// The game settings menu: the settings popup. onShown runs once it is open, onClosed once it
+/// closes.
 /// </summary>
 public class GameSettingsScript
 {
@@ -10,6 +10,16 @@ public class GameSettingsScript
 
 	public void ShowGameSettingMenu(Action onClosed, Action onShown)
 	{
-		onClosed();
+		PopUpGOAbstract popup = GuiManager.InitializeAndOpenPopUp(typeof(SettingsGOPopup), false, false);
+		Action<string[]> close = popup._exitCallback;
+		popup._exitCallback = delegate(string[] parameters)
+		{
+			close(parameters);
+			onClosed();
+		};
+		if (onShown != null)
+		{
+			onShown();
+		}
 	}
 }

@@ -38,6 +38,7 @@ public class GuiManager : SingletonManager<GuiManager>
 		{ PopupType.INFO, "PopUp_Information" },
 		{ PopupType.WAIT, "PopUpGO_Waiting" },
 		{ PopupType.NETWORK_ERROR, "NetworkErrorPopUp" },
+		{ PopupType.FACEBOOK_LOGIN, "PopUp_FacebookHalfSizeDialog" },
 		{ PopupType.GenericReward, "GenericRewardGOPopup" },
 		{ PopupType.GenericOk, "PopUpGO_SimpleOk" },
 		{ PopupType.YesNoPopup, "PopUpGO_SimpleYesNo" },

@@ -5,7 +5,7 @@ using UnityEngine;
 /// A pop-up window on its own GameObject. GuiManager opens it: it hands CreatePopUpWindow the
 /// parameters and sets the exit callback, which closes the window. ExitPanel reports the answer
 /// (an ExitButtonResult name first) to that callback; subclasses that override it forward the
-/// same way.
+/// same way. The window's close button exits it.
 /// </summary>
 public abstract class PopUpGOAbstract : PopUpAbstract
 {
@@ -24,6 +24,19 @@ public abstract class PopUpGOAbstract : PopUpAbstract
 
 	public virtual void CreatePopUpWindow(params object[] parameters)
 	{
+	}
+
+	/// <summary>
+	/// The window's child named DashConstants.CLOSE_BUTTON, where it has one, leaves it through Exit.
+	/// </summary>
+	protected override void Start()
+	{
+		base.Start();
+		Transform closeButton = transform.Find(DashConstants.CLOSE_BUTTON);
+		if (closeButton != null)
+		{
+			closeButton.GetComponent<F_Button>().OnClick = delegate(F_Button button) { Exit(); };
+		}
 	}
 
 	/// <summary>

@@ -107,7 +107,8 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 	
 	/// <summary>
 	/// Only in the editor, every light whose lightmapping mode is not Realtime is switched off.
-	/// Builds keep all their lights. The drum then fills its sectors for its screen.
+	/// Builds keep all their lights. The drum then fills its sectors for its screen and loads the
+	/// displayed sector's bundle.
 	/// </summary>
 	protected override void Start()
 	{
@@ -124,6 +125,8 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 			}
 		}
 		FillSectors();
+		LoadSectorBundle(displaySectorIndex, SECTOR_RADIUS);
+		StartCoroutine(WaitForSectorBundle(CurrentSectorIndex, CurrentDrumSector));
 	}
 
 	/// <summary>

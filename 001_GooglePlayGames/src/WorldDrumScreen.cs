@@ -116,6 +116,7 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 		teamButtonTab.SetActive(TeamService.Instance.HasNotification());
 
 		loadingPopup = null;
+		RegisterListeners();
 
 		// The language button is shown only on Android.
 		if(Application.platform == RuntimePlatform.Android)
@@ -232,6 +233,16 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 	#endregion
 
 	#region Click
+
+	private void RegisterListeners()
+	{
+		settingsButton.OnClick = SettingsClicked;
+		infoButton.OnClick = InfoClicked;
+		toonsTvButton.OnClick = ToonsTvClicked;
+		languageButton.OnClick = LanguageClicked;
+		facebookButton.OnClick = FacebookClicked;
+		achievementButton.OnClick = AchievementsClicked;
+	}
 
 	private void SettingsClicked(F_Button button)
 	{
