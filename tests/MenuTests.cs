@@ -34,8 +34,8 @@ public class MenuTests : StandInTest
 	[Fact]
 	public void TheWorldMapsWalletShowsTheCoinsARacePaidAndItsButtonsOpenTheShopAndTheOutOfChargePopup()
 	{
-		int coins = PlayerInfo.Instance.coinBalance;
 		RaceFromThePreGamePopup();
+		int coins = PlayerInfo.Instance.coinBalance;
 		PopupGoContinue2 crash = null;
 		Assert.True(StandInLoop.RunUntil(() => (crash = Object.FindObjectOfType<PopupGoContinue2>()) != null, 900));
 		Tap(crash, "quitArea");
