@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -13,20 +16,66 @@ using Object = UnityEngine.Object;
 public class DebugSceneTests : StandInTest
 {
 	private static int collections;
+	private static int tilesLoaded;
+	private static OtherDevice otherDevice;
 
 	private static Func<string, bool> Made(string name)
 	{
 		return log => GameObject.Find(name) != null;
 	}
 
+	private static int Count(string name)
+	{
+		return Object.FindObjectsOfType<GameObject>().Count(go => go.name == name);
+	}
+
+	// A second device of the test's own, with its observer of NetTest's object (observer 0 on each
+	// device) and the [NetCall] method that NetTest names.
+	private class OtherDevice : MonoBehaviour
+	{
+		public readonly List<string> messages = new List<string>();
+
+		[NetCall]
+		public void TestMessage(string message)
+		{
+			messages.Add(message);
+		}
+	}
+
+	// The other device hosts a Wi-Fi match, the game's peer looks for one and joins it, then
+	// NetTest's button is pressed.
+	private static void SendNetTestMessageToAnotherDevice()
+	{
+		FathomPeer game = Object.FindObjectOfType<FathomPeer>();
+		GameObject device = new GameObject("Other device");
+		FathomPeer.instance = device.AddComponent<FathomPeer>();
+		FathomPeer.StartPeer(PeerType.Server, DashConstants.BUILD_VERSION, true);
+		FathomPeer.instance.AddObserver(device.AddComponent<NetObserver>());
+		otherDevice = device.AddComponent<OtherDevice>();
+		int connected = 0;
+		FathomPeer.PlayerConnectedListener = delegate { Interlocked.Increment(ref connected); };
+		FathomPeer.instance = game;
+		NetManager.Instance.StartNetworking(MultiplayerType.WiFi, null);
+		Assert.True(StandInLoop.RunUntil(() => { Thread.Sleep(5); return connected == 2; }, 900));
+		StandInInput.GuiButton("TestMessage");
+		StandInLoop.RunUntil(() => { Thread.Sleep(5); return otherDevice.messages.Count > 0; }, 100);
+	}
+
+	private static List<string> NetTestMessages()
+	{
+		return (List<string>)typeof(NetTest).GetField("messages", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Object.FindObjectOfType<NetTest>());
+	}
+
 	// Each scene: its press, and whether what came back (given the logged lines) shows it answered.
 	private static readonly Dictionary<string, (Action press, Func<string, bool> answered)> scenes = new Dictionary<string, (Action, Func<string, bool>)>
 	{
 		{ "GCTest", (() => { collections = GC.CollectionCount(GC.MaxGeneration); StandInInput.GuiButton("Collect"); }, log => GC.CollectionCount(GC.MaxGeneration) > collections) },
-		{ "FormTest", (() => StandInInput.GuiButton("Open"), Made("PopUp_UpgradeCharacter(Clone)")) },
+		// The fifth popup type, WORLD_DRUM, is the world map's screen.
+		{ "FormTest", (() => { for (int i = 0; i < 4; i++) StandInInput.GuiButton(">"); StandInInput.GuiButton("Open"); StandInLoop.RunFrames(4); }, log => Object.FindObjectOfType<WorldDrumScreen>() != null) },
 		{ "ComicLoadingTest", (() => StandInInput.GuiButton("Load comic"), Made("Billy_1(Clone)")) },
 		{ "WebViewTest", (() => StandInInput.GuiButton("Open"), log => log.Contains("OpenURL: http://www.game.example")) },
-		{ "MemoryTest", (() => StandInInput.GuiButton("Load tileset"), Made("bg_straight_1_A(Clone)")) },
+		// The tileset's first zone loads once (its art and design tiles), and unloading removes it.
+		{ "MemoryTest", (() => { StandInInput.GuiButton("Load tileset"); StandInLoop.RunFrames(3); tilesLoaded = Count("bg_straight_1_A(Clone)") + Count("design_straight_1_A(Clone)"); StandInInput.GuiButton("Unload tileset"); }, log => tilesLoaded == 2 && GameObject.Find("bg_straight_1_A(Clone)") == null && GameObject.Find("design_straight_1_A(Clone)") == null) },
 		{ "OnGUI_Test", (() => StandInInput.GuiButton("Boost"), log => GameObject.Find("Boost").particleSystem.IsAlive() && !GameObject.Find("Explosion").particleSystem.IsAlive()) },
 		// Bluetooth is reached and reports no peer: nothing comes back to the scene's messages.
 		{ "MultiPeerTest", (() => StandInInput.GuiButton("Send"), log => log.Contains("sending netcall, parameters count: 1") && !log.Contains("Connected")) },
@@ -35,7 +84,8 @@ public class DebugSceneTests : StandInTest
 		{ "TestInstantiation", (() => StandInInput.MouseDown(0, Vector3.zero), Made("objectToSpawn(Clone)")) },
 		// The button does nothing; the scene's Start loaded the pier5 tileset's first zone.
 		{ "BundleTest", (() => StandInInput.GuiButton("Text"), Made("bg_straight_5_A(Clone)")) },
-		{ "NetTest", (() => StandInInput.GuiButton("TestMessage"), log => ((List<string>)typeof(NetTest).GetField("messages", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Object.FindObjectOfType<NetTest>())).Count == 1) },
+		// The message is added here and reaches the connected device.
+		{ "NetTest", (SendNetTestMessageToAnotherDevice, log => NetTestMessages().Count == 1 && otherDevice.messages.SequenceEqual(new[] { "" })) },
 	};
 
 	public static IEnumerable<object[]> Scenes()
@@ -48,8 +98,9 @@ public class DebugSceneTests : StandInTest
 	[MemberData(nameof(Scenes))]
 	public void EachDebugSceneAnswersAPress(string scene)
 	{
-		// The rating window records on the player's data, which the start loads.
-		if (scene == "RateAppTest")
+		// The rating window records on the player's data, which the start loads; the world map's
+		// screen and the Wi-Fi peer are the menu scene's.
+		if (scene == "RateAppTest" || scene == "FormTest" || scene == "NetTest")
 			StartGame();
 		var log = new StringWriter();
 		TextWriter console = Console.Out;

@@ -56,14 +56,14 @@ public class MultiplayerTests : StandInTest
 	}
 
 	[Fact]
-	public void ABluetoothPacketSentIsReadBackByTheOtherDevice()
+	public void ABluetoothPacketSentBeforeThePlugInNamesThePeerIsReadBackByTheOtherDevice()
 	{
 		PacketHandler handler = new PacketHandler();
 		Bluetooth.customMessageProcessor = handler;
 		OtherDevice other = new GameObject("Other device").AddComponent<OtherDevice>();
-		other.SetPeerID("7");
 
-		// Sending reaches no plug-in here; the packet as it travels is read by the other device.
+		// No SetPeerID yet, so the packet names no sender. Sending reaches no plug-in here; the
+		// packet as it travels is read by the other device.
 		Bluetooth.SendCustomPacket(new CustomPacket("RemoteGlider"), false, NetDeliveryMethod.ReliableOrdered, 3, "Kara", 1.5f);
 		other.Receive(Bluetooth.CustomPacketMessage(new CustomPacket("RemoteGlider"), false, new object[] { 3, "Kara", 1.5f }));
 		Assert.Equal("RemoteGlider", handler.packet);

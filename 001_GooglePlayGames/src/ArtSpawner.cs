@@ -14,10 +14,10 @@ public class ArtSpawner : MonoBehaviour
 	public bool unloading;
 
 	/// <summary>
-	/// Places a copy of the named art tile, loaded from Resources.
+	/// Places a copy of the named art tile, loaded from Resources, among the zone spawner's tiles.
 	/// </summary>
 	public void LoadArtFromResources(string artName, string tilesetName)
 	{
-		Instantiate(Resources.Load(artName));
+		ZoneSpawner.Instance.InstantiatedTiles.Add((GameObject)Instantiate(Resources.Load(artName)));
 	}
 }

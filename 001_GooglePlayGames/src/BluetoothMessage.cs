@@ -38,9 +38,10 @@ public class BluetoothMessage
 		Write(union.ValueAsInt32);
 	}
 	
+	// A null string is written as an empty one, which is how the reader reads it back.
 	public void Write(string toWrite)
 	{
-		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(toWrite);
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(toWrite ?? "");
 		Write(bytes.Length);
 		Append(bytes);
 	}

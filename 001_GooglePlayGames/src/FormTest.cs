@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class FormTest : MonoBehaviour
 {
@@ -27,7 +28,20 @@ public class FormTest : MonoBehaviour
         GUILayout.EndHorizontal();
         if (GUILayout.Button("Open"))
         {
-            GuiManager.SpawnPopUp((PopupType)index);
+            // The reward and message windows are built from what their callers hand them: a
+            // claimed event's rewards and name, and the message's title and body keys.
+            if ((PopupType)index == PopupType.GenericReward)
+            {
+                GuiManager.AddPopUp(PopupType.GenericReward, new List<Reward>(), "endless_dash");
+            }
+            else if ((PopupType)index == PopupType.GenericOk)
+            {
+                GuiManager.AddPopUp(PopupType.GenericOk, "prompts_end_the_game_first_prompt", "prompts_end_the_game_first_prompt_obj_alert");
+            }
+            else
+            {
+                GuiManager.SpawnPopUp((PopupType)index);
+            }
         }
         if (GUILayout.Button("Close"))
         {

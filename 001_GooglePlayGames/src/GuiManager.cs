@@ -25,7 +25,8 @@ public class GuiManager : SingletonManager<GuiManager>
 
 	/// <summary>
 	/// The window class opened for each pop-up spawned by type, by name, so this class builds
-	/// without the windows.
+	/// without the windows. The world drum is the world map's screen; the Facebook dock, login and
+	/// newsfeed are the game's Facebook dialog.
 	/// </summary>
 	private static readonly Dictionary<PopupType, string> windowClasses = new Dictionary<PopupType, string>
 	{
@@ -33,11 +34,15 @@ public class GuiManager : SingletonManager<GuiManager>
 		{ PopupType.GUIReceiptScreen, "PopUpGO_Purchase" },
 		{ PopupType.GUIRechargeEnergyBundlesScreen, "PopUpGO_OutOfCharge" },
 		{ PopupType.GUIAchievementsScreen, "AchievementsGOPopup" },
+		{ PopupType.WORLD_DRUM, "WorldDrumScreen" },
 		{ PopupType.ACHIEVEMENTS, "AchievementsGOPopup" },
 		{ PopupType.WORLD_DRUM_LOADING, "PopUpGO_Waiting" },
 		{ PopupType.INFO, "PopUp_Information" },
 		{ PopupType.WAIT, "PopUpGO_Waiting" },
 		{ PopupType.NETWORK_ERROR, "NetworkErrorPopUp" },
+		{ PopupType.FACEBOOK_DOCK, "PopUp_FacebookHalfSizeDialog" },
+		{ PopupType.FACEBOOK_LOGIN, "PopUp_FacebookHalfSizeDialog" },
+		{ PopupType.FACEBOOK_NEWSFEED, "PopUp_FacebookHalfSizeDialog" },
 		{ PopupType.GenericReward, "GenericRewardGOPopup" },
 		{ PopupType.GenericOk, "PopUpGO_SimpleOk" },
 		{ PopupType.YesNoPopup, "PopUpGO_SimpleYesNo" },
@@ -68,9 +73,19 @@ public class GuiManager : SingletonManager<GuiManager>
 
 	private readonly List<PopUpGOAbstract> popups = new List<PopUpGOAbstract>();
 
+	/// <summary>
+	/// Opens the window of that type; a window that is a screen is switched to, under the pop-ups,
+	/// and none is returned.
+	/// </summary>
 	public static PopUpGOAbstract AddPopUp(PopupType popupType, params object[] parameters)
 	{
-		return InitializeAndOpenPopUp(Type.GetType(windowClasses[popupType]), false, false, parameters);
+		Type windowClass = Type.GetType(windowClasses[popupType]);
+		if (typeof(F_Panel).IsAssignableFrom(windowClass))
+		{
+			F_StateManager.self.SwitchScreen(windowClass.Name);
+			return null;
+		}
+		return InitializeAndOpenPopUp(windowClass, false, false, parameters);
 	}
 
 	public static void SpawnPopUp(PopupType popupType)

@@ -16,7 +16,12 @@ public class MemoryTest : BaseMonoBehaviour
         GUILayout.Label("Managed memory: " + System.GC.GetTotalMemory(false) / 1024 + " KB");
         if (!tilesetLoaded && GUILayout.Button("Load tileset"))
         {
-            ZoneSpawner.Instance.Init();
+            // A new spawner loads the tileset as it starts; one already started loads it again.
+            ZoneSpawner spawner = (ZoneSpawner)FindObjectOfType(typeof(ZoneSpawner));
+            if (spawner == null)
+                new GameObject("ZoneSpawner").AddComponent<ZoneSpawner>();
+            else
+                spawner.Init();
             tilesetLoaded = true;
         }
         else if (tilesetLoaded && GUILayout.Button("Unload tileset"))

@@ -26,7 +26,7 @@ public partial class NetTest : NetMonoBehaviour
 
             if (GUILayout.Button("TestMessage") == true)
             {
-                TestMessage(sendText);
+                NetCall_TestMessage(sendText);
             }
         }
         GUILayout.EndHorizontal();

@@ -14,12 +14,13 @@ public class PopUpGO_Purchase : PopUpGOAbstract
 	public GameObject backShadow;
 
 	/// <summary>
-	/// parameters[1] is the body's localization key. A currency pack as parameters[2] makes the
-	/// window a prompt to buy it; without one it is a receipt with nothing to buy.
+	/// parameters[1], when given, is the body's localization key. A currency pack as parameters[2]
+	/// makes the window a prompt to buy it; without one it is a receipt with nothing to buy.
 	/// </summary>
 	public override void CreatePopUpWindow (params object[] parameters)
 	{
-		bodyText.SetLocalizedText((string)parameters[1]);
+		if (parameters.Length > 1)
+			bodyText.SetLocalizedText((string)parameters[1]);
 		if (parameters.Length > 2)
 		{
 			CurrencyItem pack = (CurrencyItem)parameters[2];

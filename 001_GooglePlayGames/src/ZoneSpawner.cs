@@ -39,7 +39,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
 
     private List<TileObject> tileObjects        = null;
     private List<GameObject> Tiles              = null;
-    private List<GameObject> InstantiatedTiles  = null;
+    internal List<GameObject> InstantiatedTiles = null;
 
     // Start Index Stuff
     public static string fePickedTileSetName = null;
