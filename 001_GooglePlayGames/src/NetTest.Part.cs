@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The sender of NetTest's [NetCall] method: the message is added here, and the call goes through
 /// the running Wi-Fi peer to the peers it is connected to, whose observer of this object runs it
