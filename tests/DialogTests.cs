@@ -14,7 +14,7 @@ public class DialogTests : StandInTest
 		DialogManager.Instance.StartDialog(DialogManager.Instance.GetDialog("dialog_race_start"));
 		StandInLoop.RunFrame();
 		Assert.True(top.gameObject.activeSelf);
-		Assert.Equal("dialog_race_start", top.Find("dialogText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal(TextMeshPlus.StaticLookupTerm("dialog_race_start"), top.Find("dialogText").GetComponent<LocalizableTextMeshPlus>().text);
 		StandInLoop.RunFrames((int)(4.5f / StandInLoop.Step));
 		Assert.False(top.gameObject.activeSelf);
 	}

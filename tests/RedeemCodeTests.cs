@@ -7,12 +7,12 @@ public class RedeemCodeTests : StandInTest
 	public void ACodeOfTheWrongLengthIsRefusedAndThePopupStaysForAnotherTry()
 	{
 		StartGame();
-		// The redeem row of the shop the title screen opens opens the popup; the code is typed and
+		// The redeem row of the shop the title screen opens opens one popup; the code is typed and
 		// the keyboard closed.
 		F_StateManager.self.StateList["TitleScreen"].transform.Find("shopButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(30);
 		Object.FindObjectOfType<ShopMenuScreen>().transform.Find("redeemPurchasable").GetComponentInChildren<F_Button>().Click();
-		CodeRedemptionGOPopup popup = Object.FindObjectOfType<CodeRedemptionGOPopup>();
+		CodeRedemptionGOPopup popup = Assert.Single(Object.FindObjectsOfType<CodeRedemptionGOPopup>());
 		int shown = GuiManager.Instance.PopUpBeingShownCount;
 		popup.RedemptionCode = "ABC123";
 		popup.transform.Find("setFocusButton").GetComponent<F_Button>().Click();

@@ -22,7 +22,7 @@ public class SpecialEventTests : StandInTest
 		Assert.StartsWith(daysLeft + "d ", popup.transform.Find("info/widgetTimeLeftForEvent").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("1", popup.transform.Find("prize0/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("2-10", popup.transform.Find("prize1/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
-		Assert.Equal(running.leaderboardSetID, popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("Endless Dash leaderboard", popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
 
 		// Its leaderboard button opens the leaderboards, waiting for their answer.
 		popup.transform.Find("leaderboard/LeaderboardsPopupButton").GetComponent<F_Button>().Click();

@@ -51,12 +51,14 @@ public abstract class StandInTest : IDisposable
 	}
 
 	/// <summary>
-	/// The program's start: GameManager starts every loader and, a frame after loading, the managers
-	/// it created have started.
+	/// The program's start, as the host makes it: GameManager (tagged "GameController") starts every
+	/// loader and, a frame after loading, the managers it created have started.
 	/// </summary>
 	protected static void StartGame()
 	{
-		new GameObject("GameManager").AddComponent<GameManager>();
+		GameObject gameManager = new GameObject("GameManager");
+		gameManager.tag = "GameController";
+		gameManager.AddComponent<GameManager>();
 		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.IsLoaded, 100));
 		StandInLoop.RunFrame();
 	}

@@ -28,6 +28,6 @@ public class WorldMapTests : StandInTest
 		GameObject.Find("Node_Story_1_1").transform.Find("storyButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(2);
 		PreGameGOPopup pregame = Object.FindObjectOfType<PreGameGOPopup>();
-		Assert.Equal("Story_1_1", pregame.transform.Find("levelName").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("The Pier 1", pregame.transform.Find("levelName").GetComponent<LocalizableTextMeshPlus>().text);
 	}
 }

@@ -15,8 +15,6 @@ public class GameManager : SingletonManager<GameManager>
 	protected override void Start()
 	{
 		base.Start();
-		// The level's obstacles find the difficulty on the object tagged GameController.
-		gameObject.tag = "GameController";
 		LocalizationStringTable stringTable = new LocalizationStringTable();
 		loaders.Add(stringTable);
 		StaticVariables staticVariables = new StaticVariables();
@@ -117,12 +115,13 @@ public class GameManager : SingletonManager<GameManager>
 
 	/// <summary>
 	/// The menu scene's objects (the GUI camera, the state manager, the panel manager, the dialog
-	/// display and the Wi-Fi peer) are made from their prefab, and the title screen opens.
+	/// display and the Wi-Fi peer) are made from their prefab, and the state manager's main screen
+	/// (the title screen) opens.
 	/// </summary>
 	private void OpenMenu()
 	{
 		Instantiate(Resources.Load("Scenes/Menu"));
-		F_StateManager.self.SwitchScreen("TitleScreen");
+		F_StateManager.self.SwitchScreen(F_StateManager.self.mainStateName);
 	}
 
 	// The race: its event names, the player's racer, the difficulty, and the start after loading.

@@ -291,8 +291,8 @@ namespace UnityEngine
 		}
 
 		// Copies the object, its children and its components' fields; references between
-		// the copied objects point into the copy, and serialized arrays and lists are copied, as
-		// Unity's Instantiate does.
+		// the copied objects point into the copy, serialized arrays and lists are copied, and
+		// delegates, which Unity never serializes, are left out, as Unity's Instantiate does.
 		internal override Object CloneObject(Dictionary<Object, Object> map)
 		{
 			bool top = map == null;
@@ -398,7 +398,9 @@ namespace UnityEngine
 				foreach (var field in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
 					object value = field.GetValue(c);
-					if (value is Object o && map.TryGetValue(o, out Object mapped))
+					if (value is Delegate)
+						field.SetValue(c, null);
+					else if (value is Object o && map.TryGetValue(o, out Object mapped))
 						field.SetValue(c, mapped);
 					else if (value is System.Collections.IList list && Resources.IsSerialized(field))
 						field.SetValue(c, CopyList(list, map));
