@@ -5,7 +5,7 @@ using Xunit;
 public class SpecialEventTests : StandInTest
 {
 	[Fact]
-	public void TheEventsPopupShowsTheRunningEventItsPrizesAndRankAndItsStartStartsARace()
+	public void TheEventsPopupShowsTheRunningEventItsPrizesAndRankAndItsStartStartsARaceThatTakesThePopups()
 	{
 		StartGame();
 		object started = null;
@@ -28,10 +28,12 @@ public class SpecialEventTests : StandInTest
 		popup.transform.Find("leaderboard/LeaderboardsPopupButton").GetComponent<F_Button>().Click();
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopUpGO_Leaderboards>());
 
+		// The race it starts takes the menus' popups with it.
 		popup.StartEvent.Click();
 		StandInLoop.RunFrames(2);
 		Assert.Equal(GameConstants.Level_Speed.NORMAL, started);
 		Assert.True(levelStarted);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<PopUpGOAbstract>());
 	}
 
 	[Fact]

@@ -172,7 +172,8 @@ public class GameManager : SingletonManager<GameManager>
 	public TrackGlidewing mPlayer;
 
 	/// <summary>
-	/// Starts a race once loading is done. The race scene's objects are made from their prefab
+	/// Starts a race once loading is done. The menus' open popups go, as loading the race's scene
+	/// takes them; the race scene's objects are made from their prefab
 	/// (they go on DashGameInit.DESTROY_SCENE, the player's racer with them), its parts are switched
 	/// on in DashGameInit's order, the level start is announced and the race screen (the scene
 	/// manager's raceState) replaces the menus; the scene's racer takes the player's info and the
@@ -182,6 +183,9 @@ public class GameManager : SingletonManager<GameManager>
 	public void StartRace()
 	{
 		GameDataMinigame.Instance.m_GameStarted = true;
+		while (F_PanelManager.Instance.ActivePopup != null)
+			F_PanelManager.Instance.ClosePopup();
+		GuiManager.CloseAllPopups();
 		GameObject scene = (GameObject)Instantiate(Resources.Load("Scenes/Race"));
 		EventManager.Instance.PostEvent(DashGameInit.INIT_UTIL);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_DASH_CAM);
