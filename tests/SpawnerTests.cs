@@ -10,7 +10,7 @@ public class SpawnerTests : StandInTest
 		SplineMover rider = RaceFromThePreGamePopup();
 		Transform world = Object.FindObjectOfType<ForeverSpawner>().worldParent;
 		System.Func<string> window = () => string.Join(" ", world.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name + "@" + t.position.z));
-		Assert.Equal("straight@0 straight@200 ramp@400 straight@600", window());
+		Assert.Equal("start@0 straight@200 ramp@400 straight@600", window());
 
 		// The spawn script's tiles, end to end, the boss's after the kill obstacle's.
 		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > 420f, 300));
