@@ -16,6 +16,6 @@ public class GliderSelectTests : StandInTest
 
 		popup.transform.Find("selectButton").GetComponent<F_Button>().Click();
 
-		Assert.EndsWith(" 0", popup.transform.Find("characterUpgradeBar/progressText").GetComponent<TextMeshPlus>().text);
+		Assert.Equal("Glider level 0", popup.transform.Find("characterUpgradeBar/progressText").GetComponent<TextMeshPlus>().text);
 	}
 }

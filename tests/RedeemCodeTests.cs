@@ -19,7 +19,7 @@ public class RedeemCodeTests : StandInTest
 		StandInLoop.RunFrames(1);
 
 		PopUpGO_SimpleOk refusal = Object.FindObjectOfType<PopUpGO_SimpleOk>();
-		Assert.Equal(TextMeshPlus.StaticLookupTerm(CodeRedemptionGOPopup.LOC_ERROR), refusal.screenText.text);
+		Assert.Equal("Something went wrong. Please check the code and try again.", refusal.screenText.text);
 		Assert.Equal(shown + 1, GuiManager.Instance.PopUpBeingShownCount);
 
 		// Eight characters make a code of the right length: it is not refused for its length, and with
