@@ -5,7 +5,7 @@ using Xunit;
 public class SpecialEventTests : StandInTest
 {
 	[Fact]
-	public void TheEventsPopupShowsTheRunningEventItsPrizesAndRankAndItsStartStartsARace()
+	public void TheEventsPopupShowsTheRunningEventItsPrizesAndRankAndItsStartStartsARaceThatTakesThePopups()
 	{
 		StartGame();
 		object started = null;
@@ -22,16 +22,18 @@ public class SpecialEventTests : StandInTest
 		Assert.StartsWith(daysLeft + "d ", popup.transform.Find("info/widgetTimeLeftForEvent").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("1", popup.transform.Find("prize0/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
 		Assert.Equal("2-10", popup.transform.Find("prize1/rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
-		Assert.Equal(running.leaderboardSetID, popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
+		Assert.Equal("Endless Dash leaderboard", popup.transform.Find("leaderboard/rankTitleText").GetComponent<LocalizableTextMeshPlus>().text);
 
 		// Its leaderboard button opens the leaderboards, waiting for their answer.
 		popup.transform.Find("leaderboard/LeaderboardsPopupButton").GetComponent<F_Button>().Click();
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopUpGO_Leaderboards>());
 
+		// The race it starts takes the menus' popups with it.
 		popup.StartEvent.Click();
 		StandInLoop.RunFrames(2);
 		Assert.Equal(GameConstants.Level_Speed.NORMAL, started);
 		Assert.True(levelStarted);
+		Assert.Empty(UnityEngine.Object.FindObjectsOfType<PopUpGOAbstract>());
 	}
 
 	[Fact]

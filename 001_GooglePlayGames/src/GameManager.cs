@@ -15,8 +15,6 @@ public class GameManager : SingletonManager<GameManager>
 	protected override void Start()
 	{
 		base.Start();
-		// The level's obstacles find the difficulty on the object tagged GameController.
-		gameObject.tag = "GameController";
 		LocalizationStringTable stringTable = new LocalizationStringTable();
 		loaders.Add(stringTable);
 		StaticVariables staticVariables = new StaticVariables();
@@ -117,12 +115,13 @@ public class GameManager : SingletonManager<GameManager>
 
 	/// <summary>
 	/// The menu scene's objects (the GUI camera, the state manager, the panel manager, the dialog
-	/// display and the Wi-Fi peer) are made from their prefab, and the title screen opens.
+	/// display and the Wi-Fi peer) are made from their prefab, and the state manager's main screen
+	/// (the title screen) opens.
 	/// </summary>
 	private void OpenMenu()
 	{
 		Instantiate(Resources.Load("Scenes/Menu"));
-		F_StateManager.self.SwitchScreen("TitleScreen");
+		F_StateManager.self.SwitchScreen(F_StateManager.self.mainStateName);
 	}
 
 	// The race: its event names, the player's racer, the difficulty, and the start after loading.
@@ -173,7 +172,8 @@ public class GameManager : SingletonManager<GameManager>
 	public TrackGlidewing mPlayer;
 
 	/// <summary>
-	/// Starts a race once loading is done. The race scene's objects are made from their prefab
+	/// Starts a race once loading is done. The menus' open popups go, as loading the race's scene
+	/// takes them; the race scene's objects are made from their prefab
 	/// (they go on DashGameInit.DESTROY_SCENE, the player's racer with them), its parts are switched
 	/// on in DashGameInit's order, the level start is announced and the race screen (the scene
 	/// manager's raceState) replaces the menus; the scene's racer takes the player's info and the
@@ -183,6 +183,9 @@ public class GameManager : SingletonManager<GameManager>
 	public void StartRace()
 	{
 		GameDataMinigame.Instance.m_GameStarted = true;
+		while (F_PanelManager.Instance.ActivePopup != null)
+			F_PanelManager.Instance.ClosePopup();
+		GuiManager.CloseAllPopups();
 		GameObject scene = (GameObject)Instantiate(Resources.Load("Scenes/Race"));
 		EventManager.Instance.PostEvent(DashGameInit.INIT_UTIL);
 		EventManager.Instance.PostEvent(DashGameInit.INIT_DASH_CAM);
