@@ -4,11 +4,9 @@ using Xunit;
 public class AbilityTests : StandInTest
 {
 	[Fact]
-	public void EquippingAnOwnedAbilityFillsThePreRaceSlotAndAnUnownedOneIsBoughtFirst()
+	public void AnUnownedAbilityIsBoughtFirstAndAnOwnedOneTakesAFreeSlotUntilItIsGivenBack()
 	{
 		PersistentDataManager.Load();
-		for (int i = 0; i < AbilitiesInfo.singleton.EquippedAbilities.Length; i++)
-			AbilitiesInfo.singleton.ChangeAbilityInSlot(AbilityCollectionManager.NO_ABILITY_ID, i);
 		string shield = AbilityCollectionManager.SHIELD_ABILITY_NAME;
 		PlayerInfo.Instance.ownedAbilities.Remove(shield);
 
@@ -17,21 +15,24 @@ public class AbilityTests : StandInTest
 		slot.ability = shield;
 		StandInLoop.RunFrames(1);
 		slot.EquipAbility();
-		Assert.DoesNotContain(shield, AbilitiesInfo.singleton.EquippedAbilities);
 		Assert.True(slot.transform.Find("purchaseableRoot").gameObject.activeSelf);
 
-		// The shield's first level costs 5000 coins; once bought it is owned and equipped.
+		// The shield's first level costs 5000 coins; once bought it is owned. The race builds only
+		// class abilities, so it takes no slot.
 		DashApplication.SetCoins(5200);
 		slot.transform.Find("purchaseButton").GetComponent<PurchaseButton>().Purchase();
 		Assert.Equal(200, WalletManager.Instance.CoinBalance);
-		Assert.Equal(shield, AbilitiesInfo.singleton.EquippedAbilities[0]);
-		Assert.True(slot.transform.Find("equippedRoot").gameObject.activeSelf);
+		Assert.True(AbilitiesInfo.singleton.IsAbilityOwned(shield));
+		Assert.DoesNotContain(shield, AbilitiesInfo.singleton.EquippedAbilities);
 
-		// Emptying the slot gives the pre-race slot back, and the equip button fills it again.
+		// The owned attacker takes the first free slot, the one the race builds; emptying the slot
+		// gives it back.
+		slot.ability = ClassAbilityData.ATTACKER;
+		slot.transform.Find("equipButton").GetComponent<F_Button>().Click();
+		Assert.Equal(ClassAbilityData.ATTACKER, AbilitiesInfo.singleton.EquippedAbilities[0]);
+		Assert.Equal((int)ClassAbility.AbilityTypes.AttackerAbilityClass, PlayerPrefs.GetInt("RacerAbilityIndex0"));
+		Assert.True(slot.transform.Find("equippedRoot").gameObject.activeSelf);
 		slot.AddAbilityUse();
 		Assert.Equal(AbilityCollectionManager.NO_ABILITY_ID, AbilitiesInfo.singleton.EquippedAbilities[0]);
-		slot.ability = shield;
-		slot.transform.Find("equipButton").GetComponent<F_Button>().Click();
-		Assert.Equal(shield, AbilitiesInfo.singleton.EquippedAbilities[0]);
 	}
 }

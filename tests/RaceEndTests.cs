@@ -117,14 +117,19 @@ public class RaceEndTests : StandInTest
 	{
 		StartRace();
 		Click(Crash(), "watchAdButton");
-		Transform wall1 = null, wall2 = null;
-		Assert.True(StandInLoop.RunUntil(() => (wall1 = GameObject.Find("Wall1")?.transform) != null, 300));
-		wall2 = GameObject.Find("Wall2").transform;
+		Transform wall2 = null, wall3 = null;
+		Assert.True(StandInLoop.RunUntil(() => (wall2 = GameObject.Find("Wall2")?.transform) != null, 300));
+		wall3 = GameObject.Find("Wall3").transform;
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z - 90f, 600));
+		float hits = DashApplication.saveData.PlayerStats.GetStat("obstacles_hit");
 
-		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall1.position.z + 5f, 600));
-		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+		// Each wall the boss smashes is a hit: it dies at the hit after its last health.
 		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z + 5f, 600));
+		Assert.Equal(0f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall3.position.z + 5f, 600));
 		Assert.Equal(1f, DashApplication.saveData.PlayerStats.GetStat("bosses_defeated"));
+		// The walls it smashed are not the player's hits.
+		Assert.Equal(hits, DashApplication.saveData.PlayerStats.GetStat("obstacles_hit"));
 		// The beaten boss leaves by its exit and rests at its end.
 		SplineMover boss = GameObject.Find("world_boss").transform.Find("boss").GetComponent<SplineMover>();
 		Assert.True(StandInLoop.RunUntil(() => !boss.moving, 300));

@@ -87,6 +87,27 @@ public abstract class StandInTest : IDisposable
 		return rider;
 	}
 
+	/// <summary>
+	/// Rides the race on to its summary: the continue at the kill obstacle, then the finish.
+	/// </summary>
+	protected static SummaryScreen FinishRace()
+	{
+		PopupGoContinue2 popup = null;
+		Assert.True(StandInLoop.RunUntil(() => (popup = Object.FindObjectOfType<PopupGoContinue2>()) != null, 900));
+		popup.transform.Find("watchAdButton").GetComponent<F_Button>().Click();
+		Assert.True(StandInLoop.RunUntil(() => F_StateManager.self.StateList.ContainsKey("Panel_Gameplay_Summary_Upgrades"), 1500));
+		return (SummaryScreen)F_StateManager.self.StateList["Panel_Gameplay_Summary_Upgrades"];
+	}
+
+	/// <summary>
+	/// The summary's replay: the next race, once it has started.
+	/// </summary>
+	protected static void Replay(SummaryScreen summary)
+	{
+		summary.transform.Find("replayButton").GetComponent<F_Button>().Click();
+		Assert.True(StandInLoop.RunUntil(() => GameManager.Instance.mPlayer != null && GameState.Instance.CurrentEventState == GameState.IN_PROGRESS, 20));
+	}
+
 	public void Dispose()
 	{
 		StandInLoop.Reset();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The player's abilities: which are owned (PlayerInfo.ownedAbilities) and which fill the three
@@ -8,7 +9,19 @@ public class AbilitiesInfo
 {
 	public static readonly AbilitiesInfo singleton = new AbilitiesInfo();
 
-	private readonly string[] slots = { AbilityCollectionManager.NO_ABILITY_ID, AbilityCollectionManager.NO_ABILITY_ID, AbilityCollectionManager.NO_ABILITY_ID };
+	/// <summary>
+	/// Each slot is kept in PlayerPrefs under this key and its number, as the number of its class
+	/// ability (ClassAbility.AbilityTypes): the race builds its abilities from these keys
+	/// (RacerInfo.UpdateRacerAbilities).
+	/// </summary>
+	private const string SLOT_KEY = "RacerAbilityIndex";
+	private const int SLOT_COUNT = 3;
+
+	/// <summary>
+	/// The id of each class ability, by its AbilityTypes number. The boost has no class yet, and an
+	/// id that is no class ability leaves its slot empty.
+	/// </summary>
+	private static readonly string[] classAbilityIds = { AbilityCollectionManager.NO_ABILITY_ID, ClassAbilityData.ATTACKER };
 
 	public bool HasDizzySpell
 	{
@@ -51,11 +64,20 @@ public class AbilitiesInfo
 	/// </summary>
 	public string[] EquippedAbilities
 	{
-		get { return (string[])slots.Clone(); }
+		get
+		{
+			string[] equipped = new string[SLOT_COUNT];
+			for (int i = 0; i < SLOT_COUNT; i++)
+			{
+				int type = PlayerPrefs.GetInt(SLOT_KEY + i);
+				equipped[i] = type < classAbilityIds.Length ? classAbilityIds[type] : AbilityCollectionManager.NO_ABILITY_ID;
+			}
+			return equipped;
+		}
 	}
 
 	public void ChangeAbilityInSlot(string abilityId, int slot)
 	{
-		slots[slot] = abilityId;
+		PlayerPrefs.SetInt(SLOT_KEY + slot, System.Math.Max(0, System.Array.IndexOf(classAbilityIds, abilityId)));
 	}
 }

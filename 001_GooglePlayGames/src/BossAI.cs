@@ -160,16 +160,17 @@ public class BossAI : BaseMonoBehaviour, F_EventListener
 		// OBSTACLE_HIT reaches every listener, so only hits sent by this boss count.
 		if( epi.sender == gameObject )
 		{
-			DoHit();
-
 			if (!dead)
 			{
-				EventManager.Instance.PostEvent(BOSS_TOOK_DAMAGE, EventAction.FireAndForget, new HealthParamInfo { healthLeft = startingHealth });
+				EventManager.Instance.PostEvent(BOSS_TOOK_DAMAGE, EventAction.FireAndForget, new HealthParamInfo { healthLeft = startingHealth - 1 });
 			}
 			else
 			{
 				EventManager.Instance.PostEvent(BOSS_DEAD, EventAction.FireAndForget);
 			}
+
+			DoHit();
+
 		}
 	}
 

@@ -15,7 +15,7 @@ public class BossStartTrigger : BaseMonoBehaviour
 		// Fires only once, and any entry after the first is ignored.
 		if( !started )
 		{
-			if( _collider.CompareTag(DashConstants.PLAYER) )
+			if( _collider.CompareTag("P3D_Player") )
 			{
 				StartBoss();
 				started = true;

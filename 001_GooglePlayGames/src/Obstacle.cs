@@ -221,8 +221,8 @@ public class Obstacle : ThrowableObstacle
 		if (collidedPlayersByCollider.ContainsKey(_collider))
 			return;
 
-		TrackGlidewing tgw = _collider.GetComponentInParent<TrackGlidewing>();
-		BossAI boss = tgw == null ? _collider.GetComponentInParent<BossAI>() : null;
+		TrackGlidewing tgw = _collider.GetComponent<TrackGlidewing>();
+		BossAI boss = tgw == null ? _collider.GetComponent<BossAI>() : null;
 		if (tgw == null && boss == null)
 			return;
 

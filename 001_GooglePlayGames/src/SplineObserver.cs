@@ -13,7 +13,15 @@ public class SplineObserver : ForeverObserver {
     /// </summary>
     public override void TileInstantiated(GameObject tile, GameObject go, Transform attach)
     {
-        SplineGroup sg = go.GetComponent<SplineGroup>() ?? go.GetComponentInChildren(typeof(SplineGroup)) as SplineGroup;
+        SplineGroup sg;
+        if (go.GetComponent<SplineGroup>() != null)
+        {
+            sg = go.GetComponent<SplineGroup>();
+        }
+        else
+        {
+            sg = go.GetComponentInChildren(typeof(SplineGroup)) as SplineGroup;
+        }
         if (startingGroup == null)
         {
             SetStartingGroup(sg);

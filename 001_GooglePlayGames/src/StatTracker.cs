@@ -768,8 +768,9 @@ public class StatTracker : SingletonManager<StatTracker>, F_EventListener
 
 	private void OnHitObstacle(EventParamsInfo epi)
 	{
-		// The sender is the obstacle hit, so the hit is the player's.
-		IncrementStatIfPlayer(null, "obstacles_hit", 1f, null);
+		// The boss sends it too, for its own walls: only a racer's hits count.
+		if (epi.sender != null && epi.sender.GetComponent<TrackGlidewing>() != null)
+			IncrementStatIfPlayer(epi.sender, "obstacles_hit", 1f, null);
 	}
 
 	private void OnHitObstacleAny(EventParamsInfo epi)
