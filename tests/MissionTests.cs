@@ -3,53 +3,54 @@ using Xunit;
 
 public class MissionTests : StandInTest
 {
+	private static float Stat(string stat)
+	{
+		return PlayerInfo.Instance.PlayerStats.GetStat(stat);
+	}
+
 	[Fact]
 	public void CoinsCollectedInARaceCompleteAMissionThatPaysItsRewardOnce()
 	{
-		StartGame();
+		RaceFromThePreGamePopup();
 		MissionManager<GeneralMissionManager>.MissionProgress mission = GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10");
 		int coins = PlayerInfo.Instance.coinBalance;
 
 		// Four coins of the shipped mission's ten: the stat and the mission's row move on.
-		for (int i = 0; i < 4; i++)
-			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		Assert.True(StandInLoop.RunUntil(() => Stat("coins_collected") >= 4f, 300));
 		VisualChallenge row = ((GameObject)Object.Instantiate(Resources.Load("VisualChallenge"))).GetComponent<VisualChallenge>();
 		row.SetState(mission);
-		Assert.Equal(4f, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
+		Assert.Equal(4f, Stat("coins_collected"));
 		Assert.Equal("40%", row.transform.Find("progress").GetComponent<tk2dTextMesh>().text);
 		Assert.False(mission.complete);
 
-		// At ten the mission completes and pays its 50 coins; more coins pay nothing more.
-		for (int i = 0; i < 8; i++)
-			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
-		Assert.True(mission.complete);
+		// At ten the mission completes and pays its 50 coins; the race's next coins pay nothing more.
+		Assert.True(StandInLoop.RunUntil(() => mission.complete, 300));
+		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
+		Assert.True(StandInLoop.RunUntil(() => Stat("coins_collected") >= 12f, 300));
 		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
 
-		// The payment is saved: the set opened again from the save starts the mission complete,
-		// and it pays nothing more.
-		ForgetSave();
-		PersistentDataManager.Load();
-		GeneralMissionManager.Instance.ClearActiveMissionSets();
-		GeneralMissionManager.Instance.GenerateMissions();
-		F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		// The payment is saved: after a restart the set starts the mission complete.
+		Restart();
 		Assert.True(GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10").complete);
 		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);
 	}
 
 	[Fact]
-	public void TheSetsLastMissionDoneOpensTheSetsRewardWindowWhoseAdvancePaysIt()
+	public void ARaceThatDoesTheSetsMissionsCreditsItsNodeAndItsEndOpensTheSetsRewardWindowWhoseAdvancePaysIt()
 	{
-		StartGame();
-		for (int i = 0; i < 10; i++)
-			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
-		for (int i = 0; i < 5; i++)
-			F_Event.DispatchEvent(ThrowableObstacle.JUMPED_OBSTACLE, new EventParamsInfo());
-		for (int i = 0; i < 3; i++)
-			F_Event.DispatchEvent(Obstacle.NEARMISS_EVENT, new EventParamsInfo());
-		StandInLoop.RunFrame();
+		// The race's coins, its five jumpable obstacles jumped and the hurdles' three edges passed close.
+		RaceFromThePreGamePopup();
+		PopupGoContinue2 popup = null;
+		Assert.True(RideJumping(() => (popup = Object.FindObjectOfType<PopupGoContinue2>()) != null, 900));
+		popup.transform.Find("watchAdButton").GetComponent<F_Button>().Click();
+		ChallengeSetRewardGOPopup window = null;
+		Assert.True(RideJumping(() => (window = Object.FindObjectOfType<ChallengeSetRewardGOPopup>()) != null, 1500));
+		Assert.Equal(5f, Stat("obstacles_jumped"));
+		Assert.Equal(3f, Stat("near_misses"));
+		// The node the race was started from is credited.
+		Assert.Contains("Story_1_1", PlayerInfo.Instance.completedMapNodes);
 
 		// The shipped first set pays 250 coins and a mystery box once its window is left.
-		ChallengeSetRewardGOPopup window = Object.FindObjectOfType<ChallengeSetRewardGOPopup>();
 		Assert.Equal("+250", window.transform.Find("coinRewardText").GetComponent<TextMeshPlus>().text);
 		int coins = PlayerInfo.Instance.coinBalance;
 		StandInLoop.RunFrames(3);

@@ -47,7 +47,7 @@ public class PreGameTests : StandInTest
 	}
 
 	[Fact]
-	public void PlayStartsTheRaceOfTheNodeAndItsCompletionIsCredited()
+	public void PlayStartsTheRaceOfTheNodeAndKeepsItAsTheLastPlayed()
 	{
 		PreGameGOPopup popup = OpenFirstNode();
 
@@ -55,9 +55,7 @@ public class PreGameTests : StandInTest
 		StandInLoop.RunFrame();
 		Assert.True(popup == null);
 		Assert.NotNull(GameManager.Instance.mPlayer);
+		// A race that completes the node's set credits it (MissionTests).
 		Assert.Equal("Story_1_1", PersistentDataManager.settings.lastPlayedNode);
-
-		F_Event.DispatchEvent(GeneralMissionManager.GENERAL_MISSION_SET_COMPLETE, new EventParamsInfo());
-		Assert.Contains("Story_1_1", PlayerInfo.Instance.completedMapNodes);
 	}
 }

@@ -41,13 +41,15 @@ public class RacePlayTests : StandInTest
 	[Fact]
 	public void TheAttackerEquippedInItsSlotIsFilledByTheMissilePickupAndFiresFromTheRaceScreensButton()
 	{
-		// The attacker is equipped in its slot before the race, as the equip screen's slot does it.
-		PreGameGOPopup popup = OpenFirstNode();
+		// The attacker is equipped in its slot, as the equip screen's slot does it; the choice is
+		// kept, and the race after a restart builds it.
+		StartGame();
 		FE_AbilitySlot slot = (FE_AbilitySlot)Object.Instantiate(Resources.Load<FE_AbilitySlot>("FE_AbilitySlot"));
 		slot.ability = ClassAbilityData.ATTACKER;
 		StandInLoop.RunFrame();
 		slot.transform.Find("equipButton").GetComponent<F_Button>().Click();
-		popup.transform.Find("playButton").GetComponent<F_Button>().Click();
+		Restart();
+		OpenFirstNode(false).transform.Find("playButton").GetComponent<F_Button>().Click();
 		Transform rider = GameManager.Instance.mPlayer.transform;
 		Transform indicator = F_StateManager.self.StateList["Panel_Race"].transform.Find("ActiveIndicator");
 		GameObject filled = indicator.Find("filledEffect").gameObject;

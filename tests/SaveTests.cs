@@ -6,25 +6,28 @@ public class SaveTests : StandInTest
 	[Fact]
 	public void ProgressSurvivesARestart()
 	{
-		StartGame();
-		// Four coins of the shipped mission's ten, a life lost, energy spent and the daily race won.
-		for (int i = 0; i < 4; i++)
-			F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
+		// A life lost, energy spent, and a race won with one of the shipped mission's five jumps.
+		PreGameGOPopup popup = OpenFirstNode();
 		CharacterLifeManager.Instance.ConsumeLife();
 		EnergyManager.Instance.GiveEnergy(-1);
-		EventManager.Instance.PostEvent(GameManager.RACE_START);
-		EventManager.Instance.PostEvent(HighScore_FinishLine.FINISH_LINE_EVENT);
 		int energy = EnergyManager.Instance.CurrentEnergy;
+		popup.transform.Find("playButton").GetComponent<F_Button>().Click();
+		Assert.True(RideJumping(() => PlayerInfo.Instance.PlayerStats.GetStat("obstacles_jumped") == 1f, 400));
+		FinishRace();
+		float coins = PlayerInfo.Instance.PlayerStats.GetStat("coins_collected");
 		Assert.Equal(1, PlayerInfo.Instance.completedDailyRaces);
 
 		Restart();
 
-		Assert.Equal(4f, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
-		F_EventManager.SendEvent(Collectible.COIN_VALUE_COLLECTED_IN_GAMEPLAY);
-		Assert.Equal(0.5f, GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10").completion);
+		Assert.Equal(coins, PlayerInfo.Instance.PlayerStats.GetStat("coins_collected"));
 		Assert.Equal(1, PlayerInfo.Instance.lostLives);
 		Assert.Equal(energy, EnergyManager.Instance.CurrentEnergy);
 		Assert.Equal(1, PlayerInfo.Instance.completedDailyRaces);
+
+		// The next race's first jump is the mission's second.
+		OpenFirstNode(false).transform.Find("playButton").GetComponent<F_Button>().Click();
+		Assert.True(RideJumping(() => PlayerInfo.Instance.PlayerStats.GetStat("obstacles_jumped") == 2f, 400));
+		Assert.Equal(0.4f, GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "jump_obstacles_5").completion);
 	}
 
 	[Fact]

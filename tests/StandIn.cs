@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -63,11 +64,12 @@ public abstract class StandInTest : IDisposable
 
 	/// <summary>
 	/// The pre-game popup as a player reaches it: the program's start, the title screen's play and
-	/// the tap on the world map's first, open node.
+	/// the tap on the world map's first, open node (the start left out where the game has started).
 	/// </summary>
-	protected static PreGameGOPopup OpenFirstNode()
+	protected static PreGameGOPopup OpenFirstNode(bool start = true)
 	{
-		StartGame();
+		if (start)
+			StartGame();
 		StandInLoop.RunFrames(2);
 		F_StateManager.self.StateList["TitleScreen"].transform.Find("playButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(3);
@@ -85,6 +87,27 @@ public abstract class StandInTest : IDisposable
 		SplineMover rider = GameManager.Instance.mPlayer.GetComponent<SplineMover>();
 		Assert.True(StandInLoop.RunUntil(() => rider.moving, 10));
 		return rider;
+	}
+
+	/// <summary>
+	/// Rides on until done, swiping up (as ControlsTests does) as each jumpable obstacle comes near.
+	/// </summary>
+	protected static bool RideJumping(Func<bool> done, int frames)
+	{
+		Transform rider = GameManager.Instance.mPlayer.transform;
+		for (int frame = 0; frame < frames; frame++)
+		{
+			if (done())
+				return true;
+			if (Object.FindObjectsOfType<Obstacle>().Any(o => o.Jumpable && o.transform.position.z - rider.position.z is > 2f and < 14f) && !GameManager.Instance.mPlayer.IsJumping)
+			{
+				StandInInput.MouseDown(0, new Vector3(500f, 100f, 0f));
+				StandInInput.MouseUp(0, new Vector3(500f, 400f, 0f));
+				StandInLoop.RunFrames(2);
+			}
+			StandInLoop.RunFrame();
+		}
+		return done();
 	}
 
 	/// <summary>
