@@ -1,17 +1,8 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 public class RacePlayTests : StandInTest
 {
-	/// <summary>
-	/// The player's racer in a race started from the pre-game popup, riding.
-	/// </summary>
-	private static TrackGlidewing RacingPlayer()
-	{
-		return RaceFromThePreGamePopup().GetComponent<TrackGlidewing>();
-	}
-
 	private static int Count(string eventName, System.Action act)
 	{
 		int sent = 0;
@@ -25,7 +16,7 @@ public class RacePlayTests : StandInTest
 	[Fact]
 	public void AnObstacleRiddenIntoKnocksTheRacersSpeedAndItIsBackUpToSpeedInTime()
 	{
-		SplineMover mover = RacingPlayer().GetComponent<SplineMover>();
+		SplineMover mover = RaceFromThePreGamePopup();
 
 		// The ramp tile's obstacle, at 540.
 		Assert.True(StandInLoop.RunUntil(() => mover.transform.position.z > 520f, 400));

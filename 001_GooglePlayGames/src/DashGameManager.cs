@@ -4,8 +4,9 @@ using UnityEngine;
 /// The manager of a run's scene: it exists while that scene is loaded, and IsPlaying says whether
 /// a run is being played. It joins the swipes to the player's racer, offers a continue when the
 /// player dies (the countdown then resumes the race, giving up ends it), and at the end of the run
-/// credits the run's coins, shows the summary and announces the level's end. A race left for another app waits on the pause
-/// screen. The screen state of the race (raceState) is the one the pause screen resumes to.
+/// credits the run's coins, shows the summary and announces the level's end. A race left for
+/// another app waits on the pause screen. The screen state of the race (raceState) is the one the
+/// pause screen resumes to.
 /// </summary>
 public class DashGameManager : BaseMonoBehaviour, F_EventListener
 {
