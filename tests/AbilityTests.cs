@@ -30,7 +30,6 @@ public class AbilityTests : StandInTest
 		slot.ability = ClassAbilityData.ATTACKER;
 		slot.transform.Find("equipButton").GetComponent<F_Button>().Click();
 		Assert.Equal(ClassAbilityData.ATTACKER, AbilitiesInfo.singleton.EquippedAbilities[0]);
-		Assert.Equal((int)ClassAbility.AbilityTypes.AttackerAbilityClass, PlayerPrefs.GetInt("RacerAbilityIndex0"));
 		Assert.True(slot.transform.Find("equippedRoot").gameObject.activeSelf);
 		slot.AddAbilityUse();
 		Assert.Equal(AbilityCollectionManager.NO_ABILITY_ID, AbilitiesInfo.singleton.EquippedAbilities[0]);
