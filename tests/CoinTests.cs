@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -20,5 +22,18 @@ public class CoinTests : StandInTest
 		// A taken coin goes back to the pool once its collect effect has played.
 		Assert.Equal(18, laid.childCount);
 		Assert.True(StandInLoop.RunUntil(() => laid.childCount == 12, 200));
+	}
+
+	[Fact]
+	public void ARaceWithAContinueGivesEachCoinBackToThePoolOnce()
+	{
+		// The coins taken before the crash are back in the shared pool when the player continues;
+		// the next races are handed each pooled coin as its own object.
+		RaceFromThePreGamePopup();
+		FinishRace();
+		object pool = typeof(AbstractCoinSpawner).GetField("coinPool", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		List<GameObject> free = (List<GameObject>)typeof(GameObjectPool).GetField("free", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pool);
+		Assert.NotEmpty(free);
+		Assert.Equal(free.Count, free.Distinct().Count());
 	}
 }

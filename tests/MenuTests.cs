@@ -19,12 +19,17 @@ public class MenuTests : StandInTest
 	}
 
 	[Fact]
-	public void TheWorldMapsSettingsButtonOpensSettingsAndTheirCloseButtonClosesThem()
+	public void TheWorldMapsSettingsButtonOpensSettingsAndTheCloseButtonsOfTheirInformationWindowAndThemselvesCloseThem()
 	{
 		StartGame();
 		Tap(OpenWorldMap(), "settingsButton");
 		SettingsGOPopup settings = Object.FindObjectOfType<SettingsGOPopup>();
 		Assert.NotNull(settings);
+		// Settings make the information window themselves, with no exit callback: its close closes it.
+		Tap(settings, "infoButton");
+		PopUp_Information info = Object.FindObjectOfType<PopUp_Information>();
+		Tap(info, DashConstants.CLOSE_BUTTON);
+		Assert.True(info == null);
 
 		Tap(settings, DashConstants.CLOSE_BUTTON);
 		Assert.True(settings == null);

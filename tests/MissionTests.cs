@@ -23,6 +23,12 @@ public class MissionTests : StandInTest
 		Assert.Equal("40%", row.transform.Find("progress").GetComponent<tk2dTextMesh>().text);
 		Assert.False(mission.complete);
 
+		// Kept through a restart, the progress reads the same before any new coin, in the next race too.
+		Restart();
+		mission = GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "collect_coins_10");
+		Assert.Equal(0.4f, mission.completion, 3);
+		OpenFirstNode(false).transform.Find("playButton").GetComponent<F_Button>().Click();
+
 		// At ten the mission completes and pays its 50 coins; the race's next coins pay nothing more.
 		Assert.True(StandInLoop.RunUntil(() => mission.complete, 300));
 		Assert.Equal(coins + 50, PlayerInfo.Instance.coinBalance);

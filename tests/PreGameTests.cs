@@ -9,7 +9,7 @@ public class PreGameTests : StandInTest
 	}
 
 	[Fact]
-	public void ThePopupShowsTheTeamsRiderTheChallengesRewardsAndIcon()
+	public void ThePopupShowsTheTeamsRiderTheChallengesRewardsAndIconAndItsCloseButtonClosesIt()
 	{
 		PreGameGOPopup popup = OpenFirstNode();
 
@@ -20,6 +20,12 @@ public class PreGameTests : StandInTest
 		Assert.False(Shown(popup, "challengeReward3"));
 		Assert.True(Shown(popup, "buyButtonArt"));
 		Assert.NotNull(popup.transform.Find("challengeIcon").GetComponent<tk2dSpriteFromTexture>());
+
+		// A player who doesn't want to race leaves through the close button.
+		popup.transform.Find(DashConstants.CLOSE_BUTTON).GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(2);
+		Assert.True(popup == null);
+		Assert.Equal(0, GuiManager.Instance.PopUpBeingShownCount);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -120,7 +121,14 @@ public class RaceEndTests : StandInTest
 		Transform wall2 = null, wall3 = null;
 		Assert.True(StandInLoop.RunUntil(() => (wall2 = GameObject.Find("Wall2")?.transform) != null, 300));
 		wall3 = GameObject.Find("Wall3").transform;
-		Assert.True(StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z - 90f, 600));
+		// The racer's player collider, reaching ahead of its root, meets the boss's start first.
+		TextWriter console = System.Console.Out;
+		StringWriter log = new StringWriter();
+		System.Console.SetOut(log);
+		bool started = StandInLoop.RunUntil(() => rider.transform.position.z > wall2.position.z - 90f, 600);
+		System.Console.SetOut(console);
+		Assert.True(started);
+		Assert.DoesNotContain("boss start trigger", log.ToString());
 		float hits = DashApplication.saveData.PlayerStats.GetStat("obstacles_hit");
 
 		// Each wall the boss smashes is a hit: it dies at the hit after its last health.

@@ -11,7 +11,10 @@ public class RedeemCodeTests : StandInTest
 		// the keyboard closed.
 		F_StateManager.self.StateList["TitleScreen"].transform.Find("shopButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(30);
-		Object.FindObjectOfType<ShopMenuScreen>().transform.Find("redeemPurchasable").GetComponentInChildren<F_Button>().Click();
+		F_Button row = Object.FindObjectOfType<ShopMenuScreen>().transform.Find("redeemPurchasable").GetComponentInChildren<F_Button>();
+		// The row is labelled with its store item's text, not its id.
+		Assert.Equal("Starter bundle", row.GetComponentInChildren<tk2dTextMesh>().text);
+		row.Click();
 		CodeRedemptionGOPopup popup = Assert.Single(Object.FindObjectsOfType<CodeRedemptionGOPopup>());
 		int shown = GuiManager.Instance.PopUpBeingShownCount;
 		popup.RedemptionCode = "ABC123";

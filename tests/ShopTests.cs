@@ -14,7 +14,7 @@ public class ShopTests : StandInTest
 		int chestCoins = ChestRewardValues.instance.rewardableCoins;
 
 		// The pack of boxes costs 500 coins: 600 buy it, and the 100 left are refused it and sent
-		// to the shop's coins.
+		// to the open shop's coins.
 		DashApplication.SetCoins(600);
 		F_Button boxes = shop.transform.Find("superPackPurchasables").GetComponentInChildren<ShopPurchasable>().transform.Find("purchaseButton/button").GetComponent<F_Button>();
 		boxes.Click();
@@ -32,7 +32,8 @@ public class ShopTests : StandInTest
 
 		boxes.Click();
 		Assert.Equal(100, WalletManager.Instance.CoinBalance);
-		Assert.Equal(2, Object.FindObjectsOfType<ShopMenuScreen>().Length);
+		// The open shop goes to its coins; no second shop opens over it.
+		Assert.Single(Object.FindObjectsOfType<ShopMenuScreen>());
 
 		// The coin pack is the store's: asked, it stays unpaid.
 		shop.transform.Find("coinPurchasables").GetComponentInChildren<ShopPurchasable>().transform.Find("purchaseButton/button").GetComponent<F_Button>().Click();

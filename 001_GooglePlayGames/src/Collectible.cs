@@ -175,8 +175,9 @@ public class Collectible : BaseMonoBehaviour, F_EventListener {
 	}
 
 	protected void PlayerContinuedPlaying(EventParamsInfo epi) {
-		// Coins taken before the crash are done with; they don't wait for their effect.
-		if (collected)
+		// Coins taken before the crash and still on the track are done with; they don't wait for
+		// their effect. One already back in the pool keeps its flag until reused, and stays there.
+		if (collected && gameObject.activeSelf)
 			DiscardCollectible(gameObject);
 	}
 }

@@ -423,9 +423,15 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 			mission.completion = 1f;
 			mission.complete = true;
 		}
-		else if (!PlayerInfo.Instance.inProgressMissions.Contains(missionData.missionId))
+		else
 		{
-			PlayerInfo.Instance.inProgressMissions.Add(missionData.missionId);
+			// It shows what its stat has reached, as the stat's next change would compute it.
+			MissionProgress mission = activeMissions[activeMissions.Count - 1];
+			mission.completion = Mathf.Min(DashApplication.saveData.PlayerStats.GetStat(missionData.statId) / missionData.statValue, 1f);
+			if (!PlayerInfo.Instance.inProgressMissions.Contains(missionData.missionId))
+			{
+				PlayerInfo.Instance.inProgressMissions.Add(missionData.missionId);
+			}
 		}
 	}
     #endregion Change_Character

@@ -27,7 +27,8 @@ public abstract class PopUpGOAbstract : PopUpAbstract
 	}
 
 	/// <summary>
-	/// The window's child named DashConstants.CLOSE_BUTTON, where it has one, leaves it through Exit.
+	/// The window's child named DashConstants.CLOSE_BUTTON, where it has one, leaves it through Exit;
+	/// a window opened with no exit callback is closed too, as DestroyPopWindow closes it.
 	/// </summary>
 	protected override void Start()
 	{
@@ -35,7 +36,14 @@ public abstract class PopUpGOAbstract : PopUpAbstract
 		Transform closeButton = transform.Find(DashConstants.CLOSE_BUTTON);
 		if (closeButton != null)
 		{
-			closeButton.GetComponent<F_Button>().OnClick = delegate(F_Button button) { Exit(); };
+			closeButton.GetComponent<F_Button>().OnClick = delegate(F_Button button)
+			{
+				Exit();
+				if (_exitCallback == null)
+				{
+					GuiManager.Instance.Close(this);
+				}
+			};
 		}
 	}
 

@@ -31,12 +31,21 @@ public class PurchaseFailureHandlers : SingletonManager<PurchaseFailureHandlers>
 	}
 
 	/// <summary>
-	/// Opens the shop at the section of the currency the button's price wants.
+	/// Opens the shop at the section of the currency the button's price wants; an open shop goes
+	/// to that section.
 	/// </summary>
 	public void GoToShopDueToInsufficientCurrency(PurchaseButton button, PurchaseButton.PurchaseFailureReason reason)
 	{
 		ShopMenuScreen.GoToNeededShopCurrencySection(button, reason);
-		GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		ShopMenuScreen openShop = FindObjectOfType<ShopMenuScreen>();
+		if (openShop != null)
+		{
+			openShop.HandleInitialTabAndScroll();
+		}
+		else
+		{
+			GuiManager.OpenPopUp(typeof(ShopMenuScreen), false);
+		}
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ public class RedeemCodePurchasable : MonoBehaviour
 
 	/// <summary>
 	/// The shop section the row is placed in, and the store item whose code it redeems, which
-	/// InitializeClasses labels the button with.
+	/// InitializeClasses labels the button with, by the string table's text for its id.
 	/// </summary>
 	public GameObject Section
 	{
@@ -22,7 +22,7 @@ public class RedeemCodePurchasable : MonoBehaviour
 
 	public void InitializeClasses()
 	{
-		redeemCodeButton.SetButtonLabel(Item.simple_id);
+		redeemCodeButton.SetButtonLabel(LocalizableTextMeshPlus.ResolveTerm(Item.simple_id));
 	}
 
 	private void Awake()

@@ -240,10 +240,11 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
     }
 
     /// <summary>
-    /// Runs once the game configuration has loaded. It lays out the chosen tab, computes its
-    /// content length and starting offset, queues them, and resets the static start choices.
+    /// Runs once the game configuration has loaded, and again when a purchase in the open shop
+    /// lacks a currency. It lays out the chosen tab, computes its content length and starting
+    /// offset, queues them, and resets the static start choices.
     /// </summary>
-    void HandleInitialTabAndScroll()
+    internal void HandleInitialTabAndScroll()
     {
         IsOpen = true;
         title.SetReferenceValue(ShopMenuScreen.CURRENCY_TAB);
