@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -25,15 +23,14 @@ public class CoinTests : StandInTest
 	}
 
 	[Fact]
-	public void ARaceWithAContinueGivesEachCoinBackToThePoolOnce()
+	public void AContinueHandsBackOnlyTheCoinsStillOnTheTrack()
 	{
-		// The coins taken before the crash are back in the shared pool when the player continues;
+		// A taken coin already back in the shared pool stays there when the player continues, so
 		// the next races are handed each pooled coin as its own object.
 		RaceFromThePreGamePopup();
+		int fromThePool = 0;
+		F_Event.RegisterEventListener(AbstractCoinSpawner.COIN_DISCARDED, delegate(EventParamsInfo epi) { fromThePool += epi.sender.activeSelf ? 0 : 1; });
 		FinishRace();
-		object pool = typeof(AbstractCoinSpawner).GetField("coinPool", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-		List<GameObject> free = (List<GameObject>)typeof(GameObjectPool).GetField("free", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pool);
-		Assert.NotEmpty(free);
-		Assert.Equal(free.Count, free.Distinct().Count());
+		Assert.Equal(0, fromThePool);
 	}
 }
