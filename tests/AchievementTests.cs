@@ -1,26 +1,34 @@
+using UnityEngine;
 using Xunit;
 
 public class AchievementTests : StandInTest
 {
 	[Fact]
-	public void ABossDefeatedEarnsAnAchievementWhoseClaimPaysOnce()
+	public void TheBossBeatenInARaceShowsItsAchievementClaimableInThePopupWhoseClaimPaysOnce()
 	{
-		StartGame();
+		RaceFromThePreGamePopup();
+		FinishRace();
+		Restart();
+		StandInLoop.RunFrames(2);
 		int crystals = PlayerInfo.Instance.lifeCrystalBalance;
-		string claimable = null;
-		System.Action<EventParamsInfo> onClaimable = epi => claimable = (string)epi.value;
-		F_EventManager.AddListener(AchievementManager.ACHIEVEMENT_CLAIMABLE, onClaimable);
 
-		EventManager.Instance.PostEvent(BossAI.BOSS_DEAD);
-		F_EventManager.RemoveListener(AchievementManager.ACHIEVEMENT_CLAIMABLE, onClaimable);
+		// The title screen's achievements button opens the popup, whose row for the boss waits to be claimed.
+		F_StateManager.self.StateList["TitleScreen"].transform.Find("achievementButton").GetComponent<F_Button>().Click();
+		StandInLoop.RunFrames(2);
+		AchievementsGOPopup popup = Object.FindObjectOfType<AchievementsGOPopup>();
+		Transform row = popup.GetComponentInChildren<AchievementStateSelector>().transform;
+		Transform claimable = row.Find("claimableState");
+		Assert.True(claimable.gameObject.activeSelf);
+		Assert.Equal("Boss beaten", claimable.Find("title").GetComponent<TextMeshPlus>().text);
+		Assert.True(popup.transform.Find("badgeHolder").gameObject.activeSelf);
 
-		// Earned, but paid only once claimed, and a second claim pays nothing.
-		Assert.Equal("first_boss", claimable);
-		Assert.Equal(crystals, PlayerInfo.Instance.lifeCrystalBalance);
-		CollectableCrystalsManager.Instance.ClaimBagOfAchievementsCrystals("first_boss");
-		CollectableCrystalsManager.Instance.ClaimBagOfAchievementsCrystals("first_boss");
+		// A claim pays 2 crystals once, counts the badge down and turns the row to its completed view.
+		F_Button claim = claimable.Find("claimButton").GetComponent<F_Button>();
+		claim.Click();
+		claim.Click();
 		Assert.Equal(crystals + 2, PlayerInfo.Instance.lifeCrystalBalance);
-		Assert.Contains("first_boss", PlayerInfo.Instance.completedAchievements);
-		Assert.DoesNotContain("first_boss", PlayerInfo.Instance.claimableAchievements);
+		Assert.False(popup.transform.Find("badgeHolder").gameObject.activeSelf);
+		Assert.True(StandInLoop.RunUntil(() => row.Find("completedState").gameObject.activeSelf, 100));
+		Assert.False(claimable.gameObject.activeSelf);
 	}
 }

@@ -60,9 +60,12 @@ public class MissionTests : StandInTest
 		Assert.Equal("+250", window.transform.Find("coinRewardText").GetComponent<TextMeshPlus>().text);
 		int coins = PlayerInfo.Instance.coinBalance;
 		StandInLoop.RunFrames(3);
+		// The next set's mission opens with its stat (three races won) at its target: it completes and pays 100.
+		PersistentDataManager.SetStat("races_won", 3f);
 		window.transform.Find("advanceButtonContainer").GetComponentInChildren<F_Button>().Click();
 		StandInLoop.RunFrame();
-		Assert.Equal(coins + 250, PlayerInfo.Instance.coinBalance);
+		Assert.Equal(coins + 250 + 100, PlayerInfo.Instance.coinBalance);
 		Assert.Contains("set_1", PlayerInfo.Instance.completedMissionSets);
+		Assert.True(GeneralMissionManager.CurrentChallengeSetMissions.Find(m => m.missionData.missionId == "win_races_3").complete);
 	}
 }

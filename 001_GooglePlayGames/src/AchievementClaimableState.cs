@@ -28,6 +28,7 @@ public class AchievementClaimableState : AchievementState
     protected override void Start()
     {
         Debug.Log("AchievementState.CLAIMABLE");        
+        AddButtonClickListener(claimButton, HandleClaimButtonPress);
     }
     
     private void AddButtonClickListener(VisualStateButtonDecorator buttonDecorator, System.Action<F_Button> listener)
@@ -60,10 +61,12 @@ public class AchievementClaimableState : AchievementState
     }
 
     /// <summary>
-    /// Stores the id of the mission that a claim press passes to the crystal manager.
+    /// Stores the id of the mission that a claim press passes to the crystal manager, and shows its
+    /// title.
     /// </summary>
     public void setID(string id)
     {
         missionID = id;
+        title.SetTerm(StatTracker.Instance.Achievements.Find(achievement => achievement.missionId == id).titleId);
     }
 }

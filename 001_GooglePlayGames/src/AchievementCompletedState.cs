@@ -34,5 +34,6 @@ public class AchievementCompletedState : AchievementState
     public void setID(string id)
     {
         missionID = id;
+        title.SetTerm(StatTracker.Instance.Achievements.Find(achievement => achievement.missionId == id).titleId);
     }
 }

@@ -147,5 +147,6 @@ public partial class AchievementProgressState : AchievementState, F_EventListene
     public void setID(string id)
     {
         missionID = id;
+        title.SetTerm(StatTracker.Instance.Achievements.Find(achievement => achievement.missionId == id).titleId);
     }
 }

@@ -11,6 +11,7 @@ public class AchievementStateSelector : AbstractGameObjectSelector
     public enum AchievementState
     {
         Progress,
+        Claimable,
         Completed = 2
     }
 

@@ -376,6 +376,7 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 		CurrentMissionState = MissionState.Active;
 		hasFiredChallengeCompleteDialog = false;
 		F_Event.DispatchEvent(GENERAL_MISSION_NEW_CHALLENGE, new EventParamsInfo(missionSetId));
+		CheckOpenedMissionsCompletion();
 	}
 
 	/// <summary>
@@ -394,6 +395,7 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 		CurrentMissionState = MissionState.Active;
 		hasFiredChallengeCompleteDialog = false;
 		F_Event.DispatchEvent(GENERAL_MISSION_NEW_CHALLENGE, new EventParamsInfo());
+		CheckOpenedMissionsCompletion();
 	}
 
 	/// <summary>
@@ -411,6 +413,18 @@ public class GeneralMissionManager : MissionManager<GeneralMissionManager>
 			}
 		}
 		CurrentMissionState = MissionState.Active;
+	}
+
+	/// <summary>
+	/// Once all are open, a mission opened at its target completes, as its stat's next change
+	/// would complete it.
+	/// </summary>
+	private void CheckOpenedMissionsCompletion()
+	{
+		foreach (MissionProgress mission in activeMissions.ToArray())
+		{
+			CheckMissionCompletion(mission.missionData.missionId, false);
+		}
 	}
 
 	private void OpenMission(MissionData missionData)
