@@ -112,6 +112,10 @@ public class AIProximityBar : BaseMonoBehaviour
                 {
                     if(nearbyRacer != null && nearbyRacer.distanceSqr <= maxDistanceSqr)
                     {
+                        if(nearbyRacerCount < aiIcons.Length)
+                        {
+                            AssignIcon(aiIcons[nearbyRacerCount], nearbyRacer);
+                        }
                         nearbyRacerCount += 1;
                     }
                 }
