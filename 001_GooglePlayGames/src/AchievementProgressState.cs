@@ -77,8 +77,8 @@ public partial class AchievementProgressState : AchievementState, F_EventListene
 
         expanded = true;
 
-        // While expanded the button takes no input. Collapse re-enables the collider but does not
-        // restore the callback.
+        // While expanded the button takes no input. Collapse re-enables the collider and
+        // restores the callback.
         expandButton.GetRawCollider().enabled = false;
         expandButton.callback = null;
 
@@ -98,6 +98,7 @@ public partial class AchievementProgressState : AchievementState, F_EventListene
         expanded = false;
 
         expandButton.GetRawCollider().enabled = true;
+        expandButton.callback = ClickedExpand;
 
         F_EventRouter.RegisterListener("expand_button_clicked", ClickedReceiver);
 
