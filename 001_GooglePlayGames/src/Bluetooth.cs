@@ -554,7 +554,7 @@ public partial class Bluetooth : MonoBehaviour, iPeer
 	public void AddObserver(NetObserver addThis)
 	{
 		Debug.Log ("observer count , my observer ID: " + observers.Count + ", " + FathomPeer.MyObserverCount);
-		observers.Add (FathomPeer.MyObserverCount, addThis);
+		observers [FathomPeer.MyObserverCount] = addThis;
 		
 		///I don't know why but this line has to be here otherwise observers are undid after StartPeer is called
 		///Perhaps Scene objects are reloaded?
