@@ -14,17 +14,18 @@ public class BobbingScript : BaseMonoBehaviour
 	}
 	
 	/// <summary>
-	/// The sine is added to the current y rather than to a stored base, so the offset builds up
-	/// step by step.
+	/// Only the change in the sine since the last step is added to the current y, so the offset
+	/// stays within bobAmount of where the object started.
 	/// </summary>
 	void FixedUpdate()
 	{
 		//update our timer
 		timer += Time.deltaTime * bobSpeed;
 		//Sine wave stuffs
+		float previousBob = currentBob;
 		currentBob = Mathf.Sin(timer) * bobAmount;
 		//change our position
-		parentTransform.localPosition = new Vector3(parentTransform.localPosition.x, parentTransform.localPosition.y + currentBob, parentTransform.localPosition.z);
+		parentTransform.localPosition = new Vector3(parentTransform.localPosition.x, parentTransform.localPosition.y + currentBob - previousBob, parentTransform.localPosition.z);
 		//reset our timer so we don't overflow
 		if(timer >= 1000f)
 			timer = 0f;
