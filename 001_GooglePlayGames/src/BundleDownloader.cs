@@ -556,9 +556,12 @@ public partial class BundleDownloader : SingletonManager<BundleDownloader>
 			levelsDownloaded = false;
 			nextSection.SetIndividualDownloadFinishedCallback(LevelDownloadFinished);
 
-			foreach( TileDownloadQueueEntry entry in levelsToDownload[currentLevel] )
+			if( levelsToDownload != null && levelsToDownload.ContainsKey(kvp.Key) )
 			{
-				nextSection.AddEntry(currentLevel, entry);
+				foreach( TileDownloadQueueEntry entry in levelsToDownload[kvp.Key] )
+				{
+					nextSection.AddEntry(kvp.Key, entry);
+				}
 			}
 
 			downloadQueue.Add(nextSection);
