@@ -26,10 +26,11 @@ public class Camera_Shake : BaseMonoBehaviour
 	
 	/// <summary>
 	/// The offset is a random point within radius distance, scaled by the curve. Past shakeTime it
-	/// snaps to zero and timer restarts, so the shake repeats.
+	/// snaps to zero and timer restarts, so the shake ends until StartShake is called again.
 	/// </summary>
 	void Update()
 	{
+		if(!playNow) return;
 		//make the camera shake happen
 		if(timer <= shakeTime)
 		{
@@ -45,6 +46,7 @@ public class Camera_Shake : BaseMonoBehaviour
 			parentTransform.localPosition = Vector3.zero;
 			//kill our timer so it doesn't overflow
 			timer = 0f;
+			playNow = false;
 		}
 	}
 	
@@ -64,5 +66,7 @@ public class Camera_Shake : BaseMonoBehaviour
 		distance = 0.05f * shakeAmount;
 		//wait for the delay
 		yield return new WaitForSeconds(delay);
+		timer = 0f;
+		playNow = true;
 	}
 }
