@@ -192,8 +192,9 @@ public class ChallengeRewardDisplayItem : MonoBehaviour
         }
         else if (this.missionData.ChallengesReward.RewardType == Mission.REWARD_TYPE_CRYSTALS)
         {
-            // Crystal rewards always add three lives; RewardValue is not read here.
-            for (int i = 0; i < 3; ++i)
+            // Crystal rewards add RewardValue times LIFECRYSTAL_MULITLPLE lives, matching the displayed amount.
+            int lifeCount = System.Convert.ToInt32(missionData.ChallengesReward.RewardValue) * WebserverConstants.LIFECRYSTAL_MULITLPLE;
+            for (int i = 0; i < lifeCount; ++i)
             {
 
                 PlayerInfo.Instance.IncrementLife();
