@@ -24,9 +24,9 @@ public class CharacterLivesMeter : BaseMonoBehaviour {
 	{
 		int characterHp = DataLibrary._Instance.gameSave.cse.characters.GetProgressCount (characterName);
 		
-		for(int i = 0; i < characterHp; i++) {
-			emptyLifePips[i].SetActive(false);
-			filledLifePips[i].SetActive(true);
+		for(int i = 0; i < filledLifePips.Count; i++) {
+			emptyLifePips[i].SetActive(i >= characterHp);
+			filledLifePips[i].SetActive(i < characterHp);
 		}
 	}
 }
