@@ -245,7 +245,7 @@ public class CharacterUpgradeBar : BaseMonoBehaviour, F_EventListener
 	private void RefreshBarWidth(tk2dSlicedSprite fillBar, int numShown, int maxShown, bool isBackground)
 	{
 		// convert to world units then to pixels
-		Vector2 scale = (barRightAnchor.localPosition - barLeftAnchor.localPosition) /  (float) maxShown * (numShown - 1);
+		Vector2 scale = (barRightAnchor.localPosition - barLeftAnchor.localPosition) /  (float) maxShown * Mathf.Max(numShown - 1, 0);
 		tk2dSprite bg = barBackground.GetComponent<tk2dSprite>();
 		tk2dSprite fg = barOn.GetComponent<tk2dSprite>();
 
