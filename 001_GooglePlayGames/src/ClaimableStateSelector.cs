@@ -13,7 +13,7 @@ public class ClaimableStateSelector : AbstractGameObjectSelector {
 		Claimed			= 2,
 	}
 
-	private static readonly int PROGRESS_COUNT = 0;
+	private static readonly int PROGRESS_COUNT = 3;
 
 	[SerializeField]
 	private GameObject notClaimableYetState;
