@@ -81,7 +81,7 @@ public class CurrentCharacterLevelMeter : BaseMonoBehaviour, F_EventListener {
 		int currentLevel = DataLibrary._Instance.CharacterLevel;
 		int prevLevel = int.Parse(currentLevelText.text);
 		
-		tk2dSpriteAnimationClip blurClip = null;
+		tk2dSpriteAnimationClip blurClip = levelUpBurst.Library.GetClipByName("anim_levelup_burst");
 		
 		if (epi.messageID == ExpManager.CHARACTER_LEVEL_GAIN || epi.messageID == ExpManager.CHARACTER_LEVEL_LOSS) {
 			levelUpBurst.gameObject.SetActive(true);
@@ -96,7 +96,7 @@ public class CurrentCharacterLevelMeter : BaseMonoBehaviour, F_EventListener {
 
 	private IEnumerator LevelUpBurstCoRoutine(int currentLevel, int prevLevel, tk2dSpriteAnimationClip blurClip)
 	{
-		bool shouldRefreshXp = false;
+		bool shouldRefreshXp = true;
 		
 		while (currentLevel != prevLevel) {
 			yield return new WaitForSeconds(blurClip.frames.Length / blurClip.fps);
