@@ -91,7 +91,7 @@ public class CurveMovement : BaseMonoBehaviour
 				waitTimer += Time.deltaTime;
 			}
 			//check to see if we need to reset our animation
-			if(waitTimer >= endWait)
+			if(timer > animTime && waitTimer >= endWait)
 			{
 				if(pingPong == true)
 				{
