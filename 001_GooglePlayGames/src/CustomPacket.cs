@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 public class CustomPacket
 {
-	static Dictionary<string, int> packetDefinitions = null;
+	static Dictionary<string, int> packetDefinitions = new Dictionary<string, int> ();
 
-	private static Dictionary<int, string> reverseDefinitions;
+	private static Dictionary<int, string> reverseDefinitions = new Dictionary<int, string> ();
 
 	private static int PacketValueCount;
 	private string _value;
