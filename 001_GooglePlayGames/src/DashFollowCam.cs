@@ -178,9 +178,10 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 		{
 			StateTransition stateTransition = activeStates[i];
 			
-			// An expired Boss state stays in the list. Every other expired state is removed, and i
-			// steps back to revisit the slot that shifted down.
-			if( stateTransition.currentTime >= stateTransition.timeoutTime )
+			// Only a state that uses its timeout expires. An expired Boss state stays in the list.
+			// Every other expired state is removed, and i steps back to revisit the slot that
+			// shifted down.
+			if( stateTransition.goalState.UseTimeout && stateTransition.currentTime >= stateTransition.timeoutTime )
 			{
 				if(stateTransition.goalState.camState != CamStateFlag.Boss && stateTransition.goalState.camState != CamStateFlag.AI)
 				{
@@ -208,9 +209,10 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 
 	private void UpdateAndRemoveActiveStates()
 	{
-		// Needs at least one active state. The first entry's goal state becomes current without a
-		// copy.
-		currentState = activeStates[0].goalState;
+		// Needs at least one active state once expired ones are removed. The current state is
+		// blended from all active states.
+		TransitionStates();
+		UpdateCurrentState();
 	}
 	
 	private void UpdateCurrentState()
