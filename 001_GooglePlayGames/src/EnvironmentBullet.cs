@@ -43,7 +43,7 @@ public class EnvironmentBullet : BaseMonoBehaviour, F_EventListener
 			// attacker.
 			gameObject.tag = "EnvironmentBulletUsed";
 			
-			GameObject sparks = Instantiate(manager.enemyNormalDestructionFX, transform.position, transform.rotation) as GameObject;
+			GameObject sparks = manager != null ? Instantiate(manager.enemyNormalDestructionFX, transform.position, transform.rotation) as GameObject : null;
 			
 			EventManager.SendEvent(new EventParamsInfo(GameEventTypes.Event_PlayerTakeDamage, this.gameObject, GameEventTypes.Event_PlayerTakeDamage));
 			Audio.Instance.PlaySound(SfxEnum.playerHitByEnemy);
@@ -51,8 +51,11 @@ public class EnvironmentBullet : BaseMonoBehaviour, F_EventListener
 			if (manager != null)
 				GameData.DestroyedEnemiesCount++;
 			
-			sparks.transform.localScale = transform.localScale;
-			sparks.transform.parent = manager.gameObject.transform;
+			if (sparks != null)
+			{
+				sparks.transform.localScale = transform.localScale;
+				sparks.transform.parent = manager.gameObject.transform;
+			}
 			
 			this.transform.parent = col.gameObject.transform.parent;			
 			
