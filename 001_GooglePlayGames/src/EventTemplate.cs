@@ -62,6 +62,7 @@ public class EventTemplate : BaseMonoBehaviour
 	{
 		this.eventData = eventData;
 		this.serverTimeDelta = serverTimeDelta;
+		selectButton.OnClick = this.OnSelectClicked;
 
 		if (claimableEventData != null)
 		{
@@ -104,7 +105,10 @@ public class EventTemplate : BaseMonoBehaviour
 		// sprite due to the texture being created at runtime
 		bannerTexture.name = AnimationManager.DO_NOT_CREATE_SPRITE_FOR_TEXTURE;
 		// Stored under its key so later cards with the same key skip the download.
-		eventBackgroundTextures[eventData.eventBackgroundKey] = bannerTexture;
+		if (string.IsNullOrEmpty(imageDownload.error))
+		{
+			eventBackgroundTextures[eventData.eventBackgroundKey] = bannerTexture;
+		}
 		
 		LoadComplete(bannerTexture, initAsClaimable);
 	}
