@@ -231,7 +231,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
 
     /// <summary>
     /// Fades to black, then runs the start checks. Setting processing to true repeats the checks
-    /// from the top after the ticket or rider popup. The last fade in runs on every exit, including
+    /// from the top after the ticket popup. The last fade in runs on every exit, including
     /// the break.
     /// </summary>
     private IEnumerator StartEventWorkflow(F_Button button)
@@ -359,8 +359,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
                             yield return null;
                         }
 
-                        // A null rider ID leaves this branch without starting; processing is still
-                        // set below.
+                        // A null rider ID leaves this branch without starting.
                         if (riderPopup.ResultRiderId != null)
                         {
                             TeamDefinition prefTeam = AbstractEventTemplateController.PreferredTeam;
@@ -383,7 +382,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
                             else
                             {
                                 // Only non-null for challenge engines; it picks the "Switch to"
-                                // text over the "Show me" text.
+                                // text over the "Show me" text when a preferred team is set.
                                 string killResult = isChallenge ? EngineGroup.ENGINE_GROUP_FILE_NOT_FOUND : null;
 
                                 YesNoPopupVO popupData = new YesNoPopupVO();
@@ -394,7 +393,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
                                     popupData.PopupIconBackgroundColor = prefTeam.IconBackgroundColor;
                                 }
 
-                                if (killResult == EngineGroup.ENGINE_GROUP_FILE_NOT_FOUND)
+                                if (killResult == EngineGroup.ENGINE_GROUP_FILE_NOT_FOUND && prefTeam != null)
                                 {
                                     TeamUtils.TeamData team = TeamUtils.CreateOppositeTeamNonsense(prefTeam);
                                     popupData.YesButtonText = "Switch to " + team.teamName + "?";
@@ -403,7 +402,8 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
                                 {
                                     popupData.YesButtonText = "Show me " + mapNode.regionName + "?";
                                 }
-                                popupData.SubText = prefTeam.Name + " are best in the " + mapNode.regionName;
+                                if (prefTeam != null)
+                                    popupData.SubText = prefTeam.Name + " are best in the " + mapNode.regionName;
                                 popupData.HeaderText = "Wrong Team!";
                                 popupData.SubSubText = "Are you sure you want to use a ticket to move off this map?";
                                 popupData.OnSelected += (selected, eventData1) =>
@@ -429,7 +429,7 @@ public partial class EventsGOPopup : PopUpGOAbstract, F_EventListener
                             }
                         }
 
-                        processing = true;
+                        processing = false;
                     }
                 }
                 else
