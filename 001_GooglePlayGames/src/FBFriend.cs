@@ -146,9 +146,9 @@ public class FBFriend : SocialFriend
                 // Get other player names
                 string scoreFormat = "none";
 
-                // Overwrites the entry's user name with the application's "name" value whenever
-                // that key holds a non-null value.
-                if (scores[i].application.ContainsKey("name") && scores[i].application["name"] != null)
+                // Fills in a missing user name with the application's "name" value when that key
+                // holds a non-null value.
+                if (string.IsNullOrEmpty(scores[i].user.name) && scores[i].application.ContainsKey("name") && scores[i].application["name"] != null)
                     scores[i].user.name = scores[i].application["name"];
 
                 // Entries are ranked by array position. Indexes 0 to 2 use the first, second and

@@ -10,7 +10,7 @@ public class FBScore
     /// </summary>
     public int score;
     /// <summary>
-    /// FBFriend reads its "name" entry to relabel the score's user.
+    /// FBFriend reads its "name" entry to name a score's user that has no name.
     /// </summary>
     public Dictionary<string, string> application;
     // ================== /PUBLIC MEMBERS ================
