@@ -24,7 +24,7 @@ public class FBScreen {
         set{
             // Passes the value on to the JavaScript method FbScreenSetFullScreen.
             FB.CallJSMethod(FB.CallbackManager.AddAsyncCallback(delegate(string args) {
-                FullScreen = value;
+                Screen.fullScreen = value;
             }), "FbScreenSetFullScreen", value);
         }
     }
@@ -64,7 +64,7 @@ public class FBScreen {
         }
         
         FB.CallJSMethod(FB.CallbackManager.AddAsyncCallback(delegate(string cbargs){
-            SetResolution(width, height, fullscreen, preferredRefreshRate, layoutParams);
+            Screen.SetResolution(width, height, fullscreen, preferredRefreshRate);
         }), "FbScreenSetResolution", width, height, fullscreen, preferredRefreshRate, args != "" ? args : ",0");
     }
 
@@ -99,14 +99,12 @@ public class FBScreen {
 				SetResolution(Screen.width, Screen.height, Screen.fullScreen, SystemInfo.refreshRate, layoutParams);
 			}
 
-            SetAspectRatio(width, height, layoutParams);
         }), "FbScreenSetAspectRatio", width, height, args != "" ? args : ",0");
     }
 
     //Changes the CSS of the embed code, letting you scale the player
     public static void SetUnityPlayerEmbedCSS(string key, string value){
         FB.CallJSMethod(FB.CallbackManager.AddAsyncCallback(delegate(string args) {
-            SetUnityPlayerEmbedCSS(key, value);
         }), "FbScreenSetUnityPlayerEmbedCSS", key, value); 
     }
 

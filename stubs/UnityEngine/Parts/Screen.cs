@@ -19,6 +19,12 @@ namespace UnityEngine
 		}
 
 		public static bool fullScreen { get; set; } = true;
+
+		// The desktop stand-in's size is fixed; only the full-screen flag is kept.
+		public static void SetResolution(int width, int height, bool fullscreen, int preferredRefreshRate)
+		{
+			fullScreen = fullscreen;
+		}
 	}
 
 	public static class SystemInfo
