@@ -53,14 +53,14 @@ public class F_AnimationManager : MonoBehaviour
 
     private void Awake()
     {
-        // A debug-tool instance registers only if none exists, and otherwise destroys the
-        // registered one; any other instance replaces the registered one.
+        // A debug-tool instance registers only if none exists, and otherwise destroys
+        // itself; any other instance replaces the registered one.
         if (isDebugTool)
         {
             if (_self == null)
                     _self = this;
             else
-                Destroy(_self);
+                Destroy(this);
         }
         else
         {
