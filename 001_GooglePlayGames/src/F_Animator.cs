@@ -504,9 +504,9 @@ public partial class F_Animator : BaseMonoBehaviour
             Color animColor;
             if (currentAnimation.animateAlphaOnly)
             {
-                // Alpha-only mode reads this object's tk2dBaseSprite, which must exist or this
-                // throws.
-                animColor = GetAnimatedColor(animateTime, _sprite.color);
+                // Alpha-only mode reads this object's tk2dBaseSprite, else its tk2dTextMesh, else
+                // white.
+                animColor = GetAnimatedColor(animateTime, _sprite != null ? _sprite.color : (_textMesh != null ? _textMesh.color : Color.white));
             }
             else
             {
