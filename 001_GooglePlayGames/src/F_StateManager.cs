@@ -64,7 +64,7 @@ public partial class F_StateManager : MonoBehaviour {
 
 	private void SwitchScreen(GameObject newScreenPrefab, bool bufferCurrentScreen = false, bool force = false)
 	{
-		if (!force && (activeScreen == null || activeScreen.name != newScreenPrefab.name))
+		if (force || activeScreen == null || activeScreen.name != newScreenPrefab.name)
 		{
 			StartCoroutine(WaitThenSwitchScreen(newScreenPrefab, force, bufferCurrentScreen));
 		} else {
@@ -74,7 +74,7 @@ public partial class F_StateManager : MonoBehaviour {
 	
 	public void SwitchScreen(string[] newScreen, bool bufferCurrentScreen = false, bool force = false)
 	{
-		if (!force && (activeScreen == null || activeScreen.name != newScreen[0]))
+		if (force || activeScreen == null || activeScreen.name != newScreen[0])
 		{
 			StartCoroutine(WaitThenSwitchScreen(newScreen, force, bufferCurrentScreen));
 		} else {
@@ -84,7 +84,7 @@ public partial class F_StateManager : MonoBehaviour {
 
 	public void SwitchScreen(string screen, bool bufferCurrentScreen = false, bool force = false)
 	{
-		if (!force && (activeScreen == null || activeScreen.name != screen))
+		if (force || activeScreen == null || activeScreen.name != screen)
 		{
 			StartCoroutine(WaitThenSwitchScreen(new string[1] { screen }, force, bufferCurrentScreen));
 		} else {
