@@ -41,39 +41,55 @@ public class Flurry : SingletonManager<Flurry> {
     #region Helper Methods
     //Standard Event Methods
     public void LogEvent (string eventName) {
+#if UNITY_IPHONE && !UNITY_EDITOR
         _LogEvent(eventName);
+#endif
     }
 
     public void LogEventWithParameters (string eventName, Dictionary<string,string> parameters) {
         string JsonString = TinyJSON.Json.Encode(parameters);
+#if UNITY_IPHONE && !UNITY_EDITOR
         _LogEventWithParameters(eventName, JsonString);
+#endif
     }
 
     public void LogTimedEvent (string eventName) {
+#if UNITY_IPHONE && !UNITY_EDITOR
         _LogTimedEvent(eventName);
+#endif
     }
 
     public void EndTimedEvent (string eventName) {
+#if UNITY_IPHONE && !UNITY_EDITOR
         _EndTimedEvent(eventName);
+#endif
     }
 
     public void LogTimedEventWithParameters (string eventName, Dictionary<string, string> parameters) {
         string JsonString = TinyJSON.Json.Encode(parameters);
+#if UNITY_IPHONE && !UNITY_EDITOR
         _LogTimedEventWithParameters(eventName, JsonString);
+#endif
     }
 
     public void EndTimedEventWithParameters (string eventName, Dictionary<string, string> parameters) {
         string JsonString = TinyJSON.Json.Encode(parameters);
+#if UNITY_IPHONE && !UNITY_EDITOR
         _EndTimedEventWithParameters(eventName, JsonString);
+#endif
     }
 
     //User Methods
     public void SetGender (string gender) {
+#if UNITY_IPHONE && !UNITY_EDITOR
         _SetGender(gender);
+#endif
     }
 
     public void SetAge (int age) {
+#if UNITY_IPHONE && !UNITY_EDITOR
         _SetAge(age);
+#endif
     }
     #endregion
 }
