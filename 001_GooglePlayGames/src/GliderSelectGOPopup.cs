@@ -100,14 +100,14 @@ public class GliderSelectGOPopup : PopUpGO_SimpleYesNo, F_EventListener
     }
 
     /// <summary>
-    /// If no refresh is running, the current glider is shown at once; otherwise it is queued as the
+    /// If no refresh is running, the current glider is shown after a short delay; otherwise it is queued as the
     /// target.
     /// </summary>
     void OnApplicationPause()
     {
         if (!refreshingModel)
         {
-            ShowcaseGlider(PlayerInfo.singleton.CurrentGliderId);
+            refreshDelayTimer = REFESH_DELAY_TIME;
         }
         else
         {
