@@ -64,6 +64,7 @@ public class LocalizationPlatform : MonoBehaviour {
 	
 	private void GenerateBibles()
 	{
+		int savedLanguage = currentLanguage;
 		bibles = new Dictionary<string, LanguageValues>[textAssets.Length];
 		for (int i = 0; i < textAssets.Length; ++i)
 			bibles[i] = new Dictionary<string, LanguageValues>();
@@ -78,7 +79,7 @@ public class LocalizationPlatform : MonoBehaviour {
 			currentLanguage++;
 		}
 		
-		currentLanguage = 0;
+		currentLanguage = savedLanguage;
 	}
 	
 	private void GenerateBible(ref TextAsset textBible, ref Dictionary<string, LanguageValues> bible)
