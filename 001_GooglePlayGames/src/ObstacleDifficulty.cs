@@ -59,7 +59,7 @@ public class ObstacleDifficulty : BaseMonoBehaviour
 			Destroy(transform.parent.gameObject);
 			}
 		}
-		else if (transform.parent != null && Difficulty != possibleDifficulty.Easy) 
+		else if (transform.parent != null && Difficulty != possibleDifficulty.Easy && gameManager.difficultySettings != GameManager.possibleDifficultySettings.medium && gameManager.difficultySettings != GameManager.possibleDifficultySettings.hard) 
 		{
 			if (only) 
 			{
