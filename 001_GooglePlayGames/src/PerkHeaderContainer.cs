@@ -57,7 +57,7 @@ public class PerkHeaderContainer : MonoBehaviour
                 perkSourceContainers[0].transform.parent = collapsedContainer.transform;
                 collapsedContainer.gameObject.SetActive(true);
             }
-            if (expandedContainer.gameObject != null)
+            if (perkSourceContainers.Count > 1 && expandedContainer.gameObject != null)
             {
                 perkSourceContainers[1].transform.parent = expandedContainer.transform;
                 expandedContainer.gameObject.SetActive(false);
