@@ -8,7 +8,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 	public const string UPDATE_LEADERBOARDS = "update_leaderboards";
 
 	/// <summary>
-	/// Update counts this down every frame; when it runs out, LeaderboardsFailureCallback fires and
+	/// Update counts this down every frame while a request is pending; when it runs out, LeaderboardsFailureCallback fires and
 	/// the countdown starts again at 30 seconds.
 	/// </summary>
 	private const float           DEFAULT_ASYNC_CALL_TIMEOUT_30_SECONDS   =   30f;
@@ -31,6 +31,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 
 	private bool                       allowRankingClick                    = false;
     private float                      asyncCallBackTimeOut                 = DEFAULT_ASYNC_CALL_TIMEOUT_30_SECONDS;
+    private bool                       awaitingCallBack                     = true;
 
 	/// <summary>
 	/// Creates the pop up leaderboard.
@@ -69,6 +70,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 	/// </summary>
 	private void TopRankingsClick(F_Button button)
 	{
+        awaitingCallBack = true;
         AroundMeButton.GetComponent<F_Button>().SetIsEnabled(true);
         FBFriendsButton.GetComponent<F_Button>().SetIsEnabled(true);
         
@@ -88,6 +90,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 		
         // The chosen tab's button is disabled so the same list cannot be requested twice in a row;
         // the other tab is re-enabled.
+        awaitingCallBack = true;
         AroundMeButton.GetComponent<F_Button>().SetIsEnabled(false);
 		FBFriendsButton.GetComponent<F_Button>().SetIsEnabled(true);
 			
@@ -113,6 +116,7 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 		
         if (EtceteraBinding.isNetworkAvailable())
         {
+		    awaitingCallBack = true;
 		    friendsArray.Add(ServerAPI.GetUserIDFromSocialID(SocialInfoManager.GetInstance().FacebookInfo.FacebookID));
 			
             StartCoroutine(GetNumFriendsWithAccounts(SocialInfoManager.GetInstance().FacebookInfo.FacebookID, friendsArray.Count));
@@ -211,6 +215,9 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
 	{
 		// Stop and hide the waiting
 		waitingStars.GetComponent<Animator>().Stop();	
+		
+		awaitingCallBack = false;
+		asyncCallBackTimeOut = DEFAULT_ASYNC_CALL_TIMEOUT_30_SECONDS;
 		
 		// More results than TOP_RANKINGS_USER_COUNT shows the scroll-limit marker; Update hides it
 		// again once the list is scrolled.
@@ -368,7 +375,10 @@ public partial class PopUpGO_Leaderboards : PopUpGOAbstract
         // restarts rather than stopping.
         if (asyncCallBackTimeOut > 0)
         {
-            asyncCallBackTimeOut -= Time.deltaTime;
+            if (awaitingCallBack)
+            {
+                asyncCallBackTimeOut -= Time.deltaTime;
+            }
         }
         else
         {
