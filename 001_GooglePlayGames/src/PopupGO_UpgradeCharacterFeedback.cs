@@ -240,6 +240,8 @@ public class PopupGO_UpgradeCharacterFeedback : PopUpGOAbstract
             StartCoroutine(WaitForAnimationToStart(animationToPlay));
             // isRevealing stays true until WaitForAnimationToStart sees the animation end.
             playerAnimator.SetBool("isRevealing", true);
+            claimButton.OnClick -= OnClaimClick;
+            return;
         }
 
         claimButton.OnClick -= OnClaimClick;
