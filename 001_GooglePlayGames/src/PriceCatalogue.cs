@@ -282,9 +282,9 @@ public class PriceCatalogue : ILoadable {
                     // themselves are dropped.
                     costs.Add(new Cost(cost.Value["coins"].AsInt, cost.Value["crystals"].AsInt, cost.Value["iap"].Value));
                 }
-                // Dictionary.Add throws if the upgrade type is already present, including one
-                // loaded by an earlier parse being appended to.
-                gliderUpgrades.Add(GliderUpgrades.FromValue(item.Key), costs);
+                // Assigning through the indexer lets a repeated upgrade type, including one
+                // loaded by an earlier parse being appended to, replace the earlier costs.
+                gliderUpgrades[GliderUpgrades.FromValue(item.Key)] = costs;
             }
         }
     }
