@@ -261,8 +261,7 @@ public class RacerInfo : BaseMonoBehaviour, F_EventListener
             // RacerAbilityIndex3, and a missing key reads as 0.
             if(racerAbilitySlot[i] != ClassAbility.AbilityTypes.None)
             {
-                gameObject.AddComponent(ClassAbility.GetAbilityType(racerAbilitySlot[i]));
-                ClassAbility temp = gameObject.GetComponent(ClassAbility.GetAbilityType(racerAbilitySlot[i])) as ClassAbility;
+                ClassAbility temp = gameObject.AddComponent(ClassAbility.GetAbilityType(racerAbilitySlot[i])) as ClassAbility;
                 // _PlayerInfo must be assigned before Initialize runs.
                 temp._PlayerInfo = player_info;
 				temp.Initialize();
