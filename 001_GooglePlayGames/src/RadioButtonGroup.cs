@@ -26,7 +26,7 @@ public class RadioButtonGroup : BaseMonoBehaviour {
 	private void Start()
 	{
 		if (activeButton != null)
-			SetActiveButton(activeButton);
+			activeButton.SetState(VisualStateButtonDecorator.ButtonState.Selected);
 		AddButtonListeners();
 	}
 
