@@ -650,6 +650,10 @@ public partial class SPD_AudioLogic : AudioLogic {
 	/// Count of active high-pass requests, kept by UpdateHighPassFilter.
 	/// </summary>
 	private int highPassRefCount = 0;
+	/// <summary>
+	/// Engine loop volume held before StopGliderEngineLoop fades it to 0.
+	/// </summary>
+	private float engineLoopVolume = 0f;
 
 	/// <summary>
 	/// Listeners are added in Start, so events sent before this object's Start reach no handler
@@ -1540,6 +1544,9 @@ public partial class SPD_AudioLogic : AudioLogic {
 			audioSource.pitch = (.35f * PlayerPrefManager.Instance.MusicMasterVolume) * 2.5f * PowerupLogic.Instance.warthogBoostValue;
 			// AudioFrom starts the volume at 0 and rises to the source's current volume over 3.7
 			// s. It is set up before Play so the loop never starts at full volume.
+			if (audioSource.volume == 0f && engineLoopVolume > 0f) {
+				audioSource.volume = engineLoopVolume;
+			}
 			iTween.AudioFrom(audioSource.gameObject, new Hashtable() { { "audiosource", audioSource }, { "volume", 0f }, { "time", 3.7f }, { "delay", 0f } });
 			audioSource.Play();
 		}
@@ -1556,6 +1563,7 @@ public partial class SPD_AudioLogic : AudioLogic {
 			}
 			// The loop is faded to 0 over 1.4 s. Stop is never called, so the source keeps playing
 			// at zero volume.
+			engineLoopVolume = audioSource.volume;
 			iTween.AudioTo(audioSource.gameObject, new Hashtable() {
 				{ "audiosource", audioSource },
 				{ "volume", 0f },
