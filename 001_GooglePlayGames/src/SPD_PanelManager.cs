@@ -94,7 +94,7 @@ public partial class SPD_PanelManager : F_PanelManager
             cam.nativeResolutionWidth = 1334;
             cam.nativeResolutionHeight = 750;
         }
-        else if (Approximately(aspect, 640f / 920f))
+        else if (Approximately(aspect, 1136f / 640f))
         {
             cam.nativeResolutionWidth = 1136;
             cam.nativeResolutionHeight = 640;
