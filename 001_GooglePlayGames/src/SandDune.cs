@@ -78,6 +78,7 @@ public class SandDune : MonoBehaviour
 		{
 			// Each qualifying hit lowers the shared count, so dunes that start later see fewer.
 			sandDuneCount--;
+			validAttackObject = false;
 			visbleDune.SetActiveRecursively(false);
 			destroyedDune.SetActiveRecursively(true);
 		}
