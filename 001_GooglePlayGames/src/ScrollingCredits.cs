@@ -51,6 +51,9 @@ public class ScrollingCredits : BaseMonoBehaviour
 
     bool isManuallyScrolling;
 
+    bool timeScaleChanged;
+    float previousTimeScale;
+
     void Start()
     {
         // Setup text
@@ -124,6 +127,15 @@ public class ScrollingCredits : BaseMonoBehaviour
         ResetCreditsScroll();
     }
 
+    void OnDisable()
+    {
+        if (timeScaleChanged)
+        {
+            Time.timeScale = previousTimeScale;
+            timeScaleChanged = false;
+        }
+    }
+
     /// <summary>
     /// Only in auto mode: puts the pad at y 0 and the text collider one credits length below, e.g.
     /// length 50 puts it at -50.
@@ -166,6 +178,11 @@ public class ScrollingCredits : BaseMonoBehaviour
         {
             // In non-loop mode, the pad stops moving below that threshold and the global time
             // scale is set to 2, which affects every timed system.
+            if (!timeScaleChanged)
+            {
+                previousTimeScale = Time.timeScale;
+                timeScaleChanged = true;
+            }
             Time.timeScale = 2;
             return;
         }
