@@ -43,10 +43,14 @@ public class SimpleGlidewing : NetMonoBehaviour
         Vector2 axis = control.UpdateAxis(Input.GetButton("Vertical"), Input.GetButton("Horizontal"));
         Vector3 input = new Vector3(axis.x, 0f, axis.y);
 
-        rigidbody.rotation = Quaternion.Euler(
-            rigidbody.rotation.eulerAngles.x,
-            Quaternion.LookRotation(control.DirectionToMotion(input, Vector3.up)).eulerAngles.y,
-            rigidbody.rotation.eulerAngles.z);
+        Vector3 motion = control.DirectionToMotion(input, Vector3.up);
+        if (motion.sqrMagnitude > 0f)
+        {
+            rigidbody.rotation = Quaternion.Euler(
+                rigidbody.rotation.eulerAngles.x,
+                Quaternion.LookRotation(motion).eulerAngles.y,
+                rigidbody.rotation.eulerAngles.z);
+        }
 
 
         Vector3 forward = glider.transform.forward;

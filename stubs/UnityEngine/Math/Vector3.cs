@@ -42,6 +42,11 @@ namespace UnityEngine
 			get { return (float)Math.Sqrt(x * x + y * y + z * z); }
 		}
 
+		public float sqrMagnitude
+		{
+			get { return x * x + y * y + z * z; }
+		}
+
 		public Vector3 normalized
 		{
 			get
