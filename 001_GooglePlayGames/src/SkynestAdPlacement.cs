@@ -60,13 +60,14 @@ public class SkynestAdPlacement
 		//never occur before these other states. 
 		if(adName == SkynestAds.AD_VIDEO_INCENTIVE)
 		{
-			// A new state is kept only if it comes next in the chain Found, Loaded, Reward, Shown.
+			// A new state is kept only if it comes next in the chain Unknown or None, Found, Loaded, Reward, Shown.
 			// It is also kept if it swaps between Unknown and None, or goes from None to NoFill.
 			// Any other request is dropped silently.
 			if((_state == SkynestAds.AdState.eAdUnknown && state == SkynestAds.AdState.eAdUnknown) ||
 			   (_state == SkynestAds.AdState.eAdNone && state == SkynestAds.AdState.eAdNone) ||
 			   (_state == SkynestAds.AdState.eAdUnknown && state == SkynestAds.AdState.eAdNone) ||
 			   (_state == SkynestAds.AdState.eAdNone && state == SkynestAds.AdState.eAdUnknown) ||
+			   (_state == SkynestAds.AdState.eAdFound && (state == SkynestAds.AdState.eAdUnknown || state == SkynestAds.AdState.eAdNone)) ||
 			   (_state == SkynestAds.AdState.eAdLoaded && state == SkynestAds.AdState.eAdFound) ||
 			   (_state == SkynestAds.AdState.eAdReward && state == SkynestAds.AdState.eAdLoaded) ||
 			   (_state == SkynestAds.AdState.eAdShown && state == SkynestAds.AdState.eAdReward) ||
