@@ -70,6 +70,12 @@ public class SkynestUser
     /// </summary>
     public static void GetAvatar(string avatarUrl, GetAvatarSuccessDelegate onSuccess, GetAvatarErrorDelegate onError)
     {
+        if (!_IsInitialized)
+        {
+            _skynest_user_setCallbacks(OnGetAvatarSuccess, OnGetAvatarError);
+            _IsInitialized = true;
+        }
+
         IntPtr getAvatarSuccessPtr = GCHandle.ToIntPtr(GCHandle.Alloc(onSuccess));
         IntPtr getAvatarErrorPtr = GCHandle.ToIntPtr(GCHandle.Alloc(onError));
 
