@@ -53,9 +53,9 @@ class SpecialEventsButton : BaseMonoBehaviour, F_EventListener
     {
 
 		var allEvents = SingletonManager<EventsManager>.instance.board;
-        // More than one board entry hides the no-wifi blocker and leaves the level blocker as it
+        // At least one board entry hides the no-wifi blocker and leaves the level blocker as it
         // is. Otherwise the no-wifi blocker shows and the level blocker hides.
-        if(allEvents != null && allEvents.Count > 1)
+        if(allEvents != null && allEvents.Count > 0)
         {
             noWifiBlocker.SetActive(false);
             return;
