@@ -92,7 +92,7 @@ public class Spline : BaseMonoBehaviour {
         int len = cs.Length;
         for(int i = 0; i < len; i++){
             Component c = cs[i];
-            if(c.GetType() == typeof(Transform)){
+            if(c != null && c.GetType() == typeof(Transform)){
                 if((c as Transform).parent == transform){
                     DestroyImmediate((c as Transform).gameObject);
                 }
