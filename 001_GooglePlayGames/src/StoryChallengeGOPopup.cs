@@ -89,6 +89,7 @@ public partial class StoryChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListene
     private void OnRentCharacter(string characterId)
     {
         coinDoublerButton.interactive = false;
+        this.rentalCharacterId = characterId;
         StartGrantRentedCharacter();
     }
 
