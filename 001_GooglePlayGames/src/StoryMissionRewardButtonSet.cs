@@ -251,10 +251,10 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 	private void HandleUpdatedRewards(RewardButton claimedButton) {
 		MarkRewardAsClaimed(claimedButton);
 
-		if(missionSet.reward.Length >= rewardsUsed)
+		if(rewardsUsed >= missionSet.reward.Length || rewardButtonPositions.Count == 0)
 			return;
 		
-		ClearUnclaimedFromReward(missionSet.reward[rewardsUsed - 1], true);
+		ClearUnclaimedFromReward(missionSet.reward[rewardsUsed], true);
 		++rewardsUsed;
 	}
 	
