@@ -439,7 +439,7 @@ public partial class SummarySocial : MonoBehaviour, F_EventListener
 	private void PopupDismissed( EventParamsInfo epi )
 	{
 		// disable the screenshot
-		Destroy( screenshotObj );
+		screenshotObj.SetActive( false );
 		
 		// enable the buttons
 				
