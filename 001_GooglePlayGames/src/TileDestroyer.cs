@@ -104,7 +104,7 @@ public class TileDestroyer : ScriptableObject {
                         {
                             rendInit.enabled = false;
                         }
-                        UnityEngine.Object.DestroyObject(firstChild.gameObject);
+                        UnityEngine.Object.DestroyImmediate(firstChild.gameObject);
                         if (trans.childCount == 0)
                         {
                             j++;
@@ -129,8 +129,8 @@ public class TileDestroyer : ScriptableObject {
                                 // Past the last entry, with j at least 100 or the parent holding
                                 // 50 or more children, the parent renderer is hidden and the
                                 // children are detached. Destroy is deferred to the end of the
-                                // frame, so the detach still applies. Detached children are not
-                                // destroyed with the parent.
+                                // frame, so the detach still applies. Detached children are
+                                // destroyed separately.
                                 if (j >= transListLen)
                                 {
                                     if (artSpawner.unloading == true)
@@ -148,6 +148,10 @@ public class TileDestroyer : ScriptableObject {
                                             rendParent.enabled = false;
                                         }
                                         UnityEngine.Object.DestroyObject(parentObj);
+                                        foreach (Transform child in parentObj.transform)
+                                        {
+                                            UnityEngine.Object.DestroyObject(child.gameObject);
+                                        }
                                         parentObj.transform.DetachChildren();
                                     }
                                     else
