@@ -72,6 +72,7 @@ public partial class TutorialDialogBox : F_SpriteRefCounter
             TutorialScreenFlow.DIALOG_LOCK = true;
 
             button.callback = OkButtonClickHandler;
+            button.gameObject.SetActive(true);
 
             tutorialSprite.Show();
         }
