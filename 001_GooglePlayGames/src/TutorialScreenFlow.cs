@@ -236,7 +236,7 @@ public partial class TutorialScreenFlow : MonoBehaviour, F_EventListener
 
     public void TutorialPointerOn(TutorialPointer.PointerSetupInfo pointerSetup)
     {
-        _pointer.Setup(pointerSetup);
+        CreateOrphanedPointer(pointerSetup);
     }
 
     public void TutorialPointerOff()
