@@ -99,7 +99,7 @@ public class Twitter : BaseMonoBehaviour
         }
     }
 
-    private static List<int> followingIDs= null;
+    private static List<long> followingIDs= null;
     private static List<ThreadSafeTwitterEvent> threadSafeEvents;
 
     /// <summary>
@@ -195,7 +195,7 @@ public class Twitter : BaseMonoBehaviour
     {
         Debug.Log("NATIVE - Friends Changed");
 
-        followingIDs = new List<int>();
+        followingIDs = new List<long>();
 
         Dictionary<string, object> friendIDs = Json.Deserialize(info) as Dictionary<string, object>;
         List<object> users = friendIDs["users"] as List<object>;
@@ -204,8 +204,8 @@ public class Twitter : BaseMonoBehaviour
         {
             var userID = users[n] as Dictionary<string, object>;
             long longID = (long)userID["id"];
-            // Unchecked narrowing keeps only the low 32 bits, e.g. 4294967301 becomes 5.
-            int id = (int)longID;
+            // The full 64-bit value is kept, so IDs above the 32-bit range stay intact.
+            long id = longID;
 
             followingIDs.Add(id);
         }
