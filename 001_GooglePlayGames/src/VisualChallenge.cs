@@ -71,7 +71,7 @@ public class VisualChallenge : BaseMonoBehaviour, F_EventListener
         }
 
         // Display the skull only if the challenge is failed
-        if (OpenMissionsManager.CurrentMissionState == MissionManager<OpenMissionManager>.MissionState.Failed)
+        if (skipCost != null && OpenMissionsManager.CurrentMissionState == MissionManager<OpenMissionManager>.MissionState.Failed)
         {
             var sprite = skipCost.transform.parent.GetComponent<tk2dSprite>();
             sprite.SetSprite("chlng_skull");
