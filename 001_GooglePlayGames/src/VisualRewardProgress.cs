@@ -78,9 +78,9 @@ public class VisualRewardProgress : BaseMonoBehaviour, F_EventListener
 
     private void UpdateMultiplierUI()
     {
-        // Stops every coroutine on this component, including a running GoToPosition.
-        StopAllCoroutines();
-        StartCoroutine(UpdateUINoAnimationInOneSec());
+        // Stops only a pending delayed UI update; a running GoToPosition continues.
+        StopCoroutine("UpdateUINoAnimationInOneSec");
+        StartCoroutine("UpdateUINoAnimationInOneSec");
     }
 
     private void UpdateBar(EventParamsInfo epi)
@@ -138,9 +138,8 @@ public class VisualRewardProgress : BaseMonoBehaviour, F_EventListener
 
             percentageText.text = ((int)percent).ToString() + "%";
 
-            // The ratio is a float division. With no experience gained it becomes Infinity or NaN
-            // instead of throwing.
-            StartCoroutine(GoToPosition(part1, part2, (expForPart2 * 1f) / (finalExp - initExp)));
+            // The ratio is a float division. With no experience gained it is zero.
+            StartCoroutine(GoToPosition(part1, part2, finalExp != initExp ? (expForPart2 * 1f) / (finalExp - initExp) : 0f));
         }
     }
 
@@ -184,9 +183,8 @@ public class VisualRewardProgress : BaseMonoBehaviour, F_EventListener
         float toPos = progressBar.fullBarWidth * progressBar.value;
 
         // Steps by width / (24 * ANIMATION_TIME * frame rate) each frame. With width 300, time 2
-        // and 30 fps that is about 0.21. The end point includes progressBar.value, which this loop
-        // raises.
-        while (animatedBarPos < part1 + progressBar.fullBarWidth * progressBar.value)
+        // and 30 fps that is about 0.21. The end point uses the bar value taken before the loop.
+        while (animatedBarPos < part1 + toPos)
         {
             progressBar.value = animatedBarPos / progressBar.fullBarWidth;
             animatedBarPos += progressBar.fullBarWidth / (24 * ANIMATION_TIME * AppDevSession.FloatFrameRate);

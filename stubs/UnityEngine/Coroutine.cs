@@ -42,6 +42,7 @@ namespace UnityEngine
 		private object waitingFor;
 		internal bool finished;
 		private int frame = -1;
+		internal string methodName;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{

@@ -24,7 +24,10 @@ namespace UnityEngine
 		{
 			object result = Messages.Invoke(this, methodName, value, false);
 			if (result is Coroutine started)
+			{
+				started.methodName = methodName;
 				return started;
+			}
 			return null;
 		}
 
@@ -32,6 +35,13 @@ namespace UnityEngine
 		{
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.Runs(routine))
+					c.Stop();
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			foreach (Coroutine c in coroutines.ToArray())
+				if (c.methodName == methodName)
 					c.Stop();
 		}
 
