@@ -123,7 +123,7 @@ public class VisualStateButtonDecorator : BaseMonoBehaviour {
 		if (button != gameObject.GetComponent<F_Button>())
 			return;
 
-		ActivateIfStatesEqual(selectedButtonVisual, ButtonState.Selected, ButtonState.Pressed);
+		ActivateSingleButtonVisualWithButtonState(selectedButtonVisual.activeSelf ? ButtonState.Selected : ButtonState.Unselected);
 
 		SS.UI_MENU_NAV_SELECT();
 	}
