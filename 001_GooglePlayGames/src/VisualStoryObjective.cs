@@ -72,12 +72,12 @@ public class VisualStoryObjective : BaseMonoBehaviour, F_EventListener
 
     public void SetMissionTitle(MissionData mission)
     {
-        LocalizationManager.Instance.SetText(title, mission.description);
+        LocalizationManager.Instance.SetText(title, mission.Title);
     }
 
     public void SetMissionDescription(MissionData mission)
     {
-        LocalizationManager.Instance.SetText(description, mission.Title);
+        LocalizationManager.Instance.SetText(description, mission.description);
     }
 
     private void SetSkipCost(Cost cost)
