@@ -11,12 +11,13 @@ public class WorldMapTests : StandInTest
 		F_StateManager.self.StateList["TitleScreen"].transform.Find("playButton").GetComponent<F_Button>().Click();
 		StandInLoop.RunFrames(3);
 
-		// Both sectors of map.json, four nodes each, sit on the drum's sector slots after the first.
+		// The drum's window spans two sectors either side of the first one: both sectors of
+		// map.json, four nodes each, sit on the middle slot and the next.
 		Transform slots = F_StateManager.self.StateList["WorldDrumScreen"].transform.Find("worldDrum/worldContainer");
-		Assert.Equal(0, slots.GetChild(0).childCount);
+		Assert.Equal(0, slots.GetChild(1).childCount);
 		for (int i = 1; i < 3; i++)
 		{
-			WorldDrumSector sector = slots.GetChild(i).GetChild(0).GetComponent<WorldDrumSector>();
+			WorldDrumSector sector = slots.GetChild(i + 1).GetChild(0).GetComponent<WorldDrumSector>();
 			Assert.Equal(i.ToString(), sector.sectorDef.sectorId);
 			Assert.Equal(4, sector.nodes.Count);
 		}

@@ -53,6 +53,7 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 	private int anchorQuarters;
 	private DrumRotationType lastRotationType;
 	private List<SectorDefinition> sectorList;
+	private int sectorListStart;
 
 	// Cached indices
 	private int windowBegin = 0;
@@ -77,8 +78,8 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 
 
 	/// <summary>
-	/// Both lists start with three empty slots so that FillSectorsAndDisplay can assign by slot
-	/// index instead of adding.
+	/// Both lists start with one empty slot per sector transform so that FillSectorsAndDisplay can
+	/// assign by slot index instead of adding.
 	/// </summary>
 	protected override void Awake()
 	{
@@ -90,7 +91,7 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 		sectors = new List<WorldDrumSector>();
 
 		sectorsFinished = new List<bool>();
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < sectorTransforms.Count; i++)
 		{
 			sectors.Add(null);
 			sectorsFinished.Add(false);
@@ -164,19 +165,20 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 		{
 			// get the index of the sector to instantiate
 			SectorDefinition sectorDef;
+			int listIndex = index - sectorListStart;
 
 			// going to use some... valid.... but unexpected output from loadSectorList
 			// So if it's at the lower bounds, we need to wrap it around to the upper end of list
-			if(index < 0)
-				sectorDef = sectorList[sectorList.Count + index];
+			if(listIndex < 0)
+				sectorDef = sectorList[sectorList.Count + listIndex];
 
 			// if it's at the upper bounds, wrap around to beginning
-			else if(index >= sectorList.Count)
-				sectorDef = sectorList[index - sectorList.Count];
+			else if(listIndex >= sectorList.Count)
+				sectorDef = sectorList[listIndex - sectorList.Count];
 
 			// index is valid, proceed like normal.
 			else
-				sectorDef = sectorList[index];
+				sectorDef = sectorList[listIndex];
 
 			// A null definition leaves its slot empty, and the index still advances so later
 			// transforms keep their positions.
@@ -206,17 +208,17 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 		
 		lastRotationType = DrumRotationType.NEXT;
 
-		// The node is presented only when the sector index also falls inside the slot list.
+		// The node is presented only when the sector's slot also falls inside the slot list.
 		// Otherwise the drum angle stays unchanged.
-		if(displaySectorIndex > -1 && displaySectorIndex < sectors.Count)
-			RotateToPresentNode(sectors[displaySectorIndex], nodeIndex);
+		if(displaySectorIndex - windowBegin > -1 && displaySectorIndex - windowBegin < sectors.Count)
+			RotateToPresentNode(sectors[displaySectorIndex - windowBegin], nodeIndex);
 
 		sectorsPopulated = true;
 	}
 
 	/// <summary>
-	/// Builds one definition per sector transform, using consecutive ids as strings that start at
-	/// the last played sector. Last played 4 with five transforms gives "4" to "8". An entry is
+	/// Builds one definition per sector transform, using consecutive ids as strings that start two
+	/// before the last played sector. Last played 4 with five transforms gives "2" to "6". An entry is
 	/// null when no SectorDefinition is loaded or the lookup finds nothing.
 	/// </summary>
 	private void LoadSectorList()
@@ -225,7 +227,8 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 		string sectorId;
 
 		WorldDrumScreen screen = DisplayAsset.Instance.FindPanel<WorldDrumScreen>(ScreenID.WORLD_DRUM);
-		int lastBundlePlayedSector = screen.LastPlayedNodeSectorId();
+		int lastBundlePlayedSector = screen.LastPlayedNodeSectorId() - 2;
+		sectorListStart = lastBundlePlayedSector;
 		
 		foreach(Transform t in sectorTransforms)
 		{
@@ -449,9 +452,10 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 				}
 				sectorTransforms[sectorTransforms.Count - 1].DetachChildren();
 
-				GameObject go = sectors[0].gameObject;
+				GameObject go = sectors[0] != null ? sectors[0].gameObject : null;
 				sectors.RemoveAt(0);
-				Destroy(go);
+				if(go != null)
+					Destroy(go);
 
 				break;
 
@@ -543,7 +547,10 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 
 					WorldDrumSector s = go.GetComponent<WorldDrumSector>();
 					s.Init(sectorDef, mapNodeTemplate);
-					sectors.Add(s);
+					if(index == 0)
+						sectors.Insert(0, s);
+					else
+						sectors.Add(s);
 					replaceSectorIndex++;
 
 					// The delegate reads the replaceSectorIndex field when it runs, 0.5 s later,
