@@ -28,7 +28,7 @@ public class WorldDrumEnvironment : MonoBehaviour, F_EventListener
 	private WorldDrumEnvironmentDefinition cachedEnvironment;
 	[SerializeField]
 	private float lerpMarginModifier;
-	private float previousRotation;
+	private float previousRotation = -1;
 	private bool weatherToggle = false;
 
 	private bool isLoadingTile;
@@ -103,12 +103,12 @@ public class WorldDrumEnvironment : MonoBehaviour, F_EventListener
 		// Need to lerp environment?
 		if(previousRotation == worldDrum.transform.eulerAngles.z)
 		{
-			from = to = cachedEnvironment;
+			from = to = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.CurrentDrumSector.sectorDef.sectorId).environmentDef ?? cachedEnvironment;
 			tFront = 1;
 			tBack = 1;
-			weatherFrontLayerCurrent.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.CurrentDrumSector.sectorDef.sectorId).environmentDef.weatherFrontLayer.texture;
+			weatherFrontLayerCurrent.DestinationTexture = from.weatherFrontLayer.texture;
 			weatherFrontLayerCurrent.Alpha = 1;
-			weatherBackLayerCurrent.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.CurrentDrumSector.sectorDef.sectorId).environmentDef.weatherBackLayer.texture;
+			weatherBackLayerCurrent.DestinationTexture = from.weatherBackLayer.texture;
 			weatherBackLayerCurrent.Alpha = 1;
 		}
 		else
@@ -122,7 +122,7 @@ public class WorldDrumEnvironment : MonoBehaviour, F_EventListener
 			// tFront is overwritten with total / 90 and tBack is total / 45. At 30 degrees the
 			// front layer is 0.33 of the way through and the back layer 0.67. Lerp clamps, so
 			// beyond 90 degrees both layers sit fully on the target sector.
-			float total = Mathf.Abs(previousRotation - worldDrum.transform.localEulerAngles.z);
+			float total = Mathf.Abs(Mathf.DeltaAngle(previousRotation, worldDrum.transform.localEulerAngles.z));
 			t = total - lerpMarginModifier;
 			
 			tFront = t / 11.25f;
@@ -135,9 +135,9 @@ public class WorldDrumEnvironment : MonoBehaviour, F_EventListener
 			float backAlphaCurrent = Mathf.Lerp(from.weatherBackLayer.maxAlpha, 0f, tBack);
 			float backAlphaTransition = Mathf.Lerp(0f, to.weatherBackLayer.maxAlpha, tBack);
 			
-			weatherFrontLayerCurrent.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.PrevDrumSector.sectorDef.sectorId).environmentDef.weatherFrontLayer.texture;
+			weatherFrontLayerCurrent.DestinationTexture = from.weatherFrontLayer.texture;
 			weatherFrontLayerCurrent.MaxAlpha = frontAlphaCurrent;
-			weatherFrontLayerTransition.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.CurrentDrumSector.sectorDef.sectorId).environmentDef.weatherFrontLayer.texture;
+			weatherFrontLayerTransition.DestinationTexture = to.weatherFrontLayer.texture;
 			weatherFrontLayerTransition.MaxAlpha = frontAlphaTransition;
 			// Each layer's Alpha is 1 minus the other layer's max alpha. With both maxAlpha at 0.8
 			// and tFront 0.25, the current max is 0.6 and the transition max is 0.2, so the
@@ -145,9 +145,9 @@ public class WorldDrumEnvironment : MonoBehaviour, F_EventListener
 			weatherFrontLayerCurrent.Alpha = 1-frontAlphaTransition;
 			weatherFrontLayerTransition.Alpha = 1-frontAlphaCurrent;
 			
-			weatherBackLayerCurrent.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.PrevDrumSector.sectorDef.sectorId).environmentDef.weatherBackLayer.texture;
+			weatherBackLayerCurrent.DestinationTexture = from.weatherBackLayer.texture;
 			weatherBackLayerCurrent.MaxAlpha = backAlphaCurrent;
-			weatherBackLayerTransition.DestinationTexture = WorldDrumDefinitionManager.Instance.GetSectorDefinition(worldDrum.CurrentDrumSector.sectorDef.sectorId).environmentDef.weatherBackLayer.texture;
+			weatherBackLayerTransition.DestinationTexture = to.weatherBackLayer.texture;
 			weatherBackLayerTransition.MaxAlpha = backAlphaTransition;
 			weatherBackLayerCurrent.Alpha = 1-backAlphaTransition;
 			weatherBackLayerTransition.Alpha = 1-backAlphaCurrent;

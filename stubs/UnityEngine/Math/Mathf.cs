@@ -89,6 +89,15 @@ namespace UnityEngine
 		}
 
 		/// t is clamped to 0..1.
+		/// The shortest signed angle from current to target in degrees, between -180 and 180.
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta < 0f)
+				delta += 360f;
+			return delta > 180f ? delta - 360f : delta;
+		}
+
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp01(t);
