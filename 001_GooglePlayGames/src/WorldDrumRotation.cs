@@ -149,6 +149,7 @@ public class WorldDrumRotation : BaseMonoBehaviour, F_EventListener
 					float angle = Mathf.Atan2(current.y - transform.position.y, current.x - transform.position.x) * Mathf.Rad2Deg - angleFactor * 90.0f;
 					
 					rotationDelta = angle - accumulatedRotation;
+					worldContainer.Rotate(new Vector3(0.0f, 0.0f, rotationDelta));
 					
 					AddDeltaToList(rotationDelta);
 					
@@ -206,6 +207,7 @@ public class WorldDrumRotation : BaseMonoBehaviour, F_EventListener
 					float angle = Mathf.Atan2(current.y - transform.position.y, current.x - transform.position.x) * Mathf.Rad2Deg - angleFactor * 90.0f;
 					
 					rotationDelta =  angle - accumulatedRotation;
+					worldContainer.Rotate(new Vector3(0.0f, 0.0f, rotationDelta));
 					
 					AddDeltaToList(rotationDelta);
 					
@@ -259,7 +261,7 @@ public class WorldDrumRotation : BaseMonoBehaviour, F_EventListener
 
 	private void FixRollUnder()
 	{
-		float rollUnder = worldContainer.localEulerAngles.z;
+		float rollUnder = Mathf.DeltaAngle(0f, worldContainer.localEulerAngles.z);
 		if(rollUnder < -forwardSpringbackAngle )
 		{
 			if(!backwardRotationEnabled)
@@ -270,7 +272,7 @@ public class WorldDrumRotation : BaseMonoBehaviour, F_EventListener
 			
 			// With the default force, 0.25 * 4 = 1, so Lerp lands exactly on -5, which damping
 			// turns into -0.25.
-			rollUnder = Mathf.Lerp(worldContainer.localEulerAngles.z, -forwardSpringbackAngle,  forwardSpringbackForce * 4);
+			rollUnder = Mathf.Lerp(rollUnder, -forwardSpringbackAngle,  forwardSpringbackForce * 4);
 			rollUnder *= springDampeningFactor;
 			
 			worldContainer.localEulerAngles = new Vector3(0.0f, 0.0f, rollUnder);
@@ -279,7 +281,7 @@ public class WorldDrumRotation : BaseMonoBehaviour, F_EventListener
 
 	private void FixRollOver(float targetDelta)
 	{
-		float roll = worldContainer.localEulerAngles.z;
+		float roll = Mathf.DeltaAngle(0f, worldContainer.localEulerAngles.z);
 		if(roll > backSpringbackAngle)
 		{
 			if(!forwardRotationEnabled)
