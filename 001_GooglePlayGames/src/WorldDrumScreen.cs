@@ -8,7 +8,7 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 	private const string TUT_ACHIEVEMENT_PTR = "TUT_ACHIEVEMENT_PTR";
 	public const string SPAWN_NODE_TUT_PTR = "SPAWN_NODE_TUT_PTR";
 	public const string EXIT_WORLD_DRUM = "exitWorldDrum";
-	public const string ENTER_WORLD_DRUM = "exitWorldDrum";
+	public const string ENTER_WORLD_DRUM = "enterWorldDrum";
 	public const string FINISHED_FE_POPUP_QUE = "finishedFEPopupQue";
 	public const string TOONSTV_URL = "http://www.toons.tv";
 
@@ -793,10 +793,12 @@ public partial class WorldDrumScreen : F_Panel, F_EventListener
 						}
 					}
 				}
-
-				dailyVideoRewardText.widget.enabled = true;
-				dailyVideoRewardText.widget.visible = false;
-				MiscUtils.SetGAMEvent("CrystalIconToggle", "Off", true);
+				else
+				{
+					dailyVideoRewardText.widget.enabled = true;
+					dailyVideoRewardText.widget.visible = false;
+					MiscUtils.SetGAMEvent("CrystalIconToggle", "Off", true);
+				}
 			};
 			exec.tasks.Add(Server.Instance.LoadAvailableShopItem());
 			exec.tasks.Add(UserLevelResourceService.Instance.LoadPromotions());
