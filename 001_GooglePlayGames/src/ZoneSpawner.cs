@@ -133,7 +133,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
             }
             else
             {
-                tileSetName = (fePickedTileSetName == null) ? "pier" : fePickedTileSetName;
+                tileSetName = string.IsNullOrEmpty(fePickedTileSetName) ? "pier" : fePickedTileSetName;
                 tileSetNameCapitalized = char.ToUpper(tileSetName[0]) + (string)tileSetName.Substring(1);
             }
             if (tileSetName == "")
