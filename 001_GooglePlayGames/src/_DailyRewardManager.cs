@@ -139,11 +139,11 @@ public class DailyRewardManager : SingletonManager<DailyRewardManager>, F_EventL
 	{
 		bool change = false;
 		
-		// Nothing here clears pendingRewards or a reward's pending state, so a reward still
-		// pending on a later call is appended again.
+		// Nothing here clears pendingRewards or a reward's pending state, so a reward already in
+		// pendingRewards is skipped on a later call.
 		for(int i = 0; i < rewards.Count; i++)
 		{
-			if(rewards[i].IsPending())
+			if(rewards[i].IsPending() && !pendingRewards.Contains(rewards[i]))
 			{
 				change = true;
 				pendingRewards.Add(rewards[i]);
