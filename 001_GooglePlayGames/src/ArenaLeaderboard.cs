@@ -19,7 +19,7 @@ public class ArenaLeaderboard : MonoBehaviour, F_EventListener
     /// </summary>
     private void Awake() 
     {
-        EventManager.Instance.AddHandler("update_leaderboards", new EventManager.EventDelegate(UpdateLeaderboards));
+        EventManager.Instance.AddHandler(UPDATE_LEADERBOARDS, new EventManager.EventDelegate(UpdateLeaderboards));
         UpdateLeaderboards(null);
     }
 
@@ -34,9 +34,9 @@ public class ArenaLeaderboard : MonoBehaviour, F_EventListener
     /// </summary>
     private void UpdateLeaderboards(EventParamsInfo epi)
     {
-        foreach (Transform transform1 in this.leaderboardContainer.transform)
+        foreach (Transform child in this.leaderboardContainer.transform)
         {
-            UnityEngine.Object.Destroy(transform1.gameObject);
+            UnityEngine.Object.Destroy(child.gameObject);
         }
         StartCoroutine(UWS_Control.Instance.RequestProcessing(() => 
         {
@@ -77,29 +77,29 @@ public class ArenaLeaderboard : MonoBehaviour, F_EventListener
     {        
         if (weekly)
         {
-            GameObject obj2 = new GameObject("player");
-            obj2.transform.localPosition = Vector3.zero;
-            obj2.transform.parent = leaderboardContainer.transform;
-            ArenaLeaderboardListItem item = obj2.AddComponent<ArenaLeaderboardListItem>();
+            GameObject playerRow = new GameObject("player");
+            playerRow.transform.localPosition = Vector3.zero;
+            playerRow.transform.parent = leaderboardContainer.transform;
+            ArenaLeaderboardListItem item = playerRow.AddComponent<ArenaLeaderboardListItem>();
             item.DisplayPlayer(UWS_Control.Instance.Player, weekly, false); 
         }
         else
         {
-            int count1 = LeaderboardHandler.Entries.Count;
-            for (int i = 0; i < count1; i++)
+            int entryCount = LeaderboardHandler.Entries.Count;
+            for (int i = 0; i < entryCount; i++)
             {
                 LeaderboardHandler.LBEntry entry = LeaderboardHandler.Entries[i];
-                GameObject gameObject1 = new GameObject("player");
-                gameObject1.transform.localPosition = Vector3.zero;
-                gameObject1.transform.parent = leaderboardContainer.transform;
-                ArenaLeaderboardListItem item = gameObject1.AddComponent<ArenaLeaderboardListItem>();
+                GameObject entryRow = new GameObject("player");
+                entryRow.transform.localPosition = Vector3.zero;
+                entryRow.transform.parent = leaderboardContainer.transform;
+                ArenaLeaderboardListItem item = entryRow.AddComponent<ArenaLeaderboardListItem>();
                 item.DisplayPlayer(entry, false);
             }
         }
 
         // The weekly view holds a single row, so length 4. Otherwise it is 3.5 per entry, e.g. 20
         // entries give 70.
-        scrollableArea.SetContentLength(weekly ? 4f : (3.5f * LeaderboardHandler.Entries.Count));
+        scrollableArea.SetContentLength(weekly ? 4f : (ENTRY_HEIGHT * LeaderboardHandler.Entries.Count));
         AnalyticsManager.Instance.SendScreenView(ScreenViewEventArgs.ScreenType.Clicked_ArenaLobby_Leaderboard);
     }
 }

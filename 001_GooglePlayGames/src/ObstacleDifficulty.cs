@@ -73,19 +73,19 @@ public class ObstacleDifficulty : BaseMonoBehaviour
 	}
 	
 	/// <summary>
-	/// Destroys every sibling first, then the parent after WaitForEndOfFrame. obj2 keeps just the
-	/// last sibling, which was already queued.
+	/// Destroys every sibling first, then the parent after WaitForEndOfFrame. lastSibling keeps
+	/// just the last sibling, which was already queued.
 	/// </summary>
 	IEnumerator DestroyTwiceDuringFrame()
 	{
-		GameObject obj1 = transform.parent.gameObject;
-		GameObject obj2 = null;
+		GameObject parentObject = transform.parent.gameObject;
+		GameObject lastSibling = null;
 		
 		foreach (Transform childTransform in transform.parent)
 		{
 			if (childTransform.gameObject != gameObject) 
 			{
-				obj2 = childTransform.gameObject;
+				lastSibling = childTransform.gameObject;
 				Destroy(childTransform.gameObject);
 			}
 		}
@@ -93,10 +93,10 @@ public class ObstacleDifficulty : BaseMonoBehaviour
 		yield return new WaitForEndOfFrame();
 		
 		// Unity's null check is true for destroyed objects, so anything already gone is skipped.
-		if (obj1 != null)
-			Destroy(obj1);
+		if (parentObject != null)
+			Destroy(parentObject);
 		
-		if (obj2 != null)
-			Destroy(obj2);
+		if (lastSibling != null)
+			Destroy(lastSibling);
 	}
 }

@@ -350,7 +350,7 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 			{
 				sectorIndex++;
 				nodeIndex = 0;
-				degrees = 45;
+				degrees = SECTOR_DEGREE_AMOUNT;
 			}
 		}
 
