@@ -5,7 +5,7 @@ namespace FathomUtils
     public static class DebugLogger
     {
         private static ILogFilter filter;
-        private static ILogFormatter prefix;
+        private static ILogFormatter formatter;
 
         /// <summary>
         /// Passing null for either turns that feature off; a null filter shows every message.
@@ -13,7 +13,7 @@ namespace FathomUtils
         public static void SetFilterParameters(ILogFilter toFilter, ILogFormatter toPrefix)
         {
             filter = toFilter;
-            prefix = toPrefix;
+            formatter = toPrefix;
         }
 
         public static void Log(object message, string key)
@@ -21,9 +21,9 @@ namespace FathomUtils
             // Message must not be null: ToString runs before any check, even for hidden
             // categories.
             var text = message.ToString();
-            if (prefix != null)
+            if (formatter != null)
             {
-                text = prefix.FormatText(key, message.ToString());
+                text = formatter.FormatText(key, message.ToString());
             }
             if (filter == null || filter.CanDisplay(key))
             {
@@ -34,9 +34,9 @@ namespace FathomUtils
         public static void LogError(object message, string key)
         {
             var text = message.ToString();
-            if (prefix != null)
+            if (formatter != null)
             {
-                text = prefix.FormatText(key, message.ToString());
+                text = formatter.FormatText(key, message.ToString());
             }
             if (filter == null || filter.CanDisplay(key))
             {
