@@ -11,7 +11,7 @@ public class AbilityTests : StandInTest
 		PlayerInfo.Instance.ownedAbilities.Remove(shield);
 
 		// A slot of the equip screen, given an ability as the screen gives one.
-		FE_AbilitySlot slot = (FE_AbilitySlot)Object.Instantiate(Resources.Load<FE_AbilitySlot>("FE_AbilitySlot"));
+		FE_AbilitySlot slot = Object.Instantiate(Resources.Load<FE_AbilitySlot>("FE_AbilitySlot"));
 		slot.ability = shield;
 		StandInLoop.RunFrames(1);
 		slot.EquipAbility();

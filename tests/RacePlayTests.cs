@@ -35,7 +35,7 @@ public class RacePlayTests : StandInTest
 		// The attacker is equipped in its slot, as the equip screen's slot does it; the choice is
 		// kept, and the race after a restart builds it.
 		StartGame();
-		FE_AbilitySlot slot = (FE_AbilitySlot)Object.Instantiate(Resources.Load<FE_AbilitySlot>("FE_AbilitySlot"));
+		FE_AbilitySlot slot = Object.Instantiate(Resources.Load<FE_AbilitySlot>("FE_AbilitySlot"));
 		slot.ability = ClassAbilityData.ATTACKER;
 		StandInLoop.RunFrame();
 		slot.transform.Find("equipButton").GetComponent<F_Button>().Click();

@@ -292,7 +292,7 @@ public partial class CurrencySummary : BaseMonoBehaviour, F_EventListener {
 	
 	private void OnEnergyChanged(EventParamsInfo epi) {
 		if (!animatingEnergyChange)
-			energyCount.text = ((int)epi.GetParam<int>(DataManager.ENERGY_CHANGED_CALLER_KEY, -1)).ToString();
+			energyCount.text = epi.GetParam<int>(DataManager.ENERGY_CHANGED_CALLER_KEY, -1).ToString();
 		
 		energyTimer.text = DataLibrary._Instance.gameSave.timeToCompleteEnergy;
 			

@@ -163,7 +163,7 @@ public class FBFriend : SocialFriend
                         // user's stored score.
                         if (s.user.id == FacebookManager.Instance.User.id)
                         {
-                            FacebookManager.Instance.User.score = (int)s.score;
+                            FacebookManager.Instance.User.score = s.score;
                         }
 
                         if (i == 0)
@@ -185,7 +185,7 @@ public class FBFriend : SocialFriend
                         // Score Format" string instead of the nth format.
                         if (s.user.id == FacebookManager.Instance.User.id)
                         {
-                            FacebookManager.Instance.User.score = (int)s.score;
+                            FacebookManager.Instance.User.score = s.score;
                             scoreFormat = string.Format(Localize.text("Fourth Place Score Format"), s.user.name, s.score);
                         }
                         else
@@ -200,7 +200,7 @@ public class FBFriend : SocialFriend
                     return;
                 }
 
-                s.user.score = (int)s.score;
+                s.user.score = s.score;
                 s.user.scoreFormat = scoreFormat;
 
                 Debug.Log("Response ID: " + id + " vs. s.user.id (" + s.user.id.ToString() + ")");

@@ -371,7 +371,7 @@ public partial class F_StateManager : MonoBehaviour {
 		
 		UISprite[] images;
 		images = parent.GetComponentsInChildren<UISprite>();
-		index = (int)rand.Next(images.Length);
+		index = rand.Next(images.Length);
 		NGUITools.Destroy(images[index].gameObject);
 	}
 }

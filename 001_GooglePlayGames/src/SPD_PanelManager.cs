@@ -69,7 +69,7 @@ public partial class SPD_PanelManager : F_PanelManager
         float scale = 1.0f;
         // Scale is the 16:9 aspect divided by the screen aspect. For example, 4:3 gives
         // 1.7778/1.3333 = 1.333, so 1024x768 becomes 1365x1024.
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         if (Approximately(aspect, 4f / 3f))
         {
             scale = (refAspect) / (4f / 3f);

@@ -473,7 +473,7 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
         foreach ( KeyValuePair<string, ShopItem> item in GameConfigurationManager.dictionaryShopItems)
         {
             purchasableItem = (GameObject)Instantiate(purchasableTemplate);
-            ShopPurchasable purchasable = (ShopPurchasable)purchasableItem.GetComponent<ShopPurchasable>();
+            ShopPurchasable purchasable = purchasableItem.GetComponent<ShopPurchasable>();
 
             // A key with no matching case leaves Section unset and is added to no list, but its
             // object is still created and initialized.
@@ -556,7 +556,7 @@ public partial class ShopMenuScreen : PopUpGOAbstract, F_EventListener
                      for (int i = 0; i < GameConfigurationManager.shopIapItems.Length; ++i)
                      {
                          redeemObject = (GameObject)Instantiate(redeemTemplate);
-                         RedeemCodePurchasable purchasable = (RedeemCodePurchasable)redeemObject.GetComponent<RedeemCodePurchasable>();
+                         RedeemCodePurchasable purchasable = redeemObject.GetComponent<RedeemCodePurchasable>();
                          purchasable.Section = redeemPurchasable;                      
                          purchasable.Item = GameConfigurationManager.shopIapItems[i];
                          purchasable.InitializeClasses();

@@ -284,11 +284,11 @@ public class ShopPurchasableManager : F_EventListener, ILoadable
                 // Bundle deals on the store track target catalogue bundles. Deals on any other
                 // track target the bundle inside an offer.
                 if (d.trackId == G.eventProfile.product_info.storeTrackId) {
-                    targetItem = bundles.FirstOrDefault(item => { return (item as Bundle).bundleId == d.itemId; });
+                    targetItem = bundles.FirstOrDefault(item => { return item.bundleId == d.itemId; });
                 }
                 else {
                     targetItem = offers.FirstOrDefault(item => {
-                        return (item as OfferDefinition).bundleId == d.itemId;
+                        return item.bundleId == d.itemId;
                     });
                 }
             }

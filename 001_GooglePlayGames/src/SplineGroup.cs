@@ -83,20 +83,20 @@ public class SplineGroup : BaseMonoBehaviour {
         List<Spline> splines = this.splines;
         for (var i = 0; i < splines.Count; i++)
         {
-            Spline spline = (Spline)splines[i];
-            Vector3 frontPos = ((Node)spline.nodes[spline.nodes.Count - 1]).gameObject.transform.position;
+            Spline spline = splines[i];
+            Vector3 frontPos = spline.nodes[spline.nodes.Count - 1].gameObject.transform.position;
             Vector3 normalizingPos;
             Vector3 backVector;
             if (spline.nodes.Count > 1) {
-                normalizingPos = ((Node)spline.nodes[spline.nodes.Count - 2]).gameObject.transform.position;
+                normalizingPos = spline.nodes[spline.nodes.Count - 2].gameObject.transform.position;
                 // From the second-to-last node to the last node, i.e. the direction of travel at
                 // the end.
                 backVector = (frontPos - normalizingPos).normalized;
             } else {
-                if(((SplineGroup)spline.splineGroup).nextGroup.nextGroup != null)
-                    normalizingPos = (((Spline)(((SplineGroup)spline.splineGroup).nextGroup.nextGroup.splines[0])).nodes[0] as Node).gameObject.transform.position;
+                if(spline.splineGroup.nextGroup.nextGroup != null)
+                    normalizingPos = spline.splineGroup.nextGroup.nextGroup.splines[0].nodes[0].gameObject.transform.position;
                 else
-                    normalizingPos = (((Spline)(((SplineGroup)spline.splineGroup).nextGroup.splines[0])).nodes[0] as Node).gameObject.transform.position;
+                    normalizingPos = spline.splineGroup.nextGroup.splines[0].nodes[0].gameObject.transform.position;
                 backVector = (normalizingPos - frontPos).normalized;
             }
 
@@ -104,19 +104,19 @@ public class SplineGroup : BaseMonoBehaviour {
             {
                 if (i != j)
                 {
-                    Spline otherSpline = (Spline)splines[j];
-                    Vector3 otherFrontPos = ((Node)otherSpline.nodes[0]).gameObject.transform.position;
+                    Spline otherSpline = splines[j];
+                    Vector3 otherFrontPos = otherSpline.nodes[0].gameObject.transform.position;
                     Vector3 otherNormalizingPos;
                     Vector3 otherFrontVector;
                     // From node 1 back to node 0, against the direction of travel.
                     if (otherSpline.nodes.Count > 1) {
-                        otherNormalizingPos = ((Node)otherSpline.nodes[1]).gameObject.transform.position;
+                        otherNormalizingPos = otherSpline.nodes[1].gameObject.transform.position;
                         otherFrontVector = (otherFrontPos - otherNormalizingPos).normalized;
                     } else {
-                        if(((SplineGroup)otherSpline.splineGroup).nextGroup.nextGroup != null)
-                            otherNormalizingPos = (((Spline)(((SplineGroup)otherSpline.splineGroup).nextGroup.nextGroup.splines[0])).nodes[0] as Node).gameObject.transform.position;
+                        if(otherSpline.splineGroup.nextGroup.nextGroup != null)
+                            otherNormalizingPos = otherSpline.splineGroup.nextGroup.nextGroup.splines[0].nodes[0].gameObject.transform.position;
                         else
-                            otherNormalizingPos = (((Spline)(((SplineGroup)otherSpline.splineGroup).nextGroup.splines[0])).nodes[0] as Node).gameObject.transform.position;
+                            otherNormalizingPos = otherSpline.splineGroup.nextGroup.splines[0].nodes[0].gameObject.transform.position;
                         otherFrontVector = (otherNormalizingPos - otherFrontPos).normalized;
                     }
 

@@ -122,7 +122,7 @@ public partial class SplineMover : NetMonoBehaviour, F_EventListener {
         // Create splines
         currentSpline = (GetComponent(typeof(Spline)) as Spline);
         if(currentSpline == null)
-            currentSpline = this.gameObject.AddComponent<Spline>() as Spline;
+            currentSpline = this.gameObject.AddComponent<Spline>();
 
         actualMoveSpeed = moveSpeed;
 

@@ -155,8 +155,8 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 	{
 		var missionReward = rewardButton.reward;
 		
-		// The quantity shows this kind's amount, truncated, e.g. exp 120.7 shows as 120.
-		missionReward.quantity = (int)missionReward.exp;
+		// The quantity shows this kind's amount.
+		missionReward.quantity = missionReward.exp;
 		rewardButton.reward = missionReward;
 		
 		ClearUnclaimedFromReward(missionReward, false);
@@ -166,7 +166,7 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 	{
 		var missionReward = rewardButton.reward;
 		
-		missionReward.quantity = (int)missionReward.coins;
+		missionReward.quantity = missionReward.coins;
 		rewardButton.reward = missionReward;
 		
 		ClearUnclaimedFromReward(missionReward, false);
@@ -176,7 +176,7 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 	{
 		var missionReward = rewardButton.reward;
 		
-		missionReward.quantity = (int)missionReward.lifeCrystals;
+		missionReward.quantity = missionReward.lifeCrystals;
 		rewardButton.reward = missionReward;
 		
 		ClearUnclaimedFromReward(missionReward, false);
@@ -186,7 +186,7 @@ public partial class StoryMissionRewardButtonSet : BaseMonoBehaviour, F_EventLis
 	{
 		var missionReward = rewardButton.reward;
 		
-		missionReward.quantity = (int)missionReward.mysteryBoxes;
+		missionReward.quantity = missionReward.mysteryBoxes;
 		rewardButton.reward = missionReward;
 		
 		ClearUnclaimedFromReward(missionReward, false);

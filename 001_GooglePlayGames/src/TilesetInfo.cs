@@ -22,7 +22,7 @@ public class TilesetInfo {
 	public void SetTilesetName(string _tilesetName="") {
 		if (_tilesetName != "") {
 			tilesetName = _tilesetName;
-			tilesetNameCapitalized = (char.ToUpper (_tilesetName [0]) + (string)_tilesetName.Substring (1));
+			tilesetNameCapitalized = (char.ToUpper (_tilesetName [0]) + _tilesetName.Substring (1));
 		}
 	}
 

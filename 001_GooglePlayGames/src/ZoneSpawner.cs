@@ -70,16 +70,16 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
     protected override void Awake()
     {
         if (artSpawner == null)
-            artSpawner = this.gameObject.AddComponent<ArtSpawner>() as ArtSpawner;
+            artSpawner = this.gameObject.AddComponent<ArtSpawner>();
 
         if (designSpawner == null)
-            designSpawner = this.gameObject.AddComponent<DesignSpawner>() as DesignSpawner;
+            designSpawner = this.gameObject.AddComponent<DesignSpawner>();
 
         if (splineSpawner == null)
-            splineSpawner = this.gameObject.AddComponent<SplineSpawner>() as SplineSpawner;
+            splineSpawner = this.gameObject.AddComponent<SplineSpawner>();
 
         if (obstacleSpawner == null)
-            obstacleSpawner = this.gameObject.AddComponent<ObstacleSpawner>() as ObstacleSpawner;
+            obstacleSpawner = this.gameObject.AddComponent<ObstacleSpawner>();
 
         if(tileDestroyer == null)
             tileDestroyer = ScriptableObject.CreateInstance("TileDestroyer") as TileDestroyer;
@@ -134,7 +134,7 @@ public class ZoneSpawner : SingletonManager<ZoneSpawner>, F_EventListener {
             else
             {
                 tileSetName = string.IsNullOrEmpty(fePickedTileSetName) ? "pier" : fePickedTileSetName;
-                tileSetNameCapitalized = char.ToUpper(tileSetName[0]) + (string)tileSetName.Substring(1);
+                tileSetNameCapitalized = char.ToUpper(tileSetName[0]) + tileSetName.Substring(1);
             }
             if (tileSetName == "")
             {

@@ -192,7 +192,7 @@ namespace SimpleJSON
 			char c = aJSON[aPos];
 			if (c == '{' || c == '[')
 			{
-				JSONNode node = c == '{' ? new JSONClass() : (JSONNode)new JSONArray();
+				JSONNode node = c == '{' ? new JSONClass() : new JSONArray();
 				char close = c == '{' ? '}' : ']';
 				aPos++;
 				SkipSpace(aJSON, ref aPos);
