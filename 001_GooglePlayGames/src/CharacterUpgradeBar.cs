@@ -123,7 +123,6 @@ public class CharacterUpgradeBar : BaseMonoBehaviour, F_EventListener
 	{				
 		tk2dSprite bg = barBackground.GetComponent<tk2dSprite>();
 		tk2dSprite fg = barOn.GetComponent<tk2dSprite>();
-		tk2dSprite pv = barPreview.GetComponent<tk2dSprite>();
 		// The background spans the two anchors. For example, left at 0 and right at 200 gives 200.
 		float bgWidth = barRightAnchor.localPosition.x - barLeftAnchor.localPosition.x;
 		

@@ -270,7 +270,6 @@ public partial class F_StateManager : MonoBehaviour {
 			Debug.Log("EXPECTING: popupHistoryCount > 0");
 		
 		GameObject popptObj = popUpHistory.Pop();
-		F_PopUp popup = popptObj.GetComponent<F_PopUp>();
 		
 		if (popUpHistory.Count < 1)
 			NGUITools.SetActive(popptObj, false);

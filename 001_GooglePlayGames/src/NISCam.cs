@@ -15,7 +15,6 @@ public class NISCam : MonoBehaviour
 
 	public IEnumerator ContinueInterruption()
 	{
-		bool isPlayerContinue = playerContinue;
 		// Reads layer 0 and waits out the full clip length of the intro or death camera. Any other
 		// state returns at once.
 		AnimatorStateInfo info = NISAnimator.GetCurrentAnimatorStateInfo(0);

@@ -219,8 +219,6 @@ public class RacerInfo : BaseMonoBehaviour, F_EventListener
 
     private void UpdateRacerAbilities()
     {
-        // Get the current player
-        Player player = DataManager.instance.currentPlayer;
         // A TrackGlidewing on this GameObject is required. Without it, GetComponent returns null
         // and this line throws.
         PlayerInfo player_info = gameObject.GetComponent<TrackGlidewing>().GetComponentInChildren<PlayerInfo>();
