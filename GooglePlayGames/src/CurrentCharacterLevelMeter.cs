@@ -87,8 +87,6 @@ public class CurrentCharacterLevelMeter : BaseMonoBehaviour, F_EventListener {
 			levelUpBurst.gameObject.SetActive(true);
 			levelUpBurst.AnimationCompleted += delegate
 			{	levelUpBurst.gameObject.SetActive(false);	};
-			
-			blurClip = levelUpBurst.Library.GetClipByName("anim_levelup_burst");
 		}
 		
 		StartCoroutine(LevelUpBurstCoRoutine(currentLevel, prevLevel, blurClip));
@@ -96,17 +94,13 @@ public class CurrentCharacterLevelMeter : BaseMonoBehaviour, F_EventListener {
 
 	private IEnumerator LevelUpBurstCoRoutine(int currentLevel, int prevLevel, tk2dSpriteAnimationClip blurClip)
 	{
-		bool shouldRefreshXp = true;
-		
 		while (currentLevel != prevLevel) {
 			yield return new WaitForSeconds(blurClip.frames.Length / blurClip.fps);
 			
 			prevLevel = currentLevel > prevLevel ? prevLevel + 1 : prevLevel - 1;
 			currentLevelText.text = prevLevel.ToString();
-			shouldRefreshXp = true;
 		}
-		if (shouldRefreshXp)
-			RefreshXp();
+		RefreshXp();
 	}
 
 	private void OnRefreshLevelMeter(EventParamsInfo epi) {

@@ -26,10 +26,6 @@ public class CustomPacket
 
 	public static void DefinePacket (string packetName)
 	{
-		if (packetDefinitions == null) {
-			packetDefinitions = new Dictionary<string, int> ();
-			reverseDefinitions = new Dictionary<int, string> ();
-		}
 		if (packetDefinitions.ContainsKey (packetName))
 			return;
 
