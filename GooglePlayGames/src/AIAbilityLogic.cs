@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for AI abilities. Subclasses must call base.Start so aiControl is set, and lastUsedTime is
+/// Base for AI abilities. Subclasses must call base.Start so aiControl and trackGlidewing are set, and lastUsedTime is
 /// available for cooldowns.
 /// </summary>
 public class AIAbilityLogic : BaseMonoBehaviour {
@@ -15,6 +15,7 @@ public class AIAbilityLogic : BaseMonoBehaviour {
 	public virtual void Start()
 	{
 		aiControl = GetComponent<AIControl>();
+		trackGlidewing = GetComponent<TrackGlidewing>();
 	}
 
 	public virtual void Update()
