@@ -704,16 +704,14 @@ public class AroundMeRankingCallback : App42CallBack
                 offset = realOffset;
                 LeaderboardManager.self.LeaderboardResults = realResults;
 
-                // allow users an extra
-                realResults = new List<LeaderboardItem>(maxUsers + 1);
                 rankList.Clear();
                 RanksToCheck.Clear();
 
-                // Asks for only the missing count, maxUsers minus the rows received. The delivered
-                // list holds just the rows from this request, and it also becomes
-                // LeaderboardResults.
+                // Asks for only the missing count, maxUsers minus the rows received. The top rows
+                // keep their own ranks (offset 0). The delivered list holds them followed by the
+                // kept rows, and it also becomes LeaderboardResults.
                 LeaderboardManager.self.GetTopRankingsWithOffset(leaderboardId,
-                    UserId, offset, maxUsers - Results.Count,
+                    UserId, 0, maxUsers - Results.Count,
                     (topResults) =>
                     {
                         for (int x = 0, p = topResults.Count; x < p; ++x)
@@ -722,7 +720,7 @@ public class AroundMeRankingCallback : App42CallBack
                             itm.userid = topResults[x].userid;
                             itm.score = topResults[x].score;
                             itm.ranking = topResults[x].ranking;
-                            realResults.Add(itm);
+                            realResults.Insert(x, itm);
                             Results.Add(itm);
                         }
 
