@@ -443,21 +443,22 @@ public partial class SummaryScreen : F_Panel, F_EventListener
 			// sort it
 			npcData.Sort( delegate( NPCBot bot1, NPCBot bot2 ) {
 
-				// The comparison orders bots by ascending score. List.Sort works in place, so
+				// The comparison orders bots by descending score. List.Sort works in place, so
 				// EventController's avgRatedBots list is itself reordered, and bots with equal
 				// scores may land in any order.
 				if( bot1.Score >  bot2.Score )
-					return 1;
+					return -1;
 				else if( bot1.Score == bot2.Score )
 					return 0;
 				
-				return -1;
+				return 1;
 			});
 
-			// get out index of the user by looking for the first score below ours
+			// get out index of the user by looking for the first score below ours; +1 turns the
+			// zero-based index into a place
 			int playerIndex = npcData.FindIndex( (arg1) => { return ScoreGameLogic.instance.GetScore( ScoreGameLogic.ScoreValues.SCORE_COMPLETE ) > arg1.Score; } );
-			if( playerIndex > 0 )
-				racePlaceText.text = SpiderUtility.reorderStringNumbers( playerIndex + "/" + npcData.Count );
+			if( playerIndex >= 0 )
+				racePlaceText.text = SpiderUtility.reorderStringNumbers( (playerIndex+1) + "/" + npcData.Count );
 			else
 			{
 				// Tie case: the first bot with exactly the player's score sets the place, and +1
