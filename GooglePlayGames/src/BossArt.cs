@@ -77,6 +77,11 @@ public class BossArt : BaseMonoBehaviour, F_EventListener
 
 	void DoDamageEffect(int healthLeft)
 	{
+		// The boss loses one health a hit, so the first hit tells the total: what is left after it,
+		// plus that hit.
+		if( totalBossHealth == 0 )
+			totalBossHealth = healthLeft + 1;
+
 		// Counts the hits taken so far and uses the count as an index into damageActions. With a
 		// total of 5 and 3 left, index 2 plays.
 		int fakeHealth = totalBossHealth - healthLeft;
