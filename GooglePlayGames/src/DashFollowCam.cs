@@ -264,6 +264,14 @@ public class DashFollowCam : SingletonManager<DashFollowCam>, F_EventListener
 	
 		if( toAdd )
 		{
+			// A timeout given here ends this activation after that many seconds; the configured
+			// state is left as it is.
+			if( toSet != null && timeout >= 0 )
+			{
+				toSet = new DashCamState(toSet);
+				toSet.UseTimeout = true;
+				toSet.timeoutAmount = timeout;
+			}
 			AddState(toSet);
 		}
 		else
