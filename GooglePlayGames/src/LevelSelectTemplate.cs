@@ -62,6 +62,9 @@ public class LevelSelectTemplate : AbstractTemplate, F_EventListener
 		itemId = id;
 		LevelInfo level = CarouselItemsInfo.Instance.GetByName(id) as LevelInfo;
 
+		// Every row answers the select control, since unlocking or renting later shows it.
+		selectButton.OnClick += OnSelect;
+
 		// The three branches exclude each other, and a locked level always gets the unlock button,
 		// even when it is a playtest level.
 		if (!WorldUnlockManager.Instance.IsLevelUnlocked(id))
@@ -85,7 +88,6 @@ public class LevelSelectTemplate : AbstractTemplate, F_EventListener
 		{
 			selectRoot.SetActive(true);
 			selectedRoot.SetActive(false);
-			selectButton.OnClick += OnSelect;
 		}
 
 		if (level.hasDemoVersion)
@@ -204,7 +206,8 @@ public class LevelSelectTemplate : AbstractTemplate, F_EventListener
 		}
 		else
 		{
-			selectRoot.SetActive(true);
+			// A row still showing its unlock or start-here control shows no select control.
+			selectRoot.SetActive(!unlockRoot.activeSelf && !startHereRoot.activeSelf);
 			selectedRoot.SetActive(false);
 		}
 
@@ -214,12 +217,14 @@ public class LevelSelectTemplate : AbstractTemplate, F_EventListener
 	void OnUnlock(PurchaseButton button)
     {
 		WorldUnlockManager.Instance.UnlockLevel(itemId);
+		unlockRoot.SetActive(false);
         Refresh();
     }
 
     void OnRent(PurchaseButton button)
     {
         WorldUnlockManager.Instance.RentLevel(itemId);
+		startHereRoot.SetActive(false);
         Refresh();
     }
 
