@@ -147,8 +147,8 @@ public class PersistentDataManager : BaseMonoBehaviour
 	}
 	
 	/// <summary>
-	/// Set once by Load. Clear and ClearPlayerInfo leave it set, so Load does not run again after
-	/// them.
+	/// Set by Load. Clear leaves it set, so Load does not run again after it. ClearPlayerInfo
+	/// unsets it, so Save writes nothing until Load has read the saves again.
 	/// </summary>
 	private static bool isLoaded = false;
 	#endregion
@@ -239,6 +239,7 @@ public class PersistentDataManager : BaseMonoBehaviour
 	public static void ClearPlayerInfo()
 	{
 		_playerInfo = null;
+		isLoaded = false;
 		// Also removes the stored "player" key. Settings stay untouched.
 		DataManager.RemoveKey("player");
 	}
@@ -491,15 +492,16 @@ public class PersistentDataManager : BaseMonoBehaviour
 		DeserializeDateTime(ref _settings.lastChargeVideoView, LAST_CHARGE_VIDEO_VIEW);
 		DeserializeDateTime(ref _settings.challengeExpireTime, CHALLENGE_EXPIRE_TIME);
 		bool areAllValid = true;
-		// Every slot reads the same DAILY_REWARD_TIMES key, so all slots get the same value. The
-		// array length comes from Settings.
+		// Each slot reads its own entry of the stored DAILY_REWARD_TIMES array, which also gives
+		// the array its length.
+		string[] times = new string[0];
+		DeserializeEntry(ref times, DAILY_REWARD_TIMES);
+		_settings.dailyRewardTimeArray = new DateTime[times.Length];
 		for(int i = 0; i < _settings.dailyRewardTimeArray.Length; i++)
 		{
-			DateTime time = new DateTime();
-			DeserializeDateTime(ref time, DAILY_REWARD_TIMES);
 			try
 			{
-				_settings.dailyRewardTimeArray[i] = time;
+				_settings.dailyRewardTimeArray[i] = DateTime.Parse(times[i], null, System.Globalization.DateTimeStyles.AdjustToUniversal);
 			}
 			catch(Exception e)
 			{
