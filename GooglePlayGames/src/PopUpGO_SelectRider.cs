@@ -59,14 +59,14 @@ public partial class PopUpGO_SelectRider : PopUpGOAbstract, F_EventListener
 
 	private void SetProperTab()
 	{
-		// IS_RENT_ONLY true opens the buy tab; any other setting opens the rent tab.
+		// IS_RENT_ONLY true opens the rent tab; any other setting opens the buy tab.
 		if (RunMode.Instance.GetCurrentRunSetting(RunModeConstants.IS_RENT_ONLY) == true)
 		{
-			OnBuyTabButton(null);
+			OnRentTabButton(null);
 		}
 		else
 		{
-			OnRentTabButton(null);
+			OnBuyTabButton(null);
 		}
 	}
 
