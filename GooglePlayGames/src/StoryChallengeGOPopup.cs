@@ -95,7 +95,7 @@ public partial class StoryChallengeGOPopup : PopUpGO_SimpleYesNo, F_EventListene
 
     private void OnContinue(F_Button button)
     {
-        SetCharacterAndPlay(challengeSetId);
+        SetCharacterAndPlay(PlayerInfo.Instance.FilthyCasualCharacterId);
         Exit();
     }
 
