@@ -22,9 +22,9 @@ public class TileDestroyer : ScriptableObject {
     }
 
     /// <summary>
-    /// This only processes direct children of parentObj. The first visited transform that is not a
-    /// direct child ends the coroutine and leaves parentObj in place. Every path that finishes the
-    /// list clears artSpawner.unloading and destroys parentObj.
+    /// This only processes direct children of parentObj. A visited transform that is not a direct
+    /// child is skipped, since its parent's teardown removes it. Every path that finishes the list
+    /// clears artSpawner.unloading and destroys parentObj.
     /// </summary>
     public IEnumerator ColliderDestroyerVar(GameObject parentObj)
     {
@@ -50,7 +50,7 @@ public class TileDestroyer : ScriptableObject {
             {
                 if (trans.parent != parentObj.transform)
                 {
-                    yield break;
+                    break;
                 }
                 // Yields one frame per 1500 renames. After resuming, trans may already have been
                 // destroyed, so that case stops the work.
@@ -93,6 +93,11 @@ public class TileDestroyer : ScriptableObject {
                         }
                     }
 
+                }
+                // A transform left with no children has nothing more to tear down here.
+                if (trans.childCount == 0)
+                {
+                    break;
                 }
                 while (trans.childCount > 0)
                 {
