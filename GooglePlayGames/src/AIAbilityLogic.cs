@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for AI abilities. Subclasses must call base.Start so aiControl and trackGlidewing are set, and lastUsedTime is
-/// available for cooldowns.
+/// Base for AI abilities. Subclasses must call base.Start so aiControl and trackGlidewing are set,
+/// and lastUsedTime is available for cooldowns.
 /// </summary>
 public class AIAbilityLogic : BaseMonoBehaviour {
 	private float ability_delay;

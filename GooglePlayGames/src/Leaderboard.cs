@@ -701,7 +701,6 @@ public class AroundMeRankingCallback : App42CallBack
                     }
                 }
 
-                offset = realOffset;
                 LeaderboardManager.self.LeaderboardResults = realResults;
 
                 rankList.Clear();
