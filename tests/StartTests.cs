@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -31,5 +33,12 @@ public class StartTests : StandInTest
 		SpecialEventLeaderBoardWidget widget = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("SpecialEventLeaderBoardWidget"))).GetComponent<SpecialEventLeaderBoardWidget>();
 		widget.SetupWidget();
 		Assert.Equal("1", widget.transform.Find("rankNumberText").GetComponent<LocalizableTextMeshPlus>().text);
+
+		// The top rankings hold as many users as asked, best first.
+		for (int i = 1; i <= 3; i++)
+			LeaderboardManager.self.SaveUserScore("top-of-three", "racer" + i, "racer" + i, false, 100 * i);
+		List<LeaderboardItem> top = null;
+		LeaderboardManager.self.GetTopRankings("top-of-three", "racer1", 2, list => top = list);
+		Assert.Equal(new[] { "racer3", "racer2" }, top.Select(row => row.userid));
 	}
 }

@@ -121,8 +121,8 @@ public class LeaderboardManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The offset is not sent with the request. TopRankingsCallBack adds it to every rank the
-    /// service returns.
+    /// The request asks for maxUsers rows. The offset is not sent with it: TopRankingsCallBack
+    /// adds it to every rank the service returns.
     /// </summary>
     public void GetTopRankingsWithOffset(string leaderboardId, string UserId, int offset, int maxUsers = 20, Action<List<LeaderboardItem>> OnSuccessCallback = null, Action OnFailureCallback = null)
     {
@@ -133,7 +133,7 @@ public class LeaderboardManager : MonoBehaviour {
         fblc.offset = offset;
 
         App42GameService gameService = App42GameService.newInstance();
-        gameService.GetLeaderboardByGamenameTopper("quest-the-game", leaderboardId, fblc);
+        gameService.GetLeaderboardByGamenameTopper("quest-the-game", leaderboardId, maxUsers, fblc);
     }
 
     /// <summary>
