@@ -505,15 +505,16 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 
 			SectorDefinition sectorDef = null;
 
-			// Same single-length wrap as in FillSectorsAndDisplay.
-			if(replaceSectorIndex < 0)
-				sectorDef = sectorList[sectorList.Count + replaceSectorIndex];
+			// Same list index and single-length wrap as in FillSectorsAndDisplay.
+			int listIndex = replaceSectorIndex - sectorListStart;
+			if(listIndex < 0)
+				sectorDef = sectorList[sectorList.Count + listIndex];
 		
-			else if(replaceSectorIndex >= sectorList.Count)
-				sectorDef = sectorList[replaceSectorIndex - sectorList.Count];
+			else if(listIndex >= sectorList.Count)
+				sectorDef = sectorList[listIndex - sectorList.Count];
 			
 			else
-				sectorDef = sectorList[replaceSectorIndex];
+				sectorDef = sectorList[listIndex];
 
 			if(sectorDef != null)
 			{
@@ -551,15 +552,15 @@ public partial class WorldDrum : SingletonManager<WorldDrum>, F_EventListener
 						sectors.Insert(0, s);
 					else
 						sectors.Add(s);
+					int builtSectorIndex = replaceSectorIndex;
 					replaceSectorIndex++;
 
-					// The delegate reads the replaceSectorIndex field when it runs, 0.5 s later,
-					// so it sees the incremented value. The 5 s throttle keeps a second increment
-					// from landing first.
+					// The bundle loaded 0.5 s later is the one of the sector just built, whose
+					// index is kept before the field moves on.
 					StartCoroutine(Delay(
 						delegate()
 						{
-							LoadSectorBundle(replaceSectorIndex, SECTOR_RADIUS);
+							LoadSectorBundle(builtSectorIndex, SECTOR_RADIUS);
 							StartCoroutine(WaitForSectorBundle(index, s));
 						}
 					, 0.5f));
