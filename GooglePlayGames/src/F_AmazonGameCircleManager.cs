@@ -81,8 +81,9 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 	
 	public void submitAchievement(string achievementId, float progress, System.Action<string> successCallback=null, System.Action<string, string> failureCallback=null) {
 #if UNITY_ANDROID && !UNITY_EDITOR
-		this.submitAchievementsSucceeded += successCallback;
-		this.submitAchievementsFailed += failureCallback;
+		this.submitAchievementsSucceeded = successCallback;
+		this.submitAchievementsFailed = failureCallback;
+		unsubscribeFromSubmitAchievementEvents();
 		subscribeToSubmitAchievementEvents();
 		
 		if (AGCServiceReady)
@@ -115,8 +116,9 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 	//////////////////
 	public void submitLeaderboardScore(string leaderboardId, long leaderboardScoreValue, System.Action<string> successCallback=null, System.Action<string, string> failureCallback=null) {
 #if UNITY_ANDROID && !UNITY_EDITOR
-		this.submitScoreSucceeded += successCallback;
-		this.submitScoreFailed += failureCallback;
+		this.submitScoreSucceeded = successCallback;
+		this.submitScoreFailed = failureCallback;
+		unsubscribeFromScoreSubmissionEvents();
 		subscribeToScoreSubmissionEvents();
 		
 		if (AGCServiceReady)
@@ -177,6 +179,8 @@ public class F_AmazonGameCircleManager : SingletonManager<F_AmazonGameCircleMana
 #if UNITY_ANDROID && !UNITY_EDITOR
 		GameCircleManager.onAchievementUpdateSucceeded -= updateAchievementsSucceeded_Callback;
 		GameCircleManager.onAchievementUpdateFailed -= updateAchievementsFailed_Callback;
+		GameCircleManager.onScoreSubmissionSucceeded -= submitScoreSucceeded_Callback;
+		GameCircleManager.onScoreSubmissionFailed -= submitScoreFailed_Callback;
 #endif
 	}
 	
