@@ -47,7 +47,7 @@ public class BossArt : BaseMonoBehaviour, F_EventListener
 		{
 			foreach( BossDamageAction bda in damageActions )
 			{
-				if( bda.animatedObject.transform.parent == worldBossParent )
+				if( bda.animatedObject.transform.parent == worldBossParent.transform )
 				{
 					bda.animatedObject = (Object)worldBossParent.GetComponentInChildren(bda.animatedObject.GetType()) as GameObject;
 
