@@ -41,11 +41,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.game
 			App42Answer.Send(callBack, () => new Scores(ScoreStore.Put(gameName, leaderboard, userName, score)));
 		}
 
-		public void GetLeaderboardByGamenameTopper(string gameName, string leaderboard, App42CallBack callBack)
-		{
-			App42Answer.Send(callBack, () => Ranked(gameName, ScoreStore.Board(gameName, leaderboard)));
-		}
-
 		public void GetLeaderboardByGamenameTopper(string gameName, string leaderboard, int max, App42CallBack callBack)
 		{
 			App42Answer.Send(callBack, () => Ranked(gameName, ScoreStore.Board(gameName, leaderboard).Take(max).ToList()));
